@@ -1,0 +1,10 @@
+namespace JalvaDor.Controls {
+    public enum MenuType {
+        /// <summary>
+        /// Command is 0.
+        /// </summary>
+        Command,
+        Separator,
+        UICommand
+    }
+}

@@ -1,0 +1,152 @@
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using JalvaDor.Indicators;
+using JalvaDor.LineStudies;
+using JalvaDor.Themes;
+
+namespace JalvaDor.Controls
+{
+    /// <summary>
+    /// Interaction logic for RemoveItemsControl.xaml
+    /// </summary>
+    public partial class RemoveItemsControl : UserControl, IInteropWindow
+    {
+        StockChartX Chart { get; set; }
+
+        public System.Windows.Forms.Form MainWindow { get; set; }
+
+        public string Title
+        {
+            get
+            {
+                return CultureResource.REMOVE_INDICATOR_CONFIRM_TITLE;
+            }
+        }
+
+        public RemoveItemsControl()
+        {
+            this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// Centres the dialog within the design window size using this control's own Width and
+        /// Height.
+        /// </summary>
+        public RemoveItemsControl(StockChartX chart)
+        {
+            this.InitializeComponent();
+            this.Chart = chart;
+            HelpDefinition.OpenWindowPosition(this,
+                (StockChartX.DesignWindowWidth - this.Width) / 2,
+                (StockChartX.DesignWindowHeight - this.Height) / 2);
+        }
+
+        private void UserControl_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Escape) this.Close();
+        }
+
+        /// <summary>
+        /// Main-panel indicators go first, then indicator panels, then line studies; the Y scales
+        /// are rescaled once after all removals.
+        /// </summary>
+        private void btnOk_Click(object sender, RoutedEventArgs e)
+        {
+            if (this.chkMainPanel.IsChecked ?? false)
+                this.RemoveIndicatorMainPanel();
+
+            if (this.chkPanels.IsChecked ?? false)
+                this.RemoveIndicatorPanels();
+
+            if (this.chkLineStudy.IsChecked ?? false)
+                this.RemoveLineStudy();
+
+            this.Chart.UpdateYScales();
+
+            this.Close();
+        }
+
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        /// <summary>
+        /// Only closes when a hosting MainWindow has been set; otherwise Close does nothing.
+        /// </summary>
+        private void Close()
+        {
+            if (this.MainWindow != null) this.MainWindow.Close();
+        }
+
+        private void RemoveIndicatorMainPanel()
+        {
+            var panel = this.Chart.GetMainPanel();
+
+            if (panel is ChartPanel)
+            {
+                // Iterates over a copy because RemoveIndicator changes IndicatorsCollection during
+                // the loop.
+                foreach (var ind in new System.Collections.Generic.List<Indicator>((panel as ChartPanel).IndicatorsCollection))
+                {
+                    try 
+	                {
+                        // Notifications are suspended per indicator and always resumed in finally,
+                        // even if a removal throws.
+                        this.Chart.SuspendUserNotification();
+                        this.Chart.RemoveIndicator((Indicator)ind, (ind as Indicator).Panel);
+
+                        // Clears the indicator's table column plus one column per linked series.
+                        this.Chart.RemoveTableValuesColumn(((Indicator)ind).FullName);
+
+                        foreach (var series in ((Indicator)ind).LinkedSeries)
+                        {
+                            this.Chart.RemoveTableValuesColumn(((Series)series).FullName);
+                        }
+
+                        this.Chart.UpdatePanelLabels(((Indicator)ind).Panel);
+                    }
+	                finally
+	                {
+                        this.Chart.ResumeUserNotification();
+	                }
+                }
+            }
+        }
+
+        private void RemoveIndicatorPanels()
+        {
+            // Copies the filtered list first, since DeleteIndicator changes the collection being
+            // enumerated.
+            foreach (var ind in new System.Collections.Generic.List<Indicator>(this.Chart.IndicatorsCollection.Where(a => !a.Panel.IsMain)))
+            {
+                var series = ind;
+
+                try{
+                        this.Chart.SuspendUserNotification();
+                        this.Chart.DeleteIndicator((Indicator)series);
+                }
+	            finally
+	            {
+                    this.Chart.ResumeUserNotification();
+	            }
+            }
+        }
+
+        private void RemoveLineStudy()
+        {
+            LineStudy lineStudy;
+
+            // Copies the collection because each RemoveLineStudy call changes
+            // LineStudiesCollection.
+            foreach (var obj in new System.Collections.Generic.List<LineStudy>(this.Chart.LineStudiesCollection))
+            {
+                lineStudy = obj;
+
+                lineStudy.RemoveLineStudy();
+            }
+        }
+    }
+}

@@ -1,0 +1,194 @@
+namespace DataTables
+{
+    using rGGb2EqNV1bNxTB6Ydb;
+    using sQN4YHqWnPDcTmIyJ6l;
+    using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
+    using StringLookup = StringResources.StringLookup;
+
+    /// <summary>
+    /// Ordered list of named series. Lookups go by name and return the first match.
+    /// </summary>
+    internal class DataTable
+    {
+        private readonly List<DataSeries> columns;
+        private MarketDataCursor source;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable()
+        {
+            this.columns = new List<DataSeries>();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [SpecialName]
+        public MarketDataCursor GetSource() => 
+            this.source;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [SpecialName]
+        public void SetSource(MarketDataCursor value)
+        {
+            this.source = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void AddColumn(DataSeries series)
+        {
+            // The first column added is always preceded by an empty placeholder series, so added
+            // columns begin at index 1.
+            if (this.columns.Count == 0)
+            {
+                this.columns.Add(new DataSeries(0, StringLookup.P3oGDq1uTd(0x5EB2)));
+            }
+            this.columns.Add(series);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public int FindColumnIndex(string name)
+        {
+            for (int varloop = 0; varloop < this.columns.Count; varloop++)
+            {
+                // Names are compared with ordinal string equality, so case matters and the first
+                // of any duplicate names is the one used.
+                if (this.columns[varloop].Name == name)
+                {
+                    return varloop;
+                }
+            }
+            // -1 means not found, and callers test for it before indexing.
+            return -1;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RenameColumn(string oldName, string newName)
+        {
+            int num = this.FindColumnIndex(oldName);
+            if (num != -1)
+            {
+                this.columns[num].Name = newName;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RemoveColumn(string name)
+        {
+            int num = this.FindColumnIndex(name);
+            if (num != -1)
+            {
+                this.columns.RemoveAt(num);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public double? Value(string FieldName, int RecordIndex)
+        {
+            int num = this.FindColumnIndex(FieldName);
+            if (num == -1)
+            {
+                // A missing column reads as null here, while ValueEx returns 0.0 instead.
+                return null;
+            }
+            return this.columns[num].Value(RecordIndex);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public double ValueEx(string FieldName, int RecordIndex)
+        {
+            int num = this.FindColumnIndex(FieldName);
+            if (num == -1)
+            {
+                return 0.0;
+            }
+            return this.columns[num].ValueEx(RecordIndex);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Value(string FieldName, int RowIndex, double Value)
+        {
+            int num = this.FindColumnIndex(FieldName);
+            if (num != -1)
+            {
+                this.columns[num].Value(RowIndex, new double?(Value));
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataSeries GetColumn(string name)
+        {
+            int num = this.FindColumnIndex(name);
+            if (num == -1)
+            {
+                // An unknown name gives a new empty series instead of null, so a misspelled name
+                // fails silently and is not caught.
+                return new DataSeries(0, "");
+            }
+            return this.columns[num];
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataSeries GetColumnAt(int index)
+        {
+            // Negative indices other than -1 are not checked here and would make the list indexer
+            // throw.
+            if (index != -1)
+            {
+                if (index < this.columns.Count)
+                {
+                    return this.columns[index];
+                }
+            }
+            // Out of range gives a fresh series, not a stored column, so changes made to it are
+            // lost.
+            return new DataSeries();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CopyValuesTo(DataSeries target, string name)
+        {
+            int num = this.FindColumnIndex(name);
+            if (num != -1)
+            {
+                DataSeries series = this.columns[num];
+                int num2 = series.Om7wHM0sdi();
+                // Copies rows 1 through the source count. The target has to accept those indices.
+                for (int varloop = 1; varloop < num2 + 1; varloop++)
+                {
+                    target.Value(varloop, series.Value(varloop));
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetName(int FieldIndex)
+        {
+            if (FieldIndex >= 0)
+            {
+                if (FieldIndex < this.columns.Count)
+                {
+                    return this.columns[FieldIndex].Name;
+                }
+            }
+            // An invalid index gives an empty name rather than throwing.
+            return "";
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool HasColumn(string name)
+        {
+            foreach (DataSeries series in this.columns)
+            {
+                if (series.Name == name)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [SpecialName]
+        public int GetLastIndex() => 
+            this.columns.Count - 1;
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using JalvaDor.ChartElements;
+using JalvaDor.Indicators;
+
+namespace JalvaDor
+{
+	internal class IndicatorInfoPanelItem : InfoPanelItem
+	{
+		public Indicator Indicator
+		{
+			get;
+			private set;
+		}
+
+		public IndicatorInfoPanelItem(Indicator indicator)
+		{
+			// A null indicator is rejected so Caption and Value never dereference null.
+			if (indicator == null)
+			{
+				throw new NullReferenceException();
+			}
+			Indicator = indicator;
+		}
+
+		public override string Caption
+		{
+			get { return Indicator.Title; }
+		}
+
+		public override string Value
+		{
+			get
+			{
+				// Cursor position is turned into a data index by adding the first visible bar; an
+				// index past the last visible bar yields no value.
+				int index = (int)_infoPanel.GetReverseX() + _infoPanel._chartX._startIndex;
+				if (index < 0 || index >= _infoPanel._chartX._endIndex)
+				{
+					return null;
+				}
+				// A bar without an indicator value shows nothing rather than zero.
+				double? value = Indicator[index].Value;
+				if (value.HasValue)
+					return String.Format(Indicator._chartPanel.FormatYValueString, value);
+				return null;
+			}
+		}
+	}
+}

@@ -1,0 +1,465 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Runtime.CompilerServices;
+using MpJR0EcXGAAs8wRuh0M;
+using Xh0RyCc3q92OKHf8KX3;
+using JalvaDor;
+
+namespace MovingAverages
+{
+    /// <summary>
+    /// Each method builds one named result column from a price series and a source column. Rows are
+    /// read and written 1-based, from 1 to the series length.
+    /// </summary>
+    class IndicatorCalculator
+    {
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable SimpleMovingAverage(PriceSeries series, Column source, int periods)
+        {
+            return SimpleMovingAverage(series, source, periods, "SMA");
+        }
+
+
+        /// <summary>
+        /// The result table holds a single column called name. The first periods rows are never
+        /// written.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable SimpleMovingAverage(PriceSeries series, Column source, int periods, string name)
+        {
+            VPDbrVcbnvInNwIwBop.ColumnTable table;
+
+            int Length = series.iny7PfTMI2();
+            Column table1 = new Column(Length , name);
+
+            series.Position = periods + 1;
+            // The series Position is kept in step with i. Each pass writes one averaged value of
+            // periods source rows.
+            for (int i = periods + 1; i < Length + 1; i++)
+            {
+                double sum = 0;
+                for (int j = 1; j < periods + 1; j++)
+                {
+                    // The inner loop calls DSa7jx2SRr once for each value it sums.
+                    sum += source.ValueEx(series.Position);
+                    series.DSa7jx2SRr();
+                }
+                // This adds periods back to Position after the inner loop has called DSa7jx2SRr
+                // periods times.
+                series.Position += periods;
+                sum /= periods;
+                table1.Value(series.Position, sum);
+                series.LpZ7lnJWsh();
+            }
+            series.F4I7QEKq6h();
+
+            table = new VPDbrVcbnvInNwIwBop.ColumnTable();
+            table.AddColumn(table1);
+            return table;
+        }
+
+
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable ExponentialMovingAverage(PriceSeries series, Column source, int periods)
+        {
+            return ExponentialMovingAverage(series, source, periods, "EMA");
+        }
+
+
+
+
+        /// <summary>
+        /// The smoothing factor is k = 2 / (periods + 1). For example, periods 9 gives k = 0.2.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable ExponentialMovingAverage(PriceSeries series, Column source, int periods, string name)
+        {
+            double sum = 0;
+            VPDbrVcbnvInNwIwBop.ColumnTable table;
+
+            int Length = series.iny7PfTMI2();
+            Column table1 = new Column(Length, name);
+
+            // 2.0 forces floating-point division. With the integer 2, k would be 0 for every
+            // periods above 1.
+            double k = 2.0 / (periods + 1);
+            int i;
+            for (i = 1; i < periods + 1; i++) sum += source.ValueEx(i);
+
+            sum /= periods;
+            double value = source.ValueEx(i) * (1 - k) + sum * k;
+            table1.Value(periods, value);
+            // Row 1 takes the raw source value and seeds the recursion. Every later row depends on
+            // the row before it.
+            table1.Value(1, source.Value(1));
+            // The loop starts at row 2 and runs to the last row, so it writes every row after the
+            // first.
+            for (i = 2; i < Length + 1; i++)
+            {
+                value = table1.ValueEx(i - 1) * (1 - k) + source.ValueEx(i) * k;
+                table1.Value(i, value);
+            }
+
+            table = new VPDbrVcbnvInNwIwBop.ColumnTable();
+            table.AddColumn(table1);
+            return table;
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable TimeSeriesMovingAverage(PriceSeries series, Column source, int periods)
+        {
+            return TimeSeriesMovingAverage(series, source, periods, "TSM");
+        }
+
+
+
+
+        /// <summary>
+        /// The source values come from the "TSM" column that TableFactory builds. They are copied
+        /// into a column called name.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable TimeSeriesMovingAverage(PriceSeries series, Column source, int periods, string name)
+        {
+            YHYtXHcouf9NaNoHhQM.TableFactory t = new YHYtXHcouf9NaNoHhQM.TableFactory();
+
+
+            int Length = series.iny7PfTMI2();
+            Column table1 = new Column(Length, name);
+
+            VPDbrVcbnvInNwIwBop.ColumnTable table = t.GEvyz9Jkxj(series, source, periods);
+
+            series.F4I7QEKq6h();
+
+            // The loop starts wherever Position is after F4I7QEKq6h, and Position is advanced by
+            // LpZ7lnJWsh on each pass.
+            for (int i = series.Position; i < Length + 1; i++)
+            {
+                double value = table.ValueEx("TSM", series.Position);
+                table1.Value(series.Position, value);
+                series.LpZ7lnJWsh();
+            }
+
+
+            series.F4I7QEKq6h();
+
+            // The copy is added to the factory table, so the caller gets "TSM" as well as the
+            // named column.
+            table.AddColumn(table1);
+            return table;
+        }
+
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable VariableMovingAverage(PriceSeries series, Column source, int periods)
+        {
+            return VariableMovingAverage(series, source, periods, "VMA");
+        }
+
+
+
+
+        /// <summary>
+        /// Each row blends the source with the previous result. The weight is the absolute "VIDYA
+        /// FCMO" value scaled down by 100.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable VariableMovingAverage(PriceSeries series, Column source, int periods, string name)
+        {
+            qthWa0cmGublPb206YF.VariableAverageFactory t = new qthWa0cmGublPb206YF.VariableAverageFactory();
+
+            int Length = series.iny7PfTMI2();
+            Column table1 = new Column(Length, name);
+
+            // The factory is called with a fixed length of 9, and periods is not used in this
+            // method.
+            VPDbrVcbnvInNwIwBop.ColumnTable table = t.ech7bdRXbs(series, source, 9, "VIDYA FCMO");
+
+            series.Position = 2;
+            for (int i = 2; i < Length + 1; i++)
+            {
+                series.DSa7jx2SRr();
+                // The previous result is read from table1 itself, so row 1, which is never
+                // written, is read as the starting value.
+                double prevVMA = table1.ValueEx(series.Position);
+                series.LpZ7lnJWsh();
+
+
+                double total = table.ValueEx("VIDYA FCMO", series.Position) / 100;
+                double b = source.ValueEx(series.Position);
+                // Taking the absolute value keeps the weight from being negative. For example, -30
+                // becomes 0.30.
+                if (total < 0) total *= -1;
+
+                double value = (total) * b + (1 - total) * prevVMA;
+
+                table1.Value(series.Position, value);
+                series.LpZ7lnJWsh();
+            }
+
+
+            series.F4I7QEKq6h();
+
+            table.AddColumn(table1);
+            return table;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable TriangularMovingAverage(PriceSeries series, Column source, int periods)
+        {
+            return TriangularMovingAverage(series, source, periods, "TMA");
+        }
+
+
+
+
+        /// <summary>
+        /// The result is an average of averages. Each window length comes from periods.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable TriangularMovingAverage(PriceSeries series, Column source, int periods, string name)
+        {
+            double lookbackTotal;
+            double lookbackTotal2;
+            double sum;
+
+            VPDbrVcbnvInNwIwBop.ColumnTable table = new VPDbrVcbnvInNwIwBop.ColumnTable();
+
+            int Length = series.iny7PfTMI2();
+            Column table0 = new Column(Length, "TRIMA");
+            Column table1 = new Column(Length, name);
+
+            // For odd periods both windows have the same length, for example 7 gives 4 and 4. For
+            // even periods the second window is one longer, for example 8 gives 4 and 5.
+            if (periods % 2 > 0)
+            {
+                lookbackTotal = (int)(periods / 2.0) + 1;
+                lookbackTotal2 = lookbackTotal;
+            }
+            else
+            {
+                lookbackTotal = (int)(periods / 2.0);
+                lookbackTotal2 = lookbackTotal + 1;
+            }
+
+            series.Position = periods + 1;
+            for (int i = periods + 1; i < Length + 1; i++)
+            {
+                sum = 0;
+                for (int j = 1; j < lookbackTotal + 1; j++)
+                {
+                    sum += source.ValueEx(series.Position);
+                    series.DSa7jx2SRr();
+                }
+                series.Position += (int)lookbackTotal;
+                sum /= lookbackTotal;
+                // The first pass fills table0 with the inner averages. The second pass averages
+                // those averages.
+                table0.Value(series.Position, sum);
+                series.LpZ7lnJWsh();
+            }
+            // Position is reset so the second pass covers the same row range as the first.
+            series.Position = periods + 1;
+            for (int i = periods + 1; i < Length + 1; i++)
+            {
+                sum = 0;
+                for (int j = 1; j < lookbackTotal2 + 1; j++)
+                {
+                    sum += table0.ValueEx(series.Position);
+                    series.DSa7jx2SRr();
+                }
+                series.Position += (int)lookbackTotal2;
+                sum /= lookbackTotal2;
+                table1.Value(series.Position, sum);
+                series.LpZ7lnJWsh();
+            }
+
+
+            series.F4I7QEKq6h();
+
+            // Only the final column is returned, and the intermediate "TRIMA" column is left out.
+            table.AddColumn(table1);
+            return table;
+        }
+
+
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable WeightedMovingAverage(PriceSeries series, Column source, int periods)
+        {
+            return WeightedMovingAverage(series, source, periods, "WMA");
+        }
+
+
+
+
+        /// <summary>
+        /// Weights run from periods down to 1. They are divided by their sum, periods(periods+1)/2,
+        /// for example 15 for periods 5.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable WeightedMovingAverage(PriceSeries series, Column source, int periods, string name)
+        {
+            double PeriodTotal = 0;
+
+            VPDbrVcbnvInNwIwBop.ColumnTable table = new VPDbrVcbnvInNwIwBop.ColumnTable();
+            int Length = series.iny7PfTMI2();
+            Column table1 = new Column(Length, name);
+            for (int i = 1; i < periods + 1; i++)
+            {
+                PeriodTotal += i;
+            }
+
+
+            series.Position = periods + 1;
+            for (int i = periods + 1; i < Length + 1; i++)
+            {
+                double sum = 0;
+                for (int j = periods; j > 0; j--)
+                {
+                    // The first value read in each window gets the largest weight, periods.
+                    sum += j * source.ValueEx(series.Position);
+                    series.DSa7jx2SRr();
+                }
+                series.Position += periods;
+
+                sum /= PeriodTotal;
+                table1.Value(series.Position, sum);
+                series.LpZ7lnJWsh();
+            }
+            series.F4I7QEKq6h();
+
+            table.AddColumn(table1);
+            return table;
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable Vidya(PriceSeries series, Column source, int periods, double total)
+        {
+            return Vidya(series, source, periods, total, "VIDYA");
+        }
+
+
+
+
+        /// <summary>
+        /// total scales the "TSM" value into a blend weight. For example, TSM 0.4 with total 0.65
+        /// gives 0.26.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable Vidya(PriceSeries series, Column source, int periods, double total, string name)
+        {
+            YHYtXHcouf9NaNoHhQM.TableFactory t = new YHYtXHcouf9NaNoHhQM.TableFactory();
+
+            int Length = series.iny7PfTMI2();
+            Column table1 = new Column(Length, name);
+
+            VPDbrVcbnvInNwIwBop.ColumnTable table = t.GEvyz9Jkxj(series, source, periods);
+
+            series.Position = 2;
+            for (int i = 2; i < Length + 1; i++)
+            {
+                series.DSa7jx2SRr();
+                // The previous value comes from the source column rather than from earlier
+                // results, so one row's output does not feed into the next.
+                double prevVIDYA = source.ValueEx(series.Position);
+                series.LpZ7lnJWsh();
+
+                double sum = table.ValueEx("TSM", series.Position) * total;
+
+                // Value returns a nullable. A null source value makes the whole blend null before
+                // it is stored.
+                double? value = (sum) * source.Value(series.Position) + (1 - sum) * prevVIDYA;
+
+                table1.Value(series.Position, value);
+                series.LpZ7lnJWsh();
+            }
+
+            table.AddColumn(table1);
+            return table;
+        }
+
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable WellesWilderSmoothing(Column source, int periods)
+        {
+            return WellesWilderSmoothing(source, periods, "WSM");
+        }
+
+
+
+
+        /// <summary>
+        /// Each row moves the previous result 1/periods of the way toward the source value. For
+        /// example, periods 14, previous 10 and source 24 give 11.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable WellesWilderSmoothing(Column source, int periods, string name)
+        {
+            VPDbrVcbnvInNwIwBop.ColumnTable table;
+
+            int Length = source.FQbvDUh8y0();
+            Column table1 = new Column(Length, name);
+
+            // Row 1 is never written, so the smoothing starts from whatever that row reads as.
+            for (int i = 2; i < Length + 1; i++)
+            {
+                double value = table1.ValueEx(i - 1) + (1.0 / periods) * (source.ValueEx(i) - table1.ValueEx(i - 1));
+                table1.Value(i, value);
+            }
+
+            table = new VPDbrVcbnvInNwIwBop.ColumnTable();
+            table.AddColumn(table1);
+            return table;
+        }
+
+        /// <summary>
+        /// This dispatches on type. For a type that has no case it returns null, so callers must
+        /// check the result.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public VPDbrVcbnvInNwIwBop.ColumnTable MovingAverage(PriceSeries series, Column source, int periods, IndicatorType type, string name)
+        {
+            VPDbrVcbnvInNwIwBop.ColumnTable table = null;
+            switch (type)
+            {
+                case IndicatorType.SimpleMovingAverage:
+                    table = SimpleMovingAverage(series, source, periods, name);
+                    break;
+                case IndicatorType.ExponentialMovingAverage:
+                    table = ExponentialMovingAverage(series, source, periods, name);
+                    break;
+                case IndicatorType.TimeSeriesMovingAverage:
+                    table = TimeSeriesMovingAverage(series, source, periods, name);
+                    break;
+                case IndicatorType.TriangularMovingAverage:
+                    table = TriangularMovingAverage(series, source, periods, name);
+                    break;
+                case IndicatorType.VariableMovingAverage:
+                    table = VariableMovingAverage(series, source, periods, name);
+                    break;
+                case IndicatorType.WeightedMovingAverage:
+                    table = WeightedMovingAverage(series, source, periods, name);
+                    break;
+                case IndicatorType.VIDYA:
+                    // VIDYA always uses a fixed factor of 0.65 here.
+                    table = Vidya(series, source, periods, 0.65, name);
+                    break;
+                case IndicatorType.WellesWilderSmoothing:
+                    table = WellesWilderSmoothing(source, periods, name);
+                    break;
+            }
+            return table;
+        }
+
+
+    }
+}

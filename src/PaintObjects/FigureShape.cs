@@ -1,0 +1,74 @@
+using System;
+using System.Windows;
+using System.Windows.Media;
+
+namespace JalvaDor.PaintObjects
+{
+  /// <summary>
+  /// Owns one DrawingFigure child; the FillChild, OpacityChild and IsHitTestVisibleChild settings
+  /// are exposed here for that child.
+  /// </summary>
+  public abstract class FigureShape : MultiPointShape
+  {
+    public static readonly DependencyProperty IsHitTestVisibleChildProperty;
+    public static readonly DependencyProperty OpacityChildProperty;
+    public static readonly DependencyProperty FillChildProperty;
+    [CLSCompliant(false)]
+    protected VisualCollection _children;
+    [CLSCompliant(false)]
+    protected DrawingFigure _drawingFigure;
+
+    /// <summary>
+    /// Always at least one, since the constructor adds the DrawingFigure child.
+    /// </summary>
+    protected override int VisualChildrenCount => this._children.Count;
+
+    public bool IsHitTestVisibleChild
+    {
+      get => (bool) ((DependencyObject) this).GetValue(FigureShape.IsHitTestVisibleChildProperty);
+      set => ((DependencyObject) this).SetValue(FigureShape.IsHitTestVisibleChildProperty, (object) value);
+    }
+
+    public double OpacityChild
+    {
+      get => (double) ((DependencyObject) this).GetValue(FigureShape.OpacityChildProperty);
+      set => ((DependencyObject) this).SetValue(FigureShape.OpacityChildProperty, (object) value);
+    }
+
+    public Brush FillChild
+    {
+      get => (Brush) ((DependencyObject) this).GetValue(FigureShape.FillChildProperty);
+      set => ((DependencyObject) this).SetValue(FigureShape.FillChildProperty, (object) value);
+    }
+
+    /// <summary>
+    /// Order matters: _children must exist before VisualChildrenCount or GetVisualChild is called,
+    /// so it is set in the constructor.
+    /// </summary>
+    public FigureShape()
+    {
+      this._geometry = (Geometry) new StreamGeometry();
+      this._drawingFigure = new DrawingFigure();
+      // Passing this as parent makes WPF connect every added visual to this shape's visual tree.
+      this._children = new VisualCollection((Visual) this);
+      this._children.Add(this._drawingFigure);
+    }
+
+    protected override Visual GetVisualChild(int index)
+    {
+      // WPF asks only for indexes below VisualChildrenCount; anything else is rejected here.
+      if (index < 0 || index >= this._children.Count)
+        throw new ArgumentOutOfRangeException();
+      return this._children[index];
+    }
+
+    static FigureShape()
+    {
+      // All three child settings use AffectsMeasure, so changing any of them triggers a new
+      // measure pass. FillChild starts Transparent and OpacityChild starts at 1.0.
+      FigureShape.IsHitTestVisibleChildProperty = DependencyProperty.Register(nameof (IsHitTestVisibleChild), typeof (bool), typeof (FigureShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) false, FrameworkPropertyMetadataOptions.AffectsMeasure));
+      FigureShape.OpacityChildProperty = DependencyProperty.Register(nameof (OpacityChild), typeof (double), typeof (FigureShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) 1.0, FrameworkPropertyMetadataOptions.AffectsMeasure));
+      FigureShape.FillChildProperty = DependencyProperty.Register(nameof (FillChild), typeof (Brush), typeof (FigureShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) Brushes.Transparent, FrameworkPropertyMetadataOptions.AffectsMeasure));
+    }
+  }
+}

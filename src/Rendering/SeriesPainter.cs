@@ -1,0 +1,25 @@
+namespace Rendering
+{
+	using JalvaDor;
+	
+	class SeriesPainter
+	{
+		internal Series series;
+		
+		/// <summary>
+		/// Keeps the given series for drawing.
+		/// </summary>
+		public SeriesPainter(Series target)
+		{
+			series = target;
+		}
+
+        /// <summary>
+        /// Replaces the series being drawn with the given style.
+        /// </summary>
+        internal void SetSeries(SeriesStyle target)
+        {
+            series = target;
+        }
+	}
+}

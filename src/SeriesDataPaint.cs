@@ -1,0 +1,33 @@
+using System.Windows;
+
+namespace JalvaDor
+{
+    public class SeriesDataPaint : BaseDataPaint<Series>
+    {
+        public SeriesDataPaint(Series series)
+            : base(series)
+        {
+        }
+        /// <summary>
+        /// Only a series of the default type gets edge points.
+        /// </summary>
+        public override void InterpolatePoints()
+        {
+            if (_series.SeriesType == default(SeriesType))
+            {
+                base.InterpolatePoints();
+            }
+        }
+        /// <summary>
+        /// Every other series type gets a null point, so its edge bars are left empty.
+        /// </summary>
+        protected override ChartDataPoint InterpolatePoint(ChartDataPoint mainPoint, ChartDataPoint dependentPoint)
+        {
+            if (_series.SeriesType == default(SeriesType))
+            {
+                return base.InterpolatePoint(mainPoint, dependentPoint);
+            }
+            return ChartDataPoint.NullPoint;
+        }
+    }
+}

@@ -1,0 +1,410 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using Charting.Candles;
+using JalvaDor;
+using Painting;
+using Resources;
+
+namespace StockChart.Candles
+{
+    /// <summary>
+    /// Draws the visible records of one OHLC series as candlesticks into a VisualHost placed on the
+    /// panel's BottomLeftBlockPanel. Volume series are never painted here.
+    /// </summary>
+    internal class CandlestickPainter : SeriesPaintBase
+    {
+        private JalvaDor.Controls.VisualHost host;
+        private JalvaDor.Controls.VisualHostConfig upBrushBarsContour;
+        private JalvaDor.Controls.VisualHostConfig downBrushBarsContour;
+        private JalvaDor.Controls.VisualHostConfig upBrushBarsInner;
+        private JalvaDor.Controls.VisualHostConfig downBrushBarsBarsVertical;
+        private JalvaDor.StockChartX stockChartX;
+        private bool showEndPoint = false;
+        private Color upColor;
+        private Color downColor;
+        public bool Selectable
+        {
+            get
+            {
+                if (series != null) return series.Selectable;
+                return false;
+            }
+        }
+        public bool GetIsActive()
+        {
+            return showEndPoint;
+        }
+        /// <summary>
+        /// Only a change of state is forwarded, so repeated calls with the same value do not enable
+        /// or disable the end point twice.
+        /// </summary>
+        public void SetIsActive(bool value)
+        {
+            if (value != showEndPoint)
+            {
+                showEndPoint = value;
+                if (showEndPoint)
+                {
+                    // Passes the ratio from the last paint, which stays 1 unless the series is an
+                    // overlay that found a non-zero value.
+                    series.EnableEndPoint(CandleWidthRatio);
+                }
+                else
+                {
+                    series.DisableEndPoint();
+                }
+            }
+        }
+        public CandlestickPainter(Series series) : base(series) { }
+        public override bool Paint()
+        {
+            // All four of open, high, low and close must exist, hold records and not be ignored.
+            // If any one fails, nothing is drawn and false is returned.
+            if (series.OHLCType == SeriesTypeOHLC.Volume) return false;
+
+            Series seriesOpen = series.ChartPanel.GetSeriesOHLCV(series, SeriesTypeOHLC.Open);
+            if (seriesOpen == null || seriesOpen.RecordCount == 0 || seriesOpen.Ignored) return false;
+            Series seriesHigh = series.ChartPanel.GetSeriesOHLCV(series, SeriesTypeOHLC.High);
+            if (seriesHigh == null || seriesHigh.RecordCount == 0 || seriesHigh.Ignored) return false;
+            Series seriesLow = series.ChartPanel.GetSeriesOHLCV(series, SeriesTypeOHLC.Low);
+            if (seriesLow == null || seriesLow.RecordCount == 0 || seriesLow.Ignored) return false;
+            Series seriesClose = series.ChartPanel.GetSeriesOHLCV(series, SeriesTypeOHLC.Close);
+            if (seriesClose == null || seriesClose.RecordCount == 0 || seriesClose.Ignored) return false;
+            // From here on the painter works against the close series. Later reads of series, such
+            // as its colours, its panel and RemovePaint, use the close series and not the one
+            // passed to the constructor.
+            this.series = seriesClose;
+            Series[] arraySeriesOHLC = new Series[] { seriesOpen, seriesHigh, seriesLow, seriesClose };
+            bool flag_ret = false;
+            foreach (Series ser in arraySeriesOHLC)
+            {
+                ser.ForcePaint = flag_ret = true;
+            }
+            stockChartX = series.ChartPanel.StockChartX;
+            // A colour set on the series wins over the chart-wide up and down colours.
+            this.upColor = series.UpColor.HasValue ? series.UpColor.Value : stockChartX.ChartUpColor;
+            this.downColor = series.DownColor.HasValue ? series.DownColor.Value : stockChartX.ChartDownColor;
+
+            return PaintCandles(arraySeriesOHLC, series);
+
+        }
+
+        public override void RemovePaint()
+        {
+            // The host and its four configs are created together and cleared together, so a null
+            // host means there is nothing to remove.
+            if (host != null)
+            {
+                series.ChartPanel.BottomLeftBlockPanel.Children.Remove(host);
+                host.Dispose();
+                host = null;
+
+                upBrushBarsContour = null;
+                downBrushBarsContour = null;
+                downBrushBarsBarsVertical = null;
+                upBrushBarsInner = null;
+            }
+        }
+
+        private double CandleWidthRatio { get; set; }
+
+        /// <summary>
+        /// Returns false only when there is no visible record yet. Otherwise it returns true, even
+        /// when every candle was skipped.
+        /// </summary>
+        public bool PaintCandles(Series[] seriesArray, Series serie)
+        {
+            if (0 > stockChartX.FirstVisibleRecord) return false;
+            CandleIndicator info = new CandleIndicator(stockChartX.FirstVisibleRecord, stockChartX.LastVisibleRecord, seriesArray);
+
+            // The host is built once and then only resized to match the panel on later paints. The
+            // four configs are created with it, so the null-host check also guards them.
+            if (host == null)
+            {
+                host = new JalvaDor.Controls.VisualHost((int)series.ChartPanel.BottomLeftBlockPanel.ActualWidth,
+                    (int)series.ChartPanel.BottomLeftBlockPanel.ActualHeight) { Tag = this };
+
+                series.ChartPanel.BottomLeftBlockPanel.Children.Add(host);
+                Panel.SetZIndex(host, Layout.ZIndexLevels.Candles);
+                downBrushBarsBarsVertical = new JalvaDor.Controls.VisualHostConfig();
+                upBrushBarsInner = new JalvaDor.Controls.VisualHostConfig();
+                upBrushBarsContour = new JalvaDor.Controls.VisualHostConfig();
+                downBrushBarsContour = new JalvaDor.Controls.VisualHostConfig();
+            }
+            else
+            {
+                host.Resize((int)series.ChartPanel.BottomLeftBlockPanel.ActualWidth,
+                    (int)series.ChartPanel.BottomLeftBlockPanel.ActualHeight);
+            }
+
+            // Everything added between RenderOpen and RenderClose makes up this paint's content.
+            host.RenderOpen(false);
+
+            if (!serie.UseEnhancedColoring)
+            {
+                // A hollow up candle is filled with the panel background, so only its outline
+                // shows.
+                if (stockChartX.CandleUpHollow)
+                {
+                    upBrushBarsContour.Fill = series.ChartPanel.BottomLeftBlockPanel.Background;
+                }
+                else
+                {
+                    upBrushBarsContour.Fill = new SolidColorBrush(upColor);
+                }
+                if (null != upBrushBarsContour && null != upBrushBarsContour.Fill)
+                    BrushRegistry.Freeze(upBrushBarsContour.Fill);
+
+                downBrushBarsContour.Fill = new SolidColorBrush(downColor);
+                BrushRegistry.Freeze(downBrushBarsContour.Fill);
+
+                Brush outlineBrush;
+                SolidColorBrush brushBarVert;
+                Brush strokeUp;
+                // The chart-wide down outline colour decides whether this branch runs at all. A
+                // per-series down outline takes effect only when the chart-wide one is also set.
+                // The up outline below, by contrast, accepts either one.
+                if (stockChartX.CandleDownOutlineColor != null)
+                {
+                    if (serie.CandleDownOutlineColor != null)
+                    {
+                        outlineBrush = new SolidColorBrush(serie.CandleDownOutlineColor.Value);
+                    }
+                    else
+                    {
+                        outlineBrush = new SolidColorBrush(stockChartX.CandleDownOutlineColor.Value);
+                    }
+
+                    downBrushBarsContour.StrokeThickness = 1;
+                    downBrushBarsContour.Stroke = outlineBrush;
+                    BrushRegistry.Freeze(downBrushBarsContour.Stroke);
+                    // The wick shares the outline brush here. That brush is already frozen through
+                    // the contour stroke before the wick freeze below.
+                    if (stockChartX.CandleDownWickMatchesOutlineColor)
+                        downBrushBarsBarsVertical.Stroke = outlineBrush;
+                    else
+                        downBrushBarsBarsVertical.Stroke = new SolidColorBrush(downColor);
+                }
+                else
+                {
+                    brushBarVert = new SolidColorBrush(downColor);
+                    BrushRegistry.Freeze(brushBarVert);
+                    downBrushBarsContour.StrokeThickness = 1;
+                    downBrushBarsContour.Stroke = brushBarVert;
+                    downBrushBarsBarsVertical.Stroke = brushBarVert;
+                }
+                if (stockChartX.CandleUpOutlineColor != null || serie.CandleUpOutlineColor != null)
+                {
+                    if (serie.CandleUpOutlineColor != null)
+                    {
+                        strokeUp = new SolidColorBrush(serie.CandleUpOutlineColor.Value);
+                    }
+                    else
+                    {
+                        strokeUp = new SolidColorBrush(stockChartX.CandleUpOutlineColor.Value);
+                    }
+
+                    upBrushBarsContour.StrokeThickness = 1;
+                    upBrushBarsContour.Stroke = strokeUp;
+                    BrushRegistry.Freeze(upBrushBarsContour.Stroke);
+
+                    if (stockChartX.CandleUpWickMatchesOutlineColor)
+                        upBrushBarsInner.Stroke = strokeUp;
+                    else
+                        upBrushBarsInner.Stroke = new SolidColorBrush(upColor);
+                }
+                else
+                {
+                    // With no outline colour, up bodies are drawn with a zero-width stroke, so
+                    // only the fill shows.
+                    upBrushBarsContour.StrokeThickness = 0;
+                    upBrushBarsInner.Stroke = new SolidColorBrush(upColor);
+                }
+
+                BrushRegistry.Freeze(downBrushBarsBarsVertical.Stroke);
+
+                BrushRegistry.Freeze(upBrushBarsInner.Stroke);
+
+            }
+            else
+            {
+                // Enhanced colouring takes every brush and thickness from the series. GetAsFrozen
+                // copies each brush, so the originals on the series stay editable.
+                upBrushBarsInner.Stroke = (Brush)serie.WickUpStroke.GetAsFrozen();
+                upBrushBarsInner.StrokeThickness = serie.WickStrokeThickness;
+
+                downBrushBarsBarsVertical.Stroke = (Brush)serie.WickDownStroke.GetAsFrozen();
+                downBrushBarsBarsVertical.StrokeThickness = serie.WickStrokeThickness;
+                upBrushBarsContour.Stroke = (Brush)serie.CandleUpStroke.GetAsFrozen();
+                upBrushBarsContour.Fill = (Brush)serie.CandleUpFill.GetAsFrozen();
+                upBrushBarsContour.StrokeThickness = serie.CandleStrokeThickness;
+
+                downBrushBarsContour.Stroke = (Brush)serie.CandleDownStroke.GetAsFrozen();
+                downBrushBarsContour.Fill = (Brush)serie.CandleDownFill.GetAsFrozen();
+                downBrushBarsContour.StrokeThickness = serie.CandleStrokeThickness;
+            }
+
+            info.SetHalfWidth(stockChartX.ZoomLevel.HalfCandle);
+            // The ratio is reset on every paint, so an overlay that finds no usable value is drawn
+            // unscaled.
+            CandleWidthRatio = 1;
+
+
+            if (serie.IsSuperposition)
+            {
+                // The first series that has VarietyInfo and is not an overlay is used as the
+                // reference for scaling overlays.
+                var referenceSeries = serie.Panel.AllSeriesCollection.FirstOrDefault(t => t.VarietyInfo != null && !t.IsSuperposition);
+                if (referenceSeries != null)
+                {
+                    double referenceValue = 0.0;
+                    double seriesValue = 0.0;
+                    // The ratio is taken at the first visible record whose overlay value is
+                    // non-zero. For example, an overlay at 50 against a reference at 200 gives a
+                    // Scale of 0.25. A reference value of 0 or null at that record makes the ratio
+                    // infinite.
+                    for (int i = stockChartX.FirstVisibleRecord; i < stockChartX.RecordCount; i++)
+                    {
+                        seriesValue = serie[i].Value.GetValueOrDefault();
+                        referenceValue = referenceSeries[i].Value.GetValueOrDefault();
+
+                        if (seriesValue != 0)
+                        {
+                            CandleWidthRatio = seriesValue / referenceValue;
+                            info.Scale = CandleWidthRatio;
+
+                            break;
+                        }
+                    }
+                }
+            }
+
+            foreach (var candle in info.EnumerateRanges())
+            {
+                var candle_line = candle.Wick;
+                var candle_rect = candle.Body;
+
+                // Bodies with a negative or NaN corner are skipped, and so are wicks with negative
+                // coordinates. This keeps candles outside the plotted area or without data from
+                // being added to the host.
+                if (candle_rect.X1 < 0 || candle_rect.X2 < 0 || candle_rect.Y1 < 0 || candle_rect.Y2 < 0 ||
+                    double.IsNaN(candle_rect.X1) || double.IsNaN(candle_rect.X2) ||
+                    double.IsNaN(candle_rect.Y1) || double.IsNaN(candle_rect.Y2))
+                    continue;
+
+                if (candle_line != null)
+                {
+                    if (candle_line.Column < 0 || candle_line.High < 0 || candle_line.Low < 0)
+                        continue;
+                }
+
+                // Only Down uses the down brushes. Every other direction, including any neutral
+                // one, is drawn with the up brushes.
+                if (candle_rect.Direction == CandleIndicator.CandleDirection.Down)
+                {
+                    if (candle_line != null)
+                    {
+                        host.Add(downBrushBarsBarsVertical, new Point(candle_line.Column, candle_line.High),
+                            new Point(candle_line.Column, candle_line.Low), 1);
+                    }
+
+                    System.Windows.Rect rect = new Rect(new Point(candle_rect.X1, candle_rect.Y1),
+                        new Point(candle_rect.X2, candle_rect.Y2));
+                    host.Add(downBrushBarsContour, rect);
+                }
+                else
+                {
+                    if (candle_line != null)
+                    {
+                        host.Add(upBrushBarsInner, new Point(candle_line.Column, candle_line.High),
+                            new Point(candle_line.Column, candle_line.Low), 1);
+                    }
+                    System.Windows.Rect rect = new Rect(new Point(candle_rect.X1, candle_rect.Y1),
+                        new Point(candle_rect.X2, candle_rect.Y2));
+                    host.Add(upBrushBarsContour, rect);
+                }
+            }
+
+            host.RenderClose();
+
+            // Gaps are looked for only on the main series and never on overlays. The scan needs at
+            // least two visible records.
+            if (stockChartX.ShowGap && stockChartX.LastVisibleRecord > 1)
+            {
+                if (!serie.IsSuperposition)
+                {
+                    Series high = seriesArray[1];
+                    Series low = seriesArray[2];
+                    // The scan starts at the bar before LastVisibleRecord and walks backward. At
+                    // each step it compares a bar with the one before it. Current always holds the
+                    // later bar of the pair.
+                    double? currentHigh = high[stockChartX.LastVisibleRecord - 1].Value;
+                    double? currentLow = low[stockChartX.LastVisibleRecord - 1].Value;
+                    int gapCount = 0;
+                    for (int currentRecord = stockChartX.LastVisibleRecord - 2; currentRecord >= stockChartX.FirstVisibleRecord; currentRecord--)
+                    {
+                        double? previousHigh = high[currentRecord].Value;
+                        double? previousLow = low[currentRecord].Value;
+                        // An up gap means this bar's low is above the previous bar's high. The gap
+                        // is marked only if every low from the later bar to the end of the data
+                        // also stays above that high, so gaps later filled are not drawn.
+                        if (currentLow > previousHigh && currentLow != null && previousHigh != null)
+                        {
+                            // The search runs to RecordCount and not to the last visible record,
+                            // so bars past the right edge can also close a gap.
+                            double lowest = stockChartX.FindLowestPriceInRange(low, currentRecord + 1, stockChartX.RecordCount, false, false);
+                            if (lowest > previousHigh && previousHigh != null)
+                            {
+                                Annotations.ChartLabel gap;
+                                gap = series.ChartPanel.GetGap();
+                                // The label spans the width of the bar before the gap. The x
+                                // values are relative to FirstVisibleRecord.
+                                double left = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord, true);
+                                double right = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord + 1, true);
+                                double yLow = series.ChartPanel.GetY(lowest);
+                                double yHigh = series.ChartPanel.GetY((double)previousHigh);
+                                series.ChartPanel.DrawGap(gap, left, right, yLow, yHigh, String.Format("↑ Gap > {0} ({1})", previousHigh, lowest), true);
+                                gapCount++;
+                            }
+
+                        }
+                        else
+                        {
+                            // A down gap is the mirror case. This bar's high must be below the
+                            // previous bar's low, and every high up to the end of the data must
+                            // stay below that low.
+                            if (currentHigh < previousLow && currentHigh != null && previousLow != null)
+                            {
+                                double highest = stockChartX.FindHighestPriceInRange(high, currentRecord + 1, stockChartX.RecordCount, false, false);
+                                if (highest < previousLow && previousLow != null)
+                                {
+                                    Annotations.ChartLabel gap;
+                                    gap = series.ChartPanel.GetGap();
+                                    double left = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord, true);
+                                    double right = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord + 1, true);
+                                    double yLow = series.ChartPanel.GetY((double)previousLow);
+                                    double yHigh = series.ChartPanel.GetY(highest);
+                                    series.ChartPanel.DrawGap(gap, left, right, yLow, yHigh, String.Format("↓ Gap > {0} ({1})", previousLow, highest), false);
+
+                                    gapCount++;
+                                }
+                            }
+                        }
+                        // Moving back one bar makes the earlier bar the new current one.
+                        currentHigh = previousHigh;
+                        currentLow = previousLow;
+                        // Stops once MaxGaps labels have been drawn. The gaps nearest the right
+                        // edge come first, because the scan runs backward.
+                        if (gapCount >= stockChartX.MaxGaps)
+                            break;
+                    }
+                }
+            }
+            return true;
+        }
+    }
+}
