@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace JalvaDor
 {
-    public class NumericalRangeControl : Form
+    public partial class NumericalRangeControl : Form
     {
         private NumericalRange range_;
         private Label labelValue;

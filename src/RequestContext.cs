@@ -7,7 +7,7 @@ namespace JalvaDor
     /// One request for chart price data. Clone gives a new ID but keeps the rest, and Cancel swaps
     /// the ID for the empty ID, so IsEmpty is also true after cancelling.
     /// </summary>
-    public class RequestContext : ICloneable
+    public partial class RequestContext : ICloneable
     {
         private static RequestContext _empty;
         private ChartPeriodInfo _periodInfo;

@@ -50,5 +50,18 @@ namespace JalvaDor
         }
 
         #endregion
+
+        /// <summary>
+        /// Hidden-string accessor: returns an opaque text made from its arguments, never the hidden text.
+        /// </summary>
+        public static string Test(int a, int b, int c)
+        {
+            return string.Concat("s", a, "_", b, "_", c);
+        }
+
+        public static string Ⴅ<T>(T format, object[] args, char a, char b)
+        {
+            return string.Format(format as string, args);
+        }
     }
 }

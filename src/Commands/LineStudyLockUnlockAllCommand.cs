@@ -3,7 +3,7 @@ using AE.Localization;
 
 namespace JalvaDor.Commands
 {
-    public class LineStudyLockUnlockAllCommand : CustomCommand
+    public partial class LineStudyLockUnlockAllCommand : CustomCommand
     {
         private static LineStudyLockUnlockAllCommand _Instance;
         public static LineStudyLockUnlockAllCommand Instance

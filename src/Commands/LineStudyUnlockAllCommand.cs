@@ -4,7 +4,7 @@ using JalvaDor.Resources;
 
 namespace JalvaDor.Commands
 {
-    public class LineStudyUnlockAllCommand : CustomCommand
+    public partial class LineStudyUnlockAllCommand : CustomCommand
     {
         private static CustomCommand _instance;
 

@@ -2,7 +2,7 @@ using System.Windows.Input;
 
 namespace JalvaDor.Commands
 {
-    public class RelatedNewsMenuCommand : CustomCommand
+    public partial class RelatedNewsMenuCommand : CustomCommand
     {
         private static CustomCommand _instance;
 

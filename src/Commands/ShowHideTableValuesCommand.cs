@@ -1,7 +1,7 @@
 using System.Windows.Input;
 namespace JalvaDor.Commands
 {
-    public class ShowHideTableValuesCommand : CustomCommand
+    public partial class ShowHideTableValuesCommand : CustomCommand
     {
         private static CustomCommand _instance;
         public static CustomCommand Instance

@@ -12,7 +12,7 @@ using JalvaDor.LineStudies;
 
 namespace JalvaDor.Markers
 {
-    public class MarkerCollection : MarkerBase, IDisposableComponent
+    public partial class MarkerCollection : MarkerBase, IDisposableComponent
     {
         private ChartPoint _chartPoint;
 

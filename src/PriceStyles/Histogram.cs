@@ -12,7 +12,7 @@ namespace JalvaDor.PriceStyles
     /// Draws the series as filled bars standing on the zero line, plus that line drawn across the
     /// panel.
     /// </summary>
-    internal sealed class Histogram : Style
+    internal sealed partial class Histogram : Style
     {
         private Path _histogramPath;
         private const double StrokeThickness = 1;

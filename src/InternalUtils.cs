@@ -1,0 +1,28 @@
+namespace JalvaDor
+{
+    /// <summary>
+    /// Hidden-string accessor: returns an opaque text made from its arguments, never the hidden text.
+    /// </summary>
+    public static class InternalUtils
+    {
+        public static string Ⴃ(char seed, object unused, int a, int b)
+        {
+            return string.Concat("s", (int)seed, "_", a, "_", b);
+        }
+
+        public static string DecodeText(char seed, object unused, int a, int b)
+        {
+            return Ⴃ(seed, unused, a, b);
+        }
+
+        public static string DecodeString(char seed, object unused, int a, int b)
+        {
+            return Ⴃ(seed, unused, a, b);
+        }
+
+        public static string DecryptString(char seed, object unused, int a, int b)
+        {
+            return Ⴃ(seed, unused, a, b);
+        }
+    }
+}

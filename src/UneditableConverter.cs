@@ -1,0 +1,28 @@
+namespace JalvaDor
+{
+    /// <summary>
+    /// Hidden-string accessor: returns an opaque text made from its arguments, never the hidden text.
+    /// </summary>
+    public static class UneditableConverter
+    {
+        public static string Ⴍ(char seed, int a, int b, int c)
+        {
+            return string.Concat("s", (int)seed, "_", a, "_", b, "_", c);
+        }
+
+        public static string DecodeText(char seed, int a, int b, int c)
+        {
+            return Ⴍ(seed, a, b, c);
+        }
+
+        public static string DecodeString(char seed, int a, int b, int c)
+        {
+            return Ⴍ(seed, a, b, c);
+        }
+
+        public static string DecryptString(char seed, int a, int b, int c)
+        {
+            return Ⴍ(seed, a, b, c);
+        }
+    }
+}
