@@ -150,7 +150,7 @@ namespace DataTables
             if (num != -1)
             {
                 DataSeries series = this.columns[num];
-                int num2 = series.Om7wHM0sdi();
+                int num2 = series.RecordCount();
                 // Copies rows 1 through the source count. The target has to accept those indices.
                 for (int varloop = 1; varloop < num2 + 1; varloop++)
                 {

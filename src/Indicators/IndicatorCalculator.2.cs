@@ -10,7 +10,7 @@ namespace Indicators
         public DataTable BuildCompositeIndicator(MarketDataCursor cursor, DataTable source, int shortPeriod, int mediumPeriod, int longPeriod, string name)
         {
             DataTable result = new DataTable();
-            int count = cursor.HUn1Bs2wsQ();
+            int count = cursor.RecordCount();
             DataSeries series = new DataSeries(count, name);
             // The longest of the three periods sets the warm-up, so all three windows fit before
             // the first output row.
@@ -67,7 +67,7 @@ namespace Indicators
                     }
                     shortBuying = shortBuying + buying;
                     shortRange = shortRange + range;
-                    cursor.PuA1WgDMYv();
+                    cursor.MoveNext();
                 }
 
                 cursor.Position = cursor.Position - mediumPeriod;
@@ -91,7 +91,7 @@ namespace Indicators
                     }
                     mediumBuying = mediumBuying + buying;
                     mediumRange = mediumRange + range;
-                    cursor.PuA1WgDMYv();
+                    cursor.MoveNext();
                 }
 
                 cursor.Position = cursor.Position - longPeriod;
@@ -115,10 +115,10 @@ namespace Indicators
                     }
                     longBuying = longBuying + buying;
                     longRange = longRange + range;
-                    cursor.PuA1WgDMYv();
+                    cursor.MoveNext();
                 }
 
-                cursor.d0r1AQLbkH();
+                cursor.MovePrevious();
                 // The short, medium and long ratios are weighted 4, 2 and 1, and the weights sum
                 // to 7, so the blend stays on a 0–100 scale. For ratios 0.6, 0.5 and 0.4: 4*0.6 +
                 // 2*0.5 + 0.4 = 3.8, and 3.8 / 7 * 100 ≈ 54.29. If a window's summed range is 0,
@@ -126,9 +126,9 @@ namespace Indicators
                 double? weighted = 4 * (shortBuying / shortRange) + 2 * (mediumBuying / mediumRange) + longBuying / longRange;
                 double? oscillator = weighted / 7 * 100;
                 series.Value(cursor.Position, oscillator);
-                cursor.PuA1WgDMYv();
+                cursor.MoveNext();
             }
-            cursor.wtk1uQrS5W();
+            cursor.MoveFirst();
             result.AddColumn(series);
             return result;
         }
@@ -144,18 +144,17 @@ namespace Indicators
         public DataTable CalculateNamed(MarketDataCursor cursor, DataSeries source, int period, string name)
         {
             DataTable result = new DataTable();
-            int count = cursor.HUn1Bs2wsQ();
+            int count = cursor.RecordCount();
             DataSeries series = new DataSeries(count, name);
             int start = period + 2;
             cursor.Position = start;
             for (int index = start; index < count + 2; index++)
             {
                 double? highest = 0;
-                // The lowest value is seeded from the row under the cursor when the iteration
-                // begins, and the highest is seeded with 0. Both are then compared against each
-                // row of the window.
-                double? lowest = source.Value(cursor.Position);
                 cursor.Position = index - period;
+                // The lowest value is seeded from the first row of the window, and the highest is
+                // seeded with 0. Both are then compared against each row of the window.
+                double? lowest = source.Value(cursor.Position);
                 for (int step = 1; step < period + 1; step++)
                 {
                     if (source.Value(cursor.Position) < lowest)
@@ -166,7 +165,7 @@ namespace Indicators
                     {
                         highest = source.Value(cursor.Position);
                     }
-                    cursor.PuA1WgDMYv();
+                    cursor.MoveNext();
                 }
 
                 double? pathLength = 0;
@@ -181,10 +180,10 @@ namespace Indicators
                         change = -1 * change;
                     }
                     pathLength = pathLength + change;
-                    cursor.PuA1WgDMYv();
+                    cursor.MoveNext();
                 }
 
-                cursor.d0r1AQLbkH();
+                cursor.MovePrevious();
                 // Net span divided by total path length gives 1 for a one-way move and approaches
                 // 0 for choppy movement. For values 10, 12, 11, 13: the span is 13−10 = 3, the
                 // path is 2+1+2 = 5, and the ratio is 0.6. A flat window has a path length of 0,
@@ -197,9 +196,9 @@ namespace Indicators
                     ratio = -1 * ratio;
                 }
                 series.Value(cursor.Position, ratio);
-                cursor.PuA1WgDMYv();
+                cursor.MoveNext();
             }
-            cursor.wtk1uQrS5W();
+            cursor.MoveFirst();
             result.AddColumn(series);
             return result;
         }

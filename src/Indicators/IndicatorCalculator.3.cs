@@ -1,7 +1,7 @@
 using System;
 using JalvaDor;
 using DataTables;
-using y5uRylqCeLfEmrAiBGV;
+using MovingAverages;
 using sQN4YHqWnPDcTmIyJ6l;
 using rGGb2EqNV1bNxTB6Ydb;
 using StringResources;
@@ -14,7 +14,7 @@ namespace Indicators
 		public DataTable CalculateWilliamsPercentR(MarketDataCursor cursor, DataTable data, int periods, string name)
 		{
 			DataTable result = new DataTable();
-			int recordCount = cursor.HUn1Bs2wsQ();
+			int recordCount = cursor.RecordCount();
 			DataSeries series = new DataSeries(recordCount, name);
 			// The first record written is periods + 2. Earlier records are left empty because no
 			// full window exists for them.
@@ -23,16 +23,16 @@ namespace Indicators
 			for (int record = start; record < recordCount + 2; record++)
 			{
 				/// <summary>
-				/// The highest high starts at 0, while the lowest low is seeded from the value at
-				/// the position the cursor holds on entry.
-				/// </summary>
-				double? highest = new Nullable<double>(default(double));
-				double? lowest = data.GetColumn(StringLookup.P3oGDq1uTd(23932)).Value(cursor.Position);
-				/// <summary>
 				/// Each outer record rewinds the cursor to scan the window of periods records that
 				/// ends at this record.
 				/// </summary>
 				cursor.Position = record - periods;
+				/// <summary>
+				/// The highest high starts at 0, while the lowest low is seeded from the first
+				/// record of the window.
+				/// </summary>
+				double? highest = new Nullable<double>(default(double));
+				double? lowest = data.GetColumn(StringLookup.P3oGDq1uTd(23932)).Value(cursor.Position);
 				for (int period = 1; period < periods + 1; period++)
 				{
 					double? high = data.GetColumn(StringLookup.P3oGDq1uTd(23920)).Value(cursor.Position);
@@ -45,9 +45,9 @@ namespace Indicators
 					{
 						lowest = low;
 					}
-					cursor.PuA1WgDMYv();
+					cursor.MoveNext();
 				}
-				cursor.d0r1AQLbkH();
+				cursor.MovePrevious();
 				double? close = data.GetColumn(StringLookup.P3oGDq1uTd(24170)).Value(cursor.Position);
 				/// <summary>
 				/// Example: highest 110, lowest 100, close 104 gives (110 - 104) / (110 - 100) *
@@ -55,9 +55,9 @@ namespace Indicators
 				/// zero range divides by zero.
 				/// </summary>
 				series.Value(cursor.Position, (highest - close) / (highest - lowest) * -100.0);
-				cursor.PuA1WgDMYv();
+				cursor.MoveNext();
 			}
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			result.AddColumn(series);
 			return result;
 		}
@@ -72,7 +72,7 @@ namespace Indicators
 		public DataTable CalculateSwingAccumulation(MarketDataCursor cursor, DataTable data, string name)
 		{
 			DataTable result = new DataTable();
-			int recordCount = cursor.HUn1Bs2wsQ();
+			int recordCount = cursor.RecordCount();
 			DataSeries series = new DataSeries(recordCount, name);
 			// Starts at position 2 because every step reads position - 1. The loop runs
 			// recordCount - 1 times.
@@ -117,9 +117,9 @@ namespace Indicators
 				/// record.
 				/// </summary>
 				series.Value(cursor.Position, new Nullable<double>(swing + series.ValueEx(cursor.Position - 1)));
-				cursor.PuA1WgDMYv();
+				cursor.MoveNext();
 			}
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			result.AddColumn(series);
 			return result;
 		}
@@ -133,15 +133,15 @@ namespace Indicators
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public DataTable CalculateOscillator(MarketDataCursor cursor, DataSeries source, int shortPeriods, int longPeriods, int mode, string name)
 		{
-			IndicatorFactory factory = new IndicatorFactory();
+			MovingAverageCalculator factory = new MovingAverageCalculator();
 			DataTable result = new DataTable();
 			// Starts at 0 and is only reassigned when the active mode yields a value. Records that
 			// yield nothing repeat the last value written.
 			double? value = new Nullable<double>(default(double));
-			int recordCount = cursor.HUn1Bs2wsQ();
+			int recordCount = cursor.RecordCount();
 			DataSeries series = new DataSeries(recordCount, name);
-			DataTable shortAverage = factory.bEL1TcGKjb(cursor, source, shortPeriods, StringLookup.P3oGDq1uTd(24806));
-			DataTable longAverage = factory.bEL1TcGKjb(cursor, source, longPeriods, StringLookup.P3oGDq1uTd(24996));
+			DataTable shortAverage = factory.SimpleMovingAverage(cursor, source, shortPeriods, StringLookup.P3oGDq1uTd(24806));
+			DataTable longAverage = factory.SimpleMovingAverage(cursor, source, longPeriods, StringLookup.P3oGDq1uTd(24996));
 			for (int record = 1; record < recordCount + 1; record++)
 			{
 				/// <summary>
@@ -169,9 +169,9 @@ namespace Indicators
 				/// counter and the cursor staying in step from 1.
 				/// </summary>
 				series.Value(record, value);
-				cursor.PuA1WgDMYv();
+				cursor.MoveNext();
 			}
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			result.AddColumn(series);
 			return result;
 		}
@@ -185,49 +185,49 @@ namespace Indicators
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public DataTable CalculateSmoothedStochastic(MarketDataCursor cursor, DataTable data, int maPeriods, int rocPeriods, IndicatorType maType, string name)
 		{
-			IndicatorFactory factory = new IndicatorFactory();
+			MovingAverageCalculator factory = new MovingAverageCalculator();
 			DataTable result = new DataTable();
 			DataTable average = null;
 			double? value = new Nullable<double>(default(double));
-			int recordCount = cursor.HUn1Bs2wsQ();
+			int recordCount = cursor.RecordCount();
 			DataSeries series = new DataSeries(recordCount, name);
 			// This is the per-record high minus low range that the chosen average smooths before
 			// the rate of change is taken.
 			DataSeries range = new DataSeries(recordCount, StringLookup.P3oGDq1uTd(25006));
 			// The cursor is reset before the range pass, because the pass writes at the cursor
 			// position.
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			for (int record = 1; record < recordCount + 1; record++)
 			{
 				double? high = data.GetColumn(StringLookup.P3oGDq1uTd(23920)).Value(cursor.Position);
 				double? low = data.GetColumn(StringLookup.P3oGDq1uTd(23932)).Value(cursor.Position);
 				range.Value(cursor.Position, high - low);
-				cursor.PuA1WgDMYv();
+				cursor.MoveNext();
 			}
 			switch (maType)
 			{
 			case IndicatorType.SimpleMovingAverage:
-				average = factory.bEL1TcGKjb(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
+				average = factory.SimpleMovingAverage(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
 				break;
 			case IndicatorType.ExponentialMovingAverage:
-				average = factory.aAU1LT5BDP(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
+				average = factory.ExponentialMovingAverage(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
 				break;
 			case IndicatorType.TimeSeriesMovingAverage:
-				average = factory.wHl1avX2Ol(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
+				average = factory.TimeSeriesMovingAverage(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
 				break;
 			case IndicatorType.TriangularMovingAverage:
-				average = factory.aOv1XvhNF8(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
+				average = factory.TriangularMovingAverage(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
 				break;
 			case IndicatorType.VariableMovingAverage:
-				average = factory.JaI1t6CQFR(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
+				average = factory.VariableMovingAverage(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
 				break;
 			case IndicatorType.WeightedMovingAverage:
-				average = factory.Cj91lSEfn2(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
+				average = factory.WeightedMovingAverage(cursor, range, maPeriods, StringLookup.P3oGDq1uTd(25014));
 				break;
 			case IndicatorType.VIDYA:
 				// VIDYA takes an extra fixed argument of 0.65 that the other average types do not
 				// take.
-				average = factory.Ga61svjtHC(cursor, range, maPeriods, 0.65, StringLookup.P3oGDq1uTd(25014));
+				average = factory.Vidya(cursor, range, maPeriods, 0.65, StringLookup.P3oGDq1uTd(25014));
 				break;
 			}
 			// Only reached when maType matches none of the handled cases.
@@ -254,9 +254,9 @@ namespace Indicators
 					value = (previous - current) / previous * -100.0;
 				}
 				series.Value(record, value);
-				cursor.PuA1WgDMYv();
+				cursor.MoveNext();
 			}
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			result.AddColumn(series);
 			return result;
 		}
@@ -264,10 +264,10 @@ namespace Indicators
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public DataTable CalculateSlowStochastic(MarketDataCursor cursor, DataTable data, int kPeriods, int kSlowing, int dPeriods, IndicatorType maType)
 		{
-			IndicatorFactory factory = new IndicatorFactory();
+			MovingAverageCalculator factory = new MovingAverageCalculator();
 			DataTable signal = null;
 			DataTable result = new DataTable();
-			int recordCount = cursor.HUn1Bs2wsQ();
+			int recordCount = cursor.RecordCount();
 			DataSeries percentK = new DataSeries(recordCount, StringLookup.P3oGDq1uTd(24578));
 			int start = kPeriods + 2;
 			cursor.Position = start;
@@ -292,16 +292,16 @@ namespace Indicators
 					{
 						lowest = low;
 					}
-					cursor.PuA1WgDMYv();
+					cursor.MoveNext();
 				}
-				cursor.d0r1AQLbkH();
+				cursor.MovePrevious();
 				double? close = data.GetColumn(StringLookup.P3oGDq1uTd(24170)).Value(cursor.Position);
 				/// <summary>
 				/// Example: lowest 100, highest 110, close 104 gives (104 - 100) / 10 * 100 = 40.
 				/// The result runs from 0 to 100 when close is inside the range.
 				/// </summary>
 				percentK.Value(cursor.Position, (close - lowest) / (highest - lowest) * 100.0);
-				cursor.PuA1WgDMYv();
+				cursor.MoveNext();
 			}
 			// A slowing of 1 or less uses the raw %K unsmoothed.
 			if (kSlowing > 1)
@@ -312,25 +312,25 @@ namespace Indicators
 				switch (maType)
 				{
 				case IndicatorType.SimpleMovingAverage:
-					result = factory.bEL1TcGKjb(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
+					result = factory.SimpleMovingAverage(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
 					break;
 				case IndicatorType.ExponentialMovingAverage:
-					result = factory.aAU1LT5BDP(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
+					result = factory.ExponentialMovingAverage(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
 					break;
 				case IndicatorType.TimeSeriesMovingAverage:
-					result = factory.wHl1avX2Ol(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
+					result = factory.TimeSeriesMovingAverage(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
 					break;
 				case IndicatorType.TriangularMovingAverage:
-					result = factory.aOv1XvhNF8(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
+					result = factory.TriangularMovingAverage(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
 					break;
 				case IndicatorType.VariableMovingAverage:
-					result = factory.JaI1t6CQFR(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
+					result = factory.VariableMovingAverage(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
 					break;
 				case IndicatorType.WeightedMovingAverage:
-					result = factory.Cj91lSEfn2(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
+					result = factory.WeightedMovingAverage(cursor, percentK, kSlowing, StringLookup.P3oGDq1uTd(24578));
 					break;
 				case IndicatorType.VIDYA:
-					result = factory.Ga61svjtHC(cursor, percentK, kSlowing, 0.65, StringLookup.P3oGDq1uTd(24578));
+					result = factory.Vidya(cursor, percentK, kSlowing, 0.65, StringLookup.P3oGDq1uTd(24578));
 					break;
 				}
 			}
@@ -348,28 +348,28 @@ namespace Indicators
 			switch (maType)
 			{
 			case IndicatorType.SimpleMovingAverage:
-				signal = factory.bEL1TcGKjb(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
+				signal = factory.SimpleMovingAverage(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
 				break;
 			case IndicatorType.ExponentialMovingAverage:
-				signal = factory.aAU1LT5BDP(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
+				signal = factory.ExponentialMovingAverage(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
 				break;
 			case IndicatorType.TimeSeriesMovingAverage:
-				signal = factory.wHl1avX2Ol(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
+				signal = factory.TimeSeriesMovingAverage(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
 				break;
 			case IndicatorType.TriangularMovingAverage:
-				signal = factory.aOv1XvhNF8(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
+				signal = factory.TriangularMovingAverage(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
 				break;
 			case IndicatorType.VariableMovingAverage:
-				signal = factory.JaI1t6CQFR(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
+				signal = factory.VariableMovingAverage(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
 				break;
 			case IndicatorType.WeightedMovingAverage:
-				signal = factory.Cj91lSEfn2(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
+				signal = factory.WeightedMovingAverage(cursor, percentK, dPeriods, StringLookup.P3oGDq1uTd(24612));
 				break;
 			case IndicatorType.VIDYA:
-				signal = factory.Ga61svjtHC(cursor, percentK, dPeriods, 0.65, StringLookup.P3oGDq1uTd(24612));
+				signal = factory.Vidya(cursor, percentK, dPeriods, 0.65, StringLookup.P3oGDq1uTd(24612));
 				break;
 			}
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			// An unmatched maType for the signal leaves result without a %D column, and no
 			// exception is raised here.
 			if (signal != null)
@@ -385,7 +385,7 @@ namespace Indicators
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public DataTable CalculateSmoothedAverage(MarketDataCursor cursor, DataSeries source, int shortPeriods, int longPeriods, IndicatorType maType)
 		{
-			return this.BuildPercentOscillator(cursor, source, shortPeriods, longPeriods, maType, StringLookup.P3oGDq1uTd(20018));
+			return this.BuildPercentOscillator(cursor, source, longPeriods, shortPeriods, maType, StringLookup.P3oGDq1uTd(20018));
 		}
 	}
 }

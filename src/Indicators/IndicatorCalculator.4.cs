@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
-using HFlxC7qgBdRJ0INMo2l;
+using TechnicalAnalysis;
 using JalvaDor;
-using y5uRylqCeLfEmrAiBGV;
+using MovingAverages;
 using rGGb2EqNV1bNxTB6Ydb;
 using DataTables;
 using sQN4YHqWnPDcTmIyJ6l;
@@ -19,9 +19,9 @@ namespace Indicators
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DataTable BuildPercentOscillator(MarketDataCursor cursor, DataSeries source, int longPeriod, int shortPeriod, IndicatorType maType, string name)
 		{
-			MathHelpers mathHelpers = new MathHelpers();
+			ValueSelector mathHelpers = new ValueSelector();
 			DataTable result = new DataTable();
-			IndicatorFactory factory = new IndicatorFactory();
+			MovingAverageCalculator factory = new MovingAverageCalculator();
 			DataTable longAverage = null;
 			DataTable shortAverage = null;
 			// Equal or inverted periods give no meaningful gap, so nothing is computed and the
@@ -30,37 +30,37 @@ namespace Indicators
 			{
 				return result;
 			}
-			int recordCount = cursor.HUn1Bs2wsQ();
+			int recordCount = cursor.RecordCount();
 			DataSeries output = new DataSeries(recordCount, name);
 			switch (maType)
 			{
 			case IndicatorType.SimpleMovingAverage:
-				longAverage = factory.bEL1TcGKjb(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
-				shortAverage = factory.bEL1TcGKjb(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
+				longAverage = factory.SimpleMovingAverage(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
+				shortAverage = factory.SimpleMovingAverage(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.ExponentialMovingAverage:
-				longAverage = factory.aAU1LT5BDP(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
-				shortAverage = factory.aAU1LT5BDP(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
+				longAverage = factory.ExponentialMovingAverage(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
+				shortAverage = factory.ExponentialMovingAverage(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.TimeSeriesMovingAverage:
-				longAverage = factory.wHl1avX2Ol(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
-				shortAverage = factory.wHl1avX2Ol(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
+				longAverage = factory.TimeSeriesMovingAverage(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
+				shortAverage = factory.TimeSeriesMovingAverage(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.TriangularMovingAverage:
-				longAverage = factory.aOv1XvhNF8(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
-				shortAverage = factory.aOv1XvhNF8(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
+				longAverage = factory.TriangularMovingAverage(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
+				shortAverage = factory.TriangularMovingAverage(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.VariableMovingAverage:
-				longAverage = factory.JaI1t6CQFR(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
-				shortAverage = factory.JaI1t6CQFR(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
+				longAverage = factory.VariableMovingAverage(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
+				shortAverage = factory.VariableMovingAverage(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.WeightedMovingAverage:
-				longAverage = factory.Cj91lSEfn2(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
-				shortAverage = factory.Cj91lSEfn2(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
+				longAverage = factory.WeightedMovingAverage(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
+				shortAverage = factory.WeightedMovingAverage(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.VIDYA:
-				longAverage = factory.Ga61svjtHC(cursor, source, longPeriod, 0.65, "MCDX_INDICATOR_INPUT_1");
-				shortAverage = factory.Ga61svjtHC(cursor, source, shortPeriod, 0.65, "MCDX_INDICATOR_INPUT_1");
+				longAverage = factory.Vidya(cursor, source, longPeriod, 0.65, "MCDX_INDICATOR_INPUT_1");
+				shortAverage = factory.Vidya(cursor, source, shortPeriod, 0.65, "MCDX_INDICATOR_INPUT_1");
 				break;
 			}
 			// An IndicatorType outside the seven handled cases leaves both averages null and ends
@@ -75,7 +75,7 @@ namespace Indicators
 			}
 			// The loop starts one bar after the larger period. For example, periods 26 and 12
 			// start at 27.
-			int start = mathHelpers.ueKmU8fdGX(longPeriod, shortPeriod, 0) + 1;
+			int start = mathHelpers.Max(longPeriod, shortPeriod, 0) + 1;
 			cursor.Position = start;
 			// Positions are 1-based, so the loop runs through recordCount inclusive.
 			for (int i = start; i < recordCount + 1; i++)
@@ -91,10 +91,10 @@ namespace Indicators
 				output.Value(cursor.Position, percent);
 				// The cursor advances together with i. Reads use cursor.Position, so the two must
 				// stay in step.
-				cursor.PuA1WgDMYv();
+				cursor.MoveNext();
 			}
 			// The cursor is reset after the loop, before the result is returned.
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			result.AddColumn(output);
 			return result;
 		}
@@ -120,11 +120,11 @@ namespace Indicators
 		public DataTable ComputeSmoothedDifference(MarketDataCursor cursor, DataSeries source, int signalPeriod, int longPeriod, int shortPeriod, string name)
 		{
 			DataTable result = new DataTable();
-			IndicatorFactory factory = new IndicatorFactory();
-			int recordCount = cursor.HUn1Bs2wsQ();
+			MovingAverageCalculator factory = new MovingAverageCalculator();
+			int recordCount = cursor.RecordCount();
 			DataSeries difference = new DataSeries(recordCount, name);
-			DataTable longAverage = factory.aAU1LT5BDP(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
-			DataTable shortAverage = factory.aAU1LT5BDP(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
+			DataTable longAverage = factory.ExponentialMovingAverage(cursor, source, longPeriod, "MCDX_INDICATOR_INPUT_1");
+			DataTable shortAverage = factory.ExponentialMovingAverage(cursor, source, shortPeriod, "MCDX_INDICATOR_INPUT_1");
 			for (int i = 1; i < recordCount + 1; i++)
 			{
 				double? shortValue = shortAverage.Value("MCDX_INDICATOR_INPUT_1", i);
@@ -134,12 +134,12 @@ namespace Indicators
 				difference.Value(i, shortValue - longValue);
 			}
 			// The signal line is an EMA of the difference series, not of the source.
-			longAverage = factory.aAU1LT5BDP(cursor, difference, signalPeriod, "MCDX_INDICATOR_INPUT_1");
+			longAverage = factory.ExponentialMovingAverage(cursor, difference, signalPeriod, "MCDX_INDICATOR_INPUT_1");
 			DataSeries signal = longAverage.GetColumn("MCDX_INDICATOR_INPUT_1");
 			// The signal is renamed so that it does not collide with the difference column in
 			// result.
 			signal.Name = "MCDX_INDICATOR_OUTPUT_1";
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			result.AddColumn(difference);
 			result.AddColumn(signal);
 			longAverage.RemoveColumn("MCDX_INDICATOR_OUTPUT_1");
@@ -160,12 +160,12 @@ namespace Indicators
 		public DataTable BuildLagCorrectedDifferenceNamed(MarketDataCursor cursor, DataTable table, int signalPeriod, int longPeriod, int shortPeriod, string name)
 		{
 			DataTable result = new DataTable();
-			IndicatorFactory factory = new IndicatorFactory();
+			MovingAverageCalculator factory = new MovingAverageCalculator();
 			double? difference = default(double?);
-			int recordCount = cursor.HUn1Bs2wsQ();
+			int recordCount = cursor.RecordCount();
 			DataSeries differenceSeries = new DataSeries(recordCount, name);
-			DataTable longAverage = factory.aAU1LT5BDP(cursor, table.GetColumn("MCDX_INDICATOR_INPUT_1"), longPeriod, "MCDX_INDICATOR_INPUT_1");
-			DataTable shortAverage = factory.aAU1LT5BDP(cursor, table.GetColumn("MCDX_INDICATOR_INPUT_1"), shortPeriod, "MCDX_INDICATOR_INPUT_1");
+			DataTable longAverage = factory.ExponentialMovingAverage(cursor, table.GetColumn("MCDX_INDICATOR_INPUT_1"), longPeriod, "MCDX_INDICATOR_INPUT_1");
+			DataTable shortAverage = factory.ExponentialMovingAverage(cursor, table.GetColumn("MCDX_INDICATOR_INPUT_1"), shortPeriod, "MCDX_INDICATOR_INPUT_1");
 			for (int i = 1; i < recordCount + 1; i++)
 			{
 				double? shortValue = shortAverage.Value("MCDX_INDICATOR_INPUT_1", i);
@@ -173,7 +173,7 @@ namespace Indicators
 				difference = shortValue - longValue;
 				differenceSeries.Value(i, difference);
 			}
-			DataTable signalTable = factory.aAU1LT5BDP(cursor, differenceSeries, signalPeriod, "MCDX_INDICATOR_INPUT_1");
+			DataTable signalTable = factory.ExponentialMovingAverage(cursor, differenceSeries, signalPeriod, "MCDX_INDICATOR_INPUT_1");
 			DataSeries signal = signalTable.GetColumn("MCDX_INDICATOR_INPUT_1");
 			signal.Name = name + "_INDICATOR_OUTPUT_1";
 			DataSeries output = new DataSeries(recordCount, name);
@@ -189,7 +189,7 @@ namespace Indicators
 				}
 				output.Value(i, difference);
 			}
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			result.AddColumn(output);
 			signalTable.RemoveColumn(name + "_INDICATOR_OUTPUT_1");
 			return result;
@@ -208,11 +208,11 @@ namespace Indicators
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DataTable BuildNormalizedOscillatorNamed(MarketDataCursor cursor, DataTable table, int period, IndicatorType maType, string name)
 		{
-			IndicatorFactory factory = new IndicatorFactory();
+			MovingAverageCalculator factory = new MovingAverageCalculator();
 			DataTable result = new DataTable();
 			DataTable average = null;
 			double? ratio = new double?(0.0);
-			int recordCount = cursor.HUn1Bs2wsQ();
+			int recordCount = cursor.RecordCount();
 			DataSeries output = new DataSeries(recordCount, name);
 			// Starts at bar 2 because each value needs the previous bar's midpoint.
 			cursor.Position = 2;
@@ -242,30 +242,30 @@ namespace Indicators
 				// Example: midpointMove 0.5 with weight 1000 and range 2 gives ratio 500. That
 				// yields 0.001 × 10000 = 10.
 				output.Value(cursor.Position, value * 10000.0);
-				cursor.PuA1WgDMYv();
+				cursor.MoveNext();
 			}
 			switch (maType)
 			{
 			case IndicatorType.SimpleMovingAverage:
-				average = factory.bEL1TcGKjb(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.SimpleMovingAverage(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.ExponentialMovingAverage:
-				average = factory.aAU1LT5BDP(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.ExponentialMovingAverage(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.TimeSeriesMovingAverage:
-				average = factory.wHl1avX2Ol(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.TimeSeriesMovingAverage(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.TriangularMovingAverage:
-				average = factory.aOv1XvhNF8(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.TriangularMovingAverage(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.VariableMovingAverage:
-				average = factory.JaI1t6CQFR(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.VariableMovingAverage(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.WeightedMovingAverage:
-				average = factory.Cj91lSEfn2(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.WeightedMovingAverage(cursor, output, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.VIDYA:
-				average = factory.Ga61svjtHC(cursor, output, period, 0.65, "MCDX_INDICATOR_INPUT_1");
+				average = factory.Vidya(cursor, output, period, 0.65, "MCDX_INDICATOR_INPUT_1");
 				break;
 			}
 			// An unhandled maType leaves average null, and the raw unsmoothed series is returned
@@ -275,7 +275,7 @@ namespace Indicators
 				// The smoothed column replaces output and takes over its name.
 				output = average.GetColumn("MCDX_INDICATOR_INPUT_1");
 				output.Name = name;
-				cursor.wtk1uQrS5W();
+				cursor.MoveFirst();
 				average.RemoveColumn(name);
 			}
 			result.AddColumn(output);
@@ -291,33 +291,33 @@ namespace Indicators
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public DataTable BuildDeviationFromAverageNamed(MarketDataCursor cursor, DataSeries source, int period, IndicatorType maType, string name)
 		{
-			IndicatorFactory factory = new IndicatorFactory();
+			MovingAverageCalculator factory = new MovingAverageCalculator();
 			DataTable result = new DataTable();
 			DataTable average = null;
-			int recordCount = cursor.HUn1Bs2wsQ();
+			int recordCount = cursor.RecordCount();
 			DataSeries output = new DataSeries(recordCount, name);
 			switch (maType)
 			{
 			case IndicatorType.SimpleMovingAverage:
-				average = factory.bEL1TcGKjb(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.SimpleMovingAverage(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.ExponentialMovingAverage:
-				average = factory.aAU1LT5BDP(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.ExponentialMovingAverage(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.TimeSeriesMovingAverage:
-				average = factory.wHl1avX2Ol(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.TimeSeriesMovingAverage(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.TriangularMovingAverage:
-				average = factory.aOv1XvhNF8(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.TriangularMovingAverage(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.VariableMovingAverage:
-				average = factory.JaI1t6CQFR(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.VariableMovingAverage(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.WeightedMovingAverage:
-				average = factory.Cj91lSEfn2(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
+				average = factory.WeightedMovingAverage(cursor, source, period, "MCDX_INDICATOR_INPUT_1");
 				break;
 			case IndicatorType.VIDYA:
-				average = factory.Ga61svjtHC(cursor, source, period, 0.65, "MCDX_INDICATOR_INPUT_1");
+				average = factory.Vidya(cursor, source, period, 0.65, "MCDX_INDICATOR_INPUT_1");
 				break;
 			}
 			// Only an IndicatorType outside the handled cases reaches this throw.
@@ -334,9 +334,9 @@ namespace Indicators
 				// The integer division truncates: period 21 shifts by 21 / 2 + 1 = 11 bars, the
 				// same as period 20.
 				output.Value(cursor.Position, source.Value(cursor.Position) - average.Value("MCDX_INDICATOR_INPUT_1", cursor.Position - (period / 2 + 1)));
-				cursor.PuA1WgDMYv();
+				cursor.MoveNext();
 			}
-			cursor.wtk1uQrS5W();
+			cursor.MoveFirst();
 			result.AddColumn(output);
 			return result;
 		}

@@ -1,10 +1,10 @@
 using System;
 using DataTables;
-using L4c5lWqv4jWqldgOTf6;
+using TechnicalAnalysis;
 using rGGb2EqNV1bNxTB6Ydb;
 using sQN4YHqWnPDcTmIyJ6l;
 using StringResources;
-using y5uRylqCeLfEmrAiBGV;
+using MovingAverages;
 
 namespace Indicators
 {
@@ -14,7 +14,7 @@ namespace Indicators
         public DataTable BuildPatternSignal(MarketDataCursor cursor, DataTable table, int period, string formulaName)
         {
             DataTable dataTable = new DataTable();
-            int total = cursor.HUn1Bs2wsQ();
+            int total = cursor.RecordCount();
             int i;
 
             DataSeries high = table.GetColumn(StringLookup.P3oGDq1uTd(23920));
@@ -102,11 +102,11 @@ namespace Indicators
         public DataTable PrimeDistance(MarketDataCursor cursor, DataSeries source, string formulaName)
         {
             DataTable dataTable = new DataTable();
-            int total = cursor.HUn1Bs2wsQ();
+            int total = cursor.RecordCount();
             int i;
 
             DataSeries evenOdd = new DataSeries(total, formulaName);
-            new NumberMath();
+            new GeneralIndicators();
 
             long l1 = 0L, l2 = 0L;
 
@@ -127,7 +127,7 @@ namespace Indicators
                 long l = priceInt;
                 for (; l != 1; l--)
                 {
-                    if (NumberMath.mW0dWA6Cix(l))
+                    if (GeneralIndicators.IsPrime(l))
                     {
                         l2 = l;
                         break;
@@ -139,7 +139,7 @@ namespace Indicators
                 l = priceInt;
                 for (; l != priceInt * 2; l++)
                 {
-                    if (NumberMath.mW0dWA6Cix(l))
+                    if (GeneralIndicators.IsPrime(l))
                     {
                         l1 = l;
                         break;
@@ -170,7 +170,7 @@ namespace Indicators
             DataSeries baseSeries = table.GetColumn(StringLookup.P3oGDq1uTd(24170));
             DataSeries high = table.GetColumn(StringLookup.P3oGDq1uTd(23920));
             DataSeries low = table.GetColumn(StringLookup.P3oGDq1uTd(23932));
-            int total = baseSeries.Om7wHM0sdi();
+            int total = baseSeries.RecordCount();
 
             if (period < 1)
                 period = 13;
@@ -178,13 +178,13 @@ namespace Indicators
             DataSeries line1 = new DataSeries();
             DataSeries line2 = new DataSeries();
 
-            line1.yyhwIWkble(total, formulaName + StringLookup.P3oGDq1uTd(25300));
-            line2.yyhwIWkble(total, formulaName + StringLookup.P3oGDq1uTd(25326));
+            line1.Initialize(total, formulaName + StringLookup.P3oGDq1uTd(25300));
+            line2.Initialize(total, formulaName + StringLookup.P3oGDq1uTd(25326));
 
-            IndicatorFactory factory = new IndicatorFactory();
+            MovingAverageCalculator factory = new MovingAverageCalculator();
 
             string averageKey = StringLookup.P3oGDq1uTd(25352);
-            DataSeries average = factory.pPu18un6is(cursor, baseSeries, period, indicatorType, averageKey).GetColumn(averageKey);
+            DataSeries average = factory.MovingAverage(cursor, baseSeries, period, indicatorType, averageKey).GetColumn(averageKey);
 
             // The average needs period bars before it has values, so output starts at period + 1
             // and earlier entries stay at the default.
@@ -192,8 +192,8 @@ namespace Indicators
             {
                 // line1 measures how far the high sits above the average, and line2 how far the
                 // low sits below it; both are positive in the usual case.
-                line1.bIewPKMDTc(i, high.Value(i) - average.Value(i));
-                line2.bIewPKMDTc(i, average.Value(i) - low.Value(i));
+                line1.Value(i, high.Value(i) - average.Value(i));
+                line2.Value(i, average.Value(i) - low.Value(i));
             }
 
             dataTable.AddColumn(line1);
@@ -210,20 +210,20 @@ namespace Indicators
             if (period < 1)
                 period = 10;
 
-            int total = table.GetColumn(StringLookup.P3oGDq1uTd(24170)).Om7wHM0sdi();
+            int total = table.GetColumn(StringLookup.P3oGDq1uTd(24170)).RecordCount();
 
             DataSeries dsFisher = new DataSeries();
-            dsFisher.yyhwIWkble(total, formulaName);
+            dsFisher.Initialize(total, formulaName);
             DataSeries dsFisherTrigger = new DataSeries();
-            dsFisherTrigger.yyhwIWkble(total, formulaName + StringLookup.P3oGDq1uTd(25362));
+            dsFisherTrigger.Initialize(total, formulaName + StringLookup.P3oGDq1uTd(25362));
 
-            NumberMath math = new NumberMath();
+            GeneralIndicators math = new GeneralIndicators();
             string medPriceKey = StringLookup.P3oGDq1uTd(25382);
             string maxKey = StringLookup.P3oGDq1uTd(25396);
             string minKey = StringLookup.P3oGDq1uTd(25408);
-            DataSeries medPrice = math.XTnd7YIKpO(cursor, table, medPriceKey).GetColumn(medPriceKey);
-            DataSeries max = math.VVQdOYFlGe(cursor, medPrice, period, maxKey).GetColumn(maxKey);
-            DataSeries min = math.Ikod8s2PO6(cursor, medPrice, period, minKey).GetColumn(minKey);
+            DataSeries medPrice = math.MedianPrice(cursor, table, medPriceKey).GetColumn(medPriceKey);
+            DataSeries max = math.HighestHighValue(cursor, medPrice, period, maxKey).GetColumn(maxKey);
+            DataSeries min = math.LowestLowValue(cursor, medPrice, period, minKey).GetColumn(minKey);
 
             double nextValue = 0d;
             double previousValue = 0d;
@@ -263,8 +263,8 @@ namespace Indicators
                 // that previous output, so it lags the Fisher line by one bar.
                 aggregatedValue = 0.5 * (Math.Log((1d + nextValue) / (1d - nextValue))) + 0.5 * result;
 
-                dsFisher.bIewPKMDTc(i, aggregatedValue);
-                dsFisherTrigger.bIewPKMDTc(i, result);
+                dsFisher.Value(i, aggregatedValue);
+                dsFisherTrigger.Value(i, result);
 
                 previousValue = nextValue;
                 result = aggregatedValue;
@@ -281,7 +281,7 @@ namespace Indicators
         {
             DataTable dataTable = new DataTable();
 
-            int total = source.Om7wHM0sdi();
+            int total = source.RecordCount();
 
             // An alpha of 0.5 means each smoothing step moves halfway toward the new stochastic
             // value.
@@ -291,28 +291,28 @@ namespace Indicators
             // stoch1, stoch2 and smooth1 are all named with the same key and are never added to
             // the output table.
             DataSeries stoch1 = new DataSeries();
-            stoch1.yyhwIWkble(total, key);
+            stoch1.Initialize(total, key);
             DataSeries stoch2 = new DataSeries();
-            stoch2.yyhwIWkble(total, key);
+            stoch2.Initialize(total, key);
             DataSeries smooth1 = new DataSeries();
-            smooth1.yyhwIWkble(total, key);
+            smooth1.Initialize(total, key);
 
             DataSeries index = new DataSeries();
-            index.yyhwIWkble(total, formulaName);
+            index.Initialize(total, formulaName);
 
-            NumberMath math = new NumberMath();
+            GeneralIndicators math = new GeneralIndicators();
             IndicatorCalculator calculator = new IndicatorCalculator();
 
             DataSeries data = calculator.ComputeSmoothedDifference(cursor, source, 2, period2, period1, key).GetColumn(key);
 
-            DataSeries min = math.Ikod8s2PO6(cursor, data, period, key).GetColumn(key);
-            DataSeries range = math.VVQdOYFlGe(cursor, data, period, key).GetColumn(key);
+            DataSeries min = math.LowestLowValue(cursor, data, period, key).GetColumn(key);
+            DataSeries range = math.HighestHighValue(cursor, data, period, key).GetColumn(key);
 
             // The max series is reused in place to hold max minus min, so from here on it holds
             // the range, not the maximum.
             for (int i = 1; i < total + 1; i++)
             {
-                range.bIewPKMDTc(i, range.Value(i) - min.Value(i));
+                range.Value(i, range.Value(i) - min.Value(i));
             }
 
             // Starts at 2 so that i - 1 is valid. When the range is zero, the previous stochastic
@@ -321,38 +321,38 @@ namespace Indicators
             {
                 if (range.Value(i) > 0d)
                 {
-                    stoch1.bIewPKMDTc(i, ((data.Value(i) - min.Value(i)) / range.Value(i)) * 100);
+                    stoch1.Value(i, ((data.Value(i) - min.Value(i)) / range.Value(i)) * 100);
                 }
                 else
                 {
-                    stoch1.bIewPKMDTc(i, stoch1.Value(i - 1));
+                    stoch1.Value(i, stoch1.Value(i - 1));
                 }
 
-                smooth1.bIewPKMDTc(i, smooth1.Value(i - 1) + emaAlpha * (stoch1.Value(i) - smooth1.Value(i - 1)));
+                smooth1.Value(i, smooth1.Value(i - 1) + emaAlpha * (stoch1.Value(i) - smooth1.Value(i - 1)));
             }
 
             // The second pass repeats the range stochastic on the smoothed line, giving a
             // double-smoothed result from 0 to 100.
-            DataSeries smoothMin = math.Ikod8s2PO6(cursor, smooth1, period, key).GetColumn(key);
-            DataSeries smoothRange = math.VVQdOYFlGe(cursor, smooth1, period, key).GetColumn(key);
+            DataSeries smoothMin = math.LowestLowValue(cursor, smooth1, period, key).GetColumn(key);
+            DataSeries smoothRange = math.HighestHighValue(cursor, smooth1, period, key).GetColumn(key);
 
             for (int i = 1; i < total + 1; i++)
             {
-                smoothRange.bIewPKMDTc(i, smoothRange.Value(i) - smoothMin.Value(i));
+                smoothRange.Value(i, smoothRange.Value(i) - smoothMin.Value(i));
             }
 
             for (int i = 2; i < total + 1; i++)
             {
                 if (smoothRange.Value(i) > 0d)
                 {
-                    stoch2.bIewPKMDTc(i, ((smooth1.Value(i) - smoothMin.Value(i)) / smoothRange.Value(i)) * 100);
+                    stoch2.Value(i, ((smooth1.Value(i) - smoothMin.Value(i)) / smoothRange.Value(i)) * 100);
                 }
                 else
                 {
-                    stoch2.bIewPKMDTc(i, stoch2.Value(i - 1));
+                    stoch2.Value(i, stoch2.Value(i - 1));
                 }
 
-                index.bIewPKMDTc(i, index.Value(i - 1) + emaAlpha * (stoch2.Value(i) - index.Value(i - 1)));
+                index.Value(i, index.Value(i - 1) + emaAlpha * (stoch2.Value(i) - index.Value(i - 1)));
             }
 
             dataTable.AddColumn(index);
@@ -365,10 +365,10 @@ namespace Indicators
         {
             DataTable dataTable = new DataTable();
 
-            int total = source.Om7wHM0sdi();
+            int total = source.RecordCount();
 
             DataSeries result = new DataSeries();
-            result.yyhwIWkble(total, formulaName);
+            result.Initialize(total, formulaName);
 
             // Each output sums period - 1 earlier bars, with i - 1 weighted 2, i - 2 weighted 3
             // and so on. The current bar is not used.
@@ -387,7 +387,7 @@ namespace Indicators
                 // This is the negated weighted mean of the weights. For period 3 with equal
                 // prices, the weights are 2 and 3 over two bars, giving -2.5. A window summing to
                 // zero divides by zero.
-                result.bIewPKMDTc(i, -1d * m / l);
+                result.Value(i, -1d * m / l);
             }
 
 

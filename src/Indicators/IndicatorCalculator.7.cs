@@ -1,9 +1,13 @@
 namespace Indicators
 {
     using DataTables;
+    using MovingAverages;
+    using rGGb2EqNV1bNxTB6Ydb;
+    using sQN4YHqWnPDcTmIyJ6l;
     using StringResources;
     using System;
     using System.Runtime.CompilerServices;
+    using TechnicalAnalysis;
 
     /// <summary>
     /// 公式函数实现类。
@@ -21,12 +25,12 @@ namespace Indicators
         public DataTable ComputeCombinedOscillator(MarketDataCursor cursor, DataSeries source, string name)
         {
             DataTable result = new DataTable();
-            int count = source.Om7wHM0sdi();
+            int count = source.RecordCount();
             DataSeries combined = new DataSeries();
-            combined.yyhwIWkble(count, name);
-            NumberMath math = new NumberMath();
-            DataSeries first = math.mgkdtt7eeq(cursor, source, 14, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
-            DataSeries second = math.mgkdtt7eeq(cursor, source, 11, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
+            combined.Initialize(count, name);
+            GeneralIndicators math = new GeneralIndicators();
+            DataSeries first = RateOfChangeNamed(cursor, source, 14, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
+            DataSeries second = RateOfChangeNamed(cursor, source, 11, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
             // The series are indexed from 1 to count inclusive.
             for (int i = 1; i < (count + 1); i++)
             {
@@ -34,12 +38,12 @@ namespace Indicators
                 double? secondValue = second.Value(i);
                 // A null in either component makes the sum null for that bar, because lifted
                 // addition propagates nulls.
-                combined.bIewPKMDTc(i, firstValue + secondValue);
+                combined.Value(i, firstValue + secondValue);
             }
-            IndicatorFactory factory = new IndicatorFactory();
+            MovingAverageCalculator factory = new MovingAverageCalculator();
             // The 14- and 11-period results are summed first and then smoothed over 10 bars.
             // Changing the order changes the result.
-            return factory.Cj91lSEfn2(cursor, combined, 10, name);
+            return factory.WeightedMovingAverage(cursor, combined, 10, name);
         }
 
         /// <summary>
@@ -54,11 +58,11 @@ namespace Indicators
         public DataTable ComputePercentDeviation(MarketDataCursor cursor, DataSeries source, int period, string name)
         {
             DataTable result = new DataTable();
-            int count = source.Om7wHM0sdi();
+            int count = source.RecordCount();
             DataSeries deviation = new DataSeries();
-            deviation.yyhwIWkble(count, name);
+            deviation.Initialize(count, name);
             MovingAverageCalculator calculator = new MovingAverageCalculator();
-            DataSeries average = calculator.yDk17kbsy3(cursor, source, period, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
+            DataSeries average = calculator.SimpleMovingAverage(cursor, source, period, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
             for (int i = 1; i < (count + 1); i++)
             {
                 double? value = source.Value(i);
@@ -67,13 +71,13 @@ namespace Indicators
                 // against average 10 gives 1 / 11 × 100 ≈ 9.09. A zero source value gives infinity
                 // or NaN.
                 double? ratio = difference / source.Value(i);
-                deviation.bIewPKMDTc(i, ratio * 100.0);
+                deviation.Value(i, ratio * 100.0);
             }
             // This runs after the main loop so that it overwrites the first period bars with 0.
             // Swapping the two loops would let the computed values survive.
             for (int j = 1; j < (period + 1); j++)
             {
-                deviation.bIewPKMDTc(j, 0.0);
+                deviation.Value(j, 0.0);
             }
             result.AddColumn(deviation);
             return result;
@@ -94,13 +98,13 @@ namespace Indicators
         {
             DataTable result = new DataTable();
             DataSeries baseSeries = table.GetColumn(StringLookup.P3oGDq1uTd(24450));
-            int count = baseSeries.Om7wHM0sdi();
+            int count = baseSeries.RecordCount();
             DataSeries output = new DataSeries();
-            output.yyhwIWkble(count, name);
-            NumberMath math = new NumberMath();
-            DataSeries reference = math.v3wdTbpBOW(cursor, table, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
+            output.Initialize(count, name);
+            GeneralIndicators math = new GeneralIndicators();
+            DataSeries reference = math.TypicalPrice(cursor, table, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
             DataSeries signed = new DataSeries();
-            signed.yyhwIWkble(count, StringLookup.P3oGDq1uTd(25420));
+            signed.Initialize(count, StringLookup.P3oGDq1uTd(25420));
             // Bar 1 has no previous reference value and is left unset. An unchanged reference
             // counts as a rise, so the base value keeps its positive sign.
             for (int j = 2; j < (count + 1); j++)
@@ -111,11 +115,11 @@ namespace Indicators
                 // negated.
                 if (current >= previous)
                 {
-                    signed.bIewPKMDTc(j, baseSeries.Value(j));
+                    signed.Value(j, baseSeries.Value(j));
                 }
                 else
                 {
-                    signed.bIewPKMDTc(j, -1.0 * baseSeries.Value(j));
+                    signed.Value(j, -1.0 * baseSeries.Value(j));
                 }
             }
             IndicatorCalculator calculator = new IndicatorCalculator();
@@ -137,15 +141,15 @@ namespace Indicators
         {
             DataTable result = new DataTable();
             DataSeries close = table.GetColumn(StringLookup.P3oGDq1uTd(24170));
-            int count = close.Om7wHM0sdi();
+            int count = close.RecordCount();
             DataSeries spread = new DataSeries();
-            spread.yyhwIWkble(count, name);
+            spread.Initialize(count, name);
             DataSeries unused = new DataSeries();
-            unused.yyhwIWkble(count, StringLookup.P3oGDq1uTd(25420));
-            IndicatorFactory factory = new IndicatorFactory();
-            DataSeries average = factory.bEL1TcGKjb(cursor, table.GetColumn(StringLookup.P3oGDq1uTd(24170)), period, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
+            unused.Initialize(count, StringLookup.P3oGDq1uTd(25420));
+            MovingAverageCalculator factory = new MovingAverageCalculator();
+            DataSeries average = factory.SimpleMovingAverage(cursor, table.GetColumn(StringLookup.P3oGDq1uTd(24170)), period, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
             DataSeries movement = CalculateDirectionalMovement(cursor, table, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
-            DataSeries scale = factory.aAU1LT5BDP(cursor, movement, period, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
+            DataSeries scale = factory.ExponentialMovingAverage(cursor, movement, period, StringLookup.P3oGDq1uTd(24644)).GetColumn(StringLookup.P3oGDq1uTd(24644));
             // The loop starts at bar 2, so bar 1 keeps whatever the output series was initialised
             // with unless the zero-fill below reaches it.
             for (int i = 2; i < (count + 1); i++)
@@ -153,13 +157,13 @@ namespace Indicators
                 double? difference = close.Value(i) - average.Value(i);
                 // The spread is divided by the period smoothing of the movement series, not by a
                 // price. A zero scale yields infinity or NaN.
-                spread.bIewPKMDTc(i, difference / scale.Value(i));
+                spread.Value(i, difference / scale.Value(i));
             }
             // This overwrites the first period bars with 0 after the main loop. Bar 1, which the
             // main loop skips, is covered here as well.
             for (int j = 1; j < (period + 1); j++)
             {
-                spread.bIewPKMDTc(j, 0.0);
+                spread.Value(j, 0.0);
             }
             result.AddColumn(spread);
             return result;
@@ -179,9 +183,9 @@ namespace Indicators
             DataSeries close = table.GetColumn(StringLookup.P3oGDq1uTd(24170));
             DataSeries low = table.GetColumn(StringLookup.P3oGDq1uTd(23932));
             DataSeries high = table.GetColumn(StringLookup.P3oGDq1uTd(23920));
-            int count = close.Om7wHM0sdi();
+            int count = close.RecordCount();
             DataSeries stochastic = new DataSeries();
-            stochastic.yyhwIWkble(count, StringLookup.P3oGDq1uTd(25428));
+            stochastic.Initialize(count, StringLookup.P3oGDq1uTd(25428));
             int start = period + 2;
             cursor.Position = start;
             // The loop starts at period + 2, so every window begins at index 2 or later.
@@ -202,9 +206,9 @@ namespace Indicators
                     {
                         lowest = table.GetColumn(StringLookup.P3oGDq1uTd(23932)).Value(cursor.Position);
                     }
-                    cursor.PuA1WgDMYv();
+                    cursor.MoveNext();
                 }
-                cursor.d0r1AQLbkH();
+                cursor.MovePrevious();
                 double? closeValue = table.GetColumn(StringLookup.P3oGDq1uTd(24170)).Value(cursor.Position);
                 double? aboveLow = closeValue - lowest;
                 double? range = highest - lowest;
@@ -219,7 +223,7 @@ namespace Indicators
                     value = new double?(previous.GetValueOrDefault(0.0));
                 }
                 stochastic.Value(cursor.Position, value);
-                cursor.PuA1WgDMYv();
+                cursor.MoveNext();
             }
             result.AddColumn(stochastic);
             return result;
@@ -239,7 +243,7 @@ namespace Indicators
         {
             DataTable result = ComputeStochasticK(cursor, table, period);
             DataSeries raw = result.GetColumn(StringLookup.P3oGDq1uTd(25428));
-            int count = raw.Om7wHM0sdi();
+            int count = raw.RecordCount();
             // The K and D lines start empty, so the recursion reads null at index 0.
             DataSeries kLine = new DataSeries(count, StringLookup.P3oGDq1uTd(25438));
             DataSeries dLine = new DataSeries(count, StringLookup.P3oGDq1uTd(25444));
@@ -263,9 +267,9 @@ namespace Indicators
                 double dValue = (sum.HasValue ? sum.GetValueOrDefault() : 50.0) / dPeriod;
                 // J can go outside 0–100. For example, K 90 with D 60 gives 150.
                 double jValue = 3.0 * kValue - 2.0 * dValue;
-                kLine.bIewPKMDTc(i, kValue);
-                dLine.bIewPKMDTc(i, dValue);
-                jLine.bIewPKMDTc(i, jValue);
+                kLine.Value(i, kValue);
+                dLine.Value(i, dValue);
+                jLine.Value(i, jValue);
             }
             result.AddColumn(kLine);
             result.AddColumn(dLine);
@@ -288,7 +292,7 @@ namespace Indicators
             DataSeries low = table.GetColumn(StringLookup.P3oGDq1uTd(23932));
             DataSeries high = table.GetColumn(StringLookup.P3oGDq1uTd(23920));
             DataSeries close = table.GetColumn(StringLookup.P3oGDq1uTd(24170));
-            int count = high.Om7wHM0sdi();
+            int count = high.RecordCount();
             DataSeries arLine = new DataSeries(count, StringLookup.P3oGDq1uTd(25456));
             DataSeries brLine = new DataSeries(count, StringLookup.P3oGDq1uTd(25464));
             // Starting at period + 1 keeps close at i − j − 1 at index 1 or above. For period 5,
@@ -317,10 +321,10 @@ namespace Indicators
                 double? arDenominator = openSum - lowSum;
                 // AR compares the high−open sum with the open−low sum over the window. A zero
                 // denominator yields infinity or NaN, which is stored as it is.
-                arLine.bIewPKMDTc(i, (arNumerator / arDenominator) * 100.0);
+                arLine.Value(i, (arNumerator / arDenominator) * 100.0);
                 // The ratio is scaled to a percentage. For example, upSum 30 and downSum 20 give
                 // 150.
-                brLine.bIewPKMDTc(i, (upSum / downSum) * 100.0);
+                brLine.Value(i, (upSum / downSum) * 100.0);
             }
             result.AddColumn(arLine);
             result.AddColumn(brLine);

@@ -4,7 +4,7 @@ namespace Indicators
     using rGGb2EqNV1bNxTB6Ydb;
     using sQN4YHqWnPDcTmIyJ6l;
     using System.Runtime.CompilerServices;
-    using y5uRylqCeLfEmrAiBGV;
+    using MovingAverages;
     using StringLookup = StringResources.StringLookup;
 
     internal partial class IndicatorCalculator
@@ -19,10 +19,10 @@ namespace Indicators
             DataTable data = new DataTable();
 
             DataSeries input = source.GetColumn(StringLookup.P3oGDq1uTd(0x5E6A));
-            int count = input.Om7wHM0sdi();
+            int count = input.RecordCount();
             DataSeries result = new DataSeries(count, StringLookup.P3oGDq1uTd(0x4694));
-            IndicatorFactory factory = new IndicatorFactory();
-            DataSeries reference = factory.bEL1TcGKjb(cursor, input, period, StringLookup.P3oGDq1uTd(0x6044)).GetColumn(StringLookup.P3oGDq1uTd(0x6044));
+            MovingAverageCalculator factory = new MovingAverageCalculator();
+            DataSeries reference = factory.SimpleMovingAverage(cursor, input, period, StringLookup.P3oGDq1uTd(0x6044)).GetColumn(StringLookup.P3oGDq1uTd(0x6044));
 
             // Rows run from 1 through count, so series indexing is 1-based here.
             for (int varloop = 1; varloop < count + 1; varloop++)
@@ -39,7 +39,7 @@ namespace Indicators
                 double? factor = 100;
                 double? percent = !ratio.HasValue ? ((double?)null) : ((double?)(ratio.GetValueOrDefault() * factor));
                 double? output = percent;
-                result.bIewPKMDTc(varloop, output);
+                result.Value(varloop, output);
             }
 
             data.AddColumn(result);
@@ -57,7 +57,7 @@ namespace Indicators
 
             DataSeries input = source.GetColumn(StringLookup.P3oGDq1uTd(0x5E6A));
             DataSeries weights = source.GetColumn(StringLookup.P3oGDq1uTd(0x5F82));
-            int count = input.Om7wHM0sdi();
+            int count = input.RecordCount();
             DataSeries result = new DataSeries(count, StringLookup.P3oGDq1uTd(0x46E2));
 
 
@@ -96,7 +96,7 @@ namespace Indicators
                 // When the down sum is 0 the double division gives infinity or NaN instead of an
                 // exception.
                 double? ratio = numerator.HasValue & denominator.HasValue ? ((double?)(numerator.GetValueOrDefault() / denominator.GetValueOrDefault() * 100)) : null;
-                result.bIewPKMDTc(varloop, ratio);
+                result.Value(varloop, ratio);
             }
 
             data.AddColumn(result);
@@ -113,10 +113,10 @@ namespace Indicators
         {
             DataTable data = new DataTable();
             DataSeries input = source.GetColumn(StringLookup.P3oGDq1uTd(0x5E6A));
-            int count = input.Om7wHM0sdi();
+            int count = input.RecordCount();
             DataSeries result = new DataSeries(count, StringLookup.P3oGDq1uTd(0x46AC));
-            IndicatorFactory factory = new IndicatorFactory();
-            DataSeries reference = factory.bEL1TcGKjb(cursor, input, period, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
+            MovingAverageCalculator factory = new MovingAverageCalculator();
+            DataSeries reference = factory.SimpleMovingAverage(cursor, input, period, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
 
             // Starting at lag + 1 keeps varloop - lag at 1 or above; rows below that stay unset.
             for (int varloop = lag + 1; varloop < count + 1; varloop++)
@@ -124,12 +124,12 @@ namespace Indicators
                 double? value = input.Value(varloop);
                 double? laggedValue = reference.Value(varloop - lag);
                 double? difference = value.HasValue & laggedValue.HasValue ? ((double?)(value.GetValueOrDefault() - laggedValue.GetValueOrDefault())) : null;
-                result.bIewPKMDTc(varloop, difference);
+                result.Value(varloop, difference);
             }
 
             // The smoothing step reads result, so it has to run after the loop has filled every
             // row.
-            DataSeries smoothed = factory.bEL1TcGKjb(cursor, result, smoothing, StringLookup.P3oGDq1uTd(0x6388)).GetColumn(StringLookup.P3oGDq1uTd(0x6388));
+            DataSeries smoothed = factory.SimpleMovingAverage(cursor, result, smoothing, StringLookup.P3oGDq1uTd(0x6388)).GetColumn(StringLookup.P3oGDq1uTd(0x6388));
             data.AddColumn(result);
             data.AddColumn(smoothed);
 
@@ -145,22 +145,22 @@ namespace Indicators
         {
             DataTable data = new DataTable();
             DataSeries input = source.GetColumn(StringLookup.P3oGDq1uTd(0x5E6A));
-            int count = input.Om7wHM0sdi();
+            int count = input.RecordCount();
             DataSeries result = new DataSeries(count, StringLookup.P3oGDq1uTd(0x6396));
             DataSeries smoothed = null;
-            IndicatorFactory factory = new IndicatorFactory();
-            DataSeries first = factory.bEL1TcGKjb(cursor, input, firstPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
-            DataSeries second = factory.bEL1TcGKjb(cursor, input, secondPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
+            MovingAverageCalculator factory = new MovingAverageCalculator();
+            DataSeries first = factory.SimpleMovingAverage(cursor, input, firstPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
+            DataSeries second = factory.SimpleMovingAverage(cursor, input, secondPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
 
             for (int varloop = 1; varloop < count + 1; varloop++)
             {
                 double? firstValue = first.Value(varloop);
                 double? secondValue = second.Value(varloop);
                 double? difference = firstValue.HasValue & secondValue.HasValue ? ((double?)(firstValue.GetValueOrDefault() - secondValue.GetValueOrDefault())) : null;
-                result.bIewPKMDTc(varloop, difference);
+                result.Value(varloop, difference);
             }
             // Smoothing has to follow the loop because it reads the finished result series.
-            smoothed = factory.bEL1TcGKjb(cursor, result, smoothing, StringLookup.P3oGDq1uTd(0x63A0)).GetColumn(StringLookup.P3oGDq1uTd(0x63A0));
+            smoothed = factory.SimpleMovingAverage(cursor, result, smoothing, StringLookup.P3oGDq1uTd(0x63A0)).GetColumn(StringLookup.P3oGDq1uTd(0x63A0));
 
             data.AddColumn(result);
             data.AddColumn(smoothed);
@@ -176,13 +176,13 @@ namespace Indicators
         {
             DataTable data = new DataTable();
             DataSeries input = source.GetColumn(StringLookup.P3oGDq1uTd(0x5E6A));
-            int count = input.Om7wHM0sdi();
+            int count = input.RecordCount();
             DataSeries result = new DataSeries(count, StringLookup.P3oGDq1uTd(0x46C0));
-            IndicatorFactory factory = new IndicatorFactory();
-            DataSeries first = factory.bEL1TcGKjb(cursor, input, firstPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
-            DataSeries second = factory.bEL1TcGKjb(cursor, input, secondPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
-            DataSeries third = factory.bEL1TcGKjb(cursor, input, thirdPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
-            DataSeries fourth = factory.bEL1TcGKjb(cursor, input, fourthPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
+            MovingAverageCalculator factory = new MovingAverageCalculator();
+            DataSeries first = factory.SimpleMovingAverage(cursor, input, firstPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
+            DataSeries second = factory.SimpleMovingAverage(cursor, input, secondPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
+            DataSeries third = factory.SimpleMovingAverage(cursor, input, thirdPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
+            DataSeries fourth = factory.SimpleMovingAverage(cursor, input, fourthPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
 
             for (int index = 1; index < count + 1; index++)
             {
@@ -195,7 +195,7 @@ namespace Indicators
                 double? threeSum = secondSum;
                 double? fourthValue = fourth.Value(index);
                 double? average = threeSum.HasValue & fourthValue.HasValue ? ((double?)((threeSum.GetValueOrDefault() + fourthValue.GetValueOrDefault()) / 4)) : null;
-                result.bIewPKMDTc(index, average);
+                result.Value(index, average);
             }
 
             data.AddColumn(result);
@@ -214,7 +214,7 @@ namespace Indicators
         {
             DataTable data = new DataTable();
             DataSeries input = source.GetColumn(StringLookup.P3oGDq1uTd(0x5E6A));
-            int count = input.Om7wHM0sdi();
+            int count = input.RecordCount();
             DataSeries result = new DataSeries(count, StringLookup.P3oGDq1uTd(0x468A));
 
             for (int varloop = period + 1; varloop < count + 1; varloop++)
@@ -222,11 +222,11 @@ namespace Indicators
                 double? current = input.Value(varloop);
                 double? earlier = input.Value(varloop - period);
                 double? difference = current.HasValue & earlier.HasValue ? ((double?)(current.GetValueOrDefault() - earlier.GetValueOrDefault())) : null;
-                result.bIewPKMDTc(varloop, difference);
+                result.Value(varloop, difference);
             }
 
-            IndicatorFactory factory = new IndicatorFactory();
-            DataSeries smoothed = factory.bEL1TcGKjb(cursor, result, smoothing, StringLookup.P3oGDq1uTd(0x63AA)).GetColumn(StringLookup.P3oGDq1uTd(0x63AA));
+            MovingAverageCalculator factory = new MovingAverageCalculator();
+            DataSeries smoothed = factory.SimpleMovingAverage(cursor, result, smoothing, StringLookup.P3oGDq1uTd(0x63AA)).GetColumn(StringLookup.P3oGDq1uTd(0x63AA));
             data.AddColumn(result);
             data.AddColumn(smoothed);
 

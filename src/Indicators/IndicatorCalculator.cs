@@ -12,9 +12,9 @@ namespace Indicators
         public DataTables.DataTable DirectionalMovementNamed(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, sQN4YHqWnPDcTmIyJ6l.DataSeries source, int periods, string name)
         {
             DataTables.DataTable result = new DataTables.DataTable();
-            int recordCount = cursor.HUn1Bs2wsQ();
+            int recordCount = cursor.RecordCount();
             sQN4YHqWnPDcTmIyJ6l.DataSeries series = new sQN4YHqWnPDcTmIyJ6l.DataSeries(recordCount, name);
-            cursor.wtk1uQrS5W();
+            cursor.MoveFirst();
             // The loop index is offset by two. Each output lands on the position reached after
             // walking a window of the given number of steps forward from record - periods.
             for (int record = periods + 2; record < recordCount + 2; record++)
@@ -24,9 +24,9 @@ namespace Indicators
                 double? downSum = 0;
                 for (int step = 1; step < periods + 1; step++)
                 {
-                    cursor.d0r1AQLbkH();
+                    cursor.MovePrevious();
                     double? previous = source.Value(cursor.Position);
-                    cursor.PuA1WgDMYv();
+                    cursor.MoveNext();
                     double? current = source.Value(cursor.Position);
                     // A null on either side makes both comparisons false, so that step adds to
                     // neither sum. The sums therefore never become null.
@@ -38,9 +38,9 @@ namespace Indicators
                     {
                         downSum = downSum + (previous - current);
                     }
-                    cursor.PuA1WgDMYv();
+                    cursor.MoveNext();
                 }
-                cursor.d0r1AQLbkH();
+                cursor.MovePrevious();
                 double? total = upSum + downSum;
                 double? value;
                 /// <summary>
@@ -58,9 +58,9 @@ namespace Indicators
                     value = null;
                 }
                 series.Value(cursor.Position, value);
-                cursor.PuA1WgDMYv();
+                cursor.MoveNext();
             }
-            cursor.wtk1uQrS5W();
+            cursor.MoveFirst();
             result.AddColumn(series);
             return result;
         }
@@ -75,7 +75,7 @@ namespace Indicators
         public DataTables.DataTable RateOfChangeNamed(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, sQN4YHqWnPDcTmIyJ6l.DataSeries source, int periods, string name)
         {
             DataTables.DataTable result = new DataTables.DataTable();
-            int recordCount = cursor.HUn1Bs2wsQ();
+            int recordCount = cursor.RecordCount();
             sQN4YHqWnPDcTmIyJ6l.DataSeries series = new sQN4YHqWnPDcTmIyJ6l.DataSeries(recordCount, name);
             int start = periods + 2;
             cursor.Position = start;
@@ -94,9 +94,9 @@ namespace Indicators
                 /// </summary>
                 double? value = 100 + (source.Value(cursor.Position) - past) / past * 100;
                 series.Value(cursor.Position, value);
-                cursor.PuA1WgDMYv();
+                cursor.MoveNext();
             }
-            cursor.wtk1uQrS5W();
+            cursor.MoveFirst();
             result.AddColumn(series);
             return result;
         }
@@ -110,29 +110,29 @@ namespace Indicators
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataTables.DataTable SmoothedMomentumNamed(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, sQN4YHqWnPDcTmIyJ6l.DataSeries source, int periods, int signalPeriods, string name)
         {
-            // Each pass feeds the previous pass's output into aAU1LT5BDP with the same period
+            // Each pass feeds the previous pass's output into ExponentialMovingAverage with the same period
             // count, so the series is smoothed three times before momentum is taken.
-            y5uRylqCeLfEmrAiBGV.IndicatorFactory factory = new y5uRylqCeLfEmrAiBGV.IndicatorFactory();
+            MovingAverages.MovingAverageCalculator factory = new MovingAverages.MovingAverageCalculator();
             DataTables.DataTable result = new DataTables.DataTable();
-            DataTables.DataTable firstPass = factory.aAU1LT5BDP(cursor, source, periods, StringResources.StringLookup.P3oGDq1uTd(24836));
+            DataTables.DataTable firstPass = factory.ExponentialMovingAverage(cursor, source, periods, StringResources.StringLookup.P3oGDq1uTd(24836));
             sQN4YHqWnPDcTmIyJ6l.DataSeries smoothed = firstPass.GetColumn(StringResources.StringLookup.P3oGDq1uTd(24836));
             // The column is taken out of the intermediate table once read; only the series object
             // is carried into the next pass.
             firstPass.RemoveColumn(StringResources.StringLookup.P3oGDq1uTd(24836));
-            DataTables.DataTable secondPass = factory.aAU1LT5BDP(cursor, smoothed, periods, StringResources.StringLookup.P3oGDq1uTd(24848));
+            DataTables.DataTable secondPass = factory.ExponentialMovingAverage(cursor, smoothed, periods, StringResources.StringLookup.P3oGDq1uTd(24848));
             smoothed = secondPass.GetColumn(StringResources.StringLookup.P3oGDq1uTd(24848));
             secondPass.RemoveColumn(StringResources.StringLookup.P3oGDq1uTd(24848));
-            DataTables.DataTable thirdPass = factory.aAU1LT5BDP(cursor, smoothed, periods, StringResources.StringLookup.P3oGDq1uTd(24860));
+            DataTables.DataTable thirdPass = factory.ExponentialMovingAverage(cursor, smoothed, periods, StringResources.StringLookup.P3oGDq1uTd(24860));
             smoothed = thirdPass.GetColumn(StringResources.StringLookup.P3oGDq1uTd(24860));
             thirdPass.RemoveColumn(StringResources.StringLookup.P3oGDq1uTd(24860));
-            int recordCount = cursor.HUn1Bs2wsQ();
+            int recordCount = cursor.RecordCount();
             sQN4YHqWnPDcTmIyJ6l.DataSeries series = new sQN4YHqWnPDcTmIyJ6l.DataSeries(recordCount, name);
             cursor.Position = 2;
             for (int record = 2; record < recordCount + 1; record++)
             {
-                cursor.d0r1AQLbkH();
+                cursor.MovePrevious();
                 double? previous = smoothed.Value(cursor.Position);
-                cursor.PuA1WgDMYv();
+                cursor.MoveNext();
                 /// <summary>
                 /// A zero previous value leaves this record's entry unset instead of dividing by
                 /// zero. A null previous passes this test, and the lifted arithmetic then stores
@@ -145,13 +145,13 @@ namespace Indicators
                     double? value = (smoothed.Value(cursor.Position) - previous) / previous * 100;
                     series.Value(cursor.Position, value);
                 }
-                cursor.PuA1WgDMYv();
+                cursor.MoveNext();
             }
-            y5uRylqCeLfEmrAiBGV.IndicatorFactory signalFactory = new y5uRylqCeLfEmrAiBGV.IndicatorFactory();
+            MovingAverages.MovingAverageCalculator signalFactory = new MovingAverages.MovingAverageCalculator();
             // The signal line is built from the finished momentum series, so it must come after
             // the loop has filled every record.
-            sQN4YHqWnPDcTmIyJ6l.DataSeries signal = signalFactory.bEL1TcGKjb(cursor, series, signalPeriods, StringResources.StringLookup.P3oGDq1uTd(24872)).GetColumn(StringResources.StringLookup.P3oGDq1uTd(24872));
-            cursor.wtk1uQrS5W();
+            sQN4YHqWnPDcTmIyJ6l.DataSeries signal = signalFactory.SimpleMovingAverage(cursor, series, signalPeriods, StringResources.StringLookup.P3oGDq1uTd(24872)).GetColumn(StringResources.StringLookup.P3oGDq1uTd(24872));
+            cursor.MoveFirst();
             result.AddColumn(series);
             result.AddColumn(signal);
             return result;

@@ -1,3 +1,9 @@
+using DataTables;
+using MovingAverages;
+using rGGb2EqNV1bNxTB6Ydb;
+using sQN4YHqWnPDcTmIyJ6l;
+using TechnicalAnalysis;
+
 namespace Indicators
 {
     /// <summary>
@@ -14,13 +20,13 @@ namespace Indicators
         /// <param name="wide"></param>
         /// <param name="indicator"></param>
         /// <returns></returns>
-        public IndicatorSeries BuildDeviationEnvelope(BarCursor si, TimeSeries ch, int length, int wide, JalvaDor.IndicatorType indicator)
+        public DataTable BuildDeviationEnvelope(MarketDataCursor si, DataSeries ch, int length, int wide, JalvaDor.IndicatorType indicator)
         {
             // Builds the chosen moving average, then adds lower and upper bands set a multiple of
             // the root-mean-square distance of the last length prices from the current average.
             // Returns null for an unsupported average type or when length or wide is out of range.
             MovingAverageCalculator averages = new MovingAverageCalculator();
-            IndicatorSeries result = null;
+            DataTable result = null;
 
             int bar, count = si.RecordCount();
 
@@ -31,8 +37,8 @@ namespace Indicators
             else if (wide < 0 || wide > 100) return null;
             else
             {
-                TimeSeries lowerBand = new TimeSeries(count, ResourceStrings.Get(20198));
-                TimeSeries upperBand = new TimeSeries(count, ResourceStrings.Get(20244));
+                DataSeries lowerBand = new DataSeries(count, ResourceStrings.Get(20198));
+                DataSeries upperBand = new DataSeries(count, ResourceStrings.Get(20244));
 
                 switch (indicator)
                 {
@@ -55,7 +61,7 @@ namespace Indicators
                         result = averages.WeightedMovingAverage(si, ch, length, ResourceStrings.Get(20284));
                         break;
                     case JalvaDor.IndicatorType.VIDYA:
-                        result = averages.VIDYA(si, ch, length, 0.65, ResourceStrings.Get(20284));
+                        result = averages.Vidya(si, ch, length, 0.65, ResourceStrings.Get(20284));
                         break;
                     default:
                         break;
@@ -93,8 +99,8 @@ namespace Indicators
                     upperBand.Value(si.Position, result.Value(ResourceStrings.Get(20284), si.Position) + deviation);
                     si.MoveNext();
                 }
-                result.AddSeries(lowerBand);
-                result.AddSeries(upperBand);
+                result.AddColumn(lowerBand);
+                result.AddColumn(upperBand);
                 return result;
             }
         }
@@ -108,13 +114,13 @@ namespace Indicators
         /// <param name="indicator"></param>
         /// <param name="percentage"></param>
         /// <returns></returns>
-        public IndicatorSeries BuildPercentEnvelope(BarCursor si, TimeSeries ch, int MAlength, JalvaDor.IndicatorType indicator, double percentage)
+        public DataTable BuildPercentEnvelope(MarketDataCursor si, DataSeries ch, int MAlength, JalvaDor.IndicatorType indicator, double percentage)
         {
             // Builds the chosen moving average and adds bands a fixed percentage above and below
             // it. Returns null on an unsupported type, a length outside 1 to count, or a
             // percentage outside 0 to 100.
             MovingAverageCalculator averages = new MovingAverageCalculator();
-            IndicatorSeries result = null;
+            DataTable result = null;
 
             int bar, count = si.RecordCount();
 
@@ -124,8 +130,8 @@ namespace Indicators
 
             else
             {
-                TimeSeries upperBand = new TimeSeries(count, ResourceStrings.Get(20330));
-                TimeSeries lowerBand = new TimeSeries(count, ResourceStrings.Get(20358));
+                DataSeries upperBand = new DataSeries(count, ResourceStrings.Get(20330));
+                DataSeries lowerBand = new DataSeries(count, ResourceStrings.Get(20358));
 
                 switch (indicator)
                 {
@@ -148,7 +154,7 @@ namespace Indicators
                         result = averages.WeightedMovingAverage(si, ch, MAlength, ResourceStrings.Get(20392));
                         break;
                     case JalvaDor.IndicatorType.VIDYA:
-                        result = averages.VIDYA(si, ch, MAlength, 0.65, ResourceStrings.Get(20392));
+                        result = averages.Vidya(si, ch, MAlength, 0.65, ResourceStrings.Get(20392));
                         break;
                     default:
                         break;
@@ -173,8 +179,8 @@ namespace Indicators
                     lowerBand.Value(si.Position, value - value * percentage);
                     si.MoveNext();
                 }
-                result.AddSeries(upperBand);
-                result.AddSeries(lowerBand);
+                result.AddColumn(upperBand);
+                result.AddColumn(lowerBand);
                 return result;
             }
         }
@@ -188,30 +194,30 @@ namespace Indicators
         /// <param name="newLow"></param>
         /// <param name="miN"></param>
         /// <returns></returns>
-        public IndicatorSeries BuildAdaptiveAverage(BarCursor contracts, TimeSeries ch, TimeSeries newHigh, TimeSeries newLow, int miN)
+        public DataTable BuildAdaptiveAverage(MarketDataCursor contracts, DataSeries ch, DataSeries newHigh, DataSeries newLow, int miN)
         {
             // Runs VIDYA with 0.8 over closes, highs and lows; the lows use half the period. A
             // period below 6 or above the bar count returns null.
             MovingAverageCalculator averages = new MovingAverageCalculator();
-            IndicatorSeries result = new IndicatorSeries();
+            DataTable result = new DataTable();
 
             if (miN < 6 || miN > contracts.RecordCount())
                 return null;
 
-            IndicatorSeries closeAverage = averages.VIDYA(contracts, ch, miN, 0.8, ResourceStrings.Get(20404));
+            DataTable closeAverage = averages.Vidya(contracts, ch, miN, 0.8, ResourceStrings.Get(20404));
             // Integer division: a period of 7 gives the low average a period of 3.
-            IndicatorSeries lowAverage = averages.VIDYA(contracts, newLow, miN / 2, 0.8, ResourceStrings.Get(20444));
-            IndicatorSeries highAverage = averages.VIDYA(contracts, newHigh, miN, 0.8, ResourceStrings.Get(20490));
+            DataTable lowAverage = averages.Vidya(contracts, newLow, miN / 2, 0.8, ResourceStrings.Get(20444));
+            DataTable highAverage = averages.Vidya(contracts, newHigh, miN, 0.8, ResourceStrings.Get(20490));
 
             // Each series is added to the result, then removed from its source container so that
             // it belongs to the result alone.
-            result.AddSeries(closeAverage.GetSeries(ResourceStrings.Get(20404)));
-            result.AddSeries(lowAverage.GetSeries(ResourceStrings.Get(20444)));
-            result.AddSeries(highAverage.GetSeries(ResourceStrings.Get(20490)));
+            result.AddColumn(closeAverage.GetColumn(ResourceStrings.Get(20404)));
+            result.AddColumn(lowAverage.GetColumn(ResourceStrings.Get(20444)));
+            result.AddColumn(highAverage.GetColumn(ResourceStrings.Get(20490)));
 
-            closeAverage.RemoveSeries(ResourceStrings.Get(20404));
-            lowAverage.RemoveSeries(ResourceStrings.Get(20444));
-            highAverage.RemoveSeries(ResourceStrings.Get(20490));
+            closeAverage.RemoveColumn(ResourceStrings.Get(20404));
+            lowAverage.RemoveColumn(ResourceStrings.Get(20444));
+            highAverage.RemoveColumn(ResourceStrings.Get(20490));
 
             // VIDYA moves the shared cursor, so it is put back on the first bar before returning.
             contracts.MoveFirst();
@@ -225,10 +231,10 @@ namespace Indicators
         /// <param name="mavaArray"></param>
         /// <param name="length"></param>
         /// <returns></returns>
-        public IndicatorSeries BuildTrendSignals(BarCursor contracts, IndicatorSeries mavaArray, int length)
+        public DataTable BuildTrendSignals(MarketDataCursor contracts, DataTable mavaArray, int length)
         {
             MovingAverageCalculator averages = new MovingAverageCalculator();
-            IndicatorSeries result = new IndicatorSeries();
+            DataTable result = new DataTable();
 
             int count = contracts.RecordCount();
             // A length below 1 falls back to 100.
@@ -236,19 +242,19 @@ namespace Indicators
 
             int bar;
 
-            TimeSeries upper = new TimeSeries(count, ResourceStrings.Get(20536));
-            TimeSeries lower = new TimeSeries(count, ResourceStrings.Get(20564));
-            TimeSeries highs = mavaArray.GetSeries(ResourceStrings.Get(20584));
-            TimeSeries lows = mavaArray.GetSeries(ResourceStrings.Get(20596));
-            TimeSeries signal = new TimeSeries(count, ResourceStrings.Get(20606));
-            TimeSeries high4 = new TimeSeries(count, ResourceStrings.Get(20614));
-            TimeSeries high3 = new TimeSeries(count, ResourceStrings.Get(20630));
-            TimeSeries high2 = new TimeSeries(count, ResourceStrings.Get(20646));
-            TimeSeries high1 = new TimeSeries(count, ResourceStrings.Get(20662));
-            TimeSeries low4 = new TimeSeries(count, ResourceStrings.Get(20678));
-            TimeSeries low3 = new TimeSeries(count, ResourceStrings.Get(20692));
-            TimeSeries low2 = new TimeSeries(count, ResourceStrings.Get(20706));
-            TimeSeries low1 = new TimeSeries(count, ResourceStrings.Get(20720));
+            DataSeries upper = new DataSeries(count, ResourceStrings.Get(20536));
+            DataSeries lower = new DataSeries(count, ResourceStrings.Get(20564));
+            DataSeries highs = mavaArray.GetColumn(ResourceStrings.Get(20584));
+            DataSeries lows = mavaArray.GetColumn(ResourceStrings.Get(20596));
+            DataSeries signal = new DataSeries(count, ResourceStrings.Get(20606));
+            DataSeries high4 = new DataSeries(count, ResourceStrings.Get(20614));
+            DataSeries high3 = new DataSeries(count, ResourceStrings.Get(20630));
+            DataSeries high2 = new DataSeries(count, ResourceStrings.Get(20646));
+            DataSeries high1 = new DataSeries(count, ResourceStrings.Get(20662));
+            DataSeries low4 = new DataSeries(count, ResourceStrings.Get(20678));
+            DataSeries low3 = new DataSeries(count, ResourceStrings.Get(20692));
+            DataSeries low2 = new DataSeries(count, ResourceStrings.Get(20706));
+            DataSeries low1 = new DataSeries(count, ResourceStrings.Get(20720));
 
             // Copies of the highs and lows shifted back by one to four bars; the loop starts at 5
             // so bar - 4 is never below 1.
@@ -269,12 +275,12 @@ namespace Indicators
             for (bar = 1; bar < count + 1; bar++)
                 upper.Value(bar, (highs.ValueEx(bar) + lows.ValueEx(bar)) / 3);
 
-            IndicatorSeries average = averages.SimpleMovingAverage(contracts, upper, length, ResourceStrings.Get(20536));
-            upper = average.GetSeries(ResourceStrings.Get(20536));
-            average.RemoveSeries(ResourceStrings.Get(20536));
+            DataTable average = averages.SimpleMovingAverage(contracts, upper, length, ResourceStrings.Get(20536));
+            upper = average.GetColumn(ResourceStrings.Get(20536));
+            average.RemoveColumn(ResourceStrings.Get(20536));
             average = averages.SimpleMovingAverage(contracts, lower, length, ResourceStrings.Get(20734));
-            lower = average.GetSeries(ResourceStrings.Get(20734));
-            average.RemoveSeries(ResourceStrings.Get(20734));
+            lower = average.GetColumn(ResourceStrings.Get(20734));
+            average.RemoveColumn(ResourceStrings.Get(20734));
 
             for (bar = 1; bar < count + 1; bar++)
             {
@@ -323,8 +329,8 @@ namespace Indicators
                     upper.Value(bar, null);
             }
 
-            result.AddSeries(upper);
-            result.AddSeries(lower);
+            result.AddColumn(upper);
+            result.AddColumn(lower);
 
             return result;
         }
@@ -336,16 +342,16 @@ namespace Indicators
         /// <param name="upperSource"></param>
         /// <param name="lowerSource"></param>
         /// <returns></returns>
-        public IndicatorSeries BuildPrimeBoundaries(BarCursor si, TimeSeries upperSource, TimeSeries lowerSource)
+        public DataTable BuildPrimeBoundaries(MarketDataCursor si, DataSeries upperSource, DataSeries lowerSource)
         {
             // For each bar, finds the nearest prime at or below the low source and the first prime
             // at or above the high source.
-            IndicatorSeries result = new IndicatorSeries();
+            DataTable result = new DataTable();
             int count = si.RecordCount();
-            TimeSeries upperPrimes = new TimeSeries(count, ResourceStrings.Get(20760));
-            TimeSeries lowerPrimes = new TimeSeries(count, ResourceStrings.Get(20794));
+            DataSeries upperPrimes = new DataSeries(count, ResourceStrings.Get(20760));
+            DataSeries lowerPrimes = new DataSeries(count, ResourceStrings.Get(20794));
             int bar;
-            PrimeNumberHelper primes = new PrimeNumberHelper();
+            GeneralIndicators primes = new GeneralIndicators();
 
             long upperPrime = 0;
             long lowerPrime = 0;
@@ -359,7 +365,7 @@ namespace Indicators
                 // When no prime is found, the value from the previous bar is kept; it starts at 0.
                 for (; candidate > 1; candidate--)
                 {
-                    if (PrimeNumberHelper.IsPrime(candidate))
+                    if (GeneralIndicators.IsPrime(candidate))
                     {
                         lowerPrime = candidate;
                         break;
@@ -373,7 +379,7 @@ namespace Indicators
                 // through 27.
                 for (; candidate < start * 2; candidate++)
                 {
-                    if (PrimeNumberHelper.IsPrime(candidate))
+                    if (GeneralIndicators.IsPrime(candidate))
                     {
                         upperPrime = candidate;
                         break;
@@ -382,8 +388,8 @@ namespace Indicators
                 upperPrimes.Value(bar, upperPrime);
             }
 
-            result.AddSeries(upperPrimes);
-            result.AddSeries(lowerPrimes);
+            result.AddColumn(upperPrimes);
+            result.AddColumn(lowerPrimes);
 
             return result;
         }
@@ -398,35 +404,35 @@ namespace Indicators
         /// <param name="indic"></param>
         /// <param name="str"></param>
         /// <returns></returns>
-        public IndicatorSeries BuildVolatilityBands(BarCursor contracts, IndicatorSeries bars, int length, double mult, JalvaDor.IndicatorType indic, string str)
+        public DataTable BuildVolatilityBands(MarketDataCursor contracts, DataTable bars, int length, double mult, JalvaDor.IndicatorType indic, string str)
         {
             // The centre is a moving average of the named bar series, and the bands sit mult times
             // the averaged true range from it. A centre of 100 with an average range of 2 and mult
             // 1.5 gives 103 and 97.
-            IndicatorSeries result = new IndicatorSeries();
+            DataTable result = new DataTable();
             // The bar count comes from the named series in bars, not from the cursor.
-            int count = bars.GetSeries(ResourceStrings.Get(20834)).RecordCount(), bar;
-            TimeSeries upperBand = new TimeSeries();
+            int count = bars.GetColumn(ResourceStrings.Get(20834)).RecordCount(), bar;
+            DataSeries upperBand = new DataSeries();
             upperBand.Initialize(count, str + ResourceStrings.Get(20848));
-            TimeSeries lowerBand = new TimeSeries();
+            DataSeries lowerBand = new DataSeries();
             lowerBand.Initialize(count, str + ResourceStrings.Get(20860));
-            ChannelBuilder channels = new ChannelBuilder();
-            TimeSeries range = channels.TrueRange(contracts, bars, ResourceStrings.Get(20878)).GetSeries(ResourceStrings.Get(20878));
+            IndicatorCalculator channels = new IndicatorCalculator();
+            DataSeries range = channels.CalculateDirectionalMovement(contracts, bars, ResourceStrings.Get(20878)).GetColumn(ResourceStrings.Get(20878));
             MovingAverageCalculator averages = new MovingAverageCalculator();
-            TimeSeries averageRange = averages.SimpleMovingAverage(contracts, range, length, ResourceStrings.Get(20878)).GetSeries(ResourceStrings.Get(20878));
-            TimeSeries center = averages.MovingAverage(contracts, bars.GetSeries(ResourceStrings.Get(20834)), length, indic, str + ResourceStrings.Get(20888)).GetSeries(str + ResourceStrings.Get(20888));
+            DataSeries averageRange = averages.SimpleMovingAverage(contracts, range, length, ResourceStrings.Get(20878)).GetColumn(ResourceStrings.Get(20878));
+            DataSeries center = averages.MovingAverage(contracts, bars.GetColumn(ResourceStrings.Get(20834)), length, indic, str + ResourceStrings.Get(20888)).GetColumn(str + ResourceStrings.Get(20888));
 
             for (bar = 1; bar < count + 1; bar++)
             {
                 double offset = mult * averageRange.ValueEx(bar);
-                upperBand.SetValue(bar, center.Value(bar) + offset);
-                lowerBand.SetValue(bar, center.Value(bar) - offset);
+                upperBand.Value(bar, center.Value(bar) + offset);
+                lowerBand.Value(bar, center.Value(bar) - offset);
             }
 
             // Series are added in upper, centre, lower order.
-            result.AddSeries(upperBand);
-            result.AddSeries(center);
-            result.AddSeries(lowerBand);
+            result.AddColumn(upperBand);
+            result.AddColumn(center);
+            result.AddColumn(lowerBand);
 
             return result;
         }

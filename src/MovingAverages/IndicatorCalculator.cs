@@ -1,8 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Runtime.CompilerServices;
-using MpJR0EcXGAAs8wRuh0M;
-using Xh0RyCc3q92OKHf8KX3;
+using DataTables;
+using rGGb2EqNV1bNxTB6Ydb;
+using sQN4YHqWnPDcTmIyJ6l;
 using JalvaDor;
 
 namespace MovingAverages
@@ -11,11 +12,11 @@ namespace MovingAverages
     /// Each method builds one named result column from a price series and a source column. Rows are
     /// read and written 1-based, from 1 to the series length.
     /// </summary>
-    class IndicatorCalculator
+    class MovingAverageCalculator
     {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable SimpleMovingAverage(PriceSeries series, Column source, int periods)
+        public DataTable SimpleMovingAverage(MarketDataCursor series, DataSeries source, int periods)
         {
             return SimpleMovingAverage(series, source, periods, "SMA");
         }
@@ -26,12 +27,12 @@ namespace MovingAverages
         /// written.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable SimpleMovingAverage(PriceSeries series, Column source, int periods, string name)
+        public DataTable SimpleMovingAverage(MarketDataCursor series, DataSeries source, int periods, string name)
         {
-            VPDbrVcbnvInNwIwBop.ColumnTable table;
+            DataTable table;
 
-            int Length = series.iny7PfTMI2();
-            Column table1 = new Column(Length , name);
+            int Length = series.RecordCount();
+            DataSeries table1 = new DataSeries(Length , name);
 
             series.Position = periods + 1;
             // The series Position is kept in step with i. Each pass writes one averaged value of
@@ -41,20 +42,20 @@ namespace MovingAverages
                 double sum = 0;
                 for (int j = 1; j < periods + 1; j++)
                 {
-                    // The inner loop calls DSa7jx2SRr once for each value it sums.
+                    // The inner loop calls MovePrevious once for each value it sums.
                     sum += source.ValueEx(series.Position);
-                    series.DSa7jx2SRr();
+                    series.MovePrevious();
                 }
-                // This adds periods back to Position after the inner loop has called DSa7jx2SRr
+                // This adds periods back to Position after the inner loop has called MovePrevious
                 // periods times.
                 series.Position += periods;
                 sum /= periods;
                 table1.Value(series.Position, sum);
-                series.LpZ7lnJWsh();
+                series.MoveNext();
             }
-            series.F4I7QEKq6h();
+            series.MoveFirst();
 
-            table = new VPDbrVcbnvInNwIwBop.ColumnTable();
+            table = new DataTable();
             table.AddColumn(table1);
             return table;
         }
@@ -63,7 +64,7 @@ namespace MovingAverages
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable ExponentialMovingAverage(PriceSeries series, Column source, int periods)
+        public DataTable ExponentialMovingAverage(MarketDataCursor series, DataSeries source, int periods)
         {
             return ExponentialMovingAverage(series, source, periods, "EMA");
         }
@@ -75,13 +76,13 @@ namespace MovingAverages
         /// The smoothing factor is k = 2 / (periods + 1). For example, periods 9 gives k = 0.2.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable ExponentialMovingAverage(PriceSeries series, Column source, int periods, string name)
+        public DataTable ExponentialMovingAverage(MarketDataCursor series, DataSeries source, int periods, string name)
         {
             double sum = 0;
-            VPDbrVcbnvInNwIwBop.ColumnTable table;
+            DataTable table;
 
-            int Length = series.iny7PfTMI2();
-            Column table1 = new Column(Length, name);
+            int Length = series.RecordCount();
+            DataSeries table1 = new DataSeries(Length, name);
 
             // 2.0 forces floating-point division. With the integer 2, k would be 0 for every
             // periods above 1.
@@ -103,14 +104,14 @@ namespace MovingAverages
                 table1.Value(i, value);
             }
 
-            table = new VPDbrVcbnvInNwIwBop.ColumnTable();
+            table = new DataTable();
             table.AddColumn(table1);
             return table;
         }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable TimeSeriesMovingAverage(PriceSeries series, Column source, int periods)
+        public DataTable TimeSeriesMovingAverage(MarketDataCursor series, DataSeries source, int periods)
         {
             return TimeSeriesMovingAverage(series, source, periods, "TSM");
         }
@@ -123,29 +124,29 @@ namespace MovingAverages
         /// into a column called name.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable TimeSeriesMovingAverage(PriceSeries series, Column source, int periods, string name)
+        public DataTable TimeSeriesMovingAverage(MarketDataCursor series, DataSeries source, int periods, string name)
         {
             YHYtXHcouf9NaNoHhQM.TableFactory t = new YHYtXHcouf9NaNoHhQM.TableFactory();
 
 
-            int Length = series.iny7PfTMI2();
-            Column table1 = new Column(Length, name);
+            int Length = series.RecordCount();
+            DataSeries table1 = new DataSeries(Length, name);
 
-            VPDbrVcbnvInNwIwBop.ColumnTable table = t.GEvyz9Jkxj(series, source, periods);
+            DataTable table = t.GEvyz9Jkxj(series, source, periods);
 
-            series.F4I7QEKq6h();
+            series.MoveFirst();
 
-            // The loop starts wherever Position is after F4I7QEKq6h, and Position is advanced by
-            // LpZ7lnJWsh on each pass.
+            // The loop starts wherever Position is after MoveFirst, and Position is advanced by
+            // MoveNext on each pass.
             for (int i = series.Position; i < Length + 1; i++)
             {
                 double value = table.ValueEx("TSM", series.Position);
                 table1.Value(series.Position, value);
-                series.LpZ7lnJWsh();
+                series.MoveNext();
             }
 
 
-            series.F4I7QEKq6h();
+            series.MoveFirst();
 
             // The copy is added to the factory table, so the caller gets "TSM" as well as the
             // named column.
@@ -156,7 +157,7 @@ namespace MovingAverages
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable VariableMovingAverage(PriceSeries series, Column source, int periods)
+        public DataTable VariableMovingAverage(MarketDataCursor series, DataSeries source, int periods)
         {
             return VariableMovingAverage(series, source, periods, "VMA");
         }
@@ -169,25 +170,25 @@ namespace MovingAverages
         /// FCMO" value scaled down by 100.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable VariableMovingAverage(PriceSeries series, Column source, int periods, string name)
+        public DataTable VariableMovingAverage(MarketDataCursor series, DataSeries source, int periods, string name)
         {
-            qthWa0cmGublPb206YF.VariableAverageFactory t = new qthWa0cmGublPb206YF.VariableAverageFactory();
+            Indicators.IndicatorCalculator t = new Indicators.IndicatorCalculator();
 
-            int Length = series.iny7PfTMI2();
-            Column table1 = new Column(Length, name);
+            int Length = series.RecordCount();
+            DataSeries table1 = new DataSeries(Length, name);
 
             // The factory is called with a fixed length of 9, and periods is not used in this
             // method.
-            VPDbrVcbnvInNwIwBop.ColumnTable table = t.ech7bdRXbs(series, source, 9, "VIDYA FCMO");
+            DataTable table = t.DirectionalMovementNamed(series, source, 9, "VIDYA FCMO");
 
             series.Position = 2;
             for (int i = 2; i < Length + 1; i++)
             {
-                series.DSa7jx2SRr();
+                series.MovePrevious();
                 // The previous result is read from table1 itself, so row 1, which is never
                 // written, is read as the starting value.
                 double prevVMA = table1.ValueEx(series.Position);
-                series.LpZ7lnJWsh();
+                series.MoveNext();
 
 
                 double total = table.ValueEx("VIDYA FCMO", series.Position) / 100;
@@ -199,18 +200,18 @@ namespace MovingAverages
                 double value = (total) * b + (1 - total) * prevVMA;
 
                 table1.Value(series.Position, value);
-                series.LpZ7lnJWsh();
+                series.MoveNext();
             }
 
 
-            series.F4I7QEKq6h();
+            series.MoveFirst();
 
             table.AddColumn(table1);
             return table;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable TriangularMovingAverage(PriceSeries series, Column source, int periods)
+        public DataTable TriangularMovingAverage(MarketDataCursor series, DataSeries source, int periods)
         {
             return TriangularMovingAverage(series, source, periods, "TMA");
         }
@@ -222,17 +223,17 @@ namespace MovingAverages
         /// The result is an average of averages. Each window length comes from periods.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable TriangularMovingAverage(PriceSeries series, Column source, int periods, string name)
+        public DataTable TriangularMovingAverage(MarketDataCursor series, DataSeries source, int periods, string name)
         {
             double lookbackTotal;
             double lookbackTotal2;
             double sum;
 
-            VPDbrVcbnvInNwIwBop.ColumnTable table = new VPDbrVcbnvInNwIwBop.ColumnTable();
+            DataTable table = new DataTable();
 
-            int Length = series.iny7PfTMI2();
-            Column table0 = new Column(Length, "TRIMA");
-            Column table1 = new Column(Length, name);
+            int Length = series.RecordCount();
+            DataSeries table0 = new DataSeries(Length, "TRIMA");
+            DataSeries table1 = new DataSeries(Length, name);
 
             // For odd periods both windows have the same length, for example 7 gives 4 and 4. For
             // even periods the second window is one longer, for example 8 gives 4 and 5.
@@ -254,14 +255,14 @@ namespace MovingAverages
                 for (int j = 1; j < lookbackTotal + 1; j++)
                 {
                     sum += source.ValueEx(series.Position);
-                    series.DSa7jx2SRr();
+                    series.MovePrevious();
                 }
                 series.Position += (int)lookbackTotal;
                 sum /= lookbackTotal;
                 // The first pass fills table0 with the inner averages. The second pass averages
                 // those averages.
                 table0.Value(series.Position, sum);
-                series.LpZ7lnJWsh();
+                series.MoveNext();
             }
             // Position is reset so the second pass covers the same row range as the first.
             series.Position = periods + 1;
@@ -271,16 +272,16 @@ namespace MovingAverages
                 for (int j = 1; j < lookbackTotal2 + 1; j++)
                 {
                     sum += table0.ValueEx(series.Position);
-                    series.DSa7jx2SRr();
+                    series.MovePrevious();
                 }
                 series.Position += (int)lookbackTotal2;
                 sum /= lookbackTotal2;
                 table1.Value(series.Position, sum);
-                series.LpZ7lnJWsh();
+                series.MoveNext();
             }
 
 
-            series.F4I7QEKq6h();
+            series.MoveFirst();
 
             // Only the final column is returned, and the intermediate "TRIMA" column is left out.
             table.AddColumn(table1);
@@ -291,7 +292,7 @@ namespace MovingAverages
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable WeightedMovingAverage(PriceSeries series, Column source, int periods)
+        public DataTable WeightedMovingAverage(MarketDataCursor series, DataSeries source, int periods)
         {
             return WeightedMovingAverage(series, source, periods, "WMA");
         }
@@ -304,13 +305,13 @@ namespace MovingAverages
         /// for example 15 for periods 5.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable WeightedMovingAverage(PriceSeries series, Column source, int periods, string name)
+        public DataTable WeightedMovingAverage(MarketDataCursor series, DataSeries source, int periods, string name)
         {
             double PeriodTotal = 0;
 
-            VPDbrVcbnvInNwIwBop.ColumnTable table = new VPDbrVcbnvInNwIwBop.ColumnTable();
-            int Length = series.iny7PfTMI2();
-            Column table1 = new Column(Length, name);
+            DataTable table = new DataTable();
+            int Length = series.RecordCount();
+            DataSeries table1 = new DataSeries(Length, name);
             for (int i = 1; i < periods + 1; i++)
             {
                 PeriodTotal += i;
@@ -325,15 +326,15 @@ namespace MovingAverages
                 {
                     // The first value read in each window gets the largest weight, periods.
                     sum += j * source.ValueEx(series.Position);
-                    series.DSa7jx2SRr();
+                    series.MovePrevious();
                 }
                 series.Position += periods;
 
                 sum /= PeriodTotal;
                 table1.Value(series.Position, sum);
-                series.LpZ7lnJWsh();
+                series.MoveNext();
             }
-            series.F4I7QEKq6h();
+            series.MoveFirst();
 
             table.AddColumn(table1);
             return table;
@@ -341,7 +342,7 @@ namespace MovingAverages
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable Vidya(PriceSeries series, Column source, int periods, double total)
+        public DataTable Vidya(MarketDataCursor series, DataSeries source, int periods, double total)
         {
             return Vidya(series, source, periods, total, "VIDYA");
         }
@@ -354,23 +355,23 @@ namespace MovingAverages
         /// gives 0.26.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable Vidya(PriceSeries series, Column source, int periods, double total, string name)
+        public DataTable Vidya(MarketDataCursor series, DataSeries source, int periods, double total, string name)
         {
             YHYtXHcouf9NaNoHhQM.TableFactory t = new YHYtXHcouf9NaNoHhQM.TableFactory();
 
-            int Length = series.iny7PfTMI2();
-            Column table1 = new Column(Length, name);
+            int Length = series.RecordCount();
+            DataSeries table1 = new DataSeries(Length, name);
 
-            VPDbrVcbnvInNwIwBop.ColumnTable table = t.GEvyz9Jkxj(series, source, periods);
+            DataTable table = t.GEvyz9Jkxj(series, source, periods);
 
             series.Position = 2;
             for (int i = 2; i < Length + 1; i++)
             {
-                series.DSa7jx2SRr();
+                series.MovePrevious();
                 // The previous value comes from the source column rather than from earlier
                 // results, so one row's output does not feed into the next.
                 double prevVIDYA = source.ValueEx(series.Position);
-                series.LpZ7lnJWsh();
+                series.MoveNext();
 
                 double sum = table.ValueEx("TSM", series.Position) * total;
 
@@ -379,7 +380,7 @@ namespace MovingAverages
                 double? value = (sum) * source.Value(series.Position) + (1 - sum) * prevVIDYA;
 
                 table1.Value(series.Position, value);
-                series.LpZ7lnJWsh();
+                series.MoveNext();
             }
 
             table.AddColumn(table1);
@@ -389,7 +390,7 @@ namespace MovingAverages
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable WellesWilderSmoothing(Column source, int periods)
+        public DataTable WellesWilderSmoothing(DataSeries source, int periods)
         {
             return WellesWilderSmoothing(source, periods, "WSM");
         }
@@ -402,12 +403,12 @@ namespace MovingAverages
         /// example, periods 14, previous 10 and source 24 give 11.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable WellesWilderSmoothing(Column source, int periods, string name)
+        public DataTable WellesWilderSmoothing(DataSeries source, int periods, string name)
         {
-            VPDbrVcbnvInNwIwBop.ColumnTable table;
+            DataTable table;
 
-            int Length = source.FQbvDUh8y0();
-            Column table1 = new Column(Length, name);
+            int Length = source.RecordCount();
+            DataSeries table1 = new DataSeries(Length, name);
 
             // Row 1 is never written, so the smoothing starts from whatever that row reads as.
             for (int i = 2; i < Length + 1; i++)
@@ -416,7 +417,7 @@ namespace MovingAverages
                 table1.Value(i, value);
             }
 
-            table = new VPDbrVcbnvInNwIwBop.ColumnTable();
+            table = new DataTable();
             table.AddColumn(table1);
             return table;
         }
@@ -426,9 +427,9 @@ namespace MovingAverages
         /// check the result.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public VPDbrVcbnvInNwIwBop.ColumnTable MovingAverage(PriceSeries series, Column source, int periods, IndicatorType type, string name)
+        public DataTable MovingAverage(MarketDataCursor series, DataSeries source, int periods, IndicatorType type, string name)
         {
-            VPDbrVcbnvInNwIwBop.ColumnTable table = null;
+            DataTable table = null;
             switch (type)
             {
                 case IndicatorType.SimpleMovingAverage:

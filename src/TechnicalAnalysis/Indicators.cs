@@ -1,20 +1,25 @@
 using System;
 using DataTables;
+using Indicators;
+using MovingAverages;
+using rGGb2EqNV1bNxTB6Ydb;
+using sQN4YHqWnPDcTmIyJ6l;
+using StringResources;
 
 namespace TechnicalAnalysis
 {
     /// <summary>
-    /// Builds each indicator as a new DataTable holding one named DataField sized to the cursor's
+    /// Builds each indicator as a new DataTable holding one named DataSeries sized to the cursor's
     /// record count. Bars are 1-based. Loops usually start at 2 because bar 1 has no prior bar.
     /// </summary>
     internal class Indicators
     {
-        public DataTable MoneyFlowIndex(BarCursor cursor, DataTable table, int periods)
+        public DataTable MoneyFlowIndex(MarketDataCursor cursor, DataTable table, int periods)
         {
             return MoneyFlowIndex(cursor, table, periods, StringLookup.ResourceLookup.GetString(19814));
         }
 
-        public DataTable MoneyFlowIndex(BarCursor cursor, DataTable table, int periods, string name)
+        public DataTable MoneyFlowIndex(MarketDataCursor cursor, DataTable table, int periods, string name)
         {
             var result = new DataTable();
             int bar;
@@ -23,7 +28,7 @@ namespace TechnicalAnalysis
             periods > recordCount) {
                 return null;
             }
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             // The first window that fits ends at bar periods + 1, one bar past the earliest prior
             // bar it needs. The loop runs to recordCount + 1, and each pass writes its result at
             // bar - 1 after stepping back.
@@ -38,17 +43,17 @@ namespace TechnicalAnalysis
                 cursor.Position = bar - periods;
                 for (int step = 1; step < periods + 1; step++) {
                     cursor.MovePrevious();
-                    double previousTypical = ((table.GetField(StringLookup.ResourceLookup.GetString(23920)).Value(cursor.Position).Value + table.GetField(StringLookup.ResourceLookup.GetString(23932)).Value(cursor.Position).Value
-                    + table.GetField(StringLookup.ResourceLookup.GetString(24170)).Value(cursor.Position).Value) / 3);
+                    double previousTypical = ((table.GetColumn(StringLookup.ResourceLookup.GetString(23920)).Value(cursor.Position).Value + table.GetColumn(StringLookup.ResourceLookup.GetString(23932)).Value(cursor.Position).Value
+                    + table.GetColumn(StringLookup.ResourceLookup.GetString(24170)).Value(cursor.Position).Value) / 3);
                     cursor.MoveNext();
-                    double volume = table.GetField(StringLookup.ResourceLookup.GetString(24450)).Value(cursor.Position).Value;
+                    double volume = table.GetColumn(StringLookup.ResourceLookup.GetString(24450)).Value(cursor.Position).Value;
                     // Volume below 1, including zero or missing data read as zero, is raised to 1.
                     // This keeps a bar with no volume from dropping out of the flow sums entirely.
                     if (volume < 1) {
                         volume = 1;
                     }
-                    double typical = ((table.GetField(StringLookup.ResourceLookup.GetString(23920)).Value(cursor.Position).Value + table.GetField(StringLookup.ResourceLookup.GetString(23932)).Value(cursor.Position).Value
-                    + table.GetField(StringLookup.ResourceLookup.GetString(24170)).Value(cursor.Position).Value) / 3);
+                    double typical = ((table.GetColumn(StringLookup.ResourceLookup.GetString(23920)).Value(cursor.Position).Value + table.GetColumn(StringLookup.ResourceLookup.GetString(23932)).Value(cursor.Position).Value
+                    + table.GetColumn(StringLookup.ResourceLookup.GetString(24170)).Value(cursor.Position).Value) / 3);
                     // A bar whose typical price equals the prior one adds to neither sum, so flat
                     // bars have no weight. Example: typicals 10 then 11 with volume 200 add 2200
                     // to positiveFlow.
@@ -75,16 +80,16 @@ namespace TechnicalAnalysis
             // Every indicator here leaves the shared cursor at the first bar, so the next caller
             // starts from a known position.
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable TradeVolumeIndex(BarCursor cursor, DataField price, DataField volume, double minimumTick)
+        public DataTable TradeVolumeIndex(MarketDataCursor cursor, DataSeries price, DataSeries volume, double minimumTick)
         {
             return TradeVolumeIndex(cursor, price, volume, minimumTick, StringLookup.ResourceLookup.GetString(20422));
         }
 
-        public DataTable TradeVolumeIndex(BarCursor cursor, DataField price, DataField volume, double minimumTick, string name)
+        public DataTable TradeVolumeIndex(MarketDataCursor cursor, DataSeries price, DataSeries volume, double minimumTick, string name)
         {
             var result = new DataTable();
             int bar;
@@ -92,7 +97,7 @@ namespace TechnicalAnalysis
             int lastDirection = 0;
             double total = 0;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             // Bar 1 has no prior price, so it is left unset and the running total effectively
             // starts at 0 on bar 2.
             cursor.Position = 2;
@@ -125,16 +130,16 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable SwingIndex(BarCursor cursor, DataTable table, double limitMove)
+        public DataTable SwingIndex(MarketDataCursor cursor, DataTable table, double limitMove)
         {
             return SwingIndex(cursor, table, limitMove, StringLookup.ResourceLookup.GetString(20396));
         }
 
-        public DataTable SwingIndex(BarCursor cursor, DataTable table, double limitMove, string name)
+        public DataTable SwingIndex(MarketDataCursor cursor, DataTable table, double limitMove, string name)
         {
             var selector = new ValueSelector();
             var result = new DataTable();
@@ -146,15 +151,15 @@ namespace TechnicalAnalysis
             if (limitMove <= 0) {
                 return null;
             }
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             cursor.Position = 2;
             for (bar = 2; bar < recordCount + 1; bar++) {
-                double previousOpen = table.GetField(StringLookup.ResourceLookup.GetString(24466)).Value(cursor.Position - 1).Value;
-                double open = table.GetField(StringLookup.ResourceLookup.GetString(24466)).Value(cursor.Position).Value;
-                double high = table.GetField(StringLookup.ResourceLookup.GetString(23920)).Value(cursor.Position).Value;
-                double low = table.GetField(StringLookup.ResourceLookup.GetString(23932)).Value(cursor.Position).Value;
-                double previousClose = table.GetField(StringLookup.ResourceLookup.GetString(24170)).Value(cursor.Position - 1).Value;
-                double close = table.GetField(StringLookup.ResourceLookup.GetString(24170)).Value(cursor.Position).Value;
+                double previousOpen = table.GetColumn(StringLookup.ResourceLookup.GetString(24466)).Value(cursor.Position - 1).Value;
+                double open = table.GetColumn(StringLookup.ResourceLookup.GetString(24466)).Value(cursor.Position).Value;
+                double high = table.GetColumn(StringLookup.ResourceLookup.GetString(23920)).Value(cursor.Position).Value;
+                double low = table.GetColumn(StringLookup.ResourceLookup.GetString(23932)).Value(cursor.Position).Value;
+                double previousClose = table.GetColumn(StringLookup.ResourceLookup.GetString(24170)).Value(cursor.Position - 1).Value;
+                double close = table.GetColumn(StringLookup.ResourceLookup.GetString(24170)).Value(cursor.Position).Value;
                 // largest is the bigger of the two moves from the previous close, floored at 0. It
                 // scales the swing value before it is divided by limitMove.
                 double largest = selector.Max<double>(Math.Abs(high - previousClose), Math.Abs(low - previousClose), 0);
@@ -187,16 +192,16 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable AccumulativeSwingIndex(BarCursor cursor, DataTable table, double limitMove)
+        public DataTable AccumulativeSwingIndex(MarketDataCursor cursor, DataTable table, double limitMove)
         {
             return AccumulativeSwingIndex(cursor, table, limitMove, StringLookup.ResourceLookup.GetString(18968));
         }
 
-        public DataTable AccumulativeSwingIndex(BarCursor cursor, DataTable table, double limitMove, string name)
+        public DataTable AccumulativeSwingIndex(MarketDataCursor cursor, DataTable table, double limitMove, string name)
         {
             var result = new DataTable();
             Indicators indicators = new Indicators();
@@ -205,7 +210,7 @@ namespace TechnicalAnalysis
             // The swing series goes into a separate Indicators instance under its own column name,
             // and this method sums it.
             DataTable swing = indicators.SwingIndex(cursor, table, limitMove, StringLookup.ResourceLookup.GetString(24478));
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             cursor.Position = 2;
             for (bar = 2; bar < recordCount + 1; bar++) {
                 // This is a running sum. Bar 1 is never written, so ValueEx on it supplies the
@@ -216,16 +221,16 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable RelativeStrengthIndex(BarCursor cursor, DataField price, int periods)
+        public DataTable RelativeStrengthIndex(MarketDataCursor cursor, DataSeries price, int periods)
         {
             return RelativeStrengthIndex(cursor, price, periods, StringLookup.ResourceLookup.GetString(20206));
         }
 
-        public DataTable RelativeStrengthIndex(BarCursor cursor, DataField price, int periods, string name)
+        public DataTable RelativeStrengthIndex(MarketDataCursor cursor, DataSeries price, int periods, string name)
         {
             var result = new DataTable();
             int bar;
@@ -236,9 +241,9 @@ namespace TechnicalAnalysis
             double averageLoss = 0;
             double? current = 0;
             int recordCount = cursor.RecordCount();
-            var rsi = new DataField(recordCount, name);
-            var gains = new DataField(recordCount, StringLookup.ResourceLookup.GetString(24486));
-            var losses = new DataField(recordCount, StringLookup.ResourceLookup.GetString(24494));
+            var rsi = new DataSeries(recordCount, name);
+            var gains = new DataSeries(recordCount, StringLookup.ResourceLookup.GetString(24486));
+            var losses = new DataSeries(recordCount, StringLookup.ResourceLookup.GetString(24494));
             cursor.Position = 2;
             // The seed pass covers bars 2 to periods + 1 and sums the gains and losses separately.
             // Flat bars add nothing to either sum.
@@ -310,21 +315,21 @@ namespace TechnicalAnalysis
                 rsi.Value(cursor.Position, value);
             }
             cursor.MoveFirst();
-            result.AddField(rsi);
+            result.AddColumn(rsi);
             return result;
         }
 
-        public DataTable ComparativeRelativeStrength(BarCursor cursor, DataField first, DataField second)
+        public DataTable ComparativeRelativeStrength(MarketDataCursor cursor, DataSeries first, DataSeries second)
         {
             return ComparativeRelativeStrength(cursor, first, second, StringLookup.ResourceLookup.GetString(19256));
         }
 
-        public DataTable ComparativeRelativeStrength(BarCursor cursor, DataField first, DataField second, string name)
+        public DataTable ComparativeRelativeStrength(MarketDataCursor cursor, DataSeries first, DataSeries second, string name)
         {
             var result = new DataTable();
             int bar;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             // The cursor is not repositioned first. The loop relies on the caller leaving it at
             // bar 1, as every method here does on exit.
             for (bar = 1; bar < recordCount + 1; bar++) {
@@ -338,21 +343,21 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable PriceVolumeTrend(BarCursor cursor, DataField price, DataField volume)
+        public DataTable PriceVolumeTrend(MarketDataCursor cursor, DataSeries price, DataSeries volume)
         {
             return PriceVolumeTrend(cursor, price, volume, StringLookup.ResourceLookup.GetString(20076));
         }
 
-        public DataTable PriceVolumeTrend(BarCursor cursor, DataField price, DataField volume, string name)
+        public DataTable PriceVolumeTrend(MarketDataCursor cursor, DataSeries price, DataSeries volume, string name)
         {
             var result = new DataTable();
             int bar;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             cursor.Position = 2;
             for (bar = 2; bar < recordCount + 1; bar++) {
                 // Each bar adds volume times the fractional price change to the previous total.
@@ -362,21 +367,21 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable PositiveVolumeIndex(BarCursor cursor, DataField price, DataField volume)
+        public DataTable PositiveVolumeIndex(MarketDataCursor cursor, DataSeries price, DataSeries volume)
         {
             return PositiveVolumeIndex(cursor, price, volume, StringLookup.ResourceLookup.GetString(19972));
         }
 
-        public DataTable PositiveVolumeIndex(BarCursor cursor, DataField price, DataField volume, string name)
+        public DataTable PositiveVolumeIndex(MarketDataCursor cursor, DataSeries price, DataSeries volume, string name)
         {
             var result = new DataTable();
             int bar;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             cursor.Position = 2;
             // The index is seeded at 1 on bar 1, and each later bar multiplies it by (1 + change).
             // Example: 1 then a +2% bar on rising volume gives 1.02.
@@ -396,21 +401,21 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable NegativeVolumeIndex(BarCursor cursor, DataField price, DataField volume)
+        public DataTable NegativeVolumeIndex(MarketDataCursor cursor, DataSeries price, DataSeries volume)
         {
             return NegativeVolumeIndex(cursor, price, volume, StringLookup.ResourceLookup.GetString(19850));
         }
 
-        public DataTable NegativeVolumeIndex(BarCursor cursor, DataField price, DataField volume, string name)
+        public DataTable NegativeVolumeIndex(MarketDataCursor cursor, DataSeries price, DataSeries volume, string name)
         {
             var result = new DataTable();
             int bar;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             cursor.Position = 2;
             // The index is seeded at 1 on bar 1 and moves only on bars whose volume fell. All
             // others carry the previous value.
@@ -428,21 +433,21 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable Performance(BarCursor cursor, DataField price)
+        public DataTable Performance(MarketDataCursor cursor, DataSeries price)
         {
             return Performance(cursor, price, StringLookup.ResourceLookup.GetString(24502));
         }
 
-        public DataTable Performance(BarCursor cursor, DataField price, string name)
+        public DataTable Performance(MarketDataCursor cursor, DataSeries price, string name)
         {
             var result = new DataTable();
             int bar;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             cursor.Position = 2;
             // Every bar is measured against bar 1's price. Example: base 40 and price 50 give 25
             // percent.
@@ -453,21 +458,21 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable OnBalanceVolume(BarCursor cursor, DataField price, DataField volume)
+        public DataTable OnBalanceVolume(MarketDataCursor cursor, DataSeries price, DataSeries volume)
         {
             return OnBalanceVolume(cursor, price, volume, StringLookup.ResourceLookup.GetString(19896));
         }
 
-        public DataTable OnBalanceVolume(BarCursor cursor, DataField price, DataField volume, string name)
+        public DataTable OnBalanceVolume(MarketDataCursor cursor, DataSeries price, DataSeries volume, string name)
         {
             var result = new DataTable();
             int bar;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             cursor.Position = 2;
             for (bar = 2; bar < recordCount + 1; bar++) {
                 double value;
@@ -490,33 +495,33 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable MassIndex(BarCursor cursor, DataTable table, int periods)
+        public DataTable MassIndex(MarketDataCursor cursor, DataTable table, int periods)
         {
             return MassIndex(cursor, table, periods, StringLookup.ResourceLookup.GetString(19748));
         }
 
-        public DataTable MassIndex(BarCursor cursor, DataTable table, int periods, string name)
+        public DataTable MassIndex(MarketDataCursor cursor, DataTable table, int periods, string name)
         {
             var result = new DataTable();
             GeneralIndicators general = new GeneralIndicators();
-            MovingAverages averages = new MovingAverages();
+            MovingAverageCalculator averages = new MovingAverageCalculator();
             int bar;
             int recordCount = cursor.RecordCount();
             if (periods < 1 ||
             periods > recordCount) {
                 return null;
             }
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             // The high-minus-low range is smoothed twice by 9-bar EMAs, first the range and then
             // that EMA. The sum below adds their ratio over periods bars.
             DataTable range = general.HighMinusLow(cursor, table, StringLookup.ResourceLookup.GetString(24528));
-            var source = range.GetField(StringLookup.ResourceLookup.GetString(24528));
+            var source = range.GetColumn(StringLookup.ResourceLookup.GetString(24528));
             DataTable ema = averages.ExponentialMovingAverage(cursor, source, 9, StringLookup.ResourceLookup.GetString(24538));
-            source = ema.GetField(StringLookup.ResourceLookup.GetString(24538));
+            source = ema.GetColumn(StringLookup.ResourceLookup.GetString(24538));
             DataTable doubleEma = averages.ExponentialMovingAverage(cursor, source, 9, StringLookup.ResourceLookup.GetString(24538));
             // Results begin at bar periods * 2, which leaves room for the windows and the double
             // smoothing to fill in.
@@ -537,21 +542,21 @@ namespace TechnicalAnalysis
                 cursor.MoveNext();
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable ChaikinMoneyFlow(BarCursor cursor, DataTable table, int periods)
+        public DataTable ChaikinMoneyFlow(MarketDataCursor cursor, DataTable table, int periods)
         {
             return ChaikinMoneyFlow(cursor, table, periods, StringLookup.ResourceLookup.GetString(19070));
         }
 
-        public DataTable ChaikinMoneyFlow(BarCursor cursor, DataTable table, int periods, string name)
+        public DataTable ChaikinMoneyFlow(MarketDataCursor cursor, DataTable table, int periods, string name)
         {
             var result = new DataTable();
             int bar;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             // The first output bar is periods + 1, and each window runs back over bars bar to bar
             // - periods + 1.
             bar = periods + 1;
@@ -577,25 +582,25 @@ namespace TechnicalAnalysis
                 field.Value(bar, value);
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable CommodityChannelIndex(BarCursor cursor, DataTable table, int periods)
+        public DataTable CommodityChannelIndex(MarketDataCursor cursor, DataTable table, int periods)
         {
             return CommodityChannelIndex(cursor, table, periods, StringLookup.ResourceLookup.GetString(24548));
         }
 
-        public DataTable CommodityChannelIndex(BarCursor cursor, DataTable table, int periods, string name)
+        public DataTable CommodityChannelIndex(MarketDataCursor cursor, DataTable table, int periods, string name)
         {
             GeneralIndicators general = new GeneralIndicators();
-            MovingAverages averages = new MovingAverages();
+            MovingAverageCalculator averages = new MovingAverageCalculator();
             DataTable result = new DataTable();
             int bar;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, name);
+            var field = new DataSeries(recordCount, name);
             DataTable typical = general.TypicalPrice(cursor, table, StringLookup.ResourceLookup.GetString(24558));
-            DataTable average = averages.SimpleMovingAverage(cursor, typical.GetField(StringLookup.ResourceLookup.GetString(24558)), periods, StringLookup.ResourceLookup.GetString(24566));
+            DataTable average = averages.SimpleMovingAverage(cursor, typical.GetColumn(StringLookup.ResourceLookup.GetString(24558)), periods, StringLookup.ResourceLookup.GetString(24566));
             // Bars 1 to 2 * periods are set to 0 before real values start. Bar 2 * periods is then
             // overwritten by the main loop.
             for (bar = 1; bar != (2 * periods) + 1; bar++) {
@@ -604,19 +609,18 @@ namespace TechnicalAnalysis
             for (bar = 2 * periods; bar != recordCount + 1; bar++) {
                 double deviation = 0;
                 double value;
-                // This window covers periods + 1 bars, from bar - periods to bar, while the sum is
-                // divided by periods. Missing values count as 0.
-                for (int back = bar - periods; back != bar + 1; back++)
+                // The window covers the periods bars that end at bar. Missing values count as 0.
+                for (int back = bar - periods + 1; back != bar + 1; back++)
                 {
-                    var typicalValue = typical.GetField(StringLookup.ResourceLookup.GetString(24558)).Value(back);
-                    var averageValue = average.GetField(StringLookup.ResourceLookup.GetString(24566)).Value(back);
+                    var typicalValue = typical.GetColumn(StringLookup.ResourceLookup.GetString(24558)).Value(back);
+                    var averageValue = average.GetColumn(StringLookup.ResourceLookup.GetString(24566)).Value(back);
                     typicalValue = typicalValue == null ? 0 : typicalValue;
                     averageValue = averageValue == null ? 0 : averageValue;
                     value = Math.Abs(typicalValue.Value - averageValue.Value);
                     deviation = deviation + value;
                 }
                 deviation /= periods;
-                double? difference = typical.GetField(StringLookup.ResourceLookup.GetString(24558)).Value(bar) - average.GetField(StringLookup.ResourceLookup.GetString(24566)).Value(bar);
+                double? difference = typical.GetColumn(StringLookup.ResourceLookup.GetString(24558)).Value(bar) - average.GetColumn(StringLookup.ResourceLookup.GetString(24566)).Value(bar);
                 // The 0.015 constant scales the mean deviation, so a typical price that is 0.015 *
                 // deviation above its average reads 1. Example: difference 3 and deviation 100
                 // give 3 / 1.5 = 2.
@@ -626,13 +630,13 @@ namespace TechnicalAnalysis
                 field.Value(bar, value);
             }
             cursor.MoveFirst();
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable StochasticMomentumIndex(BarCursor cursor, DataTable table, int kPeriods, int kSmooth, int kDoubleSmooth, int dPeriods, JalvaDor.IndicatorType smoothingType, JalvaDor.IndicatorType signalType)
+        public DataTable StochasticMomentumIndex(MarketDataCursor cursor, DataTable table, int kPeriods, int kSmooth, int kDoubleSmooth, int dPeriods, JalvaDor.IndicatorType smoothingType, JalvaDor.IndicatorType signalType)
         {
-            MovingAverages averages = new MovingAverages();
+            MovingAverageCalculator averages = new MovingAverageCalculator();
             DataTable result = new DataTable();
             GeneralIndicators general = new GeneralIndicators();
             int bar;
@@ -641,19 +645,19 @@ namespace TechnicalAnalysis
             // while kDoubleSmooth is used as given.
             kSmooth = kSmooth + 1;
             int recordCount = cursor.RecordCount();
-            var smi = new DataField(recordCount, StringLookup.ResourceLookup.GetString(24578));
-            DataTable work = general.HighestHighValue(cursor, table.GetField(StringLookup.ResourceLookup.GetString(23920)), kPeriods, StringLookup.ResourceLookup.GetString(24282));
-            var highest = new DataField(recordCount, StringLookup.ResourceLookup.GetString(24282));
-            work.CopyFieldValues(highest, StringLookup.ResourceLookup.GetString(24282));
-            work = general.LowestLowValue(cursor, table.GetField(StringLookup.ResourceLookup.GetString(23932)), kPeriods, StringLookup.ResourceLookup.GetString(24292));
-            var lowest = new DataField(recordCount, StringLookup.ResourceLookup.GetString(24292));
-            work.CopyFieldValues(lowest, StringLookup.ResourceLookup.GetString(24292));
-            var range = new DataField(recordCount, StringLookup.ResourceLookup.GetString(24586));
+            var smi = new DataSeries(recordCount, StringLookup.ResourceLookup.GetString(24578));
+            DataTable work = general.HighestHighValue(cursor, table.GetColumn(StringLookup.ResourceLookup.GetString(23920)), kPeriods, StringLookup.ResourceLookup.GetString(24282));
+            var highest = new DataSeries(recordCount, StringLookup.ResourceLookup.GetString(24282));
+            work.CopyValuesTo(highest, StringLookup.ResourceLookup.GetString(24282));
+            work = general.LowestLowValue(cursor, table.GetColumn(StringLookup.ResourceLookup.GetString(23932)), kPeriods, StringLookup.ResourceLookup.GetString(24292));
+            var lowest = new DataSeries(recordCount, StringLookup.ResourceLookup.GetString(24292));
+            work.CopyValuesTo(lowest, StringLookup.ResourceLookup.GetString(24292));
+            var range = new DataSeries(recordCount, StringLookup.ResourceLookup.GetString(24586));
             for (bar = 1; bar != recordCount + 1; bar++) {
                 value = highest.Value(bar) - lowest.Value(bar);
                 range.Value(bar, value);
             }
-            var relative = new DataField(recordCount, StringLookup.ResourceLookup.GetString(24598));
+            var relative = new DataSeries(recordCount, StringLookup.ResourceLookup.GetString(24598));
             for (bar = 1; bar != recordCount + 1; bar++) {
                 // Close is measured from the midpoint of the highest high and lowest low. Example:
                 // close 105, high 110, low 90 give 105 - 100 = 5.
@@ -686,7 +690,7 @@ namespace TechnicalAnalysis
                         work = averages.Vidya(cursor, relative, kSmooth, (0.65), StringLookup.ResourceLookup.GetString(24598));
                         break;
                 }
-                work.CopyFieldValues(relative, StringLookup.ResourceLookup.GetString(24598));
+                work.CopyValuesTo(relative, StringLookup.ResourceLookup.GetString(24598));
             }
             if (kDoubleSmooth > 1) {
                 switch (smoothingType) {
@@ -712,7 +716,7 @@ namespace TechnicalAnalysis
                         work = averages.Vidya(cursor, relative, kDoubleSmooth, (0.65), StringLookup.ResourceLookup.GetString(24598));
                         break;
                 }
-                work.CopyFieldValues(relative, StringLookup.ResourceLookup.GetString(24598));
+                work.CopyValuesTo(relative, StringLookup.ResourceLookup.GetString(24598));
             }
             // range goes through the same two smoothing passes as relative, so both halves of the
             // ratio share the same lag.
@@ -740,7 +744,7 @@ namespace TechnicalAnalysis
                         work = averages.Vidya(cursor, range, kSmooth, (0.65), StringLookup.ResourceLookup.GetString(24586));
                         break;
                 }
-                work.CopyFieldValues(range, StringLookup.ResourceLookup.GetString(24586));
+                work.CopyValuesTo(range, StringLookup.ResourceLookup.GetString(24586));
             }
             if (kDoubleSmooth > 1) {
                 switch (smoothingType) {
@@ -766,7 +770,7 @@ namespace TechnicalAnalysis
                         work = averages.Vidya(cursor, range, kDoubleSmooth, (0.65), StringLookup.ResourceLookup.GetString(24586));
                         break;
                 }
-                work.CopyFieldValues(range, StringLookup.ResourceLookup.GetString(24586));
+                work.CopyValuesTo(range, StringLookup.ResourceLookup.GetString(24586));
             }
             // When the numerator equals half the range, or the half range is 0, value is not
             // recomputed. The bar then repeats the previous bar's SMI, or the starting 0.
@@ -806,29 +810,29 @@ namespace TechnicalAnalysis
                         work = averages.Vidya(cursor, smi, dPeriods, (0.65), StringLookup.ResourceLookup.GetString(24612));
                         break;
                 }
-                var signal = new DataField(recordCount, StringLookup.ResourceLookup.GetString(24612));
-                work.CopyFieldValues(signal, StringLookup.ResourceLookup.GetString(24612));
-                result.AddField(signal);
+                var signal = new DataSeries(recordCount, StringLookup.ResourceLookup.GetString(24612));
+                work.CopyValuesTo(signal, StringLookup.ResourceLookup.GetString(24612));
+                result.AddColumn(signal);
             }
-            result.AddField(smi);
+            result.AddColumn(smi);
             return result;
         }
 
-        public DataTable HistoricalVolatility(BarCursor cursor, DataField price)
+        public DataTable HistoricalVolatility(MarketDataCursor cursor, DataSeries price)
         {
             // The defaults are a 30-bar deviation window, a 365-bar annualising factor and 2
             // standard deviations.
             return HistoricalVolatility(cursor, price, 30, 365, 2, StringLookup.ResourceLookup.GetString(19552));
         }
 
-        public DataTable HistoricalVolatility(BarCursor cursor, DataField price, int periods, int barHistory, int standardDeviations, string name)
+        public DataTable HistoricalVolatility(MarketDataCursor cursor, DataSeries price, int periods, int barHistory, int standardDeviations, string name)
         {
             var result = new DataTable();
             GeneralIndicators general = new GeneralIndicators();
             int bar;
             double? value;
             int recordCount = cursor.RecordCount();
-            var field = new DataField(recordCount, StringLookup.ResourceLookup.GetString(24620));
+            var field = new DataSeries(recordCount, StringLookup.ResourceLookup.GetString(24620));
             for (bar = 2; bar < recordCount + 1; bar++) {
                 double current = price.Value(bar).Value;
                 // This uses base-10 log returns. Example: prices 100 then 110 give log10(1.1) ≈
@@ -847,35 +851,35 @@ namespace TechnicalAnalysis
                 field.Value(bar, value);
             }
             field.Name = name;
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
         public DataTable ElderForceIndex(DataTable table, string name)
         {
             var result = new DataTable();
-            var close = table.GetField(StringLookup.ResourceLookup.GetString(24170));
-            var volume = table.GetField(StringLookup.ResourceLookup.GetString(24450));
+            var close = table.GetColumn(StringLookup.ResourceLookup.GetString(24170));
+            var volume = table.GetColumn(StringLookup.ResourceLookup.GetString(24450));
             int recordCount = close.RecordCount();
-            var field = new DataField();
+            var field = new DataSeries();
             field.Initialize(recordCount, name);
             for (int bar = 2; bar < recordCount + 1; bar++) {
-                // The change is the previous close minus the current close, times this bar's
-                // volume. Example: closes 10 then 9 on 500 shares give +500.
-                double? value = (close.Value(bar - 1) - close.Value(bar)) * volume.Value(bar);
-                field.SetValue(bar, value);
+                // The change is the current close minus the previous close, times this bar's
+                // volume. Example: closes 10 then 9 on 500 shares give -500.
+                double? value = (close.Value(bar) - close.Value(bar - 1)) * volume.Value(bar);
+                field.Value(bar, value);
             }
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
         public DataTable ElderThermometer(DataTable table, string name)
         {
             var result = new DataTable();
-            var high = table.GetField(StringLookup.ResourceLookup.GetString(23920));
-            var low = table.GetField(StringLookup.ResourceLookup.GetString(23932));
+            var high = table.GetColumn(StringLookup.ResourceLookup.GetString(23920));
+            var low = table.GetColumn(StringLookup.ResourceLookup.GetString(23932));
             int recordCount = low.RecordCount();
-            var field = new DataField();
+            var field = new DataSeries();
             field.Initialize(recordCount, name);
             for (int bar = 2; bar < recordCount + 1; bar++) {
                 double highChange = Math.Abs(high.ValueEx(bar) - high.ValueEx(bar - 1));
@@ -883,20 +887,20 @@ namespace TechnicalAnalysis
                 // The value is the larger outward move, either the high's change or the low's
                 // change, as an absolute number.
                 double value = Math.Max(highChange, lowChange);
-                field.SetValue(bar, value);
+                field.Value(bar, value);
             }
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
         public DataTable MarketFacilitationIndex(DataTable table, string name)
         {
             var result = new DataTable();
-            var high = table.GetField(StringLookup.ResourceLookup.GetString(23920));
-            var low = table.GetField(StringLookup.ResourceLookup.GetString(23932));
-            var volume = table.GetField(StringLookup.ResourceLookup.GetString(24450));
+            var high = table.GetColumn(StringLookup.ResourceLookup.GetString(23920));
+            var low = table.GetColumn(StringLookup.ResourceLookup.GetString(23932));
+            var volume = table.GetColumn(StringLookup.ResourceLookup.GetString(24450));
             int recordCount = volume.RecordCount();
-            var field = new DataField();
+            var field = new DataSeries();
             field.Initialize(recordCount, name);
             for (int bar = 2; bar < recordCount + 1; bar++) {
                 double? range = high.Value(bar) - low.Value(bar);
@@ -904,56 +908,56 @@ namespace TechnicalAnalysis
                 // range 2 and volume 50,000,000 give 2 / 0.5 = 4.
                 double scale = 100000000;
                 double? scaledVolume = volume.Value(bar) / scale;
-                field.SetValue(bar, range / scaledVolume);
+                field.Value(bar, range / scaledVolume);
             }
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable RangeMovingAverage(BarCursor cursor, DataTable table, int periods, JalvaDor.IndicatorType type, string name)
+        public DataTable RangeMovingAverage(MarketDataCursor cursor, DataTable table, int periods, JalvaDor.IndicatorType type, string name)
         {
-            var high = table.GetField(StringLookup.ResourceLookup.GetString(23920));
-            var low = table.GetField(StringLookup.ResourceLookup.GetString(23932));
+            var high = table.GetColumn(StringLookup.ResourceLookup.GetString(23920));
+            var low = table.GetColumn(StringLookup.ResourceLookup.GetString(23932));
             int recordCount = low.RecordCount();
-            var field = new DataField();
+            var field = new DataSeries();
             field.Initialize(recordCount, name);
             // The bar range is built on all bars from 1, then averaged with the chosen
             // moving-average type under the same name.
             for (int bar = 1; bar < recordCount + 1; bar++) {
-                field.SetValue(bar, high.Value(bar) - low.Value(bar));
+                field.Value(bar, high.Value(bar) - low.Value(bar));
             }
-            MovingAverages averages = new MovingAverages();
+            MovingAverageCalculator averages = new MovingAverageCalculator();
             return averages.MovingAverage(cursor, field, periods, type, name);
         }
 
-        public DataTable FractalDimension(BarCursor cursor, DataTable table, int periods, string name)
+        public DataTable FractalDimension(MarketDataCursor cursor, DataTable table, int periods, string name)
         {
             var result = new DataTable();
-            int recordCount = table.GetField(StringLookup.ResourceLookup.GetString(23932)).RecordCount();
-            var field = new DataField();
+            int recordCount = table.GetColumn(StringLookup.ResourceLookup.GetString(23932)).RecordCount();
+            var field = new DataSeries();
             field.Initialize(recordCount, name);
             var general = new GeneralIndicators();
-            var highest = general.HighestHighValue(cursor, table.GetField(StringLookup.ResourceLookup.GetString(23920)), periods, StringLookup.ResourceLookup.GetString(24644)).GetField(StringLookup.ResourceLookup.GetString(24644));
-            var lowest = general.LowestLowValue(cursor, table.GetField(StringLookup.ResourceLookup.GetString(23932)), periods, StringLookup.ResourceLookup.GetString(24644)).GetField(StringLookup.ResourceLookup.GetString(24644));
+            var highest = general.HighestHighValue(cursor, table.GetColumn(StringLookup.ResourceLookup.GetString(23920)), periods, StringLookup.ResourceLookup.GetString(24644)).GetColumn(StringLookup.ResourceLookup.GetString(24644));
+            var lowest = general.LowestLowValue(cursor, table.GetColumn(StringLookup.ResourceLookup.GetString(23932)), periods, StringLookup.ResourceLookup.GetString(24644)).GetColumn(StringLookup.ResourceLookup.GetString(24644));
             for (int bar = 1; bar < recordCount + 1; bar++) {
                 // This is log(highest - lowest) / log(periods). Example: a range of 10 over 10
                 // periods gives 1. The first periods bars are zeroed afterwards.
-                field.SetValue(bar, (Math.Log(highest.ValueEx(bar) - lowest.ValueEx(bar)) / Math.Log(periods)));
+                field.Value(bar, (Math.Log(highest.ValueEx(bar) - lowest.ValueEx(bar)) / Math.Log(periods)));
             }
             for (int bar = 1; bar < periods + 1; bar++) {
-                field.SetValue(bar, 0);
+                field.Value(bar, 0);
             }
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
         public DataTable IntradayMomentumIndex(DataTable table, string name)
         {
             var result = new DataTable();
-            var open = table.GetField(StringLookup.ResourceLookup.GetString(24466));
-            var close = table.GetField(StringLookup.ResourceLookup.GetString(24170));
+            var open = table.GetColumn(StringLookup.ResourceLookup.GetString(24466));
+            var close = table.GetColumn(StringLookup.ResourceLookup.GetString(24170));
             int recordCount = close.RecordCount();
-            var field = new DataField();
+            var field = new DataSeries();
             field.Initialize(recordCount, name);
             double upSum = 0;
             double downSum = 0;
@@ -969,97 +973,97 @@ namespace TechnicalAnalysis
                 }
                 // The value is the up share of all movement so far, so it runs from 0 to 100.
                 // Example: up 6 and down 2 give 75.
-                field.SetValue(bar, 100 * (upSum / (upSum + downSum)));
+                field.Value(bar, 100 * (upSum / (upSum + downSum)));
                 previousUpSum = upSum;
                 previousDownSum = downSum;
             }
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable VidyaOscillator(BarCursor cursor, DataField source, int shortPeriods, int longPeriods, string name)
+        public DataTable VidyaOscillator(MarketDataCursor cursor, DataSeries source, int shortPeriods, int longPeriods, string name)
         {
             var result = new DataTable();
             int recordCount = source.RecordCount();
-            var field = new DataField();
+            var field = new DataSeries();
             field.Initialize(recordCount, name);
-            MovingAverages averages = new MovingAverages();
-            var shortAverage = averages.Vidya(cursor, source, shortPeriods, (0.65), StringLookup.ResourceLookup.GetString(24644)).GetField(StringLookup.ResourceLookup.GetString(24644));
-            var longAverage = averages.Vidya(cursor, source, longPeriods, (0.65), StringLookup.ResourceLookup.GetString(24644)).GetField(StringLookup.ResourceLookup.GetString(24644));
+            MovingAverageCalculator averages = new MovingAverageCalculator();
+            var shortAverage = averages.Vidya(cursor, source, shortPeriods, (0.65), StringLookup.ResourceLookup.GetString(24644)).GetColumn(StringLookup.ResourceLookup.GetString(24644));
+            var longAverage = averages.Vidya(cursor, source, longPeriods, (0.65), StringLookup.ResourceLookup.GetString(24644)).GetColumn(StringLookup.ResourceLookup.GetString(24644));
             // The value is the gap between the short and long VIDYA as a percent of the long one.
             // Bars up to longPeriods are zeroed afterwards.
             for (int bar = 1; bar < recordCount + 1; bar++) {
                 double scale = 100;
                 double difference = Math.Abs(shortAverage.ValueEx(bar) - longAverage.ValueEx(bar));
                 double? ratio = difference / longAverage.Value(bar);
-                field.SetValue(bar, scale * ratio);
+                field.Value(bar, scale * ratio);
             }
             for (int bar = 1; bar < longPeriods + 1; bar++) {
-                field.SetValue(bar, 0);
+                field.Value(bar, 0);
             }
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
 
-        public DataTable RandomWalkIndex(BarCursor cursor, DataTable table, int periods, string name)
+        public DataTable RandomWalkIndex(MarketDataCursor cursor, DataTable table, int periods, string name)
         {
             var result = new DataTable();
-            int recordCount = table.GetField(StringLookup.ResourceLookup.GetString(23932)).RecordCount();
-            var highIndex = new DataField();
+            int recordCount = table.GetColumn(StringLookup.ResourceLookup.GetString(23932)).RecordCount();
+            var highIndex = new DataSeries();
             highIndex.Initialize(recordCount, name + StringLookup.ResourceLookup.GetString(24650));
-            var lowIndex = new DataField();
+            var lowIndex = new DataSeries();
             lowIndex.Initialize(recordCount, name + StringLookup.ResourceLookup.GetString(24664));
-            var high = table.GetField(StringLookup.ResourceLookup.GetString(23920));
-            var low = table.GetField(StringLookup.ResourceLookup.GetString(23932));
-            MovingAverages averages = new MovingAverages();
-            PriceTransformer transformer = new PriceTransformer();
-            var averageRange = averages.SimpleMovingAverage(cursor, transformer.TrueRange(cursor, table, StringLookup.ResourceLookup.GetString(24644)).GetField(StringLookup.ResourceLookup.GetString(24644)), periods, StringLookup.ResourceLookup.GetString(24644)).GetField(StringLookup.ResourceLookup.GetString(24644));
+            var high = table.GetColumn(StringLookup.ResourceLookup.GetString(23920));
+            var low = table.GetColumn(StringLookup.ResourceLookup.GetString(23932));
+            MovingAverageCalculator averages = new MovingAverageCalculator();
+            IndicatorCalculator transformer = new IndicatorCalculator();
+            var averageRange = averages.SimpleMovingAverage(cursor, transformer.CalculateDirectionalMovement(cursor, table, StringLookup.ResourceLookup.GetString(24644)).GetColumn(StringLookup.ResourceLookup.GetString(24644)), periods, StringLookup.ResourceLookup.GetString(24644)).GetColumn(StringLookup.ResourceLookup.GetString(24644));
             // For each bar the inner loop walks back over periods - 1 earlier bars. The value left
             // is that of the last one visited, bar - periods + 1.
             for (int bar = periods; bar < recordCount + 1; bar++) {
                 for (int back = bar - 1; back > bar - periods; back--) {
                     double? highMove = high.Value(bar) - low.Value(back);
                     double? divisor = averageRange.Value(back) * Math.Sqrt(back);
-                    highIndex.SetValue(bar, highMove / divisor);
+                    highIndex.Value(bar, highMove / divisor);
                     double? lowMove = high.Value(back) - low.Value(bar);
                     divisor = averageRange.Value(back) * Math.Sqrt(back);
-                    lowIndex.SetValue(bar, lowMove / divisor);
+                    lowIndex.Value(bar, lowMove / divisor);
                 }
             }
             // Bars below periods * 2 are zeroed in both series after the main pass, which
             // overwrites anything computed there.
             for (int bar = 1; bar < periods * 2; bar++) {
-                highIndex.SetValue(bar, 0);
-                lowIndex.SetValue(bar, 0);
+                highIndex.Value(bar, 0);
+                lowIndex.Value(bar, 0);
             }
-            result.AddField(highIndex);
-            result.AddField(lowIndex);
+            result.AddColumn(highIndex);
+            result.AddColumn(lowIndex);
             return result;
         }
 
-        public DataTable TwiggsMoneyFlow(BarCursor cursor, DataTable table, int periods, string name)
+        public DataTable TwiggsMoneyFlow(MarketDataCursor cursor, DataTable table, int periods, string name)
         {
             var result = new DataTable();
-            var high = table.GetField(StringLookup.ResourceLookup.GetString(23920));
-            var low = table.GetField(StringLookup.ResourceLookup.GetString(23932));
-            var close = table.GetField(StringLookup.ResourceLookup.GetString(24170));
-            var volume = table.GetField(StringLookup.ResourceLookup.GetString(24450));
+            var high = table.GetColumn(StringLookup.ResourceLookup.GetString(23920));
+            var low = table.GetColumn(StringLookup.ResourceLookup.GetString(23932));
+            var close = table.GetColumn(StringLookup.ResourceLookup.GetString(24170));
+            var volume = table.GetColumn(StringLookup.ResourceLookup.GetString(24450));
             int recordCount = close.RecordCount();
-            var field = new DataField();
+            var field = new DataSeries();
             field.Initialize(recordCount, name);
-            MovingAverages averages = new MovingAverages();
+            MovingAverageCalculator averages = new MovingAverageCalculator();
             // The volume EMA uses the same periods, so the smoothed flow and the volume it is
             // divided by have matching lag.
-            var averageVolume = averages.ExponentialMovingAverage(cursor, table.GetField(StringLookup.ResourceLookup.GetString(24450)), periods, StringLookup.ResourceLookup.GetString(24644)).GetField(StringLookup.ResourceLookup.GetString(24644));
-            var trueHigh = new DataField();
-            var trueLow = new DataField();
+            var averageVolume = averages.ExponentialMovingAverage(cursor, table.GetColumn(StringLookup.ResourceLookup.GetString(24450)), periods, StringLookup.ResourceLookup.GetString(24644)).GetColumn(StringLookup.ResourceLookup.GetString(24644));
+            var trueHigh = new DataSeries();
+            var trueLow = new DataSeries();
             trueLow.Initialize(recordCount, StringLookup.ResourceLookup.GetString(24644));
             trueHigh.Initialize(recordCount, StringLookup.ResourceLookup.GetString(24644));
             // The true high and low extend the bar's range to the previous close. Example: high
             // 12, low 10 and a previous close of 9 give a true range of 3.
             for (int bar = 2; bar < recordCount + 1; bar++) {
-                trueHigh.SetValue(bar, Math.Max(high.ValueEx(bar), close.ValueEx(bar - 1)));
-                trueLow.SetValue(bar, Math.Min(low.ValueEx(bar), close.ValueEx(bar - 1)));
+                trueHigh.Value(bar, Math.Max(high.ValueEx(bar), close.ValueEx(bar - 1)));
+                trueLow.Value(bar, Math.Min(low.ValueEx(bar), close.ValueEx(bar - 1)));
             }
             for (int bar = 2; bar < recordCount + 1; bar++) {
                 double? closeToLow = close.Value(bar) - trueLow.Value(bar);
@@ -1069,18 +1073,18 @@ namespace TechnicalAnalysis
                 // Volume is weighted by where the close sits in the true range, from -1 at the
                 // true low to +1 at the true high.
                 double? value = (location / trueRange) * volume.Value(bar);
-                field.SetValue(bar, value);
+                field.Value(bar, value);
             }
             // The smoothed flow replaces field. The next loop divides it by the smoothed volume,
             // and the first periods bars are zeroed.
-            field = averages.ExponentialMovingAverage(cursor, field, periods, name).GetField(name);
+            field = averages.ExponentialMovingAverage(cursor, field, periods, name).GetColumn(name);
             for (int bar = 2; bar < recordCount + 1; bar++) {
-                field.SetValue(bar, field.Value(bar) / averageVolume.Value(bar));
+                field.Value(bar, field.Value(bar) / averageVolume.Value(bar));
             }
             for (int bar = 1; bar < periods + 1; bar++) {
-                field.SetValue(bar, 0);
+                field.Value(bar, 0);
             }
-            result.AddField(field);
+            result.AddColumn(field);
             return result;
         }
     }
