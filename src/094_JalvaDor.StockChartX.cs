@@ -1,16 +1,8 @@
 namespace JalvaDor
 {
-    using AE.ClrAdapter.Interfaces;
-    using JalvaDor.Collections;
     using JalvaDor.Controls;
-    using JalvaDor.Enums;
     using JalvaDor.Indicators;
-    using JalvaDor.Indicators.Factories;
-    using JalvaDor.Metadata;
-    using JalvaDor.Repository;
     using JalvaDor.Scale;
-    using JalvaDor.Trading;
-    using JalvaDor.ValueChecks;
     using System;
     using System.Linq;
     using System.Windows;

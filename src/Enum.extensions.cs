@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using JalvaDor.Attributes;
 using System.Reflection;
 
 namespace JalvaDor {

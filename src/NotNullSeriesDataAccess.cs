@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using JalvaDor.Serialization.DataObjects;
-using JalvaDor.Exceptions;
 
 namespace JalvaDor
 {

@@ -52,51 +52,51 @@ namespace JalvaDor
                     break;
 
                 case PeriodType.OneMinute:
-                    result = Resources.PeriodOneMinute;
+                    result = Properties.Resources.PeriodOneMinute;
                     break;
 
                 case PeriodType.FiveMinutes:
-                    result = Resources.PeriodFiveMinutes;
+                    result = Properties.Resources.PeriodFiveMinutes;
                     break;
 
                 case PeriodType.TenMinutes:
-                    result = Resources.PeriodTenMinutes;
+                    result = Properties.Resources.PeriodTenMinutes;
                     break;
 
                 case PeriodType.FifteenMinutes:
-                    result = Resources.PeriodFifteenMinutes;
+                    result = Properties.Resources.PeriodFifteenMinutes;
                     break;
 
                 case PeriodType.TwentyMinutes:
-                    result = Resources.PeriodTwentyMinutes;
+                    result = Properties.Resources.PeriodTwentyMinutes;
                     break;
 
                 case PeriodType.ThirtyMinutes:
-                    result = Resources.PeriodThirtyMinutes;
+                    result = Properties.Resources.PeriodThirtyMinutes;
                     break;
 
                 case PeriodType.OneHour:
-                    result = Resources.PeriodOneHour;
+                    result = Properties.Resources.PeriodOneHour;
                     break;
 
                 case PeriodType.TwoHours:
-                    result = Resources.PeriodTwoHours;
+                    result = Properties.Resources.PeriodTwoHours;
                     break;
 
                 case PeriodType.Daily:
-                    result = Resources.PeriodDaily;
+                    result = Properties.Resources.PeriodDaily;
                     break;
 
                 case PeriodType.Weekly:
-                    result = Resources.PeriodWeekly;
+                    result = Properties.Resources.PeriodWeekly;
                     break;
 
                 case PeriodType.Monthly:
-                    result = Resources.PeriodMonthly;
+                    result = Properties.Resources.PeriodMonthly;
                     break;
 
                 case PeriodType.IntradayCustom:
-                    result = Resources.PeriodIntradayCustom;
+                    result = Properties.Resources.PeriodIntradayCustom;
                     break;
             }
 
@@ -121,51 +121,51 @@ namespace JalvaDor
                     break;
 
                 case PeriodType.OneMinute:
-                    result = Resources.PeriodOneMinuteShortcut;
+                    result = Properties.Resources.PeriodOneMinuteShortcut;
                     break;
 
                 case PeriodType.FiveMinutes:
-                    result = Resources.PeriodFiveMinutesShortcut;
+                    result = Properties.Resources.PeriodFiveMinutesShortcut;
                     break;
 
                 case PeriodType.TenMinutes:
-                    result = Resources.PeriodTenMinutesShortcut;
+                    result = Properties.Resources.PeriodTenMinutesShortcut;
                     break;
 
                 case PeriodType.FifteenMinutes:
-                    result = Resources.PeriodFifteenMinutesShortcut;
+                    result = Properties.Resources.PeriodFifteenMinutesShortcut;
                     break;
 
                 case PeriodType.TwentyMinutes:
-                    result = Resources.PeriodTwentyMinutesShortcut;
+                    result = Properties.Resources.PeriodTwentyMinutesShortcut;
                     break;
 
                 case PeriodType.ThirtyMinutes:
-                    result = Resources.PeriodThirtyMinutesShortcut;
+                    result = Properties.Resources.PeriodThirtyMinutesShortcut;
                     break;
 
                 case PeriodType.OneHour:
-                    result = Resources.PeriodOneHourShortcut;
+                    result = Properties.Resources.PeriodOneHourShortcut;
                     break;
 
                 case PeriodType.TwoHours:
-                    result = Resources.PeriodTwoHoursShortcut;
+                    result = Properties.Resources.PeriodTwoHoursShortcut;
                     break;
 
                 case PeriodType.Daily:
-                    result = Resources.PeriodDailyShortcut;
+                    result = Properties.Resources.PeriodDailyShortcut;
                     break;
 
                 case PeriodType.Weekly:
-                    result = Resources.PeriodWeeklyShortcut;
+                    result = Properties.Resources.PeriodWeeklyShortcut;
                     break;
 
                 case PeriodType.Monthly:
-                    result = Resources.PeriodMonthlyShortcut;
+                    result = Properties.Resources.PeriodMonthlyShortcut;
                     break;
 
                 case PeriodType.IntradayCustom:
-                    result = Resources.PeriodIntradayCustomShortcut;
+                    result = Properties.Resources.PeriodIntradayCustomShortcut;
                     break;
             }
 

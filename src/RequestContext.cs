@@ -228,8 +228,8 @@ namespace JalvaDor
                         FormulaOperation = ((Enum)config.Operation).ToStringDescription();
                         FormulaFactor1 = config.Factor1;
                         // Factor2 and the reference symbol are copied only for a real operation;
-                        // with OperationType.None they keep their defaults.
-                        if (config.Operation != Formula.OperationType.None)
+                        // with FormulaOperations.None they keep their defaults.
+                        if (config.Operation != FormulaOperations.None)
                         {
                             FormulaFactor2 = config.Factor2;
                             ReferenceSymbol = config.Symbol2;

@@ -1,6 +1,4 @@
 using System;
-using AE.ClrAdapter.Interfaces;
-using AE.Net;
 
 namespace JalvaDor
 {

@@ -1,5 +1,4 @@
 using System;
-using AE.ClrAdapter.Interfaces;
 
 namespace JalvaDor
 {

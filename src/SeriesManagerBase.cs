@@ -8,8 +8,8 @@ using JalvaDor.Framework.Extensions;
 using JalvaDor.Indicators;
 using JalvaDor.Markers;
 using JalvaDor.PriceStyles;
-using ChartMetadata = AE.ClrAdapter.Interfaces.ChartMetadata;
-using ChartValues = AE.ClrAdapter.Interfaces.ChartValues;
+using ChartMetadata = JalvaDor.ChartMetadata;
+using ChartValues = JalvaDor.ChartValues;
 
 namespace JalvaDor
 {

@@ -322,7 +322,7 @@ namespace JalvaDor
             {
               tradeStatus = tradePeriodInfo as String;
 
-              tick.TradePeriodID = "None";
+              tick.TradePeriodID = tradeStatus;
               break;
             }
           }

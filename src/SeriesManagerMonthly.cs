@@ -1,5 +1,4 @@
 namespace JalvaDor {
-    using JalvaDor.SettingObjects;
 
     /// <summary>
     /// Uses the weekly logic; GetCurrentDate picks the month start from the chart period.

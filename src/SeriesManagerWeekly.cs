@@ -1,7 +1,6 @@
 namespace JalvaDor {
 
     using System;
-    using JalvaDor.SettingObjects;
     using Extensions;
 
     public class SeriesManagerWeekly : SeriesManagerBase {
@@ -124,6 +123,7 @@ namespace JalvaDor {
             // as they are.
             if (raiseEvent) {
                 CurrentBar = newBar;
+                AddSeries(CurrentBar);
                 RaiseSeriesBarNewEvent();
             }
             return newBar;

@@ -4,12 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
 
-using AE.Enums;
 
-using JalvaDor.Entities;
-using JalvaDor.Entities.Chart.Serialization;
-using JalvaDor.Entities.Chart.Serialization.PrivateModel;
-using JalvaDor.Entities.Formula;
 using JalvaDor.Extensions;
 
 namespace JalvaDor
@@ -239,12 +234,20 @@ namespace JalvaDor
         /// <summary>
         /// Gets/sets the number of returned bars when request bar history for Fixing.
         /// </summary>
-        public int FixBarPeriodCount { get; set; }
+        public int FixBarPeriodCount
+        {
+            get { return this.SeriesManager.FixBarPeriodCount; }
+            set { this.SeriesManager.FixBarPeriodCount = value; }
+        }
 
         /// <summary>
         /// <c>True</c> if the symbol has to request history bars in order to fix a missing bar.
         /// </summary>
-        public bool HasToFixBar { get; set; }
+        public bool HasToFixBar
+        {
+            get { return this.SeriesManager.HasToFixBar; }
+            set { this.SeriesManager.HasToFixBar = value; }
+        }
 
         /// <summary>
         /// Gets the last tick processed

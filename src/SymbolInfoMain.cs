@@ -5,13 +5,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Threading;
-using AE.BroadcastNext.Core.Configuration;
 using JalvaDor.CalculatingAlgorithms;
-using JalvaDor.CRMS.Client;
 using JalvaDor.Framework.Extensions;
 using JalvaDor.Indicators;
-using JalvaDor.SaveLoad;
-using JalvaDor.SeriesDatabase;
 
 namespace JalvaDor
 {
@@ -95,6 +91,11 @@ namespace JalvaDor
 
 		#region Extended
 		public string StrikePrice { get; set; }
+
+		public bool ShowStrikePrice()
+		{
+			return Chart.ShowStrikePrice;
+		}
 		#endregion
 
 		#region Constructors
@@ -605,7 +606,7 @@ namespace JalvaDor
 						maxBars = 1;
 					}
 
-					if (FixBarPeriodCount < maxBars && InitialContext != null)
+					if (FixBarPeriodCount <= maxBars && InitialContext != null)
 					{
 						var context = InitialContext.Clone() as RequestContext;
 						context.RequestReason = SeriesRequestReason.FixIntradayBar;
@@ -674,7 +675,7 @@ namespace JalvaDor
 			switch (_formula.Operation == FormulaOperations.Deflation)
 			{
 				case true:
-					switch (_formulaConfig.DeflationUpdate == FormulaDeflationUpdateOptions.Trade)
+					switch (_formulaConfig.DeflationUpdate == FormulaDeflationUpdateOptions.Tick)
 					{
 						case true:
 							if (_lastTickFormula.Close != _lastRecalculationTick.Close)
@@ -828,7 +829,7 @@ namespace JalvaDor
 				LastTick = ApplyFormula(SeriesManager.LastRawTick);
 				OnSeriesBarUpdate(this, new SeriesBarEventArgs(this, CurrentBar, LastTick));
 
-				switch (_formula.Operation == FormulaOperations.Deflation ? _formulaConfig.DeflationUpdate == FormulaDeflationUpdateOptions.Trade : false)
+				switch (_formula.Operation == FormulaOperations.Deflation ? _formulaConfig.DeflationUpdate == FormulaDeflationUpdateOptions.Tick : false)
 				{
 					case true:
 						RecalculateFormula();
@@ -883,13 +884,13 @@ namespace JalvaDor
 
 				var tupleData = (Tuple<DateTime, ITick>)state;
 
-				DateTime lastDate = tupleData.Item1;
-				var valtoCalc = tupleData.Item2.Clone() as ITick;
+				DateTime lastDate = tupleData.First;
+				var valtoCalc = tupleData.Second.Clone() as ITick;
 
 				switch (_formula.Operation == FormulaOperations.Deflation)
 				{
 					case true:
-						switch (_formulaConfig.DeflationUpdate == FormulaDeflationUpdateOptions.Trade)
+						switch (_formulaConfig.DeflationUpdate == FormulaDeflationUpdateOptions.Tick)
 						{
 							case true:
 								// With per-trade deflation updates the pass is skipped when the

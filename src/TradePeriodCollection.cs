@@ -1,5 +1,4 @@
 using JalvaDor;
-using JalvaDor.SymbolObjects;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 

@@ -296,6 +296,14 @@ namespace JalvaDor.Extensions
         }
 
         /// <summary>
+        /// Tells whether two dates fall in different weeks (weeks start on Sunday, see StartOfWeek).
+        /// </summary>
+        public static bool IsNotEqualToWeek(this DateTime d, DateTime other)
+        {
+            return d.Date.StartOfWeek() != other.Date.StartOfWeek();
+        }
+
+        /// <summary>
         /// Finds the work day.
         /// </summary>
         /// <param name="d">The date.</param>

@@ -77,6 +77,16 @@ namespace JalvaDor.Extensions
             return d != long.MinValue;
         }
 
+        public static bool IsGreaterThan(this double value, double other)
+        {
+            return value > other;
+        }
+
+        public static bool IsLessThan(this double value, double other)
+        {
+            return value < other;
+        }
+
         /// <summary>
         /// Rounds down a double value
         /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace JalvaDor.Utils
+namespace JalvaDor.Framework.Utils
 {
     // <summary>
     // Provides factory methods for creating an <see cref="IComparer{T}"/>.

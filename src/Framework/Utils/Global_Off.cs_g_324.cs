@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Media.Effects;
 
-namespace JalvaDor.Utils
+namespace JalvaDor.Framework.Utils
 {
 	internal class DpiHelper
 	{

@@ -1,0 +1,15 @@
+namespace JalvaDor
+{
+    /// <summary>
+    /// Event data that is one value.
+    /// </summary>
+    public class EventArgs<T> : System.EventArgs
+    {
+        public EventArgs(T value)
+        {
+            Value = value;
+        }
+
+        public T Value { get; private set; }
+    }
+}

@@ -1,0 +1,49 @@
+namespace JalvaDor.Indicators
+{
+    /// <summary>
+    /// A study: a series of a panel that <see cref="TrueAction"/> calculates from the chart's series.
+    /// </summary>
+    public abstract partial class Indicator : Series
+    {
+        protected Indicator(string name, ChartPanel panel, string visibleName = null)
+            : base(name, SeriesTypeEnum.stIndicator, SeriesTypeOHLC.Unknown, panel)
+        {
+            VisibleName = visibleName ?? name;
+        }
+
+        public string VisibleName { get; set; }
+
+        public virtual string LabelForTable
+        {
+            get { return VisibleName; }
+        }
+
+        /// <summary>
+        /// The study whose extra line this one is; null for a study's own line.
+        /// </summary>
+        public Indicator TwinsParentIndicator { get; set; }
+
+        /// <summary>
+        /// True while the study is configured but not yet on its panel.
+        /// </summary>
+        public bool ToBeAdded { get; set; }
+
+        /// <summary>
+        /// Drops what the last calculation left, so the next one starts over.
+        /// </summary>
+        public virtual void Reset()
+        {
+            ClearValues();
+        }
+
+        /// <summary>
+        /// Calculates the study's values from its sources; false when it could not.
+        /// </summary>
+        protected abstract bool TrueAction();
+
+        internal bool Calculate()
+        {
+            return TrueAction();
+        }
+    }
+}

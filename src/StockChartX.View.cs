@@ -1,0 +1,53 @@
+using System;
+
+namespace JalvaDor
+{
+    /// <summary>
+    /// What the painting follows: the records in view, the scales' changes and the last close.
+    /// </summary>
+    public partial class StockChartX
+    {
+        public int FirstVisibleRecord { get; set; }
+
+        public int LastVisibleRecord { get; set; }
+
+        /// <summary>
+        /// The changes of the time scale since it was last laid out.
+        /// </summary>
+        public ScaleChangeType XScaleChange { get; set; }
+
+        /// <summary>
+        /// The main symbol's last close, which its label on the price scale shows.
+        /// </summary>
+        public double LastCloseValue { get; private set; } = double.NaN;
+
+        public void SetXScaleChanged(ScaleChangeType change)
+        {
+            XScaleChange |= change;
+            Update(true);
+        }
+
+        public void UpdateYScales()
+        {
+            Update(true);
+        }
+
+        /// <summary>
+        /// Moves the view to the last record, keeping as many records in view.
+        /// </summary>
+        public void JumpToLast()
+        {
+            var span = Math.Max(LastVisibleRecord - FirstVisibleRecord, 0);
+            LastVisibleRecord = RecordCount - 1;
+            FirstVisibleRecord = Math.Max(LastVisibleRecord - span, 0);
+            Update(true);
+        }
+
+        public void UpdateLastCloseLabel(ISymbolInfo symbol)
+        {
+            var close = GetSeries(symbol, SeriesTypeOHLC.Close);
+            LastCloseValue = close == null ? double.NaN : close.GetValueByTimeStamp(close.LastValidTimeStamp, true);
+            Update(true);
+        }
+    }
+}
