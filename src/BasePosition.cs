@@ -9,7 +9,7 @@ namespace JalvaDor
     /// Represents the position of a given line study point
     /// </summary>
     [XmlRootAttribute(Namespace = "JalvaDor.BasePosition")]
-    public abstract class BasePosition : ISerializer<Serialization.DataObjects.LineStudy>
+    public abstract partial class BasePosition : ISerializer<Serialization.DataObjects.LineStudy>
     {
         /// <summary>
         /// Marked non-CLS-compliant because the protected field's name starts with an underscore.

@@ -307,12 +307,6 @@ namespace JalvaDor {
             }
         }
 
-        public static string SIMPLE_MOVING_AVERAGE_LABEL {
-            get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.PriceStyles.Candles.DecodeString(841155026, 1, 7L), resourceCulture, 694, '˄');
-            }
-        }
-
         public static string SLOW {
             get {
                 return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.ShowHideTableValuesCommand.DecodeString(7, null, 208745844), resourceCulture, 716, 'ʾ');

@@ -412,6 +412,12 @@ namespace JalvaDor {
             }
         }
 
+        public static string SIMPLE_MOVING_AVERAGE_LABEL {
+            get {
+                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.PriceStyles.Candles.DecodeString(841155026, 1, 7L), resourceCulture, 694, '˄');
+            }
+        }
+
         /// <summary>
         ///   Looks up a localized string similar to True Strength Index.
         /// </summary>

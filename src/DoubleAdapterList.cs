@@ -2,7 +2,6 @@ using System.Collections;
 
 namespace JalvaDor
 {
-	using Framework.Data;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

@@ -4,7 +4,7 @@ namespace JalvaDor
     /// Combines a bar with the close of a second series through FormulaFactory.Divide, using
     /// Factor1 and Factor2.
     /// </summary>
-    public class FormulaDivision : IFormula
+    public partial class FormulaDivision : IFormula
     {
         private double factor1;
         private double factor2;

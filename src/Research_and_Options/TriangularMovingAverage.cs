@@ -1,7 +1,6 @@
 using JalvaDor.CalculatingAlgorithms.MovingAverages;
 using JalvaDor.Framework;
 using JalvaDor.Framework.Extensions;
-using JalvaDor.Members;
 
 namespace JalvaDor.Research_and_Options
 {

@@ -108,7 +108,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
 			double item2 = num2 - args.NewValue;
 			// New average values append to both lists; changed ones overwrite the same index, so
 			// both lists stay the same length as the average.
-			if (args.ChangeType == SeriesChangeType.NewItem)
+			if (args.ChangeType == ChangeType.Inserted)
 			{
 				this.BullForce.Add(item);
 				this.BearForce.Add(item2);

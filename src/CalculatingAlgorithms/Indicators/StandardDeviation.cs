@@ -1,5 +1,4 @@
 using System;
-using BaseFormX;
 using JalvaDor.CalculatingAlgorithms.MovingAverages;
 using JalvaDor.Properties;
 

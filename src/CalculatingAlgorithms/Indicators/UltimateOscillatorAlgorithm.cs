@@ -10,6 +10,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
         private List<double> _thirdAVG;
         private int _firstPeriod;
         private int _secondPeriod;
+        private int _biggestPeriod;
         private List<double> _listBuyingPressure;
         private List<double> _listUltimateOscillator;
         private List<BPPeriods> _listSizeComparison;

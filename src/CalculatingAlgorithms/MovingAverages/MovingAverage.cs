@@ -1,5 +1,4 @@
 using System;
-using JalvaDor.Collections;
 using JalvaDor.CalculatingAlgorithms.Indicators;
 
 namespace JalvaDor.CalculatingAlgorithms.MovingAverages
@@ -114,7 +113,7 @@ namespace JalvaDor.CalculatingAlgorithms.MovingAverages
         {
             // The divisor in ant.Tag is recomputed from Periods before each calculation, so
             // CalculateFormula depends on OnCalculating running first.
-            ant.Tag = CalculatingAlgorithmsUtils.Factorial(Periods);
+            ant.Tag = Periods * (Periods + 1) / 2;
         }
         /// <summary>
         /// Calculate a formula for this period. If data is not ready, will return Double.NaN.

@@ -1,3 +1,5 @@
+using JalvaDor.Research_and_Options;
+
 namespace JalvaDor.CalculatingAlgorithms.MovingAverages
 {
     /// <summary>
