@@ -53,7 +53,7 @@ namespace JalvaDor
 
         public bool HasValue
         {
-            get { return Value.HasValue(); }
+            get { return double.IsFinite(Value); }
         }
 
         public bool IsGap
@@ -104,7 +104,7 @@ namespace JalvaDor
             // returns it to Gap.
             set
             {
-                if (value.HasValue())
+                if (double.IsFinite(value))
                 {
                     Type = ChartPointType.Point;
                 }

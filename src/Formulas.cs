@@ -3,12 +3,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using JalvaDor.Commands;
-using JalvaDor.Enums;
 using JalvaDor.Extensions;
 using JalvaDor.Indicators;
 using JalvaDor.Interfaces;
-using JalvaDor.Settings;
-using JalvaDor.SymbolStructure;
 using IList = System.Collections.IList;
 
 namespace JalvaDor

@@ -428,7 +428,7 @@ namespace JalvaDor
             point.ValidPeriods = InternalData.TradePeriodIds;
             // A missing value turns the existing point into a gap. A new point keeps its default
             // type.
-            if (!value.HasValue())
+            if (!double.IsFinite(value))
             {
                 point.Type = ChartPointType.Gap;
             }

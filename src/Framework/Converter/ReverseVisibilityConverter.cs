@@ -39,5 +39,19 @@ namespace JalvaDor.Framework.Converter
 
             return Visibility.Visible;
         }
+
+        /// <summary>
+        /// Holds the position, bar reference, band price and left extension of a saved channel.
+        /// </summary>
+        public class ChannelEngine
+        {
+            public object Position;
+
+            public BarReference BarReference;
+
+            public double BandPrice;
+
+            public bool ExtendLeft;
+        }
     }
 }

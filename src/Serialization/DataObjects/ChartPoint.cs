@@ -7,7 +7,7 @@ namespace JalvaDor.Serialization.DataObjects
     /// Saveable form of a chart point: a date on the X axis and a price on the Y axis.
     /// </summary>
     [Serializable]
-    public class ChartPoint : System.ICloneable
+    public partial class ChartPoint : System.ICloneable
     {
         #region Fields
         
@@ -38,16 +38,6 @@ namespace JalvaDor.Serialization.DataObjects
         
         public ChartPoint()
         {
-        }
-
-        /// <summary>
-        /// Copies the line-study point's date and price into this record.
-        /// </summary>
-        public ChartPoint(LineStudies.ChartPoint value)
-        {
-            // Rebuilding from Ticks keeps the instant but gives the copy DateTimeKind.Unspecified.
-            XDateTime = new DateTime(value.XDateTime.Ticks);
-            YPrice = value.YPrice;
         }
 
         public ChartPoint(DateTime xDateTime, double yPrice)

@@ -1,8 +1,5 @@
 using System;
-using JalvaDor.IndicatorEngine;
-using JalvaDor.Serialization.DataObjects.DrawObjects;
 using System.Windows;
-using JalvaDor.Presentation;
 using JalvaDor.Framework.Converter;
 using System.Windows.Controls;
 using JalvaDor.Serialization.DataObjects.LineStudies;

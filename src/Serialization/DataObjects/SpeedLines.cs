@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using JalvaDor.Framework.Converter;
-using JalvaDor.Framework.ExceptionHandling;
-using JalvaDor.IndicatorEngine;
-using JalvaDor.Presentation;
-using JalvaDor.Serialization.DataObjects.DrawObjects;
 
 namespace JalvaDor.Serialization.DataObjects
 {

@@ -1,7 +1,4 @@
-using JalvaDor.IndicatorEngine;
-using JalvaDor.Serialization.DataObjects.DrawObjects;
 using System.Windows;
-using JalvaDor.Presentation;
 using JalvaDor.Framework.Converter;
 using System.Windows.Controls;
 
@@ -13,7 +10,7 @@ namespace JalvaDor.Serialization.DataObjects.LineStudies
         /// Position, bar reference, band price and left extension live in this engine, so the
         /// engine must exist before any of those properties is read or written.
         /// </summary>
-        private ReverseVisibilityConverter.ChannelEngine engine;
+        private ReverseVisibilityConverter.ChannelEngine engine = new ReverseVisibilityConverter.ChannelEngine();
 
         public BasePosition EnginePosition
         {
@@ -63,6 +60,16 @@ namespace JalvaDor.Serialization.DataObjects.LineStudies
             // NaN marks the band price as not yet set; zero would be a real price, so readers must
             // test with double.IsNaN rather than comparing.
             BandPrice = double.NaN;
+        }
+
+        /// <summary>
+        /// The start and end prices of a proportional channel as multiples of the series close.
+        /// </summary>
+        public class ProportionalFactors
+        {
+            public double FactorY1;
+
+            public double FactorY2;
         }
     }
 }

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace JalvaDor
+{
+    /// <summary>
+    /// Gives the enum values a property may take.
+    /// </summary>
+    public delegate List<object> EnumValidationCallback();
+}

@@ -1,0 +1,12 @@
+namespace JalvaDor
+{
+    public enum LinePattern
+    {
+        Solid,
+        Dash,
+        Dot,
+        DashDot,
+        Dash_Dot,
+        None
+    }
+}

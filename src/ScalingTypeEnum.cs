@@ -1,0 +1,7 @@
+namespace JalvaDor
+{
+    public enum ScalingTypeEnum
+    {
+        Linear
+    }
+}
