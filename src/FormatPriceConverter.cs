@@ -9,7 +9,7 @@ namespace JalvaDor
     /// Serves as the delegate of <see cref="Variometer"/> class ConvertBack function.
     /// </summary>
     [ValueConversion(typeof(double), typeof(string))]
-    public class FormatPriceConverter : IValueConverter
+    public partial class FormatPriceConverter : IValueConverter
     {
         #region IValueConverter Members
 

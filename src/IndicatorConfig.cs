@@ -16,7 +16,7 @@ namespace JalvaDor
 	using DataIndicatorParameter = JalvaDor.Serialization.DataObjects.IndicatorParameter;
 
 	[TypeConverter(typeof(IndicatorObjectConverter))]
-	public class IndicatorConfig : IEquatable<IndicatorConfig>, IDefaultConvertible<DataIndicator>
+	public partial class IndicatorConfig : IEquatable<IndicatorConfig>, IDefaultConvertible<DataIndicator>
 	{
 		/// <summary>
 		/// Current value per parameter. A parameter can have a value here without being in the

@@ -260,23 +260,30 @@ namespace JalvaDor
         }
         
         /// <summary>
-        /// Sets IsEnabled through the UIElement base, so any element type satisfying the constraint
-        /// behaves the same; key and salt have no effect.
+        /// The element setters name WPF types in their constraints; kept apart so that loading
+        /// CultureResource for its texts needs no WPF assembly.
         /// </summary>
-        [global::System.Security.SecuritySafeCriticalAttribute()]
-        internal static void SetIsEnabled<TElement>(TElement element, bool isEnabled, char key, char salt) where TElement : System.Windows.UIElement
+        internal static class ElementSetters
         {
-            ((System.Windows.UIElement)element).IsEnabled = isEnabled;
-        }
+            /// <summary>
+            /// Sets IsEnabled through the UIElement base, so any element type satisfying the constraint
+            /// behaves the same; key and salt have no effect.
+            /// </summary>
+            [global::System.Security.SecuritySafeCriticalAttribute()]
+            internal static void SetIsEnabled<TElement>(TElement element, bool isEnabled, char key, char salt) where TElement : System.Windows.UIElement
+            {
+                ((System.Windows.UIElement)element).IsEnabled = isEnabled;
+            }
         
-        /// <summary>
-        /// Assigns the brush through the Border base type; key and salt have no effect. A null
-        /// brush clears the border brush.
-        /// </summary>
-        [global::System.Security.SecuritySafeCriticalAttribute()]
-        internal static void SetBorderBrush<TBorder, TBrush>(TBorder border, TBrush brush, char key, short salt) where TBorder : System.Windows.Controls.Border where TBrush : System.Windows.Media.Brush
-        {
-            ((System.Windows.Controls.Border)border).BorderBrush = (System.Windows.Media.Brush)brush;
+            /// <summary>
+            /// Assigns the brush through the Border base type; key and salt have no effect. A null
+            /// brush clears the border brush.
+            /// </summary>
+            [global::System.Security.SecuritySafeCriticalAttribute()]
+            internal static void SetBorderBrush<TBorder, TBrush>(TBorder border, TBrush brush, char key, short salt) where TBorder : System.Windows.Controls.Border where TBrush : System.Windows.Media.Brush
+            {
+                ((System.Windows.Controls.Border)border).BorderBrush = (System.Windows.Media.Brush)brush;
+            }
         }
     }
 }

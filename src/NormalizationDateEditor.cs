@@ -22,5 +22,14 @@ namespace JalvaDor
             ShowToday = false;
             ShowTodayCircle = false;
         }
+
+        /// <summary>
+        /// Obfuscator scratch table, read and written by the CultureResource getters.
+        /// </summary>
+        internal static readonly char[] ႨႭ = new char[444];
+
+        internal static char[] KeyTable => ႨႭ;
+
+        internal static char[] CharTable => ႨႭ;
     }
 }

@@ -122,5 +122,12 @@ namespace JalvaDor
 			this.ErrorCode = errorCode;
 			this.ErrorMessage = errorMsg;
 		}
+
+		/// <summary>
+		/// Obfuscator scratch table, read and written by the CultureResource getters.
+		/// </summary>
+		internal static readonly char[] ႤႣ = new char[164];
+
+		internal static char[] CharTable => ႤႣ;
 	}
 }

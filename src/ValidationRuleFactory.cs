@@ -9,7 +9,7 @@ namespace JalvaDor
     /// Defines a set of common validation rules to be applied to an indicator
     /// parameter's value.
     /// </summary>
-    public class ValidationRuleFactory
+    public partial class ValidationRuleFactory
     {
         private static ValidationCallback s_SpreadValidation;
 

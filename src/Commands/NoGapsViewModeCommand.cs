@@ -4,7 +4,7 @@ using JalvaDor.Resources;
 namespace JalvaDor.Commands
 {
     [Register(false)]
-    public class NoGapsViewModeCommand : CustomCommand
+    public partial class NoGapsViewModeCommand : CustomCommand
     {
         private static CustomCommand _instance;
 

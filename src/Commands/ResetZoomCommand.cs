@@ -6,7 +6,7 @@ namespace JalvaDor.Commands
     using System.Windows.Input;
     using System.Windows.Media;
 
-    public class ResetZoomCommand : CustomCommand
+    public partial class ResetZoomCommand : CustomCommand
     {
         static CustomCommand _instance;
         public static CustomCommand Instance { get { return _instance; } }

@@ -7,7 +7,7 @@ using JalvaDor.CalculatingAlgorithms.Indicators;
 
 namespace JalvaDor.Commands
 {
-    public class ShowHideInspectorFormCommand : CustomCommand
+    public partial class ShowHideInspectorFormCommand : CustomCommand
     {
         private static CustomCommand _instance;
         /// <summary>

@@ -8,7 +8,7 @@ namespace JalvaDor.Commands
     /// <summary>
     /// Opens the template menu on a chart through one shared, registered instance.
     /// </summary>
-    public class TemplateMenuCommand : CustomCommand
+    public partial class TemplateMenuCommand : CustomCommand
     {
         private static CustomCommand _instance;
 

@@ -271,5 +271,12 @@ namespace JalvaDor.Extensions
         {
             return value * -1;
         }
+
+        /// <summary>
+        /// Obfuscator scratch table, read and written by the CultureResource getters.
+        /// </summary>
+        internal static readonly byte[] ႥႰ = new byte[525];
+
+        internal static byte[] IntTable => ႥႰ;
     }
 }

@@ -6,7 +6,7 @@ namespace JalvaDor.LineStudies
 	/// <summary>
 	/// Defines the nearest coordinates close to mouse click.
 	/// </summary>
-	public class ChartVirtualPoint
+	public partial class ChartVirtualPoint
 	{
 		private ChartPanel _panel;
 		private DateTime _timeStamp;

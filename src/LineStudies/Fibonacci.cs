@@ -7,7 +7,7 @@ using JalvaDor.Commands;
 using JalvaDor.PriceStyles;
 
 namespace JalvaDor.LineStudies {
-    public class Fibonacci : FibonacciBase<FibonacciPolyline, Serialization.DataObjects.Fibonacci> {  
+    public partial class Fibonacci : FibonacciBase<FibonacciPolyline, Serialization.DataObjects.Fibonacci> {  
         public Fibonacci(string key, ChartPanel chartPanel) : base(key, chartPanel) {
             _studyType = StudyType.Fibonacci;
         }     

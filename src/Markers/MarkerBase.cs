@@ -7,7 +7,7 @@ using System.Windows.Media.Imaging;
 
 namespace JalvaDor.Markers
 {
-    public class MarkerBase
+    public partial class MarkerBase
     {
         #region Maker Library support
 

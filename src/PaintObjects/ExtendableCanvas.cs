@@ -14,7 +14,7 @@ namespace JalvaDor.PaintObjects
     /// a hit test, which effectively colors transparent region and thus enable event to bubble up.
     /// This is the only work around available, so do not change until WPF provides some way.
     /// </summary>
-    public class ExtendableCanvas : Canvas
+    public partial class ExtendableCanvas : Canvas
     {
         #region Private Data
 

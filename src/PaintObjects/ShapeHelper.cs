@@ -11,7 +11,7 @@ using JalvaDor.PaintObjects;
 
 namespace JalvaDor.PaintObjects
 {    
-	public static class ShapeHelper
+	public static partial class ShapeHelper
 	{
 		public static Point GetMidPoint(this MultiPointShape shape)
 		{

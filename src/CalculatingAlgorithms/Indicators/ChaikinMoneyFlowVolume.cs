@@ -1,5 +1,5 @@
 namespace JalvaDor.CalculatingAlgorithms.Indicators {
-	public class ChaikinMoneyFlowVolume : CalculatingAlgorithmBase {
+	public partial class ChaikinMoneyFlowVolume : CalculatingAlgorithmBase {
 		private DoubleAdapterList _volume;
 
 		public ChaikinMoneyFlowVolume() {

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Windows;
 using JalvaDor.Framework.Converter.Base;
 
 namespace JalvaDor.Framework.Converter
@@ -21,6 +22,14 @@ namespace JalvaDor.Framework.Converter
         {
             // Converting back always yields an empty string, whatever the input.
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Hidden maths of the logarithmic scale engine: the element's rendered height.
+        /// </summary>
+        public static double Ⴀ<T>(T element, int a, int b) where T : FrameworkElement
+        {
+            return element.ActualHeight;
         }
     }
 }

@@ -36,5 +36,10 @@ namespace JalvaDor.Framework.Extensions
             // population is sqrt(8/3) ≈ 1.63.
             return Math.Sqrt(sum / divisor);
         }
+
+        /// <summary>
+        /// Obfuscator scratch table, read and written by the CultureResource getters.
+        /// </summary>
+        internal static readonly byte[] ႨႨ = new byte[246];
     }
 }

@@ -9,7 +9,7 @@ namespace JalvaDor.Indicators.ZigZag
 	/// <summary>
 	/// One turning point of the zig-zag line; a plain mutable holder whose setters apply no checks.
 	/// </summary>
-	internal sealed class ZigZagData
+	internal sealed partial class ZigZagData
 	{
 		private ZigZagType _type;
 

@@ -1,0 +1,12 @@
+namespace JalvaDor
+{
+    public partial class IndicatorConfig
+    {
+        /// <summary>
+        /// Hidden nested type, named only as a type argument of a hidden-string accessor.
+        /// </summary>
+        internal sealed class df
+        {
+        }
+    }
+}

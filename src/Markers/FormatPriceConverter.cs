@@ -1,0 +1,10 @@
+namespace JalvaDor.Markers
+{
+    public static class FormatPriceConverter
+    {
+        /// <summary>
+        /// Obfuscator scratch table, read and written by the CultureResource getters.
+        /// </summary>
+        internal static readonly int[] Ⴀ = new int[59];
+    }
+}
