@@ -1,22 +1,13 @@
 namespace StringResources
 {
     /// <summary>
-    /// Hidden-string accessor. It decodes nothing: it gives an opaque text made from its argument,
-    /// so distinct ids stay distinct.
+    /// Hidden-string accessor: returns an opaque text made from its argument, never the hidden text.
     /// </summary>
-    internal static class StringLookup
+    public static class StringLookup
     {
-        public static string P3oGDq1uTd(int id)
+        public static string P3oGDq1uTd(int a)
         {
-            return "#" + id.ToString("x");
-        }
-
-        internal static class ResourceLookup
-        {
-            public static string GetString(int id)
-            {
-                return P3oGDq1uTd(id);
-            }
+            return string.Concat("s", a);
         }
     }
 }
