@@ -33,10 +33,5 @@ namespace JalvaDor
         {
             return new ContinuousEnumerator<T>(list);
         }
-
-        public static void AddOrUpdate<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
-        {
-            dictionary[key] = value;
-        }
     }
 }
