@@ -205,17 +205,4 @@ namespace JalvaDor
         }
         #endregion
     }
-
-    #region Enums
-
-    /// <summary>
-    /// Position selected in the horizontal position control.
-    /// </summary>
-    public enum HorizontalPosition
-    {
-        Top,
-        Bottom
-    }
-
-    #endregion
 }
