@@ -4,6 +4,7 @@ using TechnicalAnalysis;
 using rGGb2EqNV1bNxTB6Ydb;
 using sQN4YHqWnPDcTmIyJ6l;
 using StringResources;
+using StringLookup = StringResources.StringLookup;
 using MovingAverages;
 
 namespace Indicators

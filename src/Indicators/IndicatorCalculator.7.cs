@@ -5,6 +5,7 @@ namespace Indicators
     using rGGb2EqNV1bNxTB6Ydb;
     using sQN4YHqWnPDcTmIyJ6l;
     using StringResources;
+    using StringLookup = StringResources.StringLookup;
     using System;
     using System.Runtime.CompilerServices;
     using TechnicalAnalysis;

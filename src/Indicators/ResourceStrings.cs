@@ -1,12 +1,13 @@
-using StringResources;
-
 namespace Indicators
 {
+    /// <summary>
+    /// Hidden-string accessor: returns an opaque text made from its argument, never the hidden text.
+    /// </summary>
     internal static class ResourceStrings
     {
-        public static string Get(int id)
+        public static string Get(int a)
         {
-            return StringLookup.P3oGDq1uTd(id);
+            return string.Concat("s", a);
         }
     }
 }
