@@ -421,12 +421,6 @@ namespace JalvaDor {
             }
         }
 
-        public static string SYMBOL {
-            get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, RequestContext.DecodeString(1, 9, 2060753182), resourceCulture, 158, 'ì');
-            }
-        }
-
         public static string SYMBOL_PALETTE_ADVANCED_MODE {
             get {
                 string b = JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.PriceStyles.Candles.DecodeString(841154577, 6, 4L), resourceCulture, 579, 'ȱ');

@@ -456,5 +456,11 @@ namespace JalvaDor {
                 return ResourceManager.GetString("MENU_STUDIES_RELATIVE_STRENGTH_LABEL", resourceCulture);
             }
         }
+
+        public static string SYMBOL {
+            get {
+                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, RequestContext.DecodeString(1, 9, 2060753182), resourceCulture, 158, 'ì');
+            }
+        }
     }
 }

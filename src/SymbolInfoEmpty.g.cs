@@ -395,7 +395,7 @@ namespace JalvaDor
             return calendar.ShowToday;
         }
 
-        internal static void SetPenWidth<TPen>(TPen pen, float width) where TPen : Pen
+        internal static void SetPenWidth(Pen pen, float width)
         {
             pen.Width = width;
         }

@@ -1,7 +1,6 @@
 using System;
 using JalvaDor.Commands;
 using JalvaDor.Controls;
-using JalvaDor.Globalization;
 
 namespace JalvaDor.Extensions
 {
