@@ -1,3 +1,5 @@
+using System.Windows;
+
 namespace JalvaDor
 {
     /// <summary>
@@ -23,6 +25,18 @@ namespace JalvaDor
         public static string DecryptString(char seed, object unused, int a, int b)
         {
             return Ⴃ(seed, unused, a, b);
+        }
+
+        /// <summary>
+        /// Freezes what can be frozen, so WPF need not follow its changes; null or already frozen
+        /// is left as it is.
+        /// </summary>
+        public static void TryFreeze(this Freezable freezable)
+        {
+            if (freezable != null && !freezable.IsFrozen && freezable.CanFreeze)
+            {
+                freezable.Freeze();
+            }
         }
     }
 }

@@ -117,7 +117,7 @@ namespace JalvaDor
             _mainSymbol = symbol;
             foreach (var type in MainSeriesTypes)
             {
-                AddSeries(symbol, 0, type, type == SeriesTypeOHLC.Volume ? SeriesTypeEnum.stVolumeChart : SeriesTypeEnum.stCandleChart);
+                AddSeries(symbol, 0, type, type == SeriesTypeOHLC.Volume ? SeriesTypeEnum.stVolumeChart : SeriesTypeSelected);
             }
 
             symbol.SetInitialContext(CreateInitialContext(symbol));
@@ -351,6 +351,7 @@ namespace JalvaDor
         {
             foreach (var panel in _panelsContainer.Panels)
             {
+                panel.SeriesCollection.FindAll(s => s.Symbol == symbol).ForEach(s => s.RemovePaint());
                 panel.SeriesCollection.RemoveAll(s => s.Symbol == symbol);
             }
         }

@@ -74,7 +74,7 @@ namespace JalvaDor.PaintObjects
             FrameworkElement element = result.VisualHit as FrameworkElement;
             if (element != null)
             {
-                if (element.GetAncestor<Chart>() != null)
+                if (element.GetAncestor<StockChartX>() != null)
                 {
                     VisualHit = element;
                     return HitTestResultBehavior.Stop;
@@ -96,7 +96,7 @@ namespace JalvaDor.PaintObjects
             
             if (source is FrameworkElement)
             {
-                if (((FrameworkElement)source).GetAncestor<Chart>() != null)
+                if (((FrameworkElement)source).GetAncestor<StockChartX>() != null)
                 {
                     return source as FrameworkElement;
                 }

@@ -11,7 +11,7 @@ namespace Painting
 		{
             Source = series;
 		}
-        internal void SetSource(UvWDpOiR1ujAh2bBwC.OkaDHaNfugRgtaROF7 source)
+        internal void SetSource(JalvaDor.Series source)
         {
             Source = source;
         }

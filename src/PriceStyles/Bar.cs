@@ -16,6 +16,8 @@ namespace JalvaDor.PriceStyles
 
         //______________________________________________
 
+        private Path _pathBarUp;
+
         private Path _pathBarDown;
 
         private StockChartX Chart
@@ -43,7 +45,7 @@ namespace JalvaDor.PriceStyles
                 if (_pathBarUp == null)
                 {
                     _pathBarUp = new Path();
-                    _pathBarUp.SetPaintInternalAsCommand<UIElement>(false);
+                    _pathBarUp.IsHitTestVisible = false;
                     Parent.Children.Add(_pathBarUp);
                     System.Windows.Controls.Panel.SetZIndex(_pathBarUp, ZIndexConstants.PriceStyles1);
                 }
@@ -58,7 +60,7 @@ namespace JalvaDor.PriceStyles
                 if (_pathBarDown == null)
                 {
                     _pathBarDown = new Path();
-                    _pathBarDown.SetPaintInternalAsCommand<UIElement>(false);
+                    _pathBarDown.IsHitTestVisible = false;
                     Parent.Children.Add(_pathBarDown);
                     System.Windows.Controls.Panel.SetZIndex(_pathBarDown, ZIndexConstants.PriceStyles1);
                 }
@@ -78,7 +80,7 @@ namespace JalvaDor.PriceStyles
                 if (BaseSeries == null) return false;
                 if (Chart.RecordCount == 0) return false;
                 // A start index beyond the record count would leave nothing to draw.
-                if (Chart.RecordCount < Chart.StartIndex) return false;
+                if (Chart.RecordCount < Chart.FirstVisibleRecord) return false;
                 if (Chart.IsFrozen) return false;
                 return true;
             }
@@ -235,9 +237,9 @@ namespace JalvaDor.PriceStyles
             double tempOpen = 0;
             double tempClose = 0;
 
-            var startIndex = Chart.StartIndex;
+            var startIndex = Chart.FirstVisibleRecord;
 
-            for (; startIndex < Chart.EndIndex; startIndex++)
+            for (; startIndex < Chart.LastVisibleRecord; startIndex++)
             {
                 // A period is skipped unless all four prices exist, so a partial record never
                 // produces a half-drawn bar.
@@ -251,7 +253,7 @@ namespace JalvaDor.PriceStyles
 
                 // The X pixel is relative to the first visible record, so the offset from
                 // StartIndex is passed rather than the absolute index.
-                x = Panel.GetXPixel(startIndex - Chart.StartIndex, false);
+                x = Panel.GetXPixel(startIndex - Chart.FirstVisibleRecord, false);
                 open = Panel.GetYPixel(seriesOpen[startIndex]);
                 high = Panel.GetYPixel(seriesHigh[startIndex]);
                 low = Panel.GetYPixel(seriesLow[startIndex]);

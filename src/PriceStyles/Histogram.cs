@@ -15,6 +15,7 @@ namespace JalvaDor.PriceStyles
     internal sealed partial class Histogram : Style
     {
         private Path _histogramPath;
+        private Path _baseLinePath;
         private const double StrokeThickness = 1;
         private const double BaseLineValue = 0;
 
@@ -121,7 +122,7 @@ namespace JalvaDor.PriceStyles
 
             // Only the visible range is walked; EndIndex is exclusive and indexes below zero are
             // left as NaN and skipped.
-            for (int index = Chart.StartIndex; index < Chart.EndIndex; index++)
+            for (int index = Chart.FirstVisibleRecord; index < Chart.LastVisibleRecord; index++)
             {
                 var value = double.NaN;
                 if (index >= 0)
@@ -131,11 +132,11 @@ namespace JalvaDor.PriceStyles
                                 : BaseSeries.GetValueByIndex(index, false);
                 }
 
-                if (value.HasValue())
+                if (value.HasValue() && !double.IsNaN(value))
                 {
                     // X is measured from the first visible bar, so the index is made relative to
                     // StartIndex.
-                    var x = Panel.GetXPixel(index - Chart.StartIndex, false);
+                    var x = Panel.GetXPixel(index - Chart.FirstVisibleRecord, false);
                     var y = Panel.GetYPixel(value);
                     // Each bar adds four points, baseline to value and back, so one polyline
                     // traces every bar in turn.

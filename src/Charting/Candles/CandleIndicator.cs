@@ -4,10 +4,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Linq;
 using JalvaDor;
-using LT2eMxwysLU5RhXHXAZ;
+using JalvaDor.PriceStyles;
 namespace Charting.Candles
 {
-	internal partial class CandleIndicator : IndicatorBase
+	internal partial class CandleIndicator : App.Charting.Ranges.SeriesRange
 	{
 		private double halfWidth;
 		public double Scale;
@@ -27,47 +27,47 @@ namespace Charting.Candles
 		}
 
 		public IEnumerable<Candle> EnumerateCandles() {		// one candle per visible bar, missing bars leave their column empty
-			var chartPanel = Series[0].bIQJR9LBJ3;
-			var chart = chartPanel.tWfRVB6kSx;
+			var chartPanel = Series[0].Panel;
+			var chart = chartPanel.Chart;
 			var openSeries = Series[0];
 			var highSeries = Series[1];
 			var lowSeries = Series[2];
 			var closeSeries = Series[3];
 			int column = 0;
 			for (int Index = StartIndex; Index < EndIndex; Index ++) {
-				var open = openSeries[Index].Value;
+				var open = (openSeries.HasValue(Index) ? openSeries[Index] : (double?)null);
 				// A missing value still uses up a column, so the later bars keep their x
 				// positions.
 				if (!open.HasValue) { ++column; continue; }
-				var high = highSeries[Index].Value;
+				var high = (highSeries.HasValue(Index) ? highSeries[Index] : (double?)null);
 				if (!high.HasValue) { ++column; continue; }
-				var low = lowSeries[Index].Value;
+				var low = (lowSeries.HasValue(Index) ? lowSeries[Index] : (double?)null);
 				if (!low.HasValue) { ++column; continue; }
-				var close = closeSeries[Index].Value;
+				var close = (closeSeries.HasValue(Index) ? closeSeries[Index] : (double?)null);
 				if (!close.HasValue) { ++column; continue; }
 				var highY = highSeries.GetY( high.Value );
 				var lowY = lowSeries.GetY( low.Value );
 	
 	            if (highY == lowY) highY = lowY - 2;   // if drawing flat line, draw slightly higher so it doesn't look like a dash
 	
-				var direction = open > close ? CandleDirection.Down : open < close ? CandleDirection.Up : CandleDirection.Same;
+				var direction = open > close ? CandleType.Down : open < close ? CandleType.Up : CandleType.NoChange;
 	
 				// When there is no previous bar, or the previous close is missing or equal, the
-				// direction stays Same.
-				if (direction == CandleDirection.Same) {		// flat candle: take the direction from the previous close
+				// direction stays NoChange.
+				if (direction == CandleType.NoChange) {		// flat candle: take the direction from the previous close
 					if (Index > 0) {
-						var previousClose = closeSeries[Index-1].Value;
+						var previousClose = (closeSeries.HasValue(Index-1) ? closeSeries[Index-1] : (double?)null);
 						// A null previousClose makes both comparisons false, so the direction
-						// stays Same.
-						direction = close > previousClose ? CandleDirection.Up : close < previousClose ? CandleDirection.Down : CandleDirection.Same;
+						// stays NoChange.
+						direction = close > previousClose ? CandleType.Up : close < previousClose ? CandleType.Down : CandleType.NoChange;
 					}
 				}
 				double yTo;
 				double yFrom;
-				// Up and Same both put close at yFrom and open at yTo, so Top and Bottom are not
+				// Up and NoChange both put close at yFrom and open at yTo, so Top and Bottom are not
 				// in a fixed order. Body.Rect sorts them.
 				switch (direction) {
-					case CandleDirection.Down: {
+					case CandleType.Down: {
 						yFrom = openSeries.GetY(open.Value);
 						yTo = closeSeries.GetY(close.Value);
 						break;
@@ -95,8 +95,8 @@ namespace Charting.Candles
 		    var lineWidth = GetHalfWidth() * 2;
 		    // A line width of 1 or more gives an interval of 1, which draws every bar.
 		    var barInterval = Math.Ceiling(1 / lineWidth);
-			var chartPanel = Series[0].bIQJR9LBJ3;
-			var chart = chartPanel.tWfRVB6kSx;
+			var chartPanel = Series[0].Panel;
+			var chart = chartPanel.Chart;
 			var openSeries = Series[0];
 			var highSeries = Series[1];
 			var lowSeries = Series[2];
@@ -105,31 +105,31 @@ namespace Charting.Candles
 			for (int Index = StartIndex; Index < EndIndex; Index ++) {
 				// Dividing a null by Scale stays null, so the HasValue checks below still catch
 				// missing data. Scale must not be zero.
-				var open = openSeries[Index].Value / Scale;
+				var open = (openSeries.HasValue(Index) ? openSeries[Index] : (double?)null) / Scale;
 				if (!open.HasValue) { ++column; continue; }
-				var high = highSeries[Index].Value / Scale;
+				var high = (highSeries.HasValue(Index) ? highSeries[Index] : (double?)null) / Scale;
 				if (!high.HasValue) { ++column; continue; }
-				var low = lowSeries[Index].Value / Scale;
+				var low = (lowSeries.HasValue(Index) ? lowSeries[Index] : (double?)null) / Scale;
 				if (!low.HasValue) { ++column; continue; }
-				var close = closeSeries[Index].Value / Scale;
+				var close = (closeSeries.HasValue(Index) ? closeSeries[Index] : (double?)null) / Scale;
 				if (!close.HasValue) { ++column; continue; }
 				var highY = highSeries.GetY( high.Value );
 				var lowY = lowSeries.GetY( low.Value );
 	
-				var direction = open > close ? CandleDirection.Down : open < close ? CandleDirection.Up : CandleDirection.Same;
+				var direction = open > close ? CandleType.Down : open < close ? CandleType.Up : CandleType.NoChange;
 	
-				if (direction == CandleDirection.Same) {		// flat candle: take the direction from the previous close
+				if (direction == CandleType.NoChange) {		// flat candle: take the direction from the previous close
 					if (Index > 0) {
 						// The previous close is scaled too, so the comparison uses the same units
 						// as close.
-						var previousClose = closeSeries[Index-1].Value / Scale;
-						direction = close > previousClose ? CandleDirection.Up : close < previousClose ? CandleDirection.Down : CandleDirection.Same;
+						var previousClose = (closeSeries.HasValue(Index-1) ? closeSeries[Index-1] : (double?)null) / Scale;
+						direction = close > previousClose ? CandleType.Up : close < previousClose ? CandleType.Down : CandleType.NoChange;
 					}
 				}
 				double yTo;
 				double yFrom;
 				switch (direction) {
-					case CandleDirection.Down: {
+					case CandleType.Down: {
 						yFrom = openSeries.GetY(open.Value);
 						yTo = closeSeries.GetY(close.Value);
 						break;
@@ -156,60 +156,6 @@ namespace Charting.Candles
 			}
 		}
 
-		public IEnumerable<Candle> EnumerateSpacedCandles() {		// all records, missing bars are skipped without leaving a gap
-			var chartPanel = Series[0].bIQJR9LBJ3;
-			var chart = chartPanel.tWfRVB6kSx;
-			// This runs before any pixel is worked out, passing all four series indexes to the
-			// chart.
-			chart.ojP0QvTK4J.hHbAael0Ld(new int[] { Series[0].SeriesIndex, Series[1].SeriesIndex, Series[2].SeriesIndex, Series[3].SeriesIndex });
-			var openSeries = Series[0];
-			var highSeries = Series[1];
-			var lowSeries = Series[2];
-			var closeSeries = Series[3];
-			int column = 0;
-			// This walks every record, not the visible StartIndex..EndIndex range, and starts at
-			// column 0.
-			for (int Index = 0; Index < chart.RecordCount; Index ++) {
-				var open = openSeries[Index].Value;
-				// A missing value does not advance the column, so the next complete bar takes its
-				// place.
-				if (!open.HasValue) continue;
-				var high = highSeries[Index].Value;
-				if (!high.HasValue) continue;
-				var low = lowSeries[Index].Value;
-				if (!low.HasValue) continue;
-				var close = closeSeries[Index].Value;
-				if (!close.HasValue) continue;
-				var highY = highSeries.GetY( high.Value );
-				var lowY = lowSeries.GetY( low.Value );
-	
-	            if (highY == lowY) highY = lowY - 2;   // if drawing flat line, draw slightly higher so it doesn't look like a dash
-	
-				// No previous close lookup is done here, so an equal open and close stays Same.
-				var direction = open > close ? CandleDirection.Down : open < close ? CandleDirection.Up : CandleDirection.Same;
-				double yTo;
-				double yFrom;
-				switch (direction) {
-					case CandleDirection.Down: {
-						yFrom = openSeries.GetY(open.Value);
-						yTo = closeSeries.GetY(close.Value);
-						break;
-					}
-					default: {
-						yFrom = openSeries.GetY(close.Value);
-						yTo = closeSeries.GetY(open.Value);
-						break;
-					}
-				}
-				// The column counts only complete bars, so it can differ from Index.
-				var xFrom = chart.GetXPixel(column++);
-				yield return new Candle { Wick = (open.Value!=high.Value || high.Value!=low.Value || low.Value!=close.Value) 
-					? new Wick { Column = xFrom , High = highY , Low = lowY } : null  // don't draw high/low line if everything is the same (i.e. doji)
-					, Body = new Body { Direction = direction
-						, Left = xFrom - GetHalfWidth()  
-						, Top = yFrom , Right = xFrom + GetHalfWidth() , Bottom = yTo } };
-			}
-		}
 
 		public class Wick {
 			public double Column;
@@ -222,7 +168,7 @@ namespace Charting.Candles
 			public double Right;
 			public double Top;
 			public double Bottom;
-			public CandleDirection Direction;
+			public CandleType Direction;
 			public Rect Rect {
 				get {
 					// Left/Right and Top/Bottom may arrive in either order. Min and Abs make the

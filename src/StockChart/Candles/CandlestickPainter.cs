@@ -7,15 +7,14 @@ using System.Windows.Media;
 using Charting.Candles;
 using JalvaDor;
 using Painting;
-using Resources;
 
 namespace StockChart.Candles
 {
     /// <summary>
     /// Draws the visible records of one OHLC series as candlesticks into a VisualHost placed on the
-    /// panel's BottomLeftBlockPanel. Volume series are never painted here.
+    /// panel's root canvas. Volume series are never painted here.
     /// </summary>
-    internal class CandlestickPainter : SeriesPaintBase
+    internal partial class CandlestickPainter : SeriesPainterBase
     {
         private JalvaDor.Controls.VisualHost host;
         private JalvaDor.Controls.VisualHostConfig upBrushBarsContour;
@@ -23,71 +22,37 @@ namespace StockChart.Candles
         private JalvaDor.Controls.VisualHostConfig upBrushBarsInner;
         private JalvaDor.Controls.VisualHostConfig downBrushBarsBarsVertical;
         private JalvaDor.StockChartX stockChartX;
-        private bool showEndPoint = false;
         private Color upColor;
         private Color downColor;
-        public bool Selectable
-        {
-            get
-            {
-                if (series != null) return series.Selectable;
-                return false;
-            }
-        }
-        public bool GetIsActive()
-        {
-            return showEndPoint;
-        }
-        /// <summary>
-        /// Only a change of state is forwarded, so repeated calls with the same value do not enable
-        /// or disable the end point twice.
-        /// </summary>
-        public void SetIsActive(bool value)
-        {
-            if (value != showEndPoint)
-            {
-                showEndPoint = value;
-                if (showEndPoint)
-                {
-                    // Passes the ratio from the last paint, which stays 1 unless the series is an
-                    // overlay that found a non-zero value.
-                    series.EnableEndPoint(CandleWidthRatio);
-                }
-                else
-                {
-                    series.DisableEndPoint();
-                }
-            }
-        }
         public CandlestickPainter(Series series) : base(series) { }
         public override bool Paint()
         {
             // All four of open, high, low and close must exist, hold records and not be ignored.
             // If any one fails, nothing is drawn and false is returned.
-            if (series.OHLCType == SeriesTypeOHLC.Volume) return false;
+            if (Source.OHLCType == SeriesTypeOHLC.Volume) return false;
 
-            Series seriesOpen = series.ChartPanel.GetSeriesOHLCV(series, SeriesTypeOHLC.Open);
-            if (seriesOpen == null || seriesOpen.RecordCount == 0 || seriesOpen.Ignored) return false;
-            Series seriesHigh = series.ChartPanel.GetSeriesOHLCV(series, SeriesTypeOHLC.High);
-            if (seriesHigh == null || seriesHigh.RecordCount == 0 || seriesHigh.Ignored) return false;
-            Series seriesLow = series.ChartPanel.GetSeriesOHLCV(series, SeriesTypeOHLC.Low);
-            if (seriesLow == null || seriesLow.RecordCount == 0 || seriesLow.Ignored) return false;
-            Series seriesClose = series.ChartPanel.GetSeriesOHLCV(series, SeriesTypeOHLC.Close);
-            if (seriesClose == null || seriesClose.RecordCount == 0 || seriesClose.Ignored) return false;
+            Series seriesOpen = Source.ChartX.GetSeries(Source.Symbol, SeriesTypeOHLC.Open);
+            if (seriesOpen == null || seriesOpen.RecordCount == 0 || !seriesOpen.GetVisibilityState(SeriesVisibility.Canvas)) return false;
+            Series seriesHigh = Source.ChartX.GetSeries(Source.Symbol, SeriesTypeOHLC.High);
+            if (seriesHigh == null || seriesHigh.RecordCount == 0 || !seriesHigh.GetVisibilityState(SeriesVisibility.Canvas)) return false;
+            Series seriesLow = Source.ChartX.GetSeries(Source.Symbol, SeriesTypeOHLC.Low);
+            if (seriesLow == null || seriesLow.RecordCount == 0 || !seriesLow.GetVisibilityState(SeriesVisibility.Canvas)) return false;
+            Series seriesClose = Source.ChartX.GetSeries(Source.Symbol, SeriesTypeOHLC.Close);
+            if (seriesClose == null || seriesClose.RecordCount == 0 || !seriesClose.GetVisibilityState(SeriesVisibility.Canvas)) return false;
             // From here on the painter works against the close series. Later reads of series, such
             // as its colours, its panel and RemovePaint, use the close series and not the one
             // passed to the constructor.
-            this.series = seriesClose;
+            Source = seriesClose;
             Series[] arraySeriesOHLC = new Series[] { seriesOpen, seriesHigh, seriesLow, seriesClose };
             bool flag_ret = false;
             foreach (Series ser in arraySeriesOHLC)
             {
-                ser.ForcePaint = flag_ret = true;
+                ser.Painted = flag_ret = true;
             }
-            stockChartX = series.ChartPanel.StockChartX;
+            stockChartX = Source.ChartX;
             // A colour set on the series wins over the chart-wide up and down colours.
-            this.upColor = series.UpColor.HasValue ? series.UpColor.Value : stockChartX.ChartUpColor;
-            this.downColor = series.DownColor.HasValue ? series.DownColor.Value : stockChartX.ChartDownColor;
+            this.upColor = Source.UpColor != null ? Source.UpColor.Color : stockChartX.ChartUpColor;
+            this.downColor = Source.DownColor != null ? Source.DownColor.Color : stockChartX.ChartDownColor;
 
             return PaintCandles(arraySeriesOHLC, series);
 
@@ -99,7 +64,7 @@ namespace StockChart.Candles
             // host means there is nothing to remove.
             if (host != null)
             {
-                series.ChartPanel.BottomLeftBlockPanel.Children.Remove(host);
+                Source.Panel.RootCanvas.Children.Remove(host);
                 host.Dispose();
                 host = null;
 
@@ -125,11 +90,11 @@ namespace StockChart.Candles
             // four configs are created with it, so the null-host check also guards them.
             if (host == null)
             {
-                host = new JalvaDor.Controls.VisualHost((int)series.ChartPanel.BottomLeftBlockPanel.ActualWidth,
-                    (int)series.ChartPanel.BottomLeftBlockPanel.ActualHeight) { Tag = this };
+                host = new JalvaDor.Controls.VisualHost((int)Source.Panel.RootCanvas.ActualWidth,
+                    (int)Source.Panel.RootCanvas.ActualHeight) { Tag = this };
 
-                series.ChartPanel.BottomLeftBlockPanel.Children.Add(host);
-                Panel.SetZIndex(host, Layout.ZIndexLevels.Candles);
+                Source.Panel.RootCanvas.Children.Add(host);
+                Panel.SetZIndex(host, ZIndexConstants.PriceStyles1);
                 downBrushBarsBarsVertical = new JalvaDor.Controls.VisualHostConfig();
                 upBrushBarsInner = new JalvaDor.Controls.VisualHostConfig();
                 upBrushBarsContour = new JalvaDor.Controls.VisualHostConfig();
@@ -137,8 +102,8 @@ namespace StockChart.Candles
             }
             else
             {
-                host.Resize((int)series.ChartPanel.BottomLeftBlockPanel.ActualWidth,
-                    (int)series.ChartPanel.BottomLeftBlockPanel.ActualHeight);
+                host.Resize((int)Source.Panel.RootCanvas.ActualWidth,
+                    (int)Source.Panel.RootCanvas.ActualHeight);
             }
 
             // Everything added between RenderOpen and RenderClose makes up this paint's content.
@@ -150,17 +115,17 @@ namespace StockChart.Candles
                 // shows.
                 if (stockChartX.CandleUpHollow)
                 {
-                    upBrushBarsContour.Fill = series.ChartPanel.BottomLeftBlockPanel.Background;
+                    upBrushBarsContour.Fill = Source.Panel.RootCanvas.Background;
                 }
                 else
                 {
                     upBrushBarsContour.Fill = new SolidColorBrush(upColor);
                 }
                 if (null != upBrushBarsContour && null != upBrushBarsContour.Fill)
-                    BrushRegistry.Freeze(upBrushBarsContour.Fill);
+                    InternalUtils.TryFreeze(upBrushBarsContour.Fill);
 
                 downBrushBarsContour.Fill = new SolidColorBrush(downColor);
-                BrushRegistry.Freeze(downBrushBarsContour.Fill);
+                InternalUtils.TryFreeze(downBrushBarsContour.Fill);
 
                 Brush outlineBrush;
                 SolidColorBrush brushBarVert;
@@ -181,7 +146,7 @@ namespace StockChart.Candles
 
                     downBrushBarsContour.StrokeThickness = 1;
                     downBrushBarsContour.Stroke = outlineBrush;
-                    BrushRegistry.Freeze(downBrushBarsContour.Stroke);
+                    InternalUtils.TryFreeze(downBrushBarsContour.Stroke);
                     // The wick shares the outline brush here. That brush is already frozen through
                     // the contour stroke before the wick freeze below.
                     if (stockChartX.CandleDownWickMatchesOutlineColor)
@@ -192,7 +157,7 @@ namespace StockChart.Candles
                 else
                 {
                     brushBarVert = new SolidColorBrush(downColor);
-                    BrushRegistry.Freeze(brushBarVert);
+                    InternalUtils.TryFreeze(brushBarVert);
                     downBrushBarsContour.StrokeThickness = 1;
                     downBrushBarsContour.Stroke = brushBarVert;
                     downBrushBarsBarsVertical.Stroke = brushBarVert;
@@ -210,7 +175,7 @@ namespace StockChart.Candles
 
                     upBrushBarsContour.StrokeThickness = 1;
                     upBrushBarsContour.Stroke = strokeUp;
-                    BrushRegistry.Freeze(upBrushBarsContour.Stroke);
+                    InternalUtils.TryFreeze(upBrushBarsContour.Stroke);
 
                     if (stockChartX.CandleUpWickMatchesOutlineColor)
                         upBrushBarsInner.Stroke = strokeUp;
@@ -225,9 +190,9 @@ namespace StockChart.Candles
                     upBrushBarsInner.Stroke = new SolidColorBrush(upColor);
                 }
 
-                BrushRegistry.Freeze(downBrushBarsBarsVertical.Stroke);
+                InternalUtils.TryFreeze(downBrushBarsBarsVertical.Stroke);
 
-                BrushRegistry.Freeze(upBrushBarsInner.Stroke);
+                InternalUtils.TryFreeze(upBrushBarsInner.Stroke);
 
             }
             else
@@ -258,7 +223,7 @@ namespace StockChart.Candles
             {
                 // The first series that has VarietyInfo and is not an overlay is used as the
                 // reference for scaling overlays.
-                var referenceSeries = serie.Panel.AllSeriesCollection.FirstOrDefault(t => t.VarietyInfo != null && !t.IsSuperposition);
+                var referenceSeries = serie.Panel.SeriesCollection.FirstOrDefault(t => t.Symbol != null && !t.IsSuperposition);
                 if (referenceSeries != null)
                 {
                     double referenceValue = 0.0;
@@ -269,8 +234,8 @@ namespace StockChart.Candles
                     // infinite.
                     for (int i = stockChartX.FirstVisibleRecord; i < stockChartX.RecordCount; i++)
                     {
-                        seriesValue = serie[i].Value.GetValueOrDefault();
-                        referenceValue = referenceSeries[i].Value.GetValueOrDefault();
+                        seriesValue = (serie.HasValue(i) ? serie[i] : (double?)null).GetValueOrDefault();
+                        referenceValue = (referenceSeries.HasValue(i) ? referenceSeries[i] : (double?)null).GetValueOrDefault();
 
                         if (seriesValue != 0)
                         {
@@ -291,9 +256,9 @@ namespace StockChart.Candles
                 // Bodies with a negative or NaN corner are skipped, and so are wicks with negative
                 // coordinates. This keeps candles outside the plotted area or without data from
                 // being added to the host.
-                if (candle_rect.X1 < 0 || candle_rect.X2 < 0 || candle_rect.Y1 < 0 || candle_rect.Y2 < 0 ||
-                    double.IsNaN(candle_rect.X1) || double.IsNaN(candle_rect.X2) ||
-                    double.IsNaN(candle_rect.Y1) || double.IsNaN(candle_rect.Y2))
+                if (candle_rect.Left < 0 || candle_rect.Right < 0 || candle_rect.Top < 0 || candle_rect.Bottom < 0 ||
+                    double.IsNaN(candle_rect.Left) || double.IsNaN(candle_rect.Right) ||
+                    double.IsNaN(candle_rect.Top) || double.IsNaN(candle_rect.Bottom))
                     continue;
 
                 if (candle_line != null)
@@ -304,7 +269,7 @@ namespace StockChart.Candles
 
                 // Only Down uses the down brushes. Every other direction, including any neutral
                 // one, is drawn with the up brushes.
-                if (candle_rect.Direction == CandleIndicator.CandleDirection.Down)
+                if (candle_rect.Direction == JalvaDor.PriceStyles.CandleType.Down)
                 {
                     if (candle_line != null)
                     {
@@ -312,8 +277,8 @@ namespace StockChart.Candles
                             new Point(candle_line.Column, candle_line.Low), 1);
                     }
 
-                    System.Windows.Rect rect = new Rect(new Point(candle_rect.X1, candle_rect.Y1),
-                        new Point(candle_rect.X2, candle_rect.Y2));
+                    System.Windows.Rect rect = new Rect(new Point(candle_rect.Left, candle_rect.Top),
+                        new Point(candle_rect.Right, candle_rect.Bottom));
                     host.Add(downBrushBarsContour, rect);
                 }
                 else
@@ -323,8 +288,8 @@ namespace StockChart.Candles
                         host.Add(upBrushBarsInner, new Point(candle_line.Column, candle_line.High),
                             new Point(candle_line.Column, candle_line.Low), 1);
                     }
-                    System.Windows.Rect rect = new Rect(new Point(candle_rect.X1, candle_rect.Y1),
-                        new Point(candle_rect.X2, candle_rect.Y2));
+                    System.Windows.Rect rect = new Rect(new Point(candle_rect.Left, candle_rect.Top),
+                        new Point(candle_rect.Right, candle_rect.Bottom));
                     host.Add(upBrushBarsContour, rect);
                 }
             }
@@ -342,13 +307,13 @@ namespace StockChart.Candles
                     // The scan starts at the bar before LastVisibleRecord and walks backward. At
                     // each step it compares a bar with the one before it. Current always holds the
                     // later bar of the pair.
-                    double? currentHigh = high[stockChartX.LastVisibleRecord - 1].Value;
-                    double? currentLow = low[stockChartX.LastVisibleRecord - 1].Value;
+                    double? currentHigh = (high.HasValue(stockChartX.LastVisibleRecord - 1) ? high[stockChartX.LastVisibleRecord - 1] : (double?)null);
+                    double? currentLow = (low.HasValue(stockChartX.LastVisibleRecord - 1) ? low[stockChartX.LastVisibleRecord - 1] : (double?)null);
                     int gapCount = 0;
                     for (int currentRecord = stockChartX.LastVisibleRecord - 2; currentRecord >= stockChartX.FirstVisibleRecord; currentRecord--)
                     {
-                        double? previousHigh = high[currentRecord].Value;
-                        double? previousLow = low[currentRecord].Value;
+                        double? previousHigh = (high.HasValue(currentRecord) ? high[currentRecord] : (double?)null);
+                        double? previousLow = (low.HasValue(currentRecord) ? low[currentRecord] : (double?)null);
                         // An up gap means this bar's low is above the previous bar's high. The gap
                         // is marked only if every low from the later bar to the end of the data
                         // also stays above that high, so gaps later filled are not drawn.
@@ -359,15 +324,15 @@ namespace StockChart.Candles
                             double lowest = stockChartX.FindLowestPriceInRange(low, currentRecord + 1, stockChartX.RecordCount, false, false);
                             if (lowest > previousHigh && previousHigh != null)
                             {
-                                Annotations.ChartLabel gap;
-                                gap = series.ChartPanel.GetGap();
+                                System.Windows.Shapes.Rectangle gap;
+                                gap = Source.Panel.GetGap();
                                 // The label spans the width of the bar before the gap. The x
                                 // values are relative to FirstVisibleRecord.
                                 double left = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord, true);
                                 double right = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord + 1, true);
-                                double yLow = series.ChartPanel.GetY(lowest);
-                                double yHigh = series.ChartPanel.GetY((double)previousHigh);
-                                series.ChartPanel.DrawGap(gap, left, right, yLow, yHigh, String.Format("↑ Gap > {0} ({1})", previousHigh, lowest), true);
+                                double yLow = Source.Panel.GetY(lowest);
+                                double yHigh = Source.Panel.GetY((double)previousHigh);
+                                Source.Panel.DrawGap(gap, left, right, yLow, yHigh, String.Format("↑ Gap > {0} ({1})", previousHigh, lowest), true);
                                 gapCount++;
                             }
 
@@ -382,13 +347,13 @@ namespace StockChart.Candles
                                 double highest = stockChartX.FindHighestPriceInRange(high, currentRecord + 1, stockChartX.RecordCount, false, false);
                                 if (highest < previousLow && previousLow != null)
                                 {
-                                    Annotations.ChartLabel gap;
-                                    gap = series.ChartPanel.GetGap();
+                                    System.Windows.Shapes.Rectangle gap;
+                                    gap = Source.Panel.GetGap();
                                     double left = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord, true);
                                     double right = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord + 1, true);
-                                    double yLow = series.ChartPanel.GetY((double)previousLow);
-                                    double yHigh = series.ChartPanel.GetY(highest);
-                                    series.ChartPanel.DrawGap(gap, left, right, yLow, yHigh, String.Format("↓ Gap > {0} ({1})", previousLow, highest), false);
+                                    double yLow = Source.Panel.GetY((double)previousLow);
+                                    double yHigh = Source.Panel.GetY(highest);
+                                    Source.Panel.DrawGap(gap, left, right, yLow, yHigh, String.Format("↓ Gap > {0} ({1})", previousLow, highest), false);
 
                                     gapCount++;
                                 }

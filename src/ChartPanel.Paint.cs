@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Shapes;
+
+namespace JalvaDor
+{
+    /// <summary>
+    /// The panel paints its series and studies on its root canvas each time it is rendered: after
+    /// the chart's Update and when its size changes.
+    /// </summary>
+    public partial class ChartPanel
+    {
+        private readonly List<Rectangle> _gaps = new List<Rectangle>();
+        private int _gapsInUse;
+
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            base.OnRender(drawingContext);
+            Paint();
+        }
+
+        /// <summary>
+        /// Paints the series in their order, then the studies; a style that draws a symbol's whole
+        /// bar marks its other series painted, and a series hidden from the canvas loses its paint.
+        /// </summary>
+        internal virtual void Paint()
+        {
+            if (Chart == null || Chart.IsFrozen)
+            {
+                return;
+            }
+
+            var series = SeriesCollection.Concat(IndicatorsCollection).ToList();
+            series.ForEach(s => s.Painted = false);
+            _gapsInUse = 0;
+            foreach (var item in series)
+            {
+                if (!item.GetVisibilityState(SeriesVisibility.Canvas))
+                {
+                    item.RemovePaint();
+                }
+                else if (!item.Painted)
+                {
+                    item.Paint();
+                }
+            }
+
+            for (var i = _gapsInUse; i < _gaps.Count; i++)
+            {
+                _gaps[i].Visibility = Visibility.Collapsed;
+            }
+
+            PaintXGrid();
+        }
+
+        /// <summary>
+        /// A box for the next price gap of this paint.
+        /// </summary>
+        internal Rectangle GetGap()
+        {
+            if (_gapsInUse == _gaps.Count)
+            {
+                var gap = new Rectangle();
+                Panel.SetZIndex(gap, ZIndexConstants.Markers);
+                _rootCanvas.Children.Add(gap);
+                _gaps.Add(gap);
+            }
+
+            return _gaps[_gapsInUse++];
+        }
+
+        /// <summary>
+        /// Places <paramref name="gap"/> over the price range from <paramref name="yLow"/> to
+        /// <paramref name="yHigh"/> between <paramref name="left"/> and <paramref name="right"/>,
+        /// in the chart's rising or falling colour, with <paramref name="text"/> as its tooltip.
+        /// </summary>
+        internal void DrawGap(Rectangle gap, double left, double right, double yLow, double yHigh, string text, bool up)
+        {
+            var color = up ? Chart.ChartUpColor : Chart.ChartDownColor;
+            gap.Fill = new SolidColorBrush(Color.FromArgb(0x40, color.R, color.G, color.B));
+            gap.ToolTip = text;
+            gap.Width = Math.Abs(right - left);
+            gap.Height = Math.Abs(yHigh - yLow);
+            Canvas.SetLeft(gap, Math.Min(left, right));
+            Canvas.SetTop(gap, Math.Min(yLow, yHigh));
+            gap.Visibility = Visibility.Visible;
+        }
+    }
+}
