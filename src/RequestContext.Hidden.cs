@@ -10,6 +10,14 @@ namespace JalvaDor
             return string.Concat("s", a, "_", b, "_", c);
         }
 
+        /// <summary>
+        /// Hidden string 5: an opaque text made from its number, never the hidden text.
+        /// </summary>
+        public static string String5
+        {
+            get { return "s5"; }
+        }
+
         public static string DecodeText(int a, int b, int c)
         {
             return Ⴓ(a, b, c);

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using JalvaDor.Helpers;
 namespace JalvaDor
 {
     /// <summary>

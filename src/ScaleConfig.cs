@@ -8,7 +8,6 @@ using JalvaDor.PriceStyles;
 using System.Globalization;
 using System.ComponentModel;
 using System.Threading;
-using JalvaDor.Conversion;
 
 namespace JalvaDor
 {

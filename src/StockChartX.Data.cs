@@ -336,8 +336,7 @@ namespace JalvaDor
             ResetSeriesCache();
             IsDataLoaded = true;
             Status = ChartStatus.Ready;
-            FirstVisibleRecord = 0;
-            LastVisibleRecord = RecordCount - 1;
+            ResetZoom();
             UpdateLastCloseLabel(symbol);
             symbol.SeriesManager.ProcessTicks();
         }

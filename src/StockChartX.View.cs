@@ -7,9 +7,21 @@ namespace JalvaDor
     /// </summary>
     public partial class StockChartX
     {
-        public int FirstVisibleRecord { get; set; }
+        private int _lastVisibleRecord = -1;
 
-        public int LastVisibleRecord { get; set; }
+        public int FirstVisibleRecord
+        {
+            get { return Math.Max(0, LastVisibleRecord - VisibleRecordCount); }
+        }
+
+        /// <summary>
+        /// The record after the last in view; set to the record count, the view follows new records.
+        /// </summary>
+        public int LastVisibleRecord
+        {
+            get { return _lastVisibleRecord < 0 ? RecordCount : _lastVisibleRecord; }
+            set { _lastVisibleRecord = value >= RecordCount ? -1 : value; }
+        }
 
         /// <summary>
         /// The changes of the time scale since it was last laid out.
@@ -37,9 +49,7 @@ namespace JalvaDor
         /// </summary>
         public void JumpToLast()
         {
-            var span = Math.Max(LastVisibleRecord - FirstVisibleRecord, 0);
-            LastVisibleRecord = RecordCount - 1;
-            FirstVisibleRecord = Math.Max(LastVisibleRecord - span, 0);
+            LastVisibleRecord = RecordCount;
             Update(true);
         }
 

@@ -100,7 +100,7 @@ namespace JalvaDor
             {
                 if (recalculateScales)
                 {
-                    panel.InvalidateMeasure();
+                    panel.SetMaxMin(false);
                 }
 
                 panel.InvalidateVisual();

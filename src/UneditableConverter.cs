@@ -24,5 +24,13 @@ namespace JalvaDor
         {
             return Ⴍ(seed, a, b, c);
         }
+
+        /// <summary>
+        /// Hidden string 2: an opaque text made from its number, never the hidden text.
+        /// </summary>
+        public static string String2
+        {
+            get { return "s2"; }
+        }
     }
 }

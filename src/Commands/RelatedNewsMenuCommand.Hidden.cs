@@ -24,5 +24,13 @@ namespace JalvaDor.Commands
         {
             return Ⴀ(a, b, c, d);
         }
+
+        /// <summary>
+        /// Hidden string 4: an opaque text made from its number, never the hidden text.
+        /// </summary>
+        public static string String4
+        {
+            get { return "s4"; }
+        }
     }
 }

@@ -283,6 +283,14 @@ namespace JalvaDor.Extensions
         }
 
         /// <summary>
+        /// Whether the value lies from <paramref name="min"/> to <paramref name="max"/>, both included.
+        /// </summary>
+        public static bool Between(this double value, double min, double max)
+        {
+            return value >= min && value <= max;
+        }
+
+        /// <summary>
         /// Obfuscator scratch table, read and written by the CultureResource getters.
         /// </summary>
         internal static readonly byte[] ႥႰ = new byte[525];

@@ -8,5 +8,13 @@ namespace JalvaDor.Framework.Extensions
         {
             dictionary[key] = value;
         }
+
+        /// <summary>
+        /// The end of the range that holds both values: the higher one.
+        /// </summary>
+        public static double EndPrecisionModifier(double value, double reference)
+        {
+            return System.Math.Max(value, reference);
+        }
     }
 }

@@ -1,0 +1,84 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace JalvaDor
+{
+    /// <summary>
+    /// The panel's parts: the toolbar row with its labels on top, and below it the canvas the
+    /// series are painted on, with the overlay labels over it. Pixels of the scales are canvas
+    /// pixels.
+    /// </summary>
+    public partial class ChartPanel
+    {
+        internal readonly Canvas _rootCanvas = new Canvas { ClipToBounds = true };
+        private readonly Grid _toolBar = new Grid();
+        private readonly Grid _toolBarLabels = new Grid();
+        private readonly StackPanel _overlayLabels = new StackPanel
+        {
+            Orientation = Orientation.Horizontal,
+            HorizontalAlignment = HorizontalAlignment.Left,
+            VerticalAlignment = VerticalAlignment.Top
+        };
+
+        public ChartPanel()
+        {
+            var root = new Grid();
+            root.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            root.RowDefinitions.Add(new RowDefinition());
+            root.Children.Add(_toolBar);
+            root.Children.Add(_toolBarLabels);
+            Grid.SetRow(_rootCanvas, 1);
+            root.Children.Add(_rootCanvas);
+            Grid.SetRow(_overlayLabels, 1);
+            root.Children.Add(_overlayLabels);
+            Content = root;
+
+            // The scales follow the canvas: a new height changes the labels, a new width the
+            // records in view.
+            _rootCanvas.SizeChanged += (sender, e) => Chart.Update(true);
+            PreviewMouseDown += (sender, e) => Chart.CurrentPanel = this;
+        }
+
+        public enum StateType
+        {
+            Normal,
+            Maximized
+        }
+
+        public enum MoveDirectionEnum
+        {
+            Left,
+            Right,
+            Up,
+            Down,
+            Last
+        }
+
+        public StateType State { get; set; }
+
+        public Canvas RootCanvas
+        {
+            get { return _rootCanvas; }
+        }
+
+        public Grid ToolBar
+        {
+            get { return _toolBar; }
+        }
+
+        public Grid ToolBarLabels
+        {
+            get { return _toolBarLabels; }
+        }
+
+        public Panel OverlayLabels
+        {
+            get { return _overlayLabels; }
+        }
+
+        public double PaintableHeight
+        {
+            get { return _rootCanvas.ActualHeight; }
+        }
+    }
+}

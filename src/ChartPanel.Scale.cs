@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JalvaDor.Scale;
+
+namespace JalvaDor
+{
+    /// <summary>
+    /// The panel's price scale: its bounds, its labels and the mapping between values and canvas
+    /// pixels, worked out by the panel's scale engine. The scale fits the values in view until the
+    /// user moves or stretches it.
+    /// </summary>
+    public partial class ChartPanel
+    {
+        private IScaleEngine _scaleEngine;
+        private IList<double> _yScaleValues = new List<double>();
+        private bool _customYScale;
+
+        public ScaleConfig ScaleConfig { get; set; } = new ScaleConfig { LabelMode = LabelMode.Auto };
+
+        public double Min { get; set; }
+
+        public double Max { get; set; }
+
+        /// <summary>
+        /// The lowest and highest values of the panel's series in view.
+        /// </summary>
+        public double SeriesMin { get; private set; }
+
+        public double SeriesMax { get; private set; }
+
+        /// <summary>
+        /// The values of the scale's labels, lowest first.
+        /// </summary>
+        public IList<double> YScaleValues
+        {
+            get { return _yScaleValues; }
+        }
+
+        public double CurrentYScaleStep { get; private set; }
+
+        public double CurrentYScaleStepHeight { get; private set; }
+
+        public SeriesDisplayFormatType DisplayFormatType { get; set; }
+
+        /// <summary>
+        /// The decimals of the panel's values: the most that one of its series shows, its own or
+        /// its symbol's; two for a panel of none.
+        /// </summary>
+        public int DecimalPrecision
+        {
+            get
+            {
+                var precisions = AllSeries.Select(s => s.DecimalPrecision ?? (s.Symbol == null ? (int?)null : s.Symbol.DecimalPlaces))
+                    .Where(p => p.HasValue)
+                    .ToList();
+                return precisions.Count == 0 ? 2 : precisions.Max().Value;
+            }
+        }
+
+        /// <summary>
+        /// The smallest change the panel's values show.
+        /// </summary>
+        public double MinStep
+        {
+            get { return Math.Pow(10, -DecimalPrecision); }
+        }
+
+        public string FormatYValueString
+        {
+            get { return "{0:N" + DecimalPrecision + "}"; }
+        }
+
+        internal IScaleEngine ScaleEngine
+        {
+            get { return _scaleEngine ?? (_scaleEngine = new LinearScaleEngine(this)); }
+        }
+
+        private IEnumerable<Series> AllSeries
+        {
+            get { return SeriesCollection.Concat(IndicatorsCollection); }
+        }
+
+        public double GetYPixel(double value)
+        {
+            return ScaleEngine.GetYPixel(value, Min, Max, PaintableHeight);
+        }
+
+        public double GetYValue(double pixel)
+        {
+            return ScaleEngine.GetYValue(pixel, Min, Max, PaintableHeight);
+        }
+
+        /// <summary>
+        /// As many labels as fit the height (the canvas's when NaN), three lines of the scale's
+        /// font apart, and at least <paramref name="minCount"/>.
+        /// </summary>
+        public int CalculateLabelCount(double height, int minCount)
+        {
+            if (double.IsNaN(height))
+            {
+                height = PaintableHeight;
+            }
+
+            return Math.Max(minCount, (int)(height / (Chart.AxisFontSize * 3)));
+        }
+
+        /// <summary>
+        /// Finds the lowest and highest values in view and, unless the user has set the scale
+        /// (or when <paramref name="force"/>), fits the scale to them.
+        /// </summary>
+        public void SetMaxMin(bool force)
+        {
+            var timeStamps = Chart.TimeStamps;
+            var last = Math.Min(Chart.LastVisibleRecord, timeStamps.Count);
+            // The volume of the main symbol has its own size; the prices of the panel set its scale.
+            var series = AllSeries.Where(s => s.SeriesType != SeriesTypeEnum.stVolumeChart).ToList();
+            if (series.Count == 0)
+            {
+                series = AllSeries.ToList();
+            }
+
+            var values = series.SelectMany(s => Enumerable.Range(Chart.FirstVisibleRecord, Math.Max(0, last - Chart.FirstVisibleRecord))
+                    .Select(i => s.GetValueByTimeStamp(timeStamps[i])))
+                .Where(v => !double.IsNaN(v))
+                .ToList();
+            if (values.Count == 0)
+            {
+                return;
+            }
+
+            SeriesMin = values.Min();
+            SeriesMax = values.Max();
+            if (force || !_customYScale)
+            {
+                _customYScale = false;
+                TryRecalculateScale(SeriesMin, SeriesMax, true);
+            }
+        }
+
+        /// <summary>
+        /// Lays the scale out from <paramref name="min"/> to <paramref name="max"/>, with its margin
+        /// when <paramref name="isAutoFit"/>; a flat range is opened by one step on each side.
+        /// False when the engine cannot lay it out.
+        /// </summary>
+        public bool TryRecalculateScale(double min, double max, bool isAutoFit)
+        {
+            if (PaintableHeight <= 0 || double.IsNaN(min) || double.IsNaN(max))
+            {
+                return false;
+            }
+
+            if (max - min < MinStep)
+            {
+                min -= MinStep;
+                max += MinStep;
+            }
+
+            var result = ScaleEngine.CalculateScale(new ScaleCalculationInfo { Min = min, Max = max, IsAutoFit = isAutoFit, Height = PaintableHeight });
+            Min = result.Min;
+            Max = result.Max;
+            _yScaleValues = result.Scale;
+            CurrentYScaleStep = result.Step;
+            CurrentYScaleStepHeight = result.StepHeight;
+            return true;
+        }
+
+        /// <summary>
+        /// Stretches (<paramref name="up"/>) or shrinks the scale by one keyboard step, as far as
+        /// the scale's resize mode lets it; the scale then stays where the user set it.
+        /// </summary>
+        public void ResizeScaleKeyboard(bool up)
+        {
+            if (ScaleConfig.ResizeScaleMode == ResizeScaleMode.Fixed)
+            {
+                return;
+            }
+
+            var info = new ScaleResizeInfo
+            {
+                KeyboardDirection = up ? Direction.Up : Direction.Down,
+                MinStartResize = Min,
+                MaxStartResize = Max
+            };
+            double min;
+            double max;
+            if (!ScaleEngine.TryResizeYScale(info, out min, out max))
+            {
+                return;
+            }
+
+            if (ScaleConfig.ResizeScaleMode == ResizeScaleMode.MaxValueOnly)
+            {
+                min = Min;
+            }
+
+            SetCustomYScale(min, max);
+        }
+
+        /// <summary>
+        /// Moves the scale up or down by the engine's step; it then stays where the user set it.
+        /// </summary>
+        public void ScrollYScale(bool isUp)
+        {
+            if (ScaleEngine.TryScrollY(isUp))
+            {
+                SetCustomYScale(Min, Max);
+            }
+        }
+
+        private void SetCustomYScale(double min, double max)
+        {
+            if (TryRecalculateScale(min, max, false))
+            {
+                _customYScale = true;
+                Chart.Update(false);
+            }
+        }
+    }
+}
