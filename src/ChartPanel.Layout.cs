@@ -10,7 +10,7 @@ namespace JalvaDor
     /// </summary>
     public partial class ChartPanel
     {
-        internal readonly Canvas _rootCanvas = new Canvas { ClipToBounds = true };
+        internal readonly PaintObjects.ExtendableCanvas _rootCanvas = new PaintObjects.ExtendableCanvas { ClipToBounds = true, Background = System.Windows.Media.Brushes.Transparent };
         private readonly Grid _toolBar = new Grid();
         private readonly Grid _toolBarLabels = new Grid();
         private readonly StackPanel _overlayLabels = new StackPanel

@@ -15,6 +15,7 @@ namespace JalvaDor
     public partial class ChartPanel
     {
         private readonly List<Rectangle> _gaps = new List<Rectangle>();
+        private Path _grid;
         private int _gapsInUse;
 
         protected override void OnRender(DrawingContext drawingContext)
@@ -55,6 +56,36 @@ namespace JalvaDor
             }
 
             PaintXGrid();
+        }
+
+        /// <summary>
+        /// The lines across the canvas at the values of the price scale's labels, when its
+        /// configuration shows the grid.
+        /// </summary>
+        internal virtual void PaintXGrid()
+        {
+            if (_grid == null)
+            {
+                _grid = new Path { Stroke = Brushes.LightGray, StrokeThickness = 1, IsHitTestVisible = false, SnapsToDevicePixels = true };
+                _rootCanvas.Children.Add(_grid);
+            }
+
+            var geometry = new StreamGeometry();
+            if (ScaleConfig.GridVisible == YesNoOption.Yes)
+            {
+                using (var context = geometry.Open())
+                {
+                    foreach (var value in YScaleValues)
+                    {
+                        var y = GetYPixel(value);
+                        context.BeginFigure(new Point(0, y), false, false);
+                        context.LineTo(new Point(_rootCanvas.ActualWidth, y), true, false);
+                    }
+                }
+            }
+
+            geometry.Freeze();
+            _grid.Data = geometry;
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace JalvaDor
     {
         private SeriesTypeEnum _paintedType;
         private CandlestickPainter _candles;
-        private Style _style;
+        private PriceStyles.Style _style;
         private VisualHost _lineHost;
         private VisualHostConfig _linePen;
 
@@ -91,6 +91,11 @@ namespace JalvaDor
         public double GetValueByIndex(int index, bool notNullOnly)
         {
             return _values.GetValueByIndex(index, notNullOnly);
+        }
+
+        public double GetY(double value)
+        {
+            return Panel.GetYPixel(value);
         }
 
         /// <summary>

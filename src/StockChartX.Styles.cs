@@ -56,9 +56,10 @@ namespace JalvaDor
         public Color ChartDownColor { get; set; } = Colors.Red;
 
         /// <summary>
-        /// The outlines of rising and falling candles; null draws them in the candle's colour.
+        /// The outlines of rising and falling candles (a hollow candle shows only its outline);
+        /// without one a rising candle has none and a falling one takes its own colour.
         /// </summary>
-        public Color? CandleUpOutlineColor { get; set; }
+        public Color? CandleUpOutlineColor { get; set; } = Colors.Green;
 
         public Color? CandleDownOutlineColor { get; set; }
 

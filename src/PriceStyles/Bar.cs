@@ -253,7 +253,7 @@ namespace JalvaDor.PriceStyles
 
                 // The X pixel is relative to the first visible record, so the offset from
                 // StartIndex is passed rather than the absolute index.
-                x = Panel.GetXPixel(startIndex - Chart.FirstVisibleRecord, false);
+                x = Chart.GetXPixel(startIndex - Chart.FirstVisibleRecord, false);
                 open = Panel.GetYPixel(seriesOpen[startIndex]);
                 high = Panel.GetYPixel(seriesHigh[startIndex]);
                 low = Panel.GetYPixel(seriesLow[startIndex]);

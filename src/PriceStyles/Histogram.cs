@@ -136,7 +136,7 @@ namespace JalvaDor.PriceStyles
                 {
                     // X is measured from the first visible bar, so the index is made relative to
                     // StartIndex.
-                    var x = Panel.GetXPixel(index - Chart.FirstVisibleRecord, false);
+                    var x = Chart.GetXPixel(index - Chart.FirstVisibleRecord, false);
                     var y = Panel.GetYPixel(value);
                     // Each bar adds four points, baseline to value and back, so one polyline
                     // traces every bar in turn.

@@ -54,7 +54,7 @@ namespace StockChart.Candles
             this.upColor = Source.UpColor != null ? Source.UpColor.Color : stockChartX.ChartUpColor;
             this.downColor = Source.DownColor != null ? Source.DownColor.Color : stockChartX.ChartDownColor;
 
-            return PaintCandles(arraySeriesOHLC, series);
+            return PaintCandles(arraySeriesOHLC, Source);
 
         }
 
@@ -328,10 +328,10 @@ namespace StockChart.Candles
                                 gap = Source.Panel.GetGap();
                                 // The label spans the width of the bar before the gap. The x
                                 // values are relative to FirstVisibleRecord.
-                                double left = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord, true);
-                                double right = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord + 1, true);
-                                double yLow = Source.Panel.GetY(lowest);
-                                double yHigh = Source.Panel.GetY((double)previousHigh);
+                                double left = stockChartX.GetXPixel(currentRecord - stockChartX.FirstVisibleRecord, true);
+                                double right = stockChartX.GetXPixel(currentRecord - stockChartX.FirstVisibleRecord + 1, true);
+                                double yLow = Source.Panel.GetYPixel(lowest);
+                                double yHigh = Source.Panel.GetYPixel((double)previousHigh);
                                 Source.Panel.DrawGap(gap, left, right, yLow, yHigh, String.Format("↑ Gap > {0} ({1})", previousHigh, lowest), true);
                                 gapCount++;
                             }
@@ -349,10 +349,10 @@ namespace StockChart.Candles
                                 {
                                     System.Windows.Shapes.Rectangle gap;
                                     gap = Source.Panel.GetGap();
-                                    double left = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord, true);
-                                    double right = stockChartX.GetXForRecord(currentRecord - stockChartX.FirstVisibleRecord + 1, true);
-                                    double yLow = Source.Panel.GetY((double)previousLow);
-                                    double yHigh = Source.Panel.GetY(highest);
+                                    double left = stockChartX.GetXPixel(currentRecord - stockChartX.FirstVisibleRecord, true);
+                                    double right = stockChartX.GetXPixel(currentRecord - stockChartX.FirstVisibleRecord + 1, true);
+                                    double yLow = Source.Panel.GetYPixel((double)previousLow);
+                                    double yHigh = Source.Panel.GetYPixel(highest);
                                     Source.Panel.DrawGap(gap, left, right, yLow, yHigh, String.Format("↓ Gap > {0} ({1})", previousLow, highest), false);
 
                                     gapCount++;
