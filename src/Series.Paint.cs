@@ -33,7 +33,10 @@ namespace JalvaDor
 
         public double Opacity { get; set; } = 1;
 
-        public Brush StrokeColor { get; set; } = Brushes.Black;
+        /// <summary>
+        /// The colour of the series' line; black when not set.
+        /// </summary>
+        public Brush StrokeColor { get; set; }
 
         /// <summary>
         /// The colours of this series' rising and falling candles; null takes the chart's.
@@ -42,9 +45,13 @@ namespace JalvaDor
 
         public SolidColorBrush DownColor { get; set; }
 
-        public Color? CandleUpOutlineColor { get; set; }
+        /// <summary>
+        /// The outlines of this series' candles, where the chart has outlines; null takes the
+        /// chart's.
+        /// </summary>
+        public SolidColorBrush CandleUpOutlineColor { get; set; }
 
-        public Color? CandleDownOutlineColor { get; set; }
+        public SolidColorBrush CandleDownOutlineColor { get; set; }
 
         /// <summary>
         /// Candles drawn with this series' own strokes, fills and thicknesses below instead of
@@ -195,7 +202,7 @@ namespace JalvaDor
             }
 
             _lineHost.Opacity = Opacity;
-            _linePen.Stroke = StrokeColor;
+            _linePen.Stroke = StrokeColor ?? Brushes.Black;
             var points = new List<Point>();
             for (var i = chart.FirstVisibleRecord; i < chart.LastVisibleRecord; i++)
             {

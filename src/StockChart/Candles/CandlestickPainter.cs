@@ -137,7 +137,7 @@ namespace StockChart.Candles
                 {
                     if (serie.CandleDownOutlineColor != null)
                     {
-                        outlineBrush = new SolidColorBrush(serie.CandleDownOutlineColor.Value);
+                        outlineBrush = new SolidColorBrush(serie.CandleDownOutlineColor.Color);
                     }
                     else
                     {
@@ -166,7 +166,7 @@ namespace StockChart.Candles
                 {
                     if (serie.CandleUpOutlineColor != null)
                     {
-                        strokeUp = new SolidColorBrush(serie.CandleUpOutlineColor.Value);
+                        strokeUp = new SolidColorBrush(serie.CandleUpOutlineColor.Color);
                     }
                     else
                     {
