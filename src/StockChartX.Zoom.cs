@@ -58,7 +58,7 @@ namespace JalvaDor
         public void ResetZoom()
         {
             _zoomStack.Clear();
-            IntervalWidth = RecordCount == 0 ? DefaultIntervalWidth : Math.Min(DefaultIntervalWidth, (int)(PaintableWidth / RecordCount));
+            IntervalWidth = PaintableWidth > 0 && RecordCount > 0 ? Math.Min(DefaultIntervalWidth, (int)(PaintableWidth / RecordCount)) : DefaultIntervalWidth;
             LastVisibleRecord = RecordCount;
             foreach (var panel in _panelsContainer.Panels)
             {
