@@ -141,7 +141,7 @@ namespace JalvaDor
         /// <summary>
         /// Lays the scale out from <paramref name="min"/> to <paramref name="max"/>, with its margin
         /// when <paramref name="isAutoFit"/>; a flat range is opened by one step on each side.
-        /// False when the engine cannot lay it out.
+        /// False while the canvas has no height or a bound is not a number.
         /// </summary>
         public bool TryRecalculateScale(double min, double max, bool isAutoFit)
         {
