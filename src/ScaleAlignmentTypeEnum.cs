@@ -1,0 +1,11 @@
+namespace JalvaDor
+{
+    /// <summary>
+    /// The scaling direction a saved chart keeps.
+    /// </summary>
+    public enum ScaleAlignmentTypeEnum
+    {
+        Horizontal,
+        Vertical
+    }
+}
