@@ -160,13 +160,6 @@ namespace JalvaDor {
 				return JalvaDor.PriceStyles.Histogram.Ⴍ<global::System.Resources.ResourceManager, string, global::System.Globalization.CultureInfo>(ResourceManager, JalvaDor.UneditableConverter.Ⴍ('6', 8, 241195130, 5), resourceCulture, 402, 'Ǡ');
             }
         }
-        public static string MENU_SCALE_LESS {
-            get {
-				// The typeof argument only feeds key computation here. Changing the type passed
-				// changes the computed key.
-				return JalvaDor.PriceStyles.Histogram.Ⴍ<global::System.Resources.ResourceManager, string, global::System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268038253, typeof(TabLineStudy), 4), resourceCulture, 893, '̏');
-            }
-        }
         public static string MENU_SCALE_LINEAR {
             get {
 				// The lookup happens first, and the array copy below is a side effect of reading

@@ -52,6 +52,11 @@ namespace JalvaDor
 
         public bool IsDataLoaded { get; private set; }
 
+        /// <summary>
+        /// True while the main symbol's received bars are being put into its series.
+        /// </summary>
+        public bool IsProcessingReceivedSeries { get; private set; }
+
         public bool IsLoadedWithNoData
         {
             get { return IsDataLoaded && RecordCount == 0; }
@@ -327,6 +332,7 @@ namespace JalvaDor
                     return;
             }
 
+            IsProcessingReceivedSeries = true;
             symbolSeries.ForEach(s => s.DataCollection.SuspendUpdate());
             foreach (var bar in e.Series)
             {
@@ -339,6 +345,7 @@ namespace JalvaDor
             ResetZoom();
             UpdateLastCloseLabel(symbol);
             symbol.SeriesManager.ProcessTicks();
+            IsProcessingReceivedSeries = false;
         }
 
         private IEnumerable<Series> GetSymbolSeries(ISymbolInfo symbol)

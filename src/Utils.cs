@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 
 namespace JalvaDor
@@ -10,6 +11,15 @@ namespace JalvaDor
         public static string NumberDecimalSeparator
         {
             get { return CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator; }
+        }
+
+        /// <summary>
+        /// The attribute of the type given on the object's class or the nearest base class that has
+        /// one; null when none has.
+        /// </summary>
+        public static Attribute GetCustomAttribute(object target, Type attributeType)
+        {
+            return Attribute.GetCustomAttribute(target.GetType(), attributeType);
         }
     }
 }

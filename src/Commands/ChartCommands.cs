@@ -1,8 +1,12 @@
 #region Referenced Assemblies
 
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Windows.Input;
+using System.Windows.Media;
 
 #endregion
 
@@ -64,6 +68,34 @@ namespace JalvaDor.Commands
         public CustomCommand(string text, string name, Key key, ModifierKeys modifiers)
             : this(text, name, new CustomKeyGesture(key, modifiers))
         {
+        }
+
+        public CustomCommand(string text, string name)
+            : this(text, name, Key.None)
+        {
+        }
+
+        /// <summary>
+        /// The colour is that of the command's menu icon, which nothing shows.
+        /// </summary>
+        public CustomCommand(string text, Color color, Key key)
+            : this(text, string.Empty, key)
+        {
+        }
+
+        /// <summary>
+        /// A text whose resource key is hidden comes as null and a command may have no name, neither
+        /// of which a RoutedUICommand takes; a gesture without a key is no shortcut.
+        /// </summary>
+        public CustomCommand(string text, string name, CustomKeyGesture keyGesture)
+            : base(text ?? string.Empty, string.IsNullOrEmpty(name) ? typeof(CustomCommand).Name : name, typeof(CustomCommand))
+        {
+            keyGestures = new ObservableCollection<CustomKeyGesture>();
+            CreateDelegates();
+            if (keyGesture.Key != Key.None)
+            {
+                keyGestures.Add(keyGesture);
+            }
         }
         #endregion
 
@@ -139,48 +171,49 @@ namespace JalvaDor.Commands
         #endregion
     }
 
-
     /// <summary>
-    /// Class that exposes the StockChartX Cancel Current Study command
+    /// The registry of the commands: each registrable command of the assembly registers its one
+    /// instance here, bound to the chart class; the chart runs them by their keys.
     /// </summary>
-    public class CancelCurrentStudy : CustomCommand
+    public static class ChartCommands
     {
-        private static CustomCommand _instance;
-        public static CustomCommand Instance { get { return _instance; } }
-        public CancelCurrentStudy()
-            : base(CultureResource.COMMAND_CANCEL_STUDY, ColorExtensions.GetString(null, 724107649, 0, 1), new CustomKeyGesture(Key.Escape, ModifierKeys.None, LineStudyLockUnlockAllCommand.GetDefaultKey(1268037010, typeof(IDataPaint), 5)))
+        private static readonly List<CustomCommand> _commands = new List<CustomCommand>();
+        private static bool _instancesCreated;
+
+        /// <summary>
+        /// The registered commands, in the order they registered.
+        /// </summary>
+        public static IList<CustomCommand> Commands
         {
-            // Shift+Escape is added as a second shortcut for the same cancel action.
-            KeyGestures.Add(new CustomKeyGesture(Key.Escape, ModifierKeys.Shift, RowDefinitions.GetString(null, 3, null, 1703827948)));
+            get { return _commands; }
         }
 
-        public override void CreateInstance()
+        public static void Register(CustomCommand command)
         {
-            // Only the first call creates and registers the shared instance; later calls do
-            // nothing, so the command is never registered twice.
-            if (_instance != null) return;
-            _instance = new CancelCurrentStudy();
-            _instance.Register();
+            _commands.Add(command);
+            CommandManager.RegisterClassCommandBinding(typeof(StockChartX), new CommandBinding(command, command.OnExecute, command.OnCanExecute));
         }
 
-        public override void Execute(object sender)
+        /// <summary>
+        /// Has each concrete command of the assembly that can register create its instance, the
+        /// first time only.
+        /// </summary>
+        public static void CreateInstances()
         {
-            var sc = sender as StockChartX;
-            if (sc == null) return;
-            // Escape first abandons a line study still being placed, resetting the manual
-            // crosshair, and returns so the current selection survives that press.
-            if (sc.LineStudyToAdd != null)
+            if (_instancesCreated)
             {
-                sc.LineStudyToAdd.CancelPaint();
-                sc.StopManualCrossHair();
-                sc.LineStudyToAdd = null;
                 return;
             }
-            if (sc.LineStudySelected != null)
+
+            _instancesCreated = true;
+            var types = typeof(CustomCommand).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(CustomCommand)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
+            foreach (var type in types)
             {
-                // The selection is kept while the main panel is moving a line study, so Escape
-                // does not drop a drawing mid-drag.
-                if (sc.MainPanel == null || sc.MainPanel.LineStudyToMove == null) sc.LineStudySelected = null;
+                var command = (CustomCommand)Activator.CreateInstance(type);
+                if (command.CanRegister)
+                {
+                    command.CreateInstance();
+                }
             }
         }
     }

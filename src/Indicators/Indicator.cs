@@ -11,6 +11,14 @@ namespace JalvaDor.Indicators
             VisibleName = visibleName ?? name;
         }
 
+        /// <summary>
+        /// How a study's error is reported.
+        /// </summary>
+        public enum IndicatorErrorType
+        {
+            ShowErrorMessage
+        }
+
         public string VisibleName { get; set; }
 
         public virtual string LabelForTable
