@@ -56,6 +56,7 @@ namespace JalvaDor
             }
 
             PaintXGrid();
+            UpdateCrossHair();
         }
 
         /// <summary>

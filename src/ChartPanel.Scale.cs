@@ -92,6 +92,31 @@ namespace JalvaDor
         }
 
         /// <summary>
+        /// The middle of the slot of record <paramref name="index"/>, counted from the first record;
+        /// on a whole pixel unless <paramref name="exact"/>.
+        /// </summary>
+        public double GetXPixelExact(int index, bool exact)
+        {
+            return Chart.GetXPixel(index - Chart.FirstVisibleRecord, exact);
+        }
+
+        /// <summary>
+        /// The record, counted from the first record, whose slot holds the pixel.
+        /// </summary>
+        public int GetReverseXExact(double x)
+        {
+            return Chart.FirstVisibleRecord + Chart.GetReverseX(x);
+        }
+
+        /// <summary>
+        /// The value as the panel shows its values: in its display format, with its decimals.
+        /// </summary>
+        public string GetFormattedValue(double value)
+        {
+            return FormatDefinition.GetFormattedValue(value, DisplayFormatType, FormatDefinition.GetFormat(DecimalPrecision));
+        }
+
+        /// <summary>
         /// As many labels as fit the height (the canvas's when NaN), three lines of the scale's
         /// font apart, and at least <paramref name="minCount"/>.
         /// </summary>

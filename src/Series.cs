@@ -102,6 +102,14 @@ namespace JalvaDor
             return values.TryGetValue(date, out point) ? point.Value : double.NaN;
         }
 
+        /// <summary>
+        /// The index of the record at <paramref name="date"/>; -1 when there is none.
+        /// </summary>
+        public int GetTimeStampIndex(DateTime date)
+        {
+            return _values.GetIndexByTimeStamp(date);
+        }
+
         public string GetPeriodID(DateTime date)
         {
             return _values.GetDataPoint(date).PeriodID;

@@ -89,7 +89,7 @@ namespace JalvaDor
             ScrollTo(LastVisibleRecord - records);
         }
 
-        public void ScrollRight(int records, NavigationMode mode)
+        public void ScrollRight(int records, NavigationMode mode = NavigationMode.Step)
         {
             ScrollTo(LastVisibleRecord + records);
         }

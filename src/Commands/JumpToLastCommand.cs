@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using JalvaDor.Extensions;
-using JalvaDor.Framework.Data;
 using JalvaDor.Framework.Types;
 
 namespace JalvaDor.Commands

@@ -1,7 +1,5 @@
 using System.Windows.Input;
-using JalvaDor.CommandManager;
 using JalvaDor.LineStudies;
-using JalvaDor.LineStudies.Channels;
 using System.Text.RegularExpressions;
 
 namespace JalvaDor.Commands
@@ -23,7 +21,7 @@ namespace JalvaDor.Commands
         /// this command.
         /// </summary>
         public VerticalScrollDownCommand()
-            : base(CultureResource.COMMAND_VSCROLL_DOWN, ColorExtensions.Ⴈ(null, 724108559, 0, 29), new CustomKeyGesture(Key.Down, ModifierKeys.None, LineStudyLockUnlockAllCommand.Ⴍ(1268037615, typeof(ChannelBase<,>), 7)))
+            : base(CultureResource.COMMAND_VSCROLL_DOWN, ColorExtensions.Ⴈ(null, 724108559, 0, 29), new CustomKeyGesture(Key.Down, ModifierKeys.None, LineStudyLockUnlockAllCommand.Ⴍ(1268037615, typeof(VerticalScrollDownCommand), 7)))
         {
         }
 

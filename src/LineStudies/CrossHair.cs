@@ -373,8 +373,8 @@ namespace JalvaDor.LineStudies
 
         private void SetFontSytle(TextBlock textBlock)
         {
-            textBlock.FontFamily = new FontFamily(Chart.ScalesFont);
-            textBlock.FontSize = Chart.ScalesFontSize;
+            textBlock.FontFamily = Chart.AxisFontFamily;
+            textBlock.FontSize = Chart.AxisFontSize;
         }
     }
 }

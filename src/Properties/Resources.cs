@@ -136,5 +136,15 @@ namespace JalvaDor.Properties
         {
             get { return ResourceManager.GetString("PeriodIntradayCustomShortcut", Culture); }
         }
+
+        internal static string StockChart_MoveToLast_IconMove
+        {
+            get { return ResourceManager.GetString("StockChart_MoveToLast_IconMove", Culture); }
+        }
+
+        internal static string StockChartTypes
+        {
+            get { return ResourceManager.GetString("StockChartTypes", Culture); }
+        }
     }
 }
