@@ -6,7 +6,8 @@ namespace JalvaDor
     /// <summary>
     /// The panel's parts: the toolbar row with its labels on top, and below it the canvas the
     /// series are painted on, with the overlay labels over it. Pixels of the scales are canvas
-    /// pixels.
+    /// pixels. The labels are the work of the panel's <see cref="PanelsToolBar"/>
+    /// (StockChartX.UpdatePanelLabels).
     /// </summary>
     public partial class ChartPanel
     {
@@ -79,6 +80,18 @@ namespace JalvaDor
         public double PaintableHeight
         {
             get { return _rootCanvas.ActualHeight; }
+        }
+
+        internal PanelsToolBar PanelsToolBar { get; set; }
+
+        /// <summary>
+        /// Shows or hides the labels as the user's settings say (<see cref="GeneralConfig.ShowToolbarLabels"/>).
+        /// </summary>
+        public void ApplyToolbarLabelsConfig()
+        {
+            var visibility = GeneralConfig.Instance.ShowToolbarLabels ? Visibility.Visible : Visibility.Collapsed;
+            _toolBarLabels.Visibility = visibility;
+            _overlayLabels.Visibility = visibility;
         }
     }
 }

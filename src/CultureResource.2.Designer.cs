@@ -76,15 +76,6 @@ namespace JalvaDor {
             }
         }
         
-        public static string CENTER_MOVING_AVERAGE_PERIOD_DESCRIPTION {
-            get {
-                string keyString = JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeText(1268036549, typeof(JalvaDor.Commands.CopyChartAsImageCommand), 5);
-                string str = ResourceManager.GetString(keyString, resourceCulture);
-                global::JalvaDor.Indicators.StandardDeviation.KeyTable[109] = (byte)((uint)JalvaDor.Indicators.StandardDeviation.KeyTable[109] * (uint)JalvaDor.Indicators.StandardDeviation.KeyTable[273] & 91u);
-                return str;
-            }
-        }
-        
         public static string CENTER_MOVING_AVERAGE_TYPE {
             get {
                 return ResourceManager.GetString(InternalUtils.DecodeText('\u001C', null, 3, 1637812575), resourceCulture);

@@ -263,6 +263,42 @@ namespace JalvaDor {
             }
         }
         
+        public static string COMMAND_IMG_ADD_CANDLE {
+            get {
+                return ResourceManager.GetString("COMMAND_IMG_ADD_CANDLE", resourceCulture);
+            }
+        }
+        
+        public static string COMMAND_IMG_ADD_HISTOGRAM {
+            get {
+                return ResourceManager.GetString("COMMAND_IMG_ADD_HISTOGRAM", resourceCulture);
+            }
+        }
+        
+        public static string COMMAND_IMG_ADD_HLC {
+            get {
+                return ResourceManager.GetString("COMMAND_IMG_ADD_HLC", resourceCulture);
+            }
+        }
+        
+        public static string COMMAND_IMG_ADD_HOLLOW_CANDLE {
+            get {
+                return ResourceManager.GetString("COMMAND_IMG_ADD_HOLLOW_CANDLE", resourceCulture);
+            }
+        }
+        
+        public static string COMMAND_IMG_ADD_LINE {
+            get {
+                return ResourceManager.GetString("COMMAND_IMG_ADD_LINE", resourceCulture);
+            }
+        }
+        
+        public static string COMMAND_IMG_ADD_OHLC {
+            get {
+                return ResourceManager.GetString("COMMAND_IMG_ADD_OHLC", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to Studies/Drawing Tools.
         /// </summary>
@@ -296,6 +332,12 @@ namespace JalvaDor {
         public static string COMMAND_SAVE_TEMPLATE_TOOLTIP_MENU {
             get {
                 return ResourceManager.GetString("COMMAND_SAVE_TEMPLATE_TOOLTIP_MENU", resourceCulture);
+            }
+        }
+        
+        public static string COMMAND_SERIES_TYPE {
+            get {
+                return ResourceManager.GetString("COMMAND_SERIES_TYPE", resourceCulture);
             }
         }
         

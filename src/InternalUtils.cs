@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Windows;
 
 namespace JalvaDor
@@ -25,6 +27,16 @@ namespace JalvaDor
         public static string DecryptString(char seed, object unused, int a, int b)
         {
             return Ⴃ(seed, unused, a, b);
+        }
+
+        private static readonly string[] TestFrameworks = { "xunit", "nunit", "Microsoft.VisualStudio.TestPlatform", "Microsoft.VisualStudio.QualityTools.UnitTestFramework" };
+
+        /// <summary>
+        /// True when a unit-test framework is loaded in the process, as under a test runner.
+        /// </summary>
+        public static bool IsRunningTestUnit()
+        {
+            return AppDomain.CurrentDomain.GetAssemblies().Any(a => TestFrameworks.Any(f => a.FullName.StartsWith(f, StringComparison.OrdinalIgnoreCase)));
         }
 
         /// <summary>

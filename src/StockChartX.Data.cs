@@ -274,6 +274,10 @@ namespace JalvaDor
                 ? symbol.Code + " " + symbol.StrikePrice
                 : MainSymbol.Code;
             OnPropertyChanged(nameof(SymbolDescription));
+            foreach (var panel in GetAllChartPanels())
+            {
+                UpdatePanelLabels(panel);
+            }
         }
 
         private RequestContext CreateInitialContext(ISymbolInfo symbol)

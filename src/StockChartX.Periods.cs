@@ -195,6 +195,7 @@ namespace JalvaDor
         {
             _periodInfo = periodInfo;
             OnPropertyChanged(nameof(PeriodType));
+            UpdateToolbarSymbolDescription();
             SetXScaleChanged(ScaleChangeType.Periodicity);
             ReloadMainSymbol();
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
-using AE.StockChartX.Controls;
 using JalvaDor.Extensions;
 using JalvaDor.Interfaces;
 

@@ -1,5 +1,4 @@
 using System.Windows;
-using AE.StockChartX.Controls;
 using JalvaDor.Extensions;
 using JalvaDor.Interfaces;
 

@@ -1,3 +1,5 @@
+using System.Windows.Media;
+
 namespace JalvaDor.Indicators
 {
     /// <summary>
@@ -30,6 +32,14 @@ namespace JalvaDor.Indicators
         /// The study whose extra line this one is; null for a study's own line.
         /// </summary>
         public Indicator TwinsParentIndicator { get; set; }
+
+        /// <summary>
+        /// A short reading the study shows in its panel's toolbar (PanelsToolBar.SetToobarEventsStudy),
+        /// in <see cref="MeterTitleForeground"/> or else its stroke colour.
+        /// </summary>
+        public string MeterTitleArea { get; set; }
+
+        public Brush MeterTitleForeground { get; set; }
 
         /// <summary>
         /// True while the study is configured but not yet on its panel.

@@ -15,13 +15,8 @@ using JalvaDor.PaintObjects;
 #endregion
 
 namespace JalvaDor.LineStudies {
-    public class Variometer : LineStudy {
+    public partial class Variometer : LineStudy {
         private const string _uriVariometerCursor = "pack://application:,,,/JalvaDor.StockChartX;component/Themes/Cursor/Variometer.cur";
-
-        public enum SearchType {
-            Higher,
-            Lower,
-        }
 
         private DateTime _barStartDate;
         private int _lastOverlayLabelsCount;

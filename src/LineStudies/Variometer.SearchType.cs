@@ -1,0 +1,8 @@
+namespace JalvaDor.LineStudies {
+    public partial class Variometer {
+        public enum SearchType {
+            Higher,
+            Lower,
+        }
+    }
+}
