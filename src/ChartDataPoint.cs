@@ -1,5 +1,4 @@
 using System;
-using JalvaDor.Extensions;
 
 namespace JalvaDor
 {

@@ -35,7 +35,7 @@ namespace JalvaDor
                 return;
             }
 
-            var series = SeriesCollection.Concat(IndicatorsCollection).ToList();
+            var series = AllSeries.ToList();
             series.ForEach(s => s.Painted = false);
             _gapsInUse = 0;
             foreach (var item in series)

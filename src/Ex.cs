@@ -1,6 +1,5 @@
 namespace JalvaDor
 {
-    using System;
     using System.Collections.Generic;
     using JalvaDor.Framework.Extensions;
 

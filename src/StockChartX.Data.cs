@@ -329,6 +329,7 @@ namespace JalvaDor
             {
                 case SeriesRequestReason.NormalRequest:
                     symbolSeries.ForEach(s => s.ClearValues());
+                    _appendedRecords = 0;
                     break;
                 case SeriesRequestReason.BackNavigation:
                     break;
@@ -336,20 +337,30 @@ namespace JalvaDor
                     return;
             }
 
-            IsProcessingReceivedSeries = true;
-            symbolSeries.ForEach(s => s.DataCollection.SuspendUpdate());
-            foreach (var bar in e.Series)
+            try
             {
-                AppendValues(symbol, bar, false);
-            }
+                IsProcessingReceivedSeries = true;
+                symbolSeries.ForEach(s => s.DataCollection.SuspendUpdate());
+                foreach (var bar in e.Series)
+                {
+                    AppendValues(symbol, bar, false);
+                }
 
-            ResetSeriesCache();
-            IsDataLoaded = true;
-            Status = ChartStatus.Ready;
-            ResetZoom();
-            UpdateLastCloseLabel(symbol);
-            symbol.SeriesManager.ProcessTicks();
-            IsProcessingReceivedSeries = false;
+                symbolSeries.ForEach(s => s.DataCollection.ResumeUpdate());
+                IsDataLoaded = true;
+                Status = ChartStatus.Ready;
+                if (context.RequestReason == SeriesRequestReason.NormalRequest)
+                {
+                    ResetZoom();
+                }
+
+                UpdateLastCloseLabel(symbol);
+                symbol.SeriesManager.ProcessTicks();
+            }
+            finally
+            {
+                IsProcessingReceivedSeries = false;
+            }
         }
 
         private IEnumerable<Series> GetSymbolSeries(ISymbolInfo symbol)

@@ -94,6 +94,7 @@ namespace JalvaDor
         /// </summary>
         public int GetIndexValidByDateTime(DateTime date)
         {
+            date = GetRecordDate(date);
             if (RecordCount > 0 && date > LastTimeStamp)
             {
                 return RecordCount - 1 + CountRecords(LastTimeStamp, date);

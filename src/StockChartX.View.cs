@@ -3,7 +3,7 @@ using System;
 namespace JalvaDor
 {
     /// <summary>
-    /// What the painting follows: the records in view, the scales' changes and the last close.
+    /// What the painting follows: the records in view.
     /// </summary>
     public partial class StockChartX
     {
@@ -23,19 +23,8 @@ namespace JalvaDor
             set { _lastVisibleRecord = value >= RecordCount ? -1 : value; }
         }
 
-        /// <summary>
-        /// The changes of the time scale since it was last laid out.
-        /// </summary>
-        public ScaleChangeType XScaleChange { get; set; }
-
-        /// <summary>
-        /// The main symbol's last close, which its label on the price scale shows.
-        /// </summary>
-        public double LastCloseValue { get; private set; } = double.NaN;
-
         public void SetXScaleChanged(ScaleChangeType change)
         {
-            XScaleChange |= change;
             Update(true);
         }
 
@@ -53,10 +42,12 @@ namespace JalvaDor
             Update(true);
         }
 
+        /// <summary>
+        /// Repaints the symbol's last close; its line across the panel (GridLastClose) waits on the
+        /// line studies' shapes.
+        /// </summary>
         public void UpdateLastCloseLabel(ISymbolInfo symbol)
         {
-            var close = GetSeries(symbol, SeriesTypeOHLC.Close);
-            LastCloseValue = close == null ? double.NaN : close.GetValueByTimeStamp(close.LastValidTimeStamp, true);
             Update(true);
         }
     }

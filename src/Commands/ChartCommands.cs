@@ -206,7 +206,7 @@ namespace JalvaDor.Commands
             }
 
             _instancesCreated = true;
-            var types = typeof(CustomCommand).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(CustomCommand)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
+            var types = typeof(CustomCommand).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(CustomCommand)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null).OrderBy(t => t.FullName);
             foreach (var type in types)
             {
                 var command = (CustomCommand)Activator.CreateInstance(type);

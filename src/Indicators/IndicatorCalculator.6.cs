@@ -3,7 +3,6 @@ using DataTables;
 using TechnicalAnalysis;
 using rGGb2EqNV1bNxTB6Ydb;
 using sQN4YHqWnPDcTmIyJ6l;
-using StringResources;
 using StringLookup = StringResources.StringLookup;
 using MovingAverages;
 

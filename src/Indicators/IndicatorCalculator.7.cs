@@ -4,7 +4,6 @@ namespace Indicators
     using MovingAverages;
     using rGGb2EqNV1bNxTB6Ydb;
     using sQN4YHqWnPDcTmIyJ6l;
-    using StringResources;
     using StringLookup = StringResources.StringLookup;
     using System;
     using System.Runtime.CompilerServices;

@@ -252,7 +252,7 @@ namespace JalvaDor.PriceStyles
                 if (dt == null) continue;
 
                 // The X pixel is relative to the first visible record, so the offset from
-                // StartIndex is passed rather than the absolute index.
+                // FirstVisibleRecord is passed rather than the absolute index.
                 x = Chart.GetXPixel(startIndex - Chart.FirstVisibleRecord, false);
                 open = Panel.GetYPixel(seriesOpen[startIndex]);
                 high = Panel.GetYPixel(seriesHigh[startIndex]);

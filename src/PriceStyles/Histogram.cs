@@ -120,7 +120,7 @@ namespace JalvaDor.PriceStyles
             // bar gives 4.5 on each side of x.
             var barWidth = Chart.BarWidth / 2 - 0.5;
 
-            // Only the visible range is walked; EndIndex is exclusive and indexes below zero are
+            // Only the visible range is walked; LastVisibleRecord is exclusive and indexes below zero are
             // left as NaN and skipped.
             for (int index = Chart.FirstVisibleRecord; index < Chart.LastVisibleRecord; index++)
             {
@@ -135,7 +135,7 @@ namespace JalvaDor.PriceStyles
                 if (value.HasValue() && !double.IsNaN(value))
                 {
                     // X is measured from the first visible bar, so the index is made relative to
-                    // StartIndex.
+                    // FirstVisibleRecord.
                     var x = Chart.GetXPixel(index - Chart.FirstVisibleRecord, false);
                     var y = Panel.GetYPixel(value);
                     // Each bar adds four points, baseline to value and back, so one polyline

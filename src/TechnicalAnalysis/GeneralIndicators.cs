@@ -4,7 +4,6 @@ using JalvaDor;
 using MovingAverages;
 using rGGb2EqNV1bNxTB6Ydb;
 using sQN4YHqWnPDcTmIyJ6l;
-using StringResources;
 
 namespace TechnicalAnalysis
 {
