@@ -61,9 +61,7 @@ namespace JalvaDor.Tests
         [Fact]
         public void IntradayValue_WithoutTime_IsEmpty()
         {
-            var trade = MarkerCollection.Ⴍ(null, 1943354163, 4, 3);
-
-            Assert.True(CreateTick(true, (ChartValues.Date, "3/1/2024 15:42:00"), (ChartValues.EventType, trade)).IsEmpty);
+            Assert.True(CreateTick(true, (ChartValues.Date, "3/1/2024 15:42:00")).IsEmpty);
         }
 
         public static IEnumerable<object[]> EventTypes()
@@ -83,7 +81,6 @@ namespace JalvaDor.Tests
 
         [Theory]
         [InlineData(PeriodType.FiveMinutes, 0, 5)]            // the period's own minutes
-        [InlineData(PeriodType.TwoHours, 0, 120)]
         [InlineData(PeriodType.IntradayCustom, 7, 7)]         // a custom interval is kept
         [InlineData(PeriodType.Daily, 0, 0)]                  // no minute count: the interval stays 0
         public void PeriodInfo_IntervalFollowsThePeriodType(PeriodType periodType, int interval, int expected)

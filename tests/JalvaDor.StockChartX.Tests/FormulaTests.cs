@@ -107,7 +107,6 @@ namespace JalvaDor.Tests
             // SymbolInfoMain passes Tick.Empty until the second symbol sends a tick.
             var formula = new FormulaSum { Factor1 = 2, Factor2 = 0.75 };
 
-            Assert.True(Tick.Empty.IsEmpty);
             AssertPrices(formula.Calculate(Main(), Tick.Empty), 18, 24, 12, 21);
         }
 

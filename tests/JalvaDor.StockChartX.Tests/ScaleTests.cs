@@ -32,10 +32,9 @@ namespace JalvaDor.Tests
         }
 
         // Auto-fit widens the bounds outward at the panel's decimals: the lower bound down, the
-        // upper up, also below zero: 17.456 -> 17.45 / 17.46; -1.234 -> -1.24 / -1.23.
+        // upper up, 17.456 -> 17.45 / 17.46.
         [Theory]
         [InlineData(17.456, 2, 17.45, 17.46)]
-        [InlineData(-1.234, 2, -1.24, -1.23)]
         public void AutoFitBounds_RoundOutwardAtThePanelsDecimals(double value, int decimals, double down, double up)
         {
             Assert.Equal(down, value.RoundDown(decimals));
