@@ -5,9 +5,9 @@ namespace JalvaDor
 {
     /// <summary>
     /// The panel's parts: the toolbar row with its labels on top, and below it the canvas the
-    /// series are painted on, with the overlay labels over it. Pixels of the scales are canvas
-    /// pixels. The labels are the work of the panel's <see cref="PanelsToolBar"/>
-    /// (StockChartX.UpdatePanelLabels).
+    /// series are painted on, with the overlay labels over it, and its price scale on the right
+    /// (ChartPanel.Axis.cs). Pixels of the scales are canvas pixels. The labels are the work of the
+    /// panel's <see cref="PanelsToolBar"/> (StockChartX.UpdatePanelLabels).
     /// </summary>
     public partial class ChartPanel
     {
@@ -26,12 +26,20 @@ namespace JalvaDor
             var root = new Grid();
             root.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             root.RowDefinitions.Add(new RowDefinition());
+            AddYAxisColumns(root);
+            Grid.SetColumn(_toolBar, PanelColumnDefinitions.RootCanvas);
             root.Children.Add(_toolBar);
+            Grid.SetColumn(_toolBarLabels, PanelColumnDefinitions.RootCanvas);
             root.Children.Add(_toolBarLabels);
-            Grid.SetRow(_rootCanvas, 1);
+            Grid.SetRow(_rootCanvas, PanelRowDefinition.Main);
+            Grid.SetColumn(_rootCanvas, PanelColumnDefinitions.RootCanvas);
             root.Children.Add(_rootCanvas);
-            Grid.SetRow(_overlayLabels, 1);
+            Grid.SetRow(_overlayLabels, PanelRowDefinition.Main);
+            Grid.SetColumn(_overlayLabels, PanelColumnDefinitions.RootCanvas);
             root.Children.Add(_overlayLabels);
+            Grid.SetRow(_yAxis, PanelRowDefinition.Main);
+            Grid.SetColumn(_yAxis, PanelColumnDefinitions.RightYAxis);
+            root.Children.Add(_yAxis);
             Content = root;
 
             // The scales follow the canvas: a new height changes the labels, a new width the

@@ -9,8 +9,8 @@ using System.Windows.Shapes;
 namespace JalvaDor
 {
     /// <summary>
-    /// The panel paints its series and studies on its root canvas each time it is rendered: after
-    /// the chart's Update and when its size changes.
+    /// The panel paints its series and studies on its root canvas, and its price scale, each time
+    /// it is rendered: after the chart's Update and when its size changes.
     /// </summary>
     public partial class ChartPanel
     {
@@ -56,6 +56,7 @@ namespace JalvaDor
             }
 
             PaintXGrid();
+            PaintYAxis();
             UpdateCrossHair();
         }
 

@@ -24,7 +24,7 @@ namespace JalvaDor
         {
             _panelsContainer = new PanelsContainer(this);
             _panelsContainer.AddPanel();
-            Content = _panelsContainer;
+            Content = CreateLayout();
             FormulaConfig = new FormulaConfig();
             FormulaConfig.SetChart(this);
             _periodInfo = new ChartPeriodInfo(PeriodType.Daily);
@@ -84,8 +84,8 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Repaints the panels (re-measuring them first when their scales must follow new values);
-        /// while the chart is frozen, once at the last Unfreeze.
+        /// Repaints the panels (re-measuring them first when their scales must follow new values),
+        /// the calendar and the scroll bar; while the chart is frozen, once at the last Unfreeze.
         /// </summary>
         public void Update(bool recalculateScales)
         {
@@ -105,6 +105,9 @@ namespace JalvaDor
 
                 panel.InvalidateVisual();
             }
+
+            PaintCalendar();
+            UpdateScroller();
         }
 
         /// <summary>
