@@ -17,7 +17,6 @@ namespace JalvaDor
     using JalvaDor.LineStudies;
     using JalvaDor.PriceStyles;
     using JalvaDor.Serialization;
-    using JalvaDor.Serialization.DataObjects;
 
     using Encoding = System.Text.Encoding;
 
@@ -243,6 +242,41 @@ namespace JalvaDor
         #endregion
 
         #region Constructor
+
+        /// <summary>
+        /// The tags of the content and its separators are hidden strings that nothing here sets:
+        /// each gets an opaque text of its own (as the hidden-string accessors give), so none is
+        /// empty and a tag that the content does not hold leaves it as it is.
+        /// </summary>
+        static BadTick()
+        {
+            TAG_SYMBOL = ColorExtensions.Ⴈ(null, 1, 0, 0);
+            TAG_PERIOD = ColorExtensions.Ⴈ(null, 2, 0, 0);
+            TAG_NOMINAL = ColorExtensions.Ⴈ(null, 3, 0, 0);
+            TAG_DATENOW = ColorExtensions.Ⴈ(null, 4, 0, 0);
+            TAG_TIMENOW = ColorExtensions.Ⴈ(null, 5, 0, 0);
+            TAG_DATE = ColorExtensions.Ⴈ(null, 6, 0, 0);
+            TAG_TIME = ColorExtensions.Ⴈ(null, 7, 0, 0);
+            TAG_CLOSE = ColorExtensions.Ⴈ(null, 8, 0, 0);
+            TAG_HIGH = ColorExtensions.Ⴈ(null, 9, 0, 0);
+            TAG_LOW = ColorExtensions.Ⴈ(null, 10, 0, 0);
+            TAG_OPEN = ColorExtensions.Ⴈ(null, 11, 0, 0);
+            TAG_QTT = ColorExtensions.Ⴈ(null, 12, 0, 0);
+            TAG_VTT = ColorExtensions.Ⴈ(null, 13, 0, 0);
+            TAG_NEG = ColorExtensions.Ⴈ(null, 14, 0, 0);
+            TAG_CAB = ColorExtensions.Ⴈ(null, 15, 0, 0);
+            TAG_CNG = ColorExtensions.Ⴈ(null, 16, 0, 0);
+            TAG_TIMES = ColorExtensions.Ⴈ(null, 17, 0, 0);
+            TAG_INDICATORS = ColorExtensions.Ⴈ(null, 18, 0, 0);
+            TAG_SHOW_SATURDAYS = ColorExtensions.Ⴈ(null, 19, 0, 0);
+            TAG_SHOW_SUNDAYS = ColorExtensions.Ⴈ(null, 20, 0, 0);
+            TAG_SEPARATOR = ColorExtensions.Ⴈ(null, 21, 0, 0);
+            CONTENT_SEPARATOR = ColorExtensions.Ⴈ(null, 22, 0, 0);
+            CONTENT_NEW_LINE = ColorExtensions.Ⴈ(null, 23, 0, 0);
+            TAG_VERSION = ColorExtensions.Ⴈ(null, 24, 0, 0);
+            TAG_DEFERRED = ColorExtensions.Ⴈ(null, 25, 0, 0);
+            TAG_FORMULA = ColorExtensions.Ⴈ(null, 26, 0, 0);
+        }
 
         /// <summary>
         /// Initializes a new instance of the BadTick class

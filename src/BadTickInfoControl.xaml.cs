@@ -2,9 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using JalvaDor.Controls;
+using static JalvaDor.Base.WindowHelper;
 using JalvaDor.Resources;
-using JalvaDor.Base;
-using AE.Communication;
 
 namespace JalvaDor
 {

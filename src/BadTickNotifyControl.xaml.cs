@@ -1,10 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using AE.Communication;
 using JalvaDor.Controls;
+using static JalvaDor.Base.WindowHelper;
 using JalvaDor.Resources;
-using JalvaDor.Base;
 
 namespace JalvaDor
 {

@@ -32,10 +32,10 @@ namespace JalvaDor
         {
             switch (this.MsgStatus)
             {
-                case BadTickMessageStatus.Register:
+                case BadTickMessageStatus.Success:
                     txtMsgStatus.Text = CultureResource.BADTICK_STATUS_SUCCESS;
                     break;
-                // Any status other than Register, including an undefined enum value, shows the
+                // Any status other than Success, including an undefined enum value, shows the
                 // error message.
                 default:
                     txtMsgStatus.Text = CultureResource.BADTICK_STATUS_ERROR;

@@ -116,6 +116,14 @@ namespace JalvaDor
         }
 
         /// <summary>
+        /// The record at <paramref name="date"/>; ChartDataPoint.NullPoint where there is none.
+        /// </summary>
+        public ChartDataPoint GetDataPoint(DateTime date)
+        {
+            return _values.GetDataPoint(date);
+        }
+
+        /// <summary>
         /// The <paramref name="count"/> values with a value that end at <paramref name="beforeIndex"/>
         /// (counted among those values), oldest first.
         /// </summary>

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows;
+using System.Windows.Input;
 using System.Windows.Threading;
 using JalvaDor.Markers;
 
@@ -39,6 +40,19 @@ namespace JalvaDor.Example
                 _timer.Start();
             };
             _chart.SymbolUnsubscribed += (s, e) => _timer.Stop();
+            // F12 starts a bad-tick report; the example sends it nowhere and says so in its title.
+            KeyDown += (s, e) =>
+            {
+                if (e.Key == Key.F12)
+                {
+                    _chart.EnabledBadTick = true;
+                }
+            };
+            _chart.BadTickReported += (s, e) =>
+            {
+                Title = string.Format("JalvaDor StockChartX: bad tick of {0} at {1} reported", e.Value.Symbol, e.Value.Tick.Date);
+                e.Success();
+            };
             Closed += (s, e) => _chart.Dispose();
             _chart.StartDateRequest = DateOf(_rows[0]);
             _chart.ChangeMainSymbol("DEMO");
