@@ -44,7 +44,7 @@ namespace JalvaDor
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal double GetReverseX()
         {
-            return _chartX.GetReverseXInternal(X);
+            return _chartX.GetReverseX(X);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -129,7 +129,7 @@ namespace JalvaDor
             else Visibility = Visibility.Visible;
             // Drawing runs even when the panel has just been hidden, so the content stays current
             // for the next time it is shown.
-            _content.Leh2LBdRNF(_items, flag, variety);
+            _content.Update(_items, flag, variety);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -26,6 +26,11 @@ namespace JalvaDor
             get { return _crossHair ?? (_crossHair = new CrossHair(this)); }
         }
 
+        internal ChartPoint CrossHairPosition
+        {
+            get { return CrossHair.Position; }
+        }
+
         /// <summary>
         /// Shows the crosshair's <paramref name="orientation"/> lines at <paramref name="point"/>
         /// when one is given; otherwise moves it <paramref name="steps"/> records left or right,
@@ -58,6 +63,7 @@ namespace JalvaDor
             CrossHair.HorizontalVisible = (orientation & Orientation.Horizontal) != 0;
             CrossHair.VerticalVisible = (orientation & Orientation.Vertical) != 0;
             ArrangeCrossHair();
+            Chart.UpdateInfoPanel();
         }
 
         public void HideCrossHair()
@@ -103,6 +109,7 @@ namespace JalvaDor
             {
                 _crossHair.Position.UpdatePixel();
                 ArrangeCrossHair();
+                Chart.UpdateInfoPanel();
             }
         }
 

@@ -1,6 +1,4 @@
 using System;
-using JalvaDor.ChartElements;
-using JalvaDor.Indicators;
 
 namespace JalvaDor
 {

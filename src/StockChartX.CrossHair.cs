@@ -42,6 +42,7 @@ namespace JalvaDor
             InspectorActive = show;
             if (show)
             {
+                ShowInfoPanel = true;
                 var timeStamp = GetTimeStampByIndex(LastVisibleRecord - 1, false) ?? DateTime.MinValue;
                 CurrentPanel.ShowCrossHair(1, ChartPanel.MoveDirectionEnum.Last, null, 0, timeStamp, Orientation.All);
             }
@@ -49,6 +50,8 @@ namespace JalvaDor
             {
                 HideCrossHair();
             }
+
+            UpdateInfoPanel();
         }
 
         public void HideInspectorPanel()
