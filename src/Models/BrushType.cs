@@ -1,5 +1,4 @@
 using System.Windows;
-using JalvaDor.Helper;
 
 namespace JalvaDor.Models
 {

@@ -1,6 +1,6 @@
 namespace Models
 {
-    using k1uw2y7dB9rXLkuxtoU.YYfWmp7AuANBF7eawMj;
+    using App.Charting.Ranges;
     using System.Runtime.CompilerServices;
 
     /// <summary>
