@@ -1,4 +1,6 @@
 using System;
+using JalvaDor.Extensions;
+
 namespace JalvaDor
 {
     /// <summary>

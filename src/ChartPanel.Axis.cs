@@ -43,7 +43,7 @@ namespace JalvaDor
                 }
 
                 var label = (TextBlock)_yAxis.Children[count++];
-                label.Text = string.Format(FormatYValueString, value);
+                label.Text = string.Format(FormatYValueString, value) + AdditionalSymbolLabel;
                 label.Visibility = Visibility.Visible;
                 label.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
                 Canvas.SetLeft(label, YAxisLabelMargin);

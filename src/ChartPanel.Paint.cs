@@ -57,6 +57,7 @@ namespace JalvaDor
 
             PaintXGrid();
             PaintYAxis();
+            PaintLastCloses();
             UpdateCrossHair();
         }
 

@@ -126,20 +126,6 @@ namespace JalvaDor
             }
         }
 
-        public static string INDICATOR_PARAMETER_SOURCE_SERIES
-        {
-            get
-            {
-                byte[] ascii = TemplateMenuCommand.Ⴐ;
-                return JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    RowDefinitions.Ⴅ(null, 7, null, 1703825591),
-                    resourceCulture,
-                    568,
-                    'Ɋ');
-            }
-        }
-
         /// <summary>
         /// Returns the localized caption for using volume as the source series.
         /// </summary>
@@ -273,45 +259,6 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Returns the localized caption for the symmetrize parameter.
-        /// </summary>
-        public static string INDICATOR_PARAMETER_SYMMETRIZE
-        {
-            get
-            {
-                int[] ascii = FormatPriceConverter.Ⴀ;
-                return JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    MarkerCollection.Ⴍ(null, 1943351940, 2, 10),
-                    resourceCulture,
-                    393,
-                    'ǻ');
-            }
-        }
-
-        /// <summary>
-        /// Returns the localized symmetrize description.
-        /// </summary>
-        public static string INDICATOR_PARAMETER_SYMMETRIZE_DESCRIPTION
-        {
-            get
-            {
-                char[] ascii = RequestErrorArgs.ႤႣ;
-                string resource = JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    RowDefinitions.Ⴅ(null, 4, null, 1703825616),
-                    resourceCulture,
-                    359,
-                    'ĕ');
-                // This line mixes two shared tables: it combines the StandardDeviation.ႥႠ element
-                // with a DetrendedPriceOscillator.ႭႨ element and writes the result back into
-                // StandardDeviation.ႥႠ.
-                StandardDeviation.ႥႠ[164] = (byte)((StandardDeviation.ႥႠ[164] | DetrendedPriceOscillator.ႭႨ[202]) & 44);
-                return resource;
-            }
-        }
-
-        /// <summary>
         /// Returns the localized caption for the calculation type parameter.
         /// </summary>
         public static string INDICATOR_PARAMETER_TYPE_CALC
@@ -338,45 +285,6 @@ namespace JalvaDor
                     resourceCulture,
                     888,
                     '̊');
-            }
-        }
-
-        public static string INDICATOR_PARAMETER_VOLATILITY
-        {
-            get
-            {
-                return JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    ShowHideTableValuesCommand.Ⴍ(5, null, 208744161),
-                    resourceCulture,
-                    902,
-                    'ϴ');
-            }
-        }
-
-        public static string INDICATOR_PARAMETER_VOLUME_FOR_COMMODITY
-        {
-            get
-            {
-                return JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    RelatedNewsMenuCommand.Ⴀ(7846157, 3, 4L, 1),
-                    resourceCulture,
-                    338,
-                    'Ġ');
-            }
-        }
-
-        public static string INDICATOR_PARAMETER_VOLUME_FOR_EQUITY
-        {
-            get
-            {
-                return JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    UneditableConverter.Ⴍ('i', 8, 241196478, 2),
-                    resourceCulture,
-                    218,
-                    '¨');
             }
         }
 

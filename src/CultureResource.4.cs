@@ -497,18 +497,6 @@ namespace JalvaDor
 			}
 		}
 
-		public static string MAX_MIN_LINE
-		{
-			get
-			{
-				string text = JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, InternalUtils.Ⴃ('þ', null, 8, 1637814030), resourceCulture, 865, '̓');
-				// Copies one element across classes on every read of this property, with no
-				// masking.
-				JalvaDor.Indicators.ElderThermometer.ႤႥ[208] = JalvaDor.Commands.ResetZoomCommand.Ⴄ[44];
-				return text;
-			}
-		}
-
 		public static string MAX_MIN_LINES_VISIBLE
 		{
 			get

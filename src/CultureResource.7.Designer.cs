@@ -37,12 +37,6 @@ namespace JalvaDor {
             }
         }
 
-        public static string REQUIRED_FIELD_VALIDATION_MESSAGE {
-            get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, RowDefinitions.DecodeString(null, 0, null, 1703827118), resourceCulture, 233, '\u009B');
-            }
-        }
-
         public static string RESTORE_DEFAULT {
             get {
                 return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, ColorExtensions.DecodeString(null, 724109280, 8, 22), resourceCulture, 243, '\u0081');

@@ -296,6 +296,23 @@ namespace JalvaDor
          return result;
       }
 
+      /// <summary>
+      /// Reads a factor typed as a number: an optional sign, digits and optional decimals after a
+      /// point or a comma; false for any other text.
+      /// </summary>
+      public static bool RegExTryParse(string text, out double value)
+      {
+         value = 0d;
+         var match = System.Text.RegularExpressions.Regex.Match(text ?? string.Empty, @"^\s*([+-]?\d+)(?:[.,](\d+))?\s*$");
+         if (!match.Success)
+         {
+            return false;
+         }
+
+         var number = match.Groups[1].Value + (match.Groups[2].Success ? "." + match.Groups[2].Value : string.Empty);
+         return double.TryParse(number, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
+      }
+
       public static bool IsFactorValid(double factor, int maxDecimalPlaces)
       {
          // Zero is rejected because every revert divides by the factor. The range test runs first,

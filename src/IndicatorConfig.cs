@@ -7,6 +7,7 @@ namespace JalvaDor
 	using System.Reflection;
 	using System.Windows.Media;
 
+	using JalvaDor.Extensions;
 	using JalvaDor.Framework.Extensions;
 	using JalvaDor.Indicators;
 	using JalvaDor.Interfaces;
@@ -459,7 +460,7 @@ namespace JalvaDor
 				// Each candidate value overwrites the one before it, so the declared default, or
 				// null when there is none, always wins over the type default and the first source
 				// entry.
-				this._values[item] = TypeExtensions.GetDefaultValue(item.ValueType);
+				this._values[item] = JalvaDor.Framework.Extensions.TypeExtensions.GetDefaultValue(item.ValueType);
 				var source = this.GetValueList(item.ParameterType);
 
 				if (source != null)
@@ -508,7 +509,7 @@ namespace JalvaDor
 				if (item.IsVisible(this, item.RootParam))
 				{
 					this._parameters.Add(item);
-					this._values.Add(item, TypeExtensions.GetDefaultValue(item.ValueType));
+					this._values.Add(item, JalvaDor.Framework.Extensions.TypeExtensions.GetDefaultValue(item.ValueType));
 				}
 
 				// Precedence: the live indicator's value, cloned so edits here don't change the

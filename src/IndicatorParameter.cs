@@ -126,13 +126,13 @@ namespace JalvaDor
 				
 				for (int i = 0; i < fields.Length; ++i)
 				{
-					var field = fields[i];
-					var clonable = field.GetValue(defaultValue_) as ICloneable;
+					var @field = fields[i];
+					var clonable = @field.GetValue(defaultValue_) as ICloneable;
 
 					if (clonable != null)
-						field.SetValue(v, clonable.Clone());
+						@field.SetValue(v, clonable.Clone());
 					else
-						field.SetValue(v, field.GetValue(defaultValue_));
+						@field.SetValue(v, @field.GetValue(defaultValue_));
 				}
 
 				return v;

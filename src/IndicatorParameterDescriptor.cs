@@ -16,7 +16,6 @@ using AE.BroadcastNext.Core;
 using JalvaDor.Indicators;
 using JalvaDor.PaintObjects;
 using JalvaDor.PriceStyles;
-using JalvaDor.TimeFrames;
 using JalvaDor.Data;
 using JalvaDor.Commands;
 using System.Windows.Markup;

@@ -1,7 +1,8 @@
 namespace JalvaDor
 {
     /// <summary>
-    /// The moving-average kinds are values 0 to 7.
+    /// The moving-average kinds are values 0 to 7; the others are named after the study classes
+    /// (IndicatorUtils.TryGetIndicatorType).
     /// </summary>
     public enum IndicatorType
     {
@@ -13,16 +14,25 @@ namespace JalvaDor
         WeightedMovingAverage,
         VIDYA,
         WellesWilderSmoothing,
-        ARBR,
         AdditionalSymbol,
+        ARBR,
         BBI,
         BIAS,
         BOLLFS,
-        DMA,
-        DPO,
+        BollingerBandwidth,
+        BollingerPercent,
+        ChaikinAD,
+        ChaikinOscillator,
+        ChoppinessIndex,
+        DeMarkTDI,
+        DIDIIndex,
         DirectionalIndex,
         DirectionalMoviment,
+        DMA,
+        DonchianChannel,
+        DPO,
         ElderForceIndex,
+        ElderRay,
         HiLoActivator,
         IQFormula,
         KDJ,
@@ -30,14 +40,28 @@ namespace JalvaDor
         Line,
         MACDFS,
         MACDHistogramFS,
-        MTM,
         Momentum,
+        MovingAverage,
+        MovingAveragePanel,
+        MTM,
+        NegativeVolumeIndex,
         ParabolicSAR,
+        Performance,
+        PositiveVolumeIndex,
         QFormula,
         RelativeStrengthIndex,
         RelativeVolatilityIndex,
         Spread,
         Spreads,
+        StarcBands,
+        T3MovingAverage,
+        Trix,
+        TrueStrengthIndex,
+        VolatilityBands,
+        VolatilityHistoric,
+        VolatilityStops,
+        Volume,
+        WilliamsPriceAD,
         ZigZag,
         Unknown,
     }

@@ -12,7 +12,7 @@ namespace JalvaDor
     public class LineEntry
     {
         public string Key { get; set; }
-        public LineStudies.StudyType StudyType { get; set; }
+        public StudyType StudyType { get; set; }
         public int PanelIndex { get; set; }
 
         public double X1Value { get; set; }

@@ -170,6 +170,7 @@ namespace JalvaDor
                 _style = null;
             }
 
+            RemoveFillArea();
             if (_lineHost != null)
             {
                 Panel.RootCanvas.Children.Remove(_lineHost);
@@ -182,8 +183,9 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Joins the values of the records in view, each at its record's time stamp, so a study
-        /// that starts later than the chart's records stays under its bars.
+        /// Joins the values of the records in view, each at its record's time stamp (the data
+        /// paint's points), so a study that starts later than the chart's records stays under its
+        /// bars; in the series' width and pattern.
         /// </summary>
         private void PaintLine()
         {
@@ -203,21 +205,27 @@ namespace JalvaDor
 
             _lineHost.Opacity = Opacity;
             _linePen.Stroke = StrokeColor ?? Brushes.Black;
+            _linePen.Pen = CreateLinePen(_linePen.Stroke);
             var points = new List<Point>();
             for (var i = chart.FirstVisibleRecord; i < chart.LastVisibleRecord; i++)
             {
-                var date = chart.GetTimeStampByIndex(i, false);
-                var value = date.HasValue ? GetValueByTimeStamp(date.Value) : double.NaN;
-                if (!double.IsNaN(value))
+                DateTime date;
+                double value;
+                if (DataPaint.GetPoint(i, out date, out value) && !double.IsNaN(value))
                 {
                     points.Add(new Point(chart.GetXPixel(i - chart.FirstVisibleRecord), Panel.GetYPixel(value)));
                 }
             }
 
             _lineHost.RenderOpen();
-            _lineHost.Add(_linePen, points);
+            if (StrokePattern != LinePattern.None)
+            {
+                _lineHost.Add(_linePen, points);
+            }
+
             _lineHost.RenderClose();
             Painted = true;
+            PaintFillArea(chart);
         }
     }
 }

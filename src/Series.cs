@@ -12,6 +12,7 @@ namespace JalvaDor
     public partial class Series
     {
         private readonly ValuesCollection _values = new ValuesCollection();
+        protected internal ChartPanel _chartPanel;
 
         public Series(string name, SeriesTypeEnum seriesType, SeriesTypeOHLC seriesTypeOHLC, ChartPanel chartPanel)
         {
@@ -35,12 +36,16 @@ namespace JalvaDor
 
         public SeriesTypeOHLC OHLCType { get; private set; }
 
-        public ChartPanel Panel { get; internal set; }
+        public ChartPanel Panel
+        {
+            get { return _chartPanel; }
+            internal set { _chartPanel = value; }
+        }
 
         /// <summary>
         /// The symbol whose bars fill this series; null for a study's line.
         /// </summary>
-        public ISymbolInfo Symbol { get; internal set; }
+        public virtual ISymbolInfo Symbol { get; set; }
 
         public int? DecimalPrecision { get; set; }
 
@@ -60,7 +65,7 @@ namespace JalvaDor
             get { return _values; }
         }
 
-        public int RecordCount
+        public virtual int RecordCount
         {
             get { return _values.Count; }
         }
@@ -113,6 +118,14 @@ namespace JalvaDor
         public string GetPeriodID(DateTime date)
         {
             return _values.GetDataPoint(date).PeriodID;
+        }
+
+        /// <summary>
+        /// The record at <paramref name="date"/>; ChartDataPoint.NullPoint where there is none.
+        /// </summary>
+        public ChartDataPoint GetDataPoint(DateTime date)
+        {
+            return _values.GetDataPoint(date);
         }
 
         /// <summary>

@@ -9,11 +9,11 @@ namespace JalvaDor
         {
         }
         /// <summary>
-        /// Only a series of the default type gets edge points.
+        /// Only a series drawn as a line gets edge points.
         /// </summary>
         public override void InterpolatePoints()
         {
-            if (_series.SeriesType == default(SeriesType))
+            if (_series.SeriesType == SeriesTypeEnum.stLineChart)
             {
                 base.InterpolatePoints();
             }
@@ -23,7 +23,7 @@ namespace JalvaDor
         /// </summary>
         protected override ChartDataPoint InterpolatePoint(ChartDataPoint mainPoint, ChartDataPoint dependentPoint)
         {
-            if (_series.SeriesType == default(SeriesType))
+            if (_series.SeriesType == SeriesTypeEnum.stLineChart)
             {
                 return base.InterpolatePoint(mainPoint, dependentPoint);
             }

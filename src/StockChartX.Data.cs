@@ -347,6 +347,7 @@ namespace JalvaDor
                 }
 
                 symbolSeries.ForEach(s => s.DataCollection.ResumeUpdate());
+                RecalculateIndicators();
                 IsDataLoaded = true;
                 Status = ChartStatus.Ready;
                 if (context.RequestReason == SeriesRequestReason.NormalRequest)

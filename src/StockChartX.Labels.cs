@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -62,6 +63,7 @@ namespace JalvaDor
                 toolBar.SetToolbarFormulaDescription(FormulaConfig.ToString(), FormulaConfig.GetDisplayText(), null, null, null);
             }
 
+            toolBar.SetToolbarIndicators(null, null, null, new List<string>());
             toolBar.SetToobarEventsStudy();
         }
 

@@ -40,11 +40,12 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The width the records are laid out in: the main panel's canvas.
+        /// The width the records are laid out in: the main panel's canvas, or the maximized panel's
+        /// while the main panel is hidden.
         /// </summary>
         public double PaintableWidth
         {
-            get { return _panelsContainer.Panels[0].RootCanvas.ActualWidth; }
+            get { return (MaximizedPanel ?? _panelsContainer.Panels[0]).RootCanvas.ActualWidth; }
         }
 
         /// <summary>

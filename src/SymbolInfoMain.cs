@@ -168,7 +168,8 @@ namespace JalvaDor
 				{
 					this.Chart.ApplyUpdate(this, bar);
 
-					if (bar.HasValidTradePeriodID)
+					// Daily, weekly and monthly bars carry no trade period.
+					if (bar.HasValidTradePeriodID || !this.Chart.IsIntraday)
 						this.Chart.UpdateIndicators();
 				}
 

@@ -1,10 +1,20 @@
+using System;
+using System.ComponentModel;
+
 namespace JalvaDor
 {
     /// <summary>
-    /// Hidden-string accessor: returns an opaque text made from its arguments, never the hidden text.
+    /// A converter that shows a value as text but takes none back, so a property grid edits the
+    /// value through its editor only; also the hidden-string accessor: returns an opaque text made
+    /// from its arguments, never the hidden text.
     /// </summary>
-    public static class UneditableConverter
+    public class UneditableConverter : TypeConverter
     {
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+        {
+            return false;
+        }
+
         public static string Ⴍ(char seed, int a, int b, int c)
         {
             return string.Concat("s", (int)seed, "_", a, "_", b, "_", c);

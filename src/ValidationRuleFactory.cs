@@ -91,7 +91,7 @@ namespace JalvaDor
         /// <param name="validValues">The array that defines the valid values for
         /// each item in the list.</param>
         /// <returns>A new <see cref="EnumValidationMakerCallback"/> delegate.</returns>
-        public static EnumValidationMakerCallback EnumList(object[] validValues)
+        public static EnumValidationMakerCallback EnumList(params object[] validValues)
         {
             // A null or empty array produces no rule at all, rather than a rule that rejects every
             // value.
@@ -120,7 +120,7 @@ namespace JalvaDor
         /// <param name="validValues">The array that defines the valid values for
         /// each item in the list.</param>
         /// <returns>A new <see cref="EnumValidationCallback"/> delegate.</returns>
-        public static EnumValidationCallback EnumListFiltered(object[] validValues)
+        public static EnumValidationCallback EnumListFiltered(params object[] validValues)
         {
             if ((validValues == null) || (validValues.Length == 0))
             {

@@ -47,7 +47,10 @@ namespace JalvaDor.Example
         [STAThread]
         public static void Main()
         {
-            new Application().Run(new MainWindow());
+            var application = new Application();
+            // The caption of the chart's group of studies, an application resource the chart reads.
+            application.Resources["Resources_StockChart_GroupAddIndicator"] = "Add study";
+            application.Run(new MainWindow());
         }
 
         private void OnSeriesRequested(object sender, EventArgs<RequestContext> e)

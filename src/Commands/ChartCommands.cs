@@ -83,6 +83,11 @@ namespace JalvaDor.Commands
         {
         }
 
+        public CustomCommand(string text, Color color, CustomKeyGesture keyGesture)
+            : this(text, string.Empty, keyGesture)
+        {
+        }
+
         /// <summary>
         /// A text whose resource key is hidden comes as null and a command may have no name, neither
         /// of which a RoutedUICommand takes; a gesture without a key is no shortcut.

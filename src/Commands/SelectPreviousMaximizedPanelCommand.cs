@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using AE.StockChartX.Controls;
 using JalvaDor.Interfaces;
 
 namespace JalvaDor.Commands

@@ -1,4 +1,3 @@
-using AE.StockChartX.Controls;
 using JalvaDor.Extensions;
 using JalvaDor.Interfaces;
 

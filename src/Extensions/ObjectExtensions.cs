@@ -11,5 +11,13 @@ namespace JalvaDor.Extensions
         {
             return values.Contains(value);
         }
+
+        /// <summary>
+        /// The value's text; empty for null.
+        /// </summary>
+        public static string DefaultIfNull(this object value)
+        {
+            return value == null ? string.Empty : value.ToString();
+        }
     }
 }

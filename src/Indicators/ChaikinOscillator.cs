@@ -6,7 +6,6 @@ using System.Windows.Input;
 using JalvaDor.CalculatingAlgorithms;
 using JalvaDor.CalculatingAlgorithms.MovingAverages;
 using JalvaDor.Indicators.Parameters;
-using JalvaDor.Serializing;
 
 namespace JalvaDor.Indicators
 {

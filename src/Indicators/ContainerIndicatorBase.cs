@@ -1,15 +1,10 @@
 using System;
-using JalvaDor.Generators;
 using System.Collections.Generic;
 using JalvaDor.PaintObjects;
-using JalvaDor.ToolbarComponents;
 using System.Windows.Controls;
-using JalvaDor.EditableControls;
-using JalvaDor.LineStudyItem;
-using JalvaDor.SeriesStore;
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using DragDeltaEventArgs = JalvaDor.PaintObjects.DragDeltaEventArgs;
+
 
 namespace JalvaDor.Indicators
 {
@@ -19,7 +14,7 @@ namespace JalvaDor.Indicators
 	 /// </summary>
 	 public abstract class ContainerIndicatorBase : Indicator
     {
-        internal Dictionary<ParameterType, TwinIndicator> _twinIndicatorDictionary;
+        internal Dictionary<ParameterType, TwinIndicator> _twinIndicatorDictionary = new Dictionary<ParameterType, TwinIndicator>();
         internal SeriesTypeOHLC _seriesTypeSource;
 
 		 public abstract int AnyRecordCount { get; }

@@ -5,7 +5,6 @@ using System.Windows.Media;
 using JalvaDor;
 using JalvaDor.Indicators;
 using JalvaDor.Indicators.Parameters;
-using JalvaDor.Scale.LogarithmicScaleEngine;
 
 namespace JalvaDor.Indicators
 {

@@ -291,6 +291,12 @@ namespace JalvaDor.Indicators
 
         private TwinIndicator _minSeriesTwinIndicator;
 
+        private TwinIndicator _averageTwinIndicator;
+
+        private LineConfig _donchianChannelLineConfig;
+
+        private LineConfig _donchianChannelAverageLineConfig;
+
         private Series _maxSeries;
 
         private Series _minSeries;

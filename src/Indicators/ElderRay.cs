@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using JalvaDor.Framework;
 using JalvaDor.Indicators.Parameters;
-using JalvaDor.Models.Commands;
 using JalvaDor.PaintObjects;
 
 namespace JalvaDor.Indicators

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using JalvaDor.Framework.Extensions;
 
 namespace JalvaDor.Indicators
 {

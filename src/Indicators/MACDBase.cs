@@ -1,5 +1,4 @@
 using System;
-using JalvaDor.SeriesStore;
 using System.Collections.Generic;
 using JalvaDor.CalculatingAlgorithms.MovingAverages;
 using JalvaDor.Extensions;

@@ -1,7 +1,6 @@
 namespace JalvaDor.Indicators
 {
     using JalvaDor;
-    using JalvaDor.Indicators.MovingAverages;
     using JalvaDor.Indicators.Parameters;
     using System;
     using System.Collections.Generic;
@@ -171,7 +170,7 @@ namespace JalvaDor.Indicators
             SeriesTypeEnum.stHistogram,
             SeriesTypeEnum.stHistogramUpDown })
               },
-              MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.SMA, 14, null, 2, 500, LinePattern.Dash, 
+              MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.Simple, 14, null, 2, 500, LinePattern.Dash, 
               StockChartX_IndicatorsStringConstants.SMOOTHING_PARAMETERS_GROUP, 
               SR.SmoothingMethodDescription, null, null, 
               MovingAverageParameterFactory.HiddenProperties.Shift, StockChartX_IndicatorsStringConstants.SMOOTHING_MOVING_AVERAGE) 
@@ -211,7 +210,7 @@ namespace JalvaDor.Indicators
 
             // The moving average is fed only non-null momentum values, so the leading bars that
             // have no value do not distort it.
-            var usedData = new JalvaDor.Indicators.MovingAverages.NotNullSeriesDataAccess(this);
+            var usedData = new NotNullSeriesDataAccess(this);
             this.CalculateMovingAverageIndicator(Name, usedData.NotNullValues.ToList(), updateLastOnly);
             // In last-only mode, only the final record is appended again.
             int start = updateLastOnly ? usedData.RecordCount - 1 : 0;

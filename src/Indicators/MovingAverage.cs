@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
-using AE.Drawing.Paint.Contracts;
 using JalvaDor.CalculatingAlgorithms;
 using JalvaDor.CalculatingAlgorithms.MovingAverages;
 using JalvaDor.Commands;
-using JalvaDor.Iternals;
 using JalvaDor.Indicators.Parameters;
-using JalvaDor.Options;
 using JalvaDor.PaintObjects;
 using JalvaDor.Resources;
 
@@ -20,8 +17,15 @@ namespace JalvaDor.Indicators
 
         private SeriesTypeOHLC _seriesTypeSource;
         private AsyncExtensions.MovingAverageState _state;
+        private double _shift;
 
         #endregion
+
+        public MovingAverage(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_MOVING_AVERAGE)
+        {
+            Init();
+        }
 
         #region Public Properties
 
@@ -148,7 +152,7 @@ namespace JalvaDor.Indicators
 
             var parms = new List<IndicatorParameter>
             {
-                MovingAverageParameterFactory.CreateMovingAverage(ParameterType.MovingAverage, MovingAverageType.Simple, LinePattern.Solid),
+                MovingAverageParameterFactory.CreateMovingAverage(string.Empty, ParameterType.MovingAverage, MovingAverageType.Simple),
                 IndicatorParameterFactory.CreatePeriod(ParameterType.ptPeriodsMM, 14, 2, 500),
                 new IndicatorParameter
                 {

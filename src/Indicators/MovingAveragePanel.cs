@@ -60,6 +60,12 @@ namespace JalvaDor.Indicators
         private SeriesTypeOHLC _calculatedSeriesTypeSource;
         #endregion
 
+        public MovingAveragePanel(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_MOVING_AVERAGE_PANEL)
+        {
+            Init();
+        }
+
         #region Properties
         #region Any
 

@@ -3,12 +3,8 @@ using System.Windows.Input;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
-using JalvaDor.Framework.Entities;
-using JalvaDor.CalculatingAlgorithms.MovingAverages.DampedMovingAverage;
 using System.Windows;
-using JalvaDor.Indicators.Internal;
 using JalvaDor.Indicators.Parameters;
-using JalvaDor.Common;
 
 namespace JalvaDor.Indicators
 {

@@ -13,7 +13,6 @@ using JalvaDor.Extensions;
 using JalvaDor.Framework.Extensions;
 using JalvaDor.Indicators.Parameters;
 using JalvaDor.LineStudies;
-using JalvaDor.Symbols;
 
 namespace JalvaDor.Indicators
 {

@@ -7,8 +7,6 @@ using JalvaDor.CalculatingAlgorithms.Indicators;
 using JalvaDor.CalculatingAlgorithms.MovingAverages;
 using JalvaDor.Indicators.Parameters;
 using JalvaDor.Resources;
-using JalvaDor.Utilities;
-using JalvaDor.Utilities.ExtensionMethods;
 using TrueStrengthIndexAlgorithm = JalvaDor.CalculatingAlgorithms.Indicators.TrueStrengthIndex;
 namespace JalvaDor.Indicators
 {

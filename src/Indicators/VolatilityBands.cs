@@ -4,13 +4,11 @@ using System.Linq;
 using JalvaDor.Extensions;
 using JalvaDor.Indicators.Parameters;
 using JalvaDor.Framework.Extensions;
-using JalvaDor.Framework.Helpers;
 using JalvaDor.Framework;
 using JalvaDor.Properties;
 using JalvaDor.PriceStyles;
 using JalvaDor.LineStudies;
 using JalvaDor.Interfaces;
-using JalvaDor.Collections;
 
 namespace JalvaDor.Indicators
 {

@@ -5,14 +5,9 @@ using System.Windows.Input;
 using JalvaDor.CalculatingAlgorithms;
 using JalvaDor.CalculatingAlgorithms.Indicators;
 using JalvaDor.CalculatingAlgorithms.MovingAverages;
-using JalvaDor.CalculatingAlgorithms.MovingAverages.SimpleMovingAverage;
 using JalvaDor.Extensions;
-using JalvaDor.Indicators.Collection;
 using JalvaDor.Indicators.Parameters;
-using JalvaDor.Indicators.Parameters.Validation;
-using JalvaDor.Indicators.Serializable;
 using JalvaDor.Resources;
-using JalvaDor.Utility;
 namespace JalvaDor.Indicators
 {
     [ShortCut(Key.S, ModifierKeys.Control | ModifierKeys.Alt, "Ctrl+Alt+S")]

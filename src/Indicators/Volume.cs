@@ -4,32 +4,18 @@ using System.Collections.Generic;
 using System.Linq;
 using JalvaDor.Indicators;
 using System.Windows.Input;
-using JalvaDor.UIWrapper;
-using JalvaDor.UIWrapper.Extensions;
 using System.Windows.Controls;
 using JalvaDor;
 using JalvaDor.LineStudies;
 using System.Windows;
 using JalvaDor.Indicators.Parameters;
-using JalvaDor.Widget;
 using System.Drawing.Design;
 using JalvaDor.PriceStyles;
 using JalvaDor.PaintObjects;
-using JalvaDor.ChartLibrary;
-using JalvaDor.Converters.UIConverters;
 using System.ComponentModel;
-using JalvaDor.EventArg;
 
-using JalvaDor.Collections.Specific;
-using JalvaDor.Configuration.Design;
-using JalvaDor.Configuration.Design.UITypeEditors;
-using JalvaDor.Enums;
 using JalvaDor.Extensions;
-using JalvaDor.Extensions.Internal;
 using JalvaDor.Framework;
-using JalvaDor.LWMessages;
-using JalvaDor.MovingAverages;
-using JalvaDor.Undo;
 
 namespace JalvaDor.Indicators
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 using JalvaDor.Extensions;
-using JalvaDor.Framework.Attributes;
 using JalvaDor.Framework.Extensions;
 using JalvaDor.Indicators.Parameters;
 using IDisposable = JalvaDor.Framework.IDisposableComponent;

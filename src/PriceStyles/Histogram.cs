@@ -127,9 +127,10 @@ namespace JalvaDor.PriceStyles
                 var value = double.NaN;
                 if (index >= 0)
                 {
+                    var date = Chart.GetTimeStampByIndex(index, false);
                     value = CanApplySettlement(index)
                                 ? GetSettlementeValue(index)
-                                : BaseSeries.GetValueByIndex(index, false);
+                                : date.HasValue ? BaseSeries.GetValueByTimeStamp(date.Value) : double.NaN;
                 }
 
                 if (value.HasValue() && !double.IsNaN(value))

@@ -30,7 +30,7 @@ namespace JalvaDor.Tests
             var panel = RoundTrip(new Serialization.DataObjects.Panel { Index = 1, HasVolume = true, RowStarProportion = 0.25 });
             var serie = RoundTrip(new Serie { Name = "PETR4", OHLCType = SeriesTypeOHLC.Close, SeriesType = SeriesTypeEnum.stLineChart, StrokePattern = LinePattern.Dash, SeriesVisibilityState = SeriesVisibility.Canvas });
             var indicator = new Serialization.DataObjects.Indicator { Type = IndicatorType.SimpleMovingAverage, PanelIndex = 1, StrokePattern = LinePattern.DashDot };
-            indicator.Parameters.Add(new IndicatorParameter(ParameterType.ptPeriods, "14"));
+            indicator.Parameters.Add(new Serialization.DataObjects.IndicatorParameter(ParameterType.ptPeriods, "14"));
             indicator = RoundTrip(indicator);
             var line = RoundTrip(new TrendLine
             {
@@ -68,7 +68,7 @@ namespace JalvaDor.Tests
         public void Clones_DoNotShareParametersOrPoints()
         {
             var indicator = new Serialization.DataObjects.Indicator();
-            indicator.Parameters.Add(new IndicatorParameter(ParameterType.ptPeriods, "14"));
+            indicator.Parameters.Add(new Serialization.DataObjects.IndicatorParameter(ParameterType.ptPeriods, "14"));
             var line = new TrendLine { StartPoint = new ChartPoint(new DateTime(2024, 3, 1), 10) };
 
             var indicatorClone = (Serialization.DataObjects.Indicator)indicator.Clone();

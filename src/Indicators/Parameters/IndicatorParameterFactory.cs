@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using JalvaDor.Editors;
-using JalvaDor.Framework.ValidationRules;
-using JalvaDor.Framework.EditProcessors;
-using JalvaDor.IndicatorManagment;
 using JalvaDor.PriceStyles;
 using JalvaDor.Resources;
 
 namespace JalvaDor.Indicators.Parameters
 {
-    public static class IndicatorParameterFactory
+    public static partial class IndicatorParameterFactory
     {
         /// <summary>
         /// Unknown means no histogram direction was given, so colour selection falls through to the
@@ -241,36 +237,6 @@ namespace JalvaDor.Indicators.Parameters
             return result;
         }
 
-        public static IndicatorParameter CreateVolumeForEquity()
-        {
-            var result = new IndicatorParameter()
-            {
-                Name = CultureResource.INDICATOR_PARAMETER_VOLUME_FOR_EQUITY,
-                ParameterType = ParameterType.ptSourceSerieVolumeForEquity,
-                DefaultValue = SeriesTypeOHLC.Quantity,
-                ValueType = typeof(SeriesTypeOHLC),
-                OwnerName = String.Empty,
-                EnumValidator = ValidationRuleFactory.EnumList<SeriesTypeOHLC>(Volume.EquitiesVolumeFields)
-            };
-
-            return result;
-        }
-
-        public static IndicatorParameter CreateVolumeForCommodity()
-        {
-            var result = new IndicatorParameter()
-            {
-                Name = CultureResource.INDICATOR_PARAMETER_VOLUME_FOR_COMMODITY,
-                ParameterType = ParameterType.ptSourceSerieVolumeForCommodity,
-                DefaultValue = SeriesTypeOHLC.TradedContracts,
-                ValueType = typeof(SeriesTypeOHLC),
-                OwnerName = String.Empty,
-                EnumValidator = ValidationRuleFactory.EnumList<SeriesTypeOHLC>(Volume.CommoditiesVolumeFields)
-            };
-
-            return result;
-        }
-
         public static IndicatorParameter CreateLabel(string defaultValue = "", string text = null, string description = null)
         {
             var result = new IndicatorParameter()
@@ -487,7 +453,7 @@ namespace JalvaDor.Indicators.Parameters
             return result;
         }
 
-        public static Color GetDefaultColor(ParameterType parameterType, IndicatorType indicatorType)
+        public static Color GetDefaultColor(ParameterType parameterType, IndicatorType indicatorType = IndicatorType.Unknown)
         {
             // Assumes the colour scheme returns a SolidColorBrush for every key reachable here.
             // Any other Brush makes this cast throw InvalidCastException. Only the parameter type

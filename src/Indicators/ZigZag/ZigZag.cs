@@ -9,10 +9,8 @@ using JalvaDor.Indicators.Parameters;
 using JalvaDor.Interfaces;
 using JalvaDor.PaintObjects;
 using JalvaDor.Properties;
-using JalvaDor.PropertyWindowEditor;
 using JalvaDor.Resources;
 using JalvaDor.Scale;
-using JalvaDor.SeriesArrays;
 
 namespace JalvaDor.Indicators.ZigZag
 {

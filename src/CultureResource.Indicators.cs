@@ -1,0 +1,63 @@
+namespace JalvaDor
+{
+    /// <summary>
+    /// The captions the indicators and their commands name that no other part declares.
+    /// </summary>
+    public partial class CultureResource
+    {
+        public static string COMMAND_IMG_SHOW_HIDE_INDICATORS
+        {
+            get { return ResourceManager.GetString("COMMAND_IMG_SHOW_HIDE_INDICATORS", resourceCulture); }
+        }
+
+        public static string COMMAND_NEXT_PANEL
+        {
+            get { return ResourceManager.GetString("COMMAND_NEXT_PANEL", resourceCulture); }
+        }
+
+        public static string COMMAND_PREV_PANEL
+        {
+            get { return ResourceManager.GetString("COMMAND_PREV_PANEL", resourceCulture); }
+        }
+
+        public static string INDICATOR_MOMENTUM_CALC_METHOD
+        {
+            get { return ResourceManager.GetString("INDICATOR_MOMENTUM_CALC_METHOD", resourceCulture); }
+        }
+
+        public static string INDICATOR_MOMENTUM_PERIODS
+        {
+            get { return ResourceManager.GetString("INDICATOR_MOMENTUM_PERIODS", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_APPLY_OVER
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_APPLY_OVER", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_FORMULA
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_FORMULA", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_LABEL
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_LABEL", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_PERIODS
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIODS", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_REALTIME
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_REALTIME", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_SCALE
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_SCALE", resourceCulture); }
+        }
+    }
+}
