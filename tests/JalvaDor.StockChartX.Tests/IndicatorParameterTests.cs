@@ -1,0 +1,104 @@
+using Xunit;
+
+namespace JalvaDor.Tests
+{
+    // A parameter's default value goes through its conversion, which knows LineConfig (WPF
+    // colours), and the registry reads the study classes (IndicatorUtils names a WPF type), so the
+    // parameters here carry no default and the rules run over a configuration's values.
+    public class IndicatorParameterTests
+    {
+        private static IndicatorParameter Parameter(ParameterType type, System.Type valueType)
+        {
+            return new IndicatorParameter { Name = type.ToString(), ParameterType = type, ValueType = valueType };
+        }
+
+        private static IndicatorConfig Config(IndicatorParameter parameter, object value)
+        {
+            var config = new IndicatorConfig(IndicatorType.Trix, (Serialization.DataObjects.Indicator)null);
+            config[parameter] = value;
+            return config;
+        }
+
+        [Theory]
+        [InlineData("", false)]
+        [InlineData("abcd", true)]
+        [InlineData("abcde", false)]
+        public void StringLengthRule_BoundsTheText(string text, bool valid)
+        {
+            var label = Parameter(ParameterType.ptIndicatorLabel, typeof(string));
+
+            Assert.Equal(valid, ValidationRuleFactory.StringLengthConstraint(1, 4)(Config(label, text), label));
+        }
+
+        [Fact]
+        public void RequiredFieldRule_ReportsItsMessageForAnEmptyValue()
+        {
+            var symbol = Parameter(ParameterType.ptSymbolEditor, typeof(string));
+            var config = Config(symbol, null);
+
+            Assert.False(ValidationRuleFactory.RequiredFieldConstraint("symbol needed")(config, symbol));
+            Assert.Equal("symbol needed", config.ErrorMessage);
+            config[symbol] = "PETR4";
+            Assert.True(ValidationRuleFactory.RequiredFieldConstraint("symbol needed")(config, symbol));
+        }
+
+        // A spread factor is a number with a point or a comma, within the formula's range, not zero
+        // and with at most four decimals.
+        [Theory]
+        [InlineData("1,5", true)]
+        [InlineData("-2.25", true)]
+        [InlineData("0", false)]
+        [InlineData("1.23456", false)]
+        [InlineData("1e3", false)]
+        [InlineData("200000", false)]
+        public void SpreadFactorRule_TakesANumberTheFormulaAccepts(string text, bool valid)
+        {
+            var factor = Parameter(ParameterType.ptFactor, typeof(string));
+
+            Assert.Equal(valid, ValidationRuleFactory.ValidateSpreadFactor()(Config(factor, text), factor));
+        }
+
+        [Fact]
+        public void EnumKeyRules_GiveTheValuesAllowedForTheParametersValue()
+        {
+            var kind = Parameter(ParameterType.MovingAverage, typeof(MovingAverageType));
+            var config = Config(kind, MovingAverageType.Simple);
+            var rules = ValidationRuleFactory.EnumKeyRules(new object[,]
+            {
+                { MovingAverageType.Simple, new object[] { YesNoOption.Yes } },
+                { MovingAverageType.Exponential, new object[] { YesNoOption.Yes, YesNoOption.No } }
+            });
+
+            Assert.Equal(new object[] { YesNoOption.Yes }, rules(config, kind)());
+            config[kind] = MovingAverageType.Exponential;
+            Assert.Equal(2, rules(config, kind)().Count);
+            config[kind] = MovingAverageType.Damped;
+            Assert.Null(rules(config, kind)());
+        }
+
+        // A table whose row holds no list, or a list of values of mixed kinds, makes no rule.
+        [Fact]
+        public void EnumRules_RefuseTablesAndListsOfMixedKinds()
+        {
+            Assert.Null(ValidationRuleFactory.EnumKeyRules(new object[,] { { MovingAverageType.Simple, YesNoOption.Yes } }));
+            Assert.Null(ValidationRuleFactory.EnumKeyRules(new object[,] { { MovingAverageType.Simple, new object[] { YesNoOption.Yes, LabelMode.Auto } } }));
+            Assert.Null(ValidationRuleFactory.EnumList(YesNoOption.Yes, MovingAverageType.Simple));
+            Assert.Null(ValidationRuleFactory.EnumList(1, 2));
+            Assert.NotNull(ValidationRuleFactory.EnumList(YesNoOption.Yes, YesNoOption.No));
+        }
+
+        // A range clamps a value into its bounds; with no step given it steps by 0.01 when its
+        // minimum is under 1 in size, by 1 otherwise.
+        [Theory]
+        [InlineData(2, 500, 600, 500, 1)]
+        [InlineData(2, 500, 1, 2, 1)]
+        [InlineData(0.01, 100, 50, 50, 0.01)]
+        public void NumericalRange_ClampsIntoItsBounds(double min, double max, double value, double expected, double step)
+        {
+            var range = new NumericalRange(min, max);
+
+            Assert.Equal(expected, range.Validate(value));
+            Assert.Equal(step, range.Step);
+        }
+    }
+}
