@@ -191,9 +191,11 @@ namespace JalvaDor.Indicators
 		/// </summary>
 		internal override void Clear()
 		{
-			// The twins are cleared together with the study so that no stale bottom line or
-			// average line values remain.
+			// The twins and the copied highs and lows are cleared together with the study so that
+			// no stale bottom line, average line or window values remain.
 			base.Clear();
+			_maxSeries.ClearValues();
+			_minSeries.ClearValues();
 			if (_minSeriesTwinIndicator != null)
 				_minSeriesTwinIndicator.Clear();
             if (_averageTwinIndicator != null)
