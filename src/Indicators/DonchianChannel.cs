@@ -191,9 +191,11 @@ namespace JalvaDor.Indicators
 		/// </summary>
 		internal override void Clear()
 		{
-			// The twins are cleared together with the study so that no stale bottom line or
-			// average line values remain.
+			// The twins and the copied highs and lows are cleared together with the study so that
+			// no stale bottom line, average line or window values remain.
 			base.Clear();
+			_maxSeries.ClearValues();
+			_minSeries.ClearValues();
 			if (_minSeriesTwinIndicator != null)
 				_minSeriesTwinIndicator.Clear();
             if (_averageTwinIndicator != null)
@@ -290,6 +292,12 @@ namespace JalvaDor.Indicators
 		private Boolean _showDonchianChannelAverageLine = false;
 
         private TwinIndicator _minSeriesTwinIndicator;
+
+        private TwinIndicator _averageTwinIndicator;
+
+        private LineConfig _donchianChannelLineConfig;
+
+        private LineConfig _donchianChannelAverageLineConfig;
 
         private Series _maxSeries;
 
