@@ -25,7 +25,7 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Paints the series in their order, then the studies; a style that draws a symbol's whole
+        /// Paints the series in their order, then the studies and the drawings; a style that draws a symbol's whole
         /// bar marks its other series painted, and a series hidden from the canvas loses its paint.
         /// </summary>
         internal virtual void Paint()
@@ -57,6 +57,7 @@ namespace JalvaDor
 
             PaintXGrid();
             PaintYAxis();
+            PaintLineStudies();
             UpdateCrossHair();
         }
 

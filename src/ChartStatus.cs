@@ -9,6 +9,7 @@ namespace JalvaDor
         Ready,
         ZoomStart,
         IndicatorConfigChanged,
-        Disposing
+        Disposing,
+        InfoPanelMoving
     }
 }

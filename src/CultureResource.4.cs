@@ -576,14 +576,6 @@ namespace JalvaDor
 			}
 		}
 
-		public static string MENU_COPY_VALUES
-		{
-			get
-			{
-				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268037994, typeof(JalvaDor.LineStudies.InputText), 2), resourceCulture, 566, 'Ʉ');
-			}
-		}
-
 		public static string MENU_CUSTOM_RELATED_NEWS
 		{
 			get

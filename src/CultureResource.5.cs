@@ -448,6 +448,38 @@ namespace JalvaDor
 			}
 		}
 
+		public static string MENU_LINE_STUDY_LOCK_SELECTED
+		{
+			get
+			{
+				return ResourceManager.GetString("MENU_LINE_STUDY_LOCK_SELECTED", resourceCulture);
+			}
+		}
+
+		public static string MENU_COPY_VALUES
+		{
+			get
+			{
+				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268037994, typeof(JalvaDor.LineStudies.InputText), 2), resourceCulture, 566, 'Ʉ');
+			}
+		}
+
+		public static string MENU_LINE_STUDIES_CATEGORY
+		{
+			get
+			{
+				return ResourceManager.GetString("MENU_LINE_STUDIES_CATEGORY", resourceCulture);
+			}
+		}
+
+		public static string MENU_CHANGE_LINE_STUDY_TYPE
+		{
+			get
+			{
+				return ResourceManager.GetString("MENU_CHANGE_LINE_STUDY_TYPE", resourceCulture);
+			}
+		}
+
 		public static string MENU_LINE_STUDY_LOCK_ALL
 		{
 			get

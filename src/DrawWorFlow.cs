@@ -1,11 +1,3 @@
-using System.Windows;
-using System.Xml.Serialization;
-using JalvaDor.PaintObjects;
-using JalvaDor.PaintObjects.Transfer;
-using JalvaDor.Serializing;
-using JalvaDor.Framework.Engine;
-using JalvaDor.Framework.Extensions;
-
 namespace JalvaDor
 {
     /// <summary>
@@ -30,6 +22,10 @@ namespace JalvaDor
         /// <summary>
         /// Update
         /// </summary>
-        Update = 3
+        Update = 3,
+        /// <summary>
+        /// A channel's band being dragged
+        /// </summary>
+        ChannelBandResize = 4
     }
 }

@@ -40,6 +40,14 @@ namespace JalvaDor
         }
 
         /// <summary>
+        /// Lets the pointer reach <paramref name="element"/>, so it raises its mouse events.
+        /// </summary>
+        public static void EnableRaisingMouseEvents(UIElement element, bool value)
+        {
+            element.IsHitTestVisible = value;
+        }
+
+        /// <summary>
         /// Freezes what can be frozen, so WPF need not follow its changes; null or already frozen
         /// is left as it is.
         /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using Windows = System.Windows;
 
 namespace JalvaDor
 {
@@ -120,7 +119,7 @@ namespace JalvaDor
 	    {
             // Underscores in the enum text become spaces for display.
             string barReference = ((IPosition)_lineStudy).BarReference.ToStringCulture().Replace( "_", " " );
-            Windows.MessageBox.Show( string.Format( CultureResource.MSG_GAP_BAR_REFERENCE, barReference ), CultureResource.TITLE_GAP_BAR_REFERENCE );
+            System.Windows.MessageBox.Show( string.Format( CultureResource.MSG_GAP_BAR_REFERENCE, barReference ), CultureResource.TITLE_GAP_BAR_REFERENCE );
             ((IPosition)_lineStudy).BarReference = BarReference.Normal;
             _hasPendingMessage = false;
 	    }

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using JalvaDor.Commands;
 
 namespace JalvaDor
 {
@@ -115,7 +116,7 @@ namespace JalvaDor
         private void OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             // Returns the chart to Ready so it resumes normal mouse handling after the drag.
-            _chartX.ChartState = StockChartX.ChartStatus.Ready;
+            _chartX.Status = ChartStatus.Ready;
 
             _isMouseCaptured = false;
 
@@ -128,7 +129,7 @@ namespace JalvaDor
         {
             // Marks the chart as busy moving a panel so its own mouse handling does not act on
             // this drag.
-            _chartX.ChartState = StockChartX.ChartStatus.InfoPanelMoving;
+            _chartX.Status = ChartStatus.InfoPanelMoving;
 
             _isMouseCaptured = true;
 

@@ -15,7 +15,15 @@ namespace JalvaDor
         public PanelsContainer(StockChartX chart)
         {
             Chart = chart;
+            SetRowSpan(Overlay, int.MaxValue);
+            SetZIndex(Overlay, ZIndexConstants.ToolBarMeterTitleArea);
+            Children.Add(Overlay);
         }
+
+        /// <summary>
+        /// A canvas over all the panels for what floats on them (the paint toolbar).
+        /// </summary>
+        internal Canvas Overlay { get; } = new Canvas();
 
         public StockChartX Chart { get; private set; }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 
-using JalvaDor.Converters;
 using JalvaDor.Extensions;
 using JalvaDor.LineStudies;
 using JalvaDor.PriceStyles;
@@ -108,11 +107,12 @@ namespace JalvaDor
 
     private void CalculateProportionalFactor(bool showMessage = false)
     {
-      // Locked lines and lines not being drawn keep their stored factors.
+      // Locked lines, and lines the chart updates rather than the user draws, moves or resizes,
+      // keep their stored factors.
       if (_lineStudy.IsLocked)
         return;
 
-      if (_lineStudy.DrawAction == DrawActionEnum.None)
+      if (_lineStudy.DrawAction == DrawWorFlow.Update)
         return;
 
       if (_lineStudy.StartPoint.IsValidPoint && _lineStudy.EndPoint.IsValidPoint)
@@ -164,7 +164,7 @@ namespace JalvaDor
     private double GetPriceBySeriesOHLC(DateTime xDateTime, double defaultYPrice, SeriesTypeOHLC seriesType)
     {
       double value;
-      ISeriesDataAccess series = null;
+      object series = null;
       // The main panel reads the main symbol's series; other panels use their main indicator,
       // ignoring seriesType.
       if (Panel.IsMain)

@@ -13,6 +13,7 @@ namespace JalvaDor
     public partial class StockChartX
     {
         private bool _manualCrossHair;
+        private bool _enabledCrossHair = true;
 
         public bool InspectorActive { get; private set; }
 
@@ -23,7 +24,23 @@ namespace JalvaDor
 
         internal bool CrossHairActive
         {
-            get { return InspectorActive || _manualCrossHair; }
+            get { return (InspectorActive || _manualCrossHair) && EnabledCrossHair; }
+        }
+
+        /// <summary>
+        /// Off while a drawing of one point is selected, so the crosshair does not hide it.
+        /// </summary>
+        public bool EnabledCrossHair
+        {
+            get { return _enabledCrossHair; }
+            set
+            {
+                _enabledCrossHair = value;
+                if (!value)
+                {
+                    HideCrossHair();
+                }
+            }
         }
 
         /// <summary>

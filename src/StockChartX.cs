@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 
@@ -22,6 +23,9 @@ namespace JalvaDor
 
         public StockChartX()
         {
+            // The styles of the library's own controls (the assembly carries no ThemeInfo: WPF-free
+            // callers, the tests among them, could not read its resources with one).
+            Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/JalvaDor.StockChartX;component/Themes/Generic.xaml", UriKind.Relative) });
             _panelsContainer = new PanelsContainer(this);
             _panelsContainer.AddPanel();
             Content = CreateLayout();

@@ -42,6 +42,8 @@ namespace JalvaDor.Example
             Closed += (s, e) => _chart.Dispose();
             _chart.StartDateRequest = DateOf(_rows[0]);
             _chart.ChangeMainSymbol("DEMO");
+            // The drawing tools, in their toolbar over the panels.
+            _chart.ShowPaintToolbar = true;
         }
 
         [STAThread]

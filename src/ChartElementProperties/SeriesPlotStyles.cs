@@ -1,5 +1,3 @@
-using JalvaDor.Dialogs;
-
 namespace JalvaDor.ChartElementProperties
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using System.Windows.Input;
 using JalvaDor.LineStudies;
 using JalvaDor.Framework;
-using JalvaDor.Enums;
 
 
 namespace JalvaDor.Commands
@@ -22,7 +21,7 @@ namespace JalvaDor.Commands
             }
         }
 
-        public CopyStudyCommand() : base(Framework.Properties.CultureResource.MENU_COPY_VALUES, "", new CustomKeyGesture(Key.C, ModifierKeys.Control, Properties.CultureResource.MENU_LINE_STUDIES_CATEGORY)) { }
+        public CopyStudyCommand() : base(CultureResource.MENU_COPY_VALUES, "", new CustomKeyGesture(Key.C, ModifierKeys.Control, CultureResource.MENU_LINE_STUDIES_CATEGORY)) { }
 
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using AE.Localization;
 
 namespace JalvaDor.Commands
 {
@@ -10,7 +9,7 @@ namespace JalvaDor.Commands
         { get { return _Instance; } private set { _Instance = value; } }
 
         public LineStudyLockUnlockAllCommand()
-            : base(CultureResource.MENU_LINE_STUDY_LOCK_ALL, Resources.toggle, Key.None)
+            : base(CultureResource.MENU_LINE_STUDY_LOCK_ALL, CustomIcons.toggle, Key.None)
         { }
 
         /// <summary>

@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
+using JalvaDor.Commands;
 
 namespace JalvaDor.Controls
 {
@@ -72,7 +73,7 @@ namespace JalvaDor.Controls
             ResetCombox();
             // This runs on every reset, including after a drag and after a drawing completes, so
             // the chart always returns to Ready.
-            _chartX.SetStatus(StockChartX.ChartStatus.Ready);
+            _chartX.Status = ChartStatus.Ready;
         }
         private void ResetCombox()
         {
@@ -266,7 +267,7 @@ namespace JalvaDor.Controls
         {
             // Ending a drag returns the chart to Ready. It also clears any tool selection, so each
             // button release resets the chosen tool.
-            _chartX.SetStatus(StockChartX.ChartStatus.Ready);
+            _chartX.Status = ChartStatus.Ready;
             isMove = false;
             this.ReleaseMouseCapture();
             ResetPaintToolList();
@@ -277,7 +278,7 @@ namespace JalvaDor.Controls
         {
             // While dragging, the chart is put in InfoPanelMoving status. The mouse is captured so
             // moves outside the toolbar still reach it.
-            _chartX.SetStatus(StockChartX.ChartStatus.InfoPanelMoving);
+            _chartX.Status = ChartStatus.InfoPanelMoving;
             isMove = true;
             oldPoint = e.GetPosition(container);
             this.CaptureMouse();
@@ -324,7 +325,7 @@ namespace JalvaDor.Controls
                 {
                     value.IsSelected = true;
                 }
-                if (paintToolItem != null) { paintToolItem.Action((object)paintToolItem.ItemName); }
+                if (paintToolItem != null) { paintToolItem.Action(paintToolItem.ItemName); }
             }
         }
         void _button_Click(object sender, RoutedEventArgs e)

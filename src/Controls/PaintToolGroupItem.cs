@@ -42,7 +42,7 @@ namespace JalvaDor.Controls
                 if (value != _selectedItem)
                 {
                     _selectedItem = value;
-                    InvokePropertyChanged("SelectedItem");
+                    InvokePropertyChanged("SelectedPaintToolItems");
                 }
             }
         }

@@ -77,5 +77,23 @@ namespace JalvaDor.Indicators
             }
             return count;
         }
+
+        /// <summary>
+        /// The brush of a colour's name or code ("Orange", "#FFA500").
+        /// </summary>
+        public static Brush GetBrushFromColor(string color)
+        {
+            return Factory.BrushFactory.Create(color);
+        }
+
+        /// <summary>
+        /// The border of a label's box on a line.
+        /// </summary>
+        public static readonly SolidColorBrush TextBorderColor = new SolidColorBrush(Colors.Gray);
+
+        /// <summary>
+        /// The background of a label's box on a line.
+        /// </summary>
+        public static readonly SolidColorBrush IndicatorTextBackground = new SolidColorBrush(Colors.WhiteSmoke);
     }
 }

@@ -7,7 +7,7 @@ namespace JalvaDor.Indicators
     /// <summary>
     /// Provide helper methods to deal with indicator.
     /// </summary>
-    public static class IndicatorUtils
+    public static partial class IndicatorUtils
     {
         #region Indicator Methods
         /// <summary>

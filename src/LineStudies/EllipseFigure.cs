@@ -16,7 +16,7 @@ namespace JalvaDor.LineStudies {
         /// <summary>
         /// Returns a fresh ellipse data object used when the study is saved.
         /// </summary>
-        protected override LineStudy CreateSerializationInstance() {
+        protected override Serialization.DataObjects.LineStudy CreateSerializationInstance() {
             return new Serialization.DataObjects.EllipseFigure();
         }
     }

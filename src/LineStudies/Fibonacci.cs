@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using JalvaDor.Chart;
 using JalvaDor.PaintObjects;
@@ -17,6 +18,16 @@ namespace JalvaDor.LineStudies {
         /// </summary>
         public void ResetFibonacciLines() {
             _shape.ResetFibonacciLines();
+        }
+
+        /// <summary>
+        /// The levels and their line style, as a Fibonacci channel keeps them.
+        /// </summary>
+        public class FibonacciSettings {
+            public Dictionary<double, PaintObjects.FibonacciLine> Dictionary;
+            public double FibonacciStrokeThickness = 1;
+            public LinePattern FibonacciStrokeType;
+            public bool IsCustomizedFibonacciColor;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace JalvaDor.LineStudies
     {
         public override Brush DefaultColor
         {
-            get { return ResourceColorScheme.Get(ResourceColorScheme.ColorKey.Fibonacci, null); }
+            get { return ResourceColorScheme.Get(ResourceColorScheme.ColorKey.Fibonacci); }
         }
 
         public ObservableCollection<PaintObjects.FibonacciLine> Lines

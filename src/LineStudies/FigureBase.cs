@@ -126,7 +126,7 @@ namespace JalvaDor.LineStudies
             // visible fill comes from FillChild through the binding below.
             ShapeElement = new T();
             ApplySettings(ShapeElement);
-            ShapeElement.SetValue(Panel.ZIndexProperty, ZIndexConstants.LineStudiesFigures);
+            ShapeElement.SetValue(System.Windows.Controls.Panel.ZIndexProperty, ZIndexConstants.LineStudiesFigures);
 
             ShapeElement.Fill = new SolidColorBrush(Colors.Transparent);
             // Freezing the transparent brush is allowed because it is never modified after it is

@@ -5,7 +5,6 @@ using System.Windows.Media;
 using JalvaDor.Commands;
 using JalvaDor.Controls;
 using JalvaDor.Extensions;
-using JalvaDor.Formatters;
 using JalvaDor.Framework;
 using JalvaDor.Indicators;
 using JalvaDor.PaintObjects;
@@ -414,7 +413,7 @@ namespace JalvaDor.LineStudies
             ApplySettings(this._shape);
 
             // add to management panel
-            Parent.Add(this._shape);
+            Parent.Children.Add(this._shape);
         }
 
         #endregion
@@ -454,7 +453,7 @@ namespace JalvaDor.LineStudies
                         new SelectionDotInfo{
                             Corner = Corner.TopLeft,
                             Position = new Point(this._shape.X1, this._shape.Y1),
-                            DotColor = Colors.Transparent,
+                            DotColor = Brushes.Transparent,
                         },
                         new SelectionDotInfo{
                             Corner = Corner.TopRight,
@@ -467,7 +466,7 @@ namespace JalvaDor.LineStudies
                         new SelectionDotInfo{
                             Corner = Corner.BottomRight,
                             Position = new Point(this._shape.X2, this._shape.Y2),
-                            DotColor = Colors.Transparent,
+                            DotColor = Brushes.Transparent,
                         },
                     };
             }

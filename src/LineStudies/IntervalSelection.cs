@@ -10,14 +10,21 @@ using System.Linq;
 using AE.BroadcastNext.Core;
 using JalvaDor.Commands;
 using JalvaDor.Controls;
-using JalvaDor.EnumeratedTypes;
 using JalvaDor.PaintObjects;
 
 namespace JalvaDor.LineStudies
 {
-    public class IntervalSelection : LineStudy
+    public partial class IntervalSelection : LineStudy
     {
         private const string UriVariometerCursor = "pack://application:,,,/JalvaDor.StockChartX;component/Themes/Cursor/Variometer.cur";
+        private readonly string name;
+        private Cursor cursor;
+        private VectorShape vectorShape;
+        private bool active;
+        private bool autoHide;
+        private int lastOverlayLabelsCount;
+        private ExecuteOnAfterSelectionHandler executeOnAfterSelection;
+
         public override Cursor Cursor
          {
              get
@@ -85,7 +92,6 @@ namespace JalvaDor.LineStudies
 
         public delegate void ExecuteOnAfterSelectionHandler(DateTime first, DateTime last);
 
-        private ExecuteOnAfterSelectionHandler executeOnAfterSelection;
         public ExecuteOnAfterSelectionHandler ExecuteOnAfterSelection
         {
             get { return this.executeOnAfterSelection; }
@@ -106,7 +112,7 @@ namespace JalvaDor.LineStudies
 
         public override void CreateContextMenu()
         {
-            _menuCollection.Add(new MenuAction(JalvaDor.AppMessages.Commands_MenuItem_Delete_Text, (sender1,  e1) =>
+            _menuCollection.Add(new MenuAction(CultureResource.MENU_LINE_STUDY_DELETE, (sender1,  e1) =>
             {
                 this.Active = false;
             }));

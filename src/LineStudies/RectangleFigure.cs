@@ -12,7 +12,7 @@ namespace JalvaDor.LineStudies {
         /// <summary>
         /// Returns a fresh rectangle data object used when the study is saved.
         /// </summary>
-        protected override LineStudy CreateSerializationInstance() {
+        protected override Serialization.DataObjects.LineStudy CreateSerializationInstance() {
             return new Serialization.DataObjects.RectangleFigure();
         }
     }

@@ -1,6 +1,5 @@
 using System.Windows.Shapes;
 using JalvaDor.Indicators.Parameters;
-using JalvaDor.LineStudies.StudyParameters;
 using JalvaDor.PaintObjects;
 using JalvaDor.Serialization.DataObjects;
 

@@ -116,6 +116,14 @@ namespace JalvaDor.PaintObjects
         }
 
         /// <summary>
+        /// How far a label keeps from the line it stands on: the shape's stroke.
+        /// </summary>
+        protected static double GetStrokeThicknessSelectedObject(Shape shape)
+        {
+            return shape.StrokeThickness;
+        }
+
+        /// <summary>
         /// Creates pen for shape.
         /// </summary>
         /// <returns>pen for shape</returns>

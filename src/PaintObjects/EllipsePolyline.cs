@@ -4,7 +4,6 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 
-using JalvaDor.Framework.Interfaces;
 using JalvaDor.Framework.Extensions;
 using JalvaDor.CalculatingAlgorithms;
 

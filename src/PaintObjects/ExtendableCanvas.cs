@@ -85,7 +85,8 @@ namespace JalvaDor.PaintObjects
         }
 
         /// <summary>
-        /// The original source wins when it lies inside a Chart. Otherwise the routed source is
+        /// The original source wins when it lies inside a Chart and is not the canvas itself (a press
+        /// on the bare canvas looks around the pointer for a shape). Otherwise the routed source is
         /// used only if it carries a Tag. Null means neither qualifies and a geometric hit test is
         /// needed.
         /// </summary>
@@ -94,7 +95,7 @@ namespace JalvaDor.PaintObjects
             object source = e.OriginalSource as FrameworkElement;
             object actualSource = e.Source as FrameworkElement;
             
-            if (source is FrameworkElement)
+            if (source is FrameworkElement && source != this)
             {
                 if (((FrameworkElement)source).GetAncestor<StockChartX>() != null)
                 {

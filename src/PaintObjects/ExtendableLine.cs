@@ -6,7 +6,7 @@ using System.Windows.Media;
 /// Straight segment between (X1,Y1) and (X2,Y2); the base class may adjust both ends before
 /// drawing.
 /// </summary>
-public class ExtendableLine : MultiPointShape
+public class ExtendableLine : GeometryPolyline
 {
     protected override Geometry DefiningGeometry
     {

@@ -77,6 +77,17 @@ namespace JalvaDor.PaintObjects
 			DashStyle = DashStyles.Solid;
 		}
 
+		public FibonacciLine(double percentage, bool active, string label)
+			: this(percentage, active)
+		{
+			Label = label;
+		}
+
+		/// <summary>
+		/// The level's own caption, where it has one.
+		/// </summary>
+		public string Label { get; set; }
+
 		public FibonacciLine(double percentage, bool active, DashStyle dashStyle)
 		{
 			_lineStyle.DashStyle = DashStyles.Solid;

@@ -61,7 +61,7 @@ namespace JalvaDor.PaintObjects
 			double y = 0.0;
 			using (List<FibonacciLine>.Enumerator enumerator = this.ActiveLines.GetEnumerator())
 			{
-				pen = new Pen(this.LineColor, this.LineWidth);
+				pen = new Pen(this.Stroke, this.StrokeThickness);
 				while (enumerator.MoveNext())
 				{
 					FibonacciLine current = enumerator.Current;

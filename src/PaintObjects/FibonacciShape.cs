@@ -22,6 +22,18 @@ namespace JalvaDor.PaintObjects
             }
         }
 
+        /// <summary>A level's label with both its price and its percentage.</summary>
+        protected const string LabelFormatStringPricePercentage = "{0} ({1:0.0%})";
+
+        /// <summary>A level's label with its percentage.</summary>
+        protected const string LabelFormatStringPercentage = "0.0%";
+
+        /// <summary>Gives <paramref name="pen"/> the level's dash style.</summary>
+        protected static void SetLinePen(Pen pen, DashStyle dashStyle)
+        {
+            pen.DashStyle = dashStyle;
+        }
+
         /// <summary>The Fibonacci lines.</summary>
         [CLSCompliant(false)]
         protected ObservableCollection<FibonacciLine> _lines = new ObservableCollection<FibonacciLine>();

@@ -47,7 +47,7 @@ namespace JalvaDor.PaintObjects
     /// </summary>
     public FigureShape()
     {
-      this._geometry = (Geometry) new StreamGeometry();
+      this._geometry = new StreamGeometry();
       this._drawingFigure = new DrawingFigure();
       // Passing this as parent makes WPF connect every added visual to this shape's visual tree.
       this._children = new VisualCollection((Visual) this);

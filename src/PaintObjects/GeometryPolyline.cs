@@ -71,6 +71,9 @@ namespace JalvaDor.PaintObjects
             get { return this._FormatPrice; }
             set { this._FormatPrice = value; }
         }
+        private SeriesDisplayFormatType _DisplayFormatType;
+        private string _FormatPrice;
+
         /// <summary>
         /// Plain field with no range check. Negative or large values are stored exactly as given.
         /// </summary>
@@ -122,6 +125,14 @@ namespace JalvaDor.PaintObjects
             }
             return (this._panel.GetYPixel(yPrice));
         }
+        /// <summary>
+        /// The price rounded to the scale's decimals.
+        /// </summary>
+        protected static double ConvertToValidPrice(double price, int precision)
+        {
+            return price.RoundTo(precision);
+        }
+
         public GeometryPolyline()
             : base()
         {
@@ -138,7 +149,7 @@ namespace JalvaDor.PaintObjects
 
             // Defaults to TopRight. Because it is AffectsRender, changing the position triggers a
             // redraw.
-            GeometryPolyline.CrossPositionProperty = DependencyProperty.Register(JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268036630, typeof(JalvaDor.Indicators.TrueStrengthIndex), 2), typeof(CrossPosition), typeof(GeometryPolyline), new FrameworkPropertyMetadata(CrossPosition.TopRight, FrameworkPropertyMetadataOptions.AffectsRender));
+            GeometryPolyline.CrossPositionProperty = DependencyProperty.Register(JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268036630, typeof(GeometryPolyline), 2), typeof(CrossPosition), typeof(GeometryPolyline), new FrameworkPropertyMetadata(CrossPosition.TopRight, FrameworkPropertyMetadataOptions.AffectsRender));
 
         }
 

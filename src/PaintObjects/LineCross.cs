@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 
 using JalvaDor.Framework;
-using JalvaDor.Framework.Interfaces;
 using JalvaDor.Framework.Extensions;
 
 #endregion

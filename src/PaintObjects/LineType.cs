@@ -7,6 +7,10 @@ namespace JalvaDor.PaintObjects {
         /// Horizontal is 0.
         /// </summary>
         Horizontal,
-        Inclined
+        Inclined,
+        /// <summary>
+        /// A line from a point out to one side, extended as a horizontal line.
+        /// </summary>
+        Ray
     }
 }

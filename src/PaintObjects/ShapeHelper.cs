@@ -13,6 +13,72 @@ namespace JalvaDor.PaintObjects
 {    
 	public static partial class ShapeHelper
 	{
+		public static double GetYPixel(this Point point)
+		{
+			return point.Y;
+		}
+
+		/// <summary>
+		/// Whether the two values differ by less than a millionth.
+		/// </summary>
+		public static bool IsCloseTo(this double value, double other)
+		{
+			return Math.Abs(value - other) < 1e-6;
+		}
+
+		public static double RoundTo(this double value, int decimals)
+		{
+			return Math.Round(value, Math.Max(0, Math.Min(15, decimals)));
+		}
+
+		/// <summary>
+		/// How far a label keeps from the line it stands on: the shape's stroke.
+		/// </summary>
+		public static double GetShapeHeight(this System.Windows.Shapes.Shape shape)
+		{
+			return shape.StrokeThickness;
+		}
+
+		public static bool HasInputValue(this string text)
+		{
+			return !string.IsNullOrWhiteSpace(text);
+		}
+
+		/// <summary>
+		/// Draws a label of a selected line, as the lines draw their labels.
+		/// </summary>
+		public static void DrawSelectionText(this DrawingContext drawingContext, FormattedText text, Point origin)
+		{
+			drawingContext.DrawText(text, origin);
+		}
+
+		/// <summary>
+		/// The brush as the text that <see cref="JalvaDor.Factory.BrushFactory"/> reads back; null
+		/// for none.
+		/// </summary>
+		public static string Serialize(this Brush brush)
+		{
+			return brush == null ? null : brush.ToString();
+		}
+
+		public static string XmlSerialize(this Brush brush)
+		{
+			return brush.Serialize();
+		}
+
+		public static string ToJson<T>(this T value) where T : Brush
+		{
+			return value.Serialize();
+		}
+
+		/// <summary>
+		/// The font's family name, which <see cref="JalvaDor.Factory.FontFamilyFactory"/> reads back.
+		/// </summary>
+		public static string Serialize(this FontFamily fontFamily)
+		{
+			return fontFamily == null ? null : fontFamily.Source;
+		}
+
 		public static Point GetMidPoint(this MultiPointShape shape)
 		{
 			double x = 0, y = 0;

@@ -35,6 +35,15 @@ namespace JalvaDor.PaintObjects
         /// Without a ChartPanel ancestor this is 0, for example before the shape is added to the
         /// tree.
         /// </summary>
+        /// <summary>
+        /// The shape's layer on its panel.
+        /// </summary>
+        public int ZIndex
+        {
+            get { return Panel.GetZIndex(this); }
+            set { Panel.SetZIndex(this, value); }
+        }
+
         public double PanelHeight
         {
             get
@@ -218,16 +227,16 @@ namespace JalvaDor.PaintObjects
                 // overflowing, and the grid is placed to the left.
                 if ((Line.X2 + Grid.ActualWidth) > this.PanelWidth)
                 {
-                    GridVector.SetLeft(Grid, Line.X2 - Grid.ActualWidth - 2);//Bring on screen.
+                    Canvas.SetLeft(Grid, Line.X2 - Grid.ActualWidth - 2);//Bring on screen.
                 }
                 else
                 {
-                    GridVector.SetLeft(Grid, Line.X2 + 2);
+                    Canvas.SetLeft(Grid, Line.X2 + 2);
                 }
             }
             else if (Line.X2 < Grid.ActualWidth)
             {
-                GridVector.SetLeft(Grid, Line.X2 + 2);
+                Canvas.SetLeft(Grid, Line.X2 + 2);
             }
             else
             {

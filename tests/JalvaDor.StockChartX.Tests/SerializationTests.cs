@@ -39,8 +39,8 @@ namespace JalvaDor.Tests
                 EndPoint = new ChartPoint(new DateTime(2024, 3, 8), 12),
                 BarReference = BarReference.Proportional,
                 ExtendRight = true,
-                EnginePosition = new ProportionalPosition { FactorY1 = 1.1, FactorY2 = 0.9 }
-            }, typeof(ProportionalPosition));
+                EnginePosition = new Serialization.DataObjects.ProportionalPosition { FactorY1 = 1.1, FactorY2 = 0.9 }
+            }, typeof(Serialization.DataObjects.ProportionalPosition));
 
             Assert.Equal((1, true, 0.25), (panel.Index, panel.HasVolume, panel.RowStarProportion));
             Assert.Equal(("PETR4", SeriesTypeOHLC.Close, SeriesTypeEnum.stLineChart, LinePattern.Dash, SeriesVisibility.Canvas),
@@ -49,7 +49,7 @@ namespace JalvaDor.Tests
             Assert.Equal((ParameterType.ptPeriods, "14"), (indicator.Parameters[0].Key, indicator.Parameters[0].Value));
             Assert.Equal((StudyType.TrendLine, new DateTime(2024, 3, 8), 12d), (line.Type, line.EndPoint.XDateTime, line.EndPoint.YPrice));
             Assert.Equal((BarReference.Proportional, true), (line.BarReference, line.ExtendRight));
-            Assert.Equal(1.1, Assert.IsType<ProportionalPosition>(line.EnginePosition).FactorY1);
+            Assert.Equal(1.1, Assert.IsType<Serialization.DataObjects.ProportionalPosition>(line.EnginePosition).FactorY1);
         }
 
         [Fact]

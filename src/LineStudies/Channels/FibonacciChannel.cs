@@ -65,7 +65,7 @@ namespace JalvaDor.LineStudies.Channels
 
         public override Brush DefaultColor
         {
-            get { return ResourceColorScheme.Get(ResourceColorScheme.ColorKey.Fibonacci, null); }
+            get { return ResourceColorScheme.Get(ResourceColorScheme.ColorKey.Fibonacci); }
         }
 
         public IEnumerable<FibonacciLine> Lines

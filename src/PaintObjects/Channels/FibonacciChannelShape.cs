@@ -25,6 +25,8 @@ namespace JalvaDor.PaintObjects.Channels
         public static readonly DependencyProperty FibonacciStrokeDashArrayProperty;
         public static readonly DependencyProperty FibonacciStrokeDashOffsetProperty;
 
+        private GeometryLine Line;
+
         public FibonacciChannelShape()
         {
             Line = new GeometryLine();

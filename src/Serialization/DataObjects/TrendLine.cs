@@ -6,27 +6,13 @@ using Cursors = System.Windows.Input.Cursors;
 namespace JalvaDor.Serialization.DataObjects
 {
 	/// <summary>
-	/// Saved trend line. Extension flags and proportional Y factors add to the single-point data of
-	/// the base class.
+	/// Saved trend line: the geometry of the base class, with the proportional Y factors of older
+	/// saved trend lines.
 	/// </summary>
 	[Serializable]
-	public class TrendLine : SinglePointBase
+	public class TrendLine : GeometryBase
 	{
       public TrendLine() { }
-
-      private bool extendRight;
-      public bool ExtendRight
-      {
-         get { return extendRight; }
-         set { extendRight = value; }
-      }
-
-      private bool extendLeft;
-      public bool ExtendLeft
-      {
-         get { return extendLeft; }
-         set { extendLeft = value; }
-      }
 
       /// <summary>
       /// Stored as factors rather than absolute prices; their meaning is set by the code that
