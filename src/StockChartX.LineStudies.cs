@@ -21,6 +21,7 @@ namespace JalvaDor
         private LineStudy _lineStudySelected;
         private int _lineStudiesLockCheckSuspended;
         private bool _symbolWatermark;
+        private bool _lineStudySystemDefaultsLoaded;
 
         /// <summary>
         /// Raised when the user finished drawing a study.
@@ -82,11 +83,21 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The settings each kind of drawing starts with, as the user set them (per study type).
+        /// The settings each kind of drawing starts with, per study type: the user's, else the
+        /// library's.
         /// </summary>
         public DefaultSettings<StudyType, DataObjects.LineStudy> LineStudyDefaults
         {
-            get { return _lineStudyDefaults; }
+            get
+            {
+                if (!_lineStudySystemDefaultsLoaded)
+                {
+                    _lineStudySystemDefaultsLoaded = true;
+                    _lineStudyDefaults.LoadSystemDefault(StockChartX_LineStudiesParams.CreateSystemDefaults(LineStudyFont, LineStudyFontSize));
+                }
+
+                return _lineStudyDefaults;
+            }
         }
 
         public bool HasAnyLockedLineStudies

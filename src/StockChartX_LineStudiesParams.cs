@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using JalvaDor.Commands;
 using JalvaDor.LineStudies;
 using JalvaDor.LineStudies.Channels;
+using DataObjects = JalvaDor.Serialization.DataObjects;
 
 namespace JalvaDor
 {
@@ -36,6 +38,22 @@ namespace JalvaDor
         public static IEnumerable<LineStudyParams> LineStudiesTypes
         {
             get { return _lineStudiesTypes; }
+        }
+
+        /// <summary>
+        /// The library's defaults of the tools that need some to be drawn: the texts and symbols
+        /// their font, the Fibonacci channel its levels (those of the retracements).
+        /// </summary>
+        internal static IList<DataObjects.LineStudy> CreateSystemDefaults(string font, int fontSize)
+        {
+            var channel = new DataObjects.LineStudies.FibonacciChannel { Type = StudyType.FibonacciChannel };
+            channel.Lines = new PaintObjects.FibonacciPolyline().Lines.Select(l => new DataObjects.FibonacciLine(l.Percentage, l.Active)).ToList();
+            return new List<DataObjects.LineStudy>
+            {
+                new DataObjects.InputText { Type = StudyType.InputText, FontFamily = font, Size = fontSize },
+                new DataObjects.InputSymbol { Type = StudyType.InputSymbol, FontFamily = font, Size = fontSize, Text = Base64.Encode(InputSymbol.DefaultText) },
+                channel
+            };
         }
 
         public class LineStudyParams

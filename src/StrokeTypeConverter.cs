@@ -34,6 +34,7 @@ namespace JalvaDor
                     _lstPattern = new Dictionary<LinePattern, DoubleCollection>();
                     _lstPattern.Add(LinePattern.Dash, new DoubleCollection { 4, 3 });
                     _lstPattern.Add(LinePattern.Dash_Dot, new DoubleCollection { 4, 2, 1, 2 });
+                    _lstPattern.Add(LinePattern.DashDot, new DoubleCollection { 4, 2, 1, 2 });
                     _lstPattern.Add(LinePattern.Dot, new DoubleCollection { 1, 2 });
                     // None has no dash array of its own. Whether the line is shown at all is
                     // decided by StrokeTypeVisibilityConverter.

@@ -10,7 +10,6 @@ namespace JalvaDor
     using System.Collections.Generic;
     using System.Windows.Media;
     using System.Windows.Media.Animation;
-    using JalvaDor.Framework.Helpers;
     using System.Runtime.ExceptionServices;
     using System.Security;
     using System.Windows;

@@ -95,10 +95,14 @@ namespace JalvaDor.LineStudies
         #endregion
 
         #region Construction
+        /// <summary>
+        /// What a new symbol shows until the user picks one.
+        /// </summary>
+        public const String DefaultText = "input symbol";
+
         public InputSymbol(string key, ChartPanel chartPanel)
             : base(key, chartPanel)
         {
-            String DefaultText = "input symbol";
             _symbol.Text = DefaultText;
             _studyType = StudyType.InputSymbol;
         }

@@ -742,6 +742,7 @@ namespace JalvaDor.LineStudies
         internal void Restore(Serialization.DataObjects.LineStudy saved)
         {
             CreatePaint();
+            ApplyDefault();
             Deserialize(saved);
             Place();
         }
@@ -794,8 +795,8 @@ namespace JalvaDor.LineStudies
         }
 
         /// <summary>
-        /// The defaults the user set for the study's kind, or a copy of the study when there are
-        /// none.
+        /// The defaults of the study's kind (the user's, else the library's), or a copy of the
+        /// study when there are none.
         /// </summary>
         public virtual Serialization.DataObjects.LineStudy GetDefault()
         {
@@ -804,8 +805,8 @@ namespace JalvaDor.LineStudies
         }
 
         /// <summary>
-        /// Takes the stroke of the kind's defaults, when the user set some; returns them (null when
-        /// there are none) for each kind to take its own settings.
+        /// Takes the stroke of the kind's defaults, when it has some; returns them (null when there
+        /// are none) for each kind to take its own settings.
         /// </summary>
         public virtual Serialization.DataObjects.LineStudy ApplyDefault()
         {
