@@ -9,15 +9,16 @@ using DO = JalvaDor.Serialization.DataObjects;
 namespace JalvaDor.Tests
 {
     // The drawing tools' saved forms, as the chart keeps them: one list of line studies, each in
-    // the form of its kind (Chart.LineStudies). The channels' forms keep their engine in a type
-    // nested in a WPF converter, so they are left to the WPF side.
+    // the form of its kind (Chart.LineStudies). The trend channel's form keeps its engine in a type
+    // nested in a WPF converter, so it is left to the WPF side.
     public class LineStudyFormTests
     {
         private static readonly Type[] FormTypes =
         {
             typeof(DO.TrendLine), typeof(DO.TrendLineHorizontal), typeof(DO.TrendLineVertical), typeof(DO.TrendLineCross),
             typeof(DO.Fibonacci), typeof(DO.FibonacciTime), typeof(DO.GannFan), typeof(DO.SpeedLines),
-            typeof(DO.RectangleFigure), typeof(DO.InputText), typeof(DO.InputSymbol), typeof(DO.ProportionalPosition)
+            typeof(DO.RectangleFigure), typeof(DO.InputText), typeof(DO.InputSymbol), typeof(DO.LineStudies.FibonacciChannel),
+            typeof(DO.ProportionalPosition)
         };
 
         [Fact]
@@ -25,6 +26,8 @@ namespace JalvaDor.Tests
         {
             var fibonacci = new DO.Fibonacci { Type = StudyType.Fibonacci, CrossPosition = CrossPosition.BottomLeft, VisibleReference = true };
             fibonacci.Lines.Add(new DO.FibonacciLine(0.382, false));
+            var channel = new DO.LineStudies.FibonacciChannel { Type = StudyType.FibonacciChannel, BandPrice = 12.5, FibonacciStrokeType = LinePattern.Dot };
+            channel.Lines.Add(new DO.FibonacciLine(0.618, true));
             var gann = new DO.GannFan { Type = StudyType.GannFan, ExtendRight = true };
             gann.Lines.Add(new DO.GannFanLine("1/3", 1 / 3.0));
             var forms = new List<DO.LineStudy>
@@ -38,7 +41,8 @@ namespace JalvaDor.Tests
                 gann,
                 new DO.RectangleFigure { Type = StudyType.Rectangle, FillChild = "#800000FF", OpacityChild = 0.4, BarReference = BarReference.Magnetic },
                 new DO.InputText { Type = StudyType.InputText, Text = "Breakout", FontFamily = "Verdana", Size = 12, IsBold = true },
-                new DO.InputSymbol { Type = StudyType.InputSymbol, Text = Base64.Encode("↑") }
+                new DO.InputSymbol { Type = StudyType.InputSymbol, Text = Base64.Encode("↑") },
+                channel
             };
             forms[0].StartPoint = new DO.ChartPoint(new DateTime(2024, 3, 1), 10);
 
@@ -58,6 +62,8 @@ namespace JalvaDor.Tests
             var text = Assert.IsType<DO.InputText>(read[8]);
             Assert.Equal(("Breakout", "Verdana", 12f, true), (text.Text, text.FontFamily, text.Size, text.IsBold));
             Assert.Equal("↑", Base64.Decode(((DO.InputSymbol)read[9]).Text));
+            var readChannel = Assert.IsType<DO.LineStudies.FibonacciChannel>(read[10]);
+            Assert.Equal((12.5, LinePattern.Dot, 1d, 0.618), (readChannel.BandPrice, readChannel.FibonacciStrokeType, readChannel.FibonacciStrokeThickness, readChannel.Lines[0].Percentage));
         }
 
         private static List<DO.LineStudy> RoundTrip(List<DO.LineStudy> forms)
