@@ -42,6 +42,32 @@ namespace JalvaDor.Controls
         }
 
         /// <summary>
+        /// Apply a resource culture to the menu items and their drop-down items.
+        /// </summary>
+        public static void ApplyResources(ToolStripItemCollection items, ResourceManager resource)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                item.Text = resource.GetStringValid(item.Text);
+                var dropDown = item as ToolStripDropDownItem;
+                if (dropDown != null)
+                {
+                    ApplyResources(dropDown.DropDownItems, resource);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Closes the dialog's window from its normal state, so that its closing sees its normal
+        /// position and size.
+        /// </summary>
+        public static void NormalPosition(this Form form)
+        {
+            form.WindowState = FormWindowState.Normal;
+            form.Close();
+        }
+
+        /// <summary>
         /// Get a valid resource string name
         /// </summary>
         /// <param name="resource">Resource manager data dictionary</param>
