@@ -27,6 +27,11 @@ public static class ColorUtils
 		return System.Windows.Media.Brushes.Black;
 	}
 
+	public static Color ToColor(this SolidColorBrush brush)
+	{
+		return brush.Color;
+	}
+
 	public static SolidColorBrush GetBrushOpacity(this SolidColorBrush solidBrush, double opacity)
 	{
 		// The clone leaves the caller's brush, which may be frozen, unchanged.

@@ -137,7 +137,7 @@ namespace JalvaDor {
 
         public static string SERIES_TYPE_OHLC_OPEN {
             get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268033206, typeof(StringTable), 4), resourceCulture, 939, 'ϙ');
+                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268033206, typeof(CultureResource), 4), resourceCulture, 939, 'ϙ');
             }
         }
 
@@ -203,7 +203,7 @@ namespace JalvaDor {
 
         public static string SETTLEMENT_APPLY_CHECK_TEXT {
             get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268033106, typeof(JalvaDor.PaintObjects.Types), 8), resourceCulture, 843, '̹');
+                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268033106, typeof(CultureResource), 8), resourceCulture, 843, '̹');
             }
         }
 
@@ -273,7 +273,7 @@ namespace JalvaDor {
 
         public static string SHOW_MACD_SIGNAL_DESCRIPTION {
             get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268033146, typeof(DailyPeriodCalculator), 6), resourceCulture, 778, '\u0378');
+                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268033146, typeof(CultureResource), 6), resourceCulture, 778, '\u0378');
             }
         }
 

@@ -24,11 +24,18 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Several commands share a key: the first registered whose CanExecute holds runs.
+        /// Ctrl+0..9 apply templates; several commands share a key: the first registered whose
+        /// CanExecute holds runs.
         /// </summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
+            if (TemplateKeyDown(e))
+            {
+                e.Handled = true;
+                return;
+            }
+
             var keyEvent = new KeyEvent(e.Key, Keyboard.Modifiers);
             var command = ChartCommands.Commands.FirstOrDefault(c => c.KeyGestures.Any(g => g.Matches(keyEvent)) && c.CanExecute(null, this));
             if (command != null)

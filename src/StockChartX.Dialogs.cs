@@ -12,6 +12,20 @@ namespace JalvaDor
     public partial class StockChartX
     {
         /// <summary>
+        /// A dialog's help button asks the host for the help topic <c>e.Value</c>.
+        /// </summary>
+        public event EventHandler<EventArgs<string>> HelpRequested;
+
+        public void OpenHelp(string key, int helpId = 0)
+        {
+            var handler = HelpRequested;
+            if (handler != null)
+            {
+                handler(this, new EventArgs<string>(key));
+            }
+        }
+
+        /// <summary>
         /// Shows the dialog control in a modal window of its title and size; the control closes the
         /// window through its <see cref="IInteropWindow.MainWindow"/>.
         /// </summary>

@@ -46,6 +46,7 @@ namespace JalvaDor
                 }
             };
             _timer.Start();
+            Loaded += (sender, e) => ApplyDefaultTemplate();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

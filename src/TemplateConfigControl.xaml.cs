@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using JalvaDor.Controls;
-using JalvaDor.Framework.Culture;
 using JalvaDor.Serialization.DataObjects;
 using JalvaDor.Templates;
 
@@ -151,7 +150,7 @@ namespace JalvaDor
             var listEmpty = new ListOfTemplates
             {
                 Name = CultureResource.NONE,
-                ShortCut = JalvaDor.Templates.Template.ShortCutEnum.None
+                ShortCut = JalvaDor.Template.ShortCutEnum.None
             };
 
             cmbTemplateDefault.Items.Add(listEmpty);
@@ -186,7 +185,7 @@ namespace JalvaDor
             var listEmpty = new ListOfTemplates
             {
                 Name = CultureResource.NONE,
-                ShortCut = JalvaDor.Templates.Template.ShortCutEnum.None
+                ShortCut = JalvaDor.Template.ShortCutEnum.None
             };
             cmbTemplateShortCut.Items.Add(listEmpty);
             cmbTemplateShortCut.SelectedValue = listEmpty;
@@ -211,16 +210,16 @@ namespace JalvaDor
         private List<Template> GetShortCutList()
         {
             var result = new List<Template>();
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_1));
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_2));
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_3));
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_4));
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_5));
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_6));
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_7));
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_8));
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_9));
-            result.Add(GetTemplate(JalvaDor.Templates.Template.ShortCutEnum.Ctrl_0));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_1));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_2));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_3));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_4));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_5));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_6));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_7));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_8));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_9));
+            result.Add(GetTemplate(JalvaDor.Template.ShortCutEnum.Ctrl_0));
             return result;
         }
 
@@ -341,7 +340,7 @@ namespace JalvaDor
             foreach (string tName in templates)
             {
                 var tShortCut = string.Empty;
-                var sc = JalvaDor.Templates.Template.ShortCutEnum.None;
+                var sc = JalvaDor.Template.ShortCutEnum.None;
                 foreach (var t in Chart.UserSettings.TemplateShortCut)
                 {
                     if (String.Equals(tName, t.Name, StringComparison.InvariantCultureIgnoreCase))
@@ -519,7 +518,7 @@ namespace JalvaDor
             Chart.RenameTemplate(prevName, actualName);
 
             // get actual settings
-            UserSettings settings = Chart.UserSettings;
+            Serialization.DataObjects.UserSettings settings = Chart.UserSettings;
 
             // change default name
             if (string.Equals(prevName, settings.NameTemplateDefault, StringComparison.InvariantCultureIgnoreCase))
@@ -615,7 +614,7 @@ namespace JalvaDor
             Chart.SaveUserSettings();
 
             // modify item in list to apply change
-            var etorListTemplate = listTemplateControl.Items.GetEnumerator();
+            var etorListTemplate = ((System.Collections.IEnumerable)listTemplateControl.Items).GetEnumerator();
             while (etorListTemplate.MoveNext())
             {
                 var item = etorListTemplate.Current;
@@ -625,7 +624,7 @@ namespace JalvaDor
                 // removed from the settings above. The edited row is updated separately below.
                 if (cvs.selectedItemList == item) continue;
                 if (lt.ShortCut != cvs.selectedItem.ShortCut) continue;
-                lt.ShortCut = JalvaDor.Templates.Template.ShortCutEnum.None;
+                lt.ShortCut = JalvaDor.Template.ShortCutEnum.None;
                 lt.ShortCutName = string.Empty;
             }
 
@@ -637,13 +636,13 @@ namespace JalvaDor
             listTemplateControl.Items.Refresh();
 
             // modify for empty item
-            var etor = cmbTemplateShortCut.Items.GetEnumerator();
+            var etor = ((System.Collections.IEnumerable)cmbTemplateShortCut.Items).GetEnumerator();
             while (etor.MoveNext())
             {
                 var item = etor.Current;
                 if (!(item is ListOfTemplates)) continue;
                 var lt = item as ListOfTemplates;
-                if (lt.ShortCut == JalvaDor.Templates.Template.ShortCutEnum.None) continue;
+                if (lt.ShortCut == JalvaDor.Template.ShortCutEnum.None) continue;
                 if (lt == cvs.selectedItem) continue;
                 if (!string.Equals(lt.Name, cvs.selectedItemList.Name)) continue;
                 lt.Name = string.Empty;
@@ -651,7 +650,7 @@ namespace JalvaDor
 
             // The None entry keeps its own label. Only a real shortcut entry takes the template's
             // name.
-            if (cvs.selectedItemList.ShortCut != JalvaDor.Templates.Template.ShortCutEnum.None)
+            if (cvs.selectedItemList.ShortCut != JalvaDor.Template.ShortCutEnum.None)
                 cvs.selectedItem.Name = cvs.selectedItemList.Name;
 
             cmbTemplateShortCut.Items.Refresh();

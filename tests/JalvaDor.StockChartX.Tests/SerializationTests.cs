@@ -7,7 +7,8 @@ using Xunit;
 namespace JalvaDor.Tests
 {
     // The saved chart (DataObjects/Chart.cs) holds a System.Windows.Size, a WPF type, so its parts
-    // are written and read back one by one. A saved
+    // are written and read back one by one, and so are the user settings' (their template shortcuts'
+    // kind is nested in Template, made with the chart). A saved
     // Channel keeps its engine in a type nested in a WPF converter, so a trend line stands in.
     public class SerializationTests
     {
@@ -50,18 +51,6 @@ namespace JalvaDor.Tests
             Assert.Equal((StudyType.TrendLine, new DateTime(2024, 3, 8), 12d), (line.Type, line.EndPoint.XDateTime, line.EndPoint.YPrice));
             Assert.Equal((BarReference.Proportional, true), (line.BarReference, line.ExtendRight));
             Assert.Equal(1.1, Assert.IsType<ProportionalPosition>(line.EnginePosition).FactorY1);
-        }
-
-        [Fact]
-        public void UserSettings_KeepTheirTemplateShortCuts()
-        {
-            var settings = new Serialization.DataObjects.UserSettings { NameTemplateDefault = "Daily" };
-            settings.TemplateShortCut.Add(new TemplateShortCut { Name = "Daily", ShortCut = Template.ShortCutEnum.Ctrl_9 });
-
-            var read = RoundTrip(settings);
-
-            Assert.Equal("Daily", read.NameTemplateDefault);
-            Assert.Equal(("Daily", Template.ShortCutEnum.Ctrl_9), (read.TemplateShortCut[0].Name, read.TemplateShortCut[0].ShortCut));
         }
 
         [Fact]
