@@ -6,7 +6,6 @@ namespace JalvaDor
     using JalvaDor.Extensions;
     using JalvaDor.Framework.Extensions;
     using JalvaDor.Indicators;
-    using JalvaDor.Indicators.MovingAverageEnvelope;
     using JalvaDor.Indicators.Parameters;
     using JalvaDor.LineStudies;
     using JalvaDor.Markers;
@@ -70,7 +69,7 @@ namespace JalvaDor
                     ResourceManager,
                     JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(
                         1268037861,
-                        typeof(CenterEnvelopeMovingAverage),
+                        typeof(CultureResource),
                         3),
                     resourceCulture,
                     780,
@@ -1021,7 +1020,7 @@ namespace JalvaDor
                     ResourceManager,
                     JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(
                         1268038109,
-                        typeof(MovingAverageParameterFactory.HiddenProperties),
+                        typeof(CultureResource),
                         7),
                     resourceCulture,
                     776,

@@ -148,7 +148,7 @@ namespace JalvaDor
 		{
 			get
 			{
-				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268038123, typeof(JalvaDor.Indicators.AdditionalSymbol), 6), resourceCulture, 15, '}');
+				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268038123, typeof(CultureResource), 6), resourceCulture, 15, '}');
 			}
 		}
 
@@ -413,7 +413,7 @@ namespace JalvaDor
 		{
 			get
 			{
-				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268037972, typeof(StockChartX.CrossHairMouseMoveArgs), 0), resourceCulture, 543, 'ɭ');
+				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268037972, typeof(CultureResource), 0), resourceCulture, 543, 'ɭ');
 			}
 		}
 
@@ -493,7 +493,7 @@ namespace JalvaDor
 		{
 			get
 			{
-				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268037954, typeof(JalvaDor.PaintObjects.LineHorizontal), 0), resourceCulture, 615, 'ȕ');
+				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268037954, typeof(CultureResource), 0), resourceCulture, 615, 'ȕ');
 			}
 		}
 
@@ -580,7 +580,7 @@ namespace JalvaDor
 		{
 			get
 			{
-				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268037994, typeof(JalvaDor.LineStudies.InputText), 2), resourceCulture, 566, 'Ʉ');
+				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268037994, typeof(CultureResource), 2), resourceCulture, 566, 'Ʉ');
 			}
 		}
 

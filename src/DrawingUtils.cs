@@ -26,7 +26,7 @@ namespace JalvaDor
         {
             // Loads the built-in error image from this assembly's resources; it is not wrapped in
             // a try, so a failure here escapes the caller's catch.
-            return XamlReader.Load(Application.GetResourceStream(new Uri("JalvaDor;component/Images/ImageError.xaml", UriKind.Relative)).Stream);
+            return XamlReader.Load(Application.GetResourceStream(new Uri("/JalvaDor.StockChartX;component/Images/ImageError.xaml", UriKind.Relative)).Stream);
         }
 
         #region DrawText using FormattedText object

@@ -23,7 +23,7 @@ namespace JalvaDor
             // A new dictionary is loaded on every conversion, so each result is a fresh Canvas
             // that can be parented independently; the cost is a load per call.
             ResourceDictionary dictionary = new ResourceDictionary();
-            dictionary.Source = new Uri("/JalvaDor;component/Resources/Paintbrush.xaml", UriKind.Relative);
+            dictionary.Source = new Uri("/JalvaDor.StockChartX;component/Resources/Paintbrush.xaml", UriKind.Relative);
             // A missing key or a resource that is not a Canvas gives null.
             return dictionary[name] as Canvas;
         }

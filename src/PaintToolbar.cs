@@ -176,7 +176,7 @@ namespace JalvaDor
             // Each item loads its own dictionary so its Canvas instance is not shared with another
             // button.
             ResourceDictionary dictionary = new ResourceDictionary();
-            dictionary.Source = new Uri("/JalvaDor;component/Resources/Paintbrush.xaml", UriKind.Relative);
+            dictionary.Source = new Uri("/JalvaDor.StockChartX;component/Resources/Paintbrush.xaml", UriKind.Relative);
             // A missing key or a non-Canvas resource leaves Icon null.
             _icon=dictionary[iconKey] as Canvas;
         }

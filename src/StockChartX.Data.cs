@@ -22,7 +22,7 @@ namespace JalvaDor
 
         private static ISymbolInfo _emptySymbolInfo;
         private readonly ConcurrentDictionary<string, RequestContext> _requestContexts = new ConcurrentDictionary<string, RequestContext>();
-        private readonly List<ISymbolInfo> _subscribedSymbols = new List<ISymbolInfo>();
+        private readonly SymbolCollection _subscribedSymbols = new SymbolCollection();
         private readonly List<ISymbolInfo> _addedSymbols = new List<ISymbolInfo>();
         private ISymbolInfo _mainSymbol;
         private DateTime? _startDateRequest;

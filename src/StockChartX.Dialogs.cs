@@ -1,5 +1,7 @@
 using System;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using JalvaDor.Controls;
@@ -23,6 +25,33 @@ namespace JalvaDor
             {
                 handler(this, new EventArgs<string>(key));
             }
+        }
+
+        /// <summary>
+        /// Opens a calendar at the pointer; the day picked brings its first record into view.
+        /// </summary>
+        public void OpenJumpToDateControl()
+        {
+            var calendar = new Calendar
+            {
+                DisplayDateStart = FirstTimeStamp.Date,
+                DisplayDateEnd = LastTimeStamp.Date,
+                DisplayDate = LastTimeStamp.Date
+            };
+            var popup = new Popup { Child = calendar, StaysOpen = false, Placement = PlacementMode.MousePoint, PlacementTarget = this };
+            calendar.SelectedDatesChanged += (sender, e) =>
+            {
+                popup.IsOpen = false;
+                var timeStamps = TimeStamps;
+                var index = 0;
+                while (index < timeStamps.Count - 1 && timeStamps[index] < calendar.SelectedDate.Value)
+                {
+                    index++;
+                }
+
+                ScrollTo(index + VisibleRecordCount);
+            };
+            popup.IsOpen = true;
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Windows;
 using JalvaDor.Extensions;
-using JalvaDor.SeriesAttributes;
 
 namespace JalvaDor
 {

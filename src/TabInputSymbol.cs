@@ -155,7 +155,7 @@ namespace JalvaDor
                 return;
             }
             _contentLoaded = true;
-            var resourceLocater = new System.Uri("/JalvaDor.StockChartX.Toolbar;component/tabinputsymbol.xaml", System.UriKind.Relative);
+            var resourceLocater = new System.Uri("/JalvaDor.StockChartX;component/tabinputsymbol.xaml", System.UriKind.Relative);
 
             System.Windows.Application.LoadComponent(this, resourceLocater);
 		}

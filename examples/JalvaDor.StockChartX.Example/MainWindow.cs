@@ -47,7 +47,11 @@ namespace JalvaDor.Example
         [STAThread]
         public static void Main()
         {
-            new Application().Run(new MainWindow());
+            // The chart looks up the application resources of ChartResources.xaml when its first
+            // instance is made.
+            var application = new Application();
+            application.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/JalvaDor.StockChartX;component/Themes/ChartResources.xaml") });
+            application.Run(new MainWindow());
         }
 
         private void OnSeriesRequested(object sender, EventArgs<RequestContext> e)

@@ -83,6 +83,11 @@ namespace JalvaDor.Commands
         {
         }
 
+        public CustomCommand(string text, Color color)
+            : this(text, color, Key.None)
+        {
+        }
+
         /// <summary>
         /// A text whose resource key is hidden comes as null and a command may have no name, neither
         /// of which a RoutedUICommand takes; a gesture without a key is no shortcut.

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using JalvaDor.Framework.Components;
 
 namespace JalvaDor.Commands
 {
@@ -17,7 +16,7 @@ namespace JalvaDor.Commands
             }
         }
 
-        public CustomZoomCommand() : base(Framework.Properties.CultureResource.MENU_ZOOM, "", new CustomKeyGesture(Key.Z, ModifierKeys.Control, Properties.CultureResource.MENU_EXTERNAL_SETTINGS_CATEGORY)) { }
+        public CustomZoomCommand() : base(CultureResource.MENU_ZOOM, "", new CustomKeyGesture(Key.Z, ModifierKeys.Control, CultureResource.MENU_EXTERNAL_SETTINGS_CATEGORY)) { }
 
 
         /// <summary>

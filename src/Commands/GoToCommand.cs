@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using JalvaDor.Resources.CultureResources;
 
 namespace JalvaDor.Commands
 {

@@ -1,4 +1,3 @@
-using JalvaDor.Framework.Chart;
 
 namespace JalvaDor.Commands
 {

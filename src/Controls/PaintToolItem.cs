@@ -104,7 +104,7 @@ namespace JalvaDor.Controls
             // A new dictionary is loaded from Generic.xaml for every item, so each item pays for a
             // full parse of the theme.
             ResourceDictionary rd = new ResourceDictionary();
-            rd.Source=new System.Uri("/JalvaDor.Controls;component/Themes/Generic.xaml", UriKind.Relative);
+            rd.Source=new System.Uri("/JalvaDor.StockChartX;component/Themes/Generic.xaml", UriKind.Relative);
             // An unknown key or a resource that is not a Canvas leaves Icon null rather than
             // throwing.
             _icon = rd[iconKey] as Canvas;
