@@ -7,7 +7,6 @@ using JalvaDor.LineStudies;
 using JalvaDor.PriceStyles;
 using JalvaDor.Indicators;
 using JalvaDor.Indicators.ZigZag;
-using JalvaDor.Indicators.SR;
 using JalvaDor.Commands;
 using JalvaDor.PaintObjects;
 using JalvaDor.Chart.EventArgs;

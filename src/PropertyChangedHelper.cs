@@ -32,7 +32,7 @@ namespace JalvaDor
             }
         }
 
-        public static Tuple<string, object> GetMemberName<T>(Expression<Func<T>> memberExpression)
+        public static System.Tuple<string, object> GetMemberName<T>(Expression<Func<T>> memberExpression)
         {
             if (memberExpression == null)
             {
@@ -55,7 +55,7 @@ namespace JalvaDor
                 // Compiling the constant on every call is costly on frequent notifications.
                 var value = Expression.Lambda(constant).Compile().DynamicInvoke();
 
-                return new Tuple<string, object>(expression.Member.Name, value);
+                return new System.Tuple<string, object>(expression.Member.Name, value);
             }
 
             throw new System.ArgumentNullException("memberExpression");

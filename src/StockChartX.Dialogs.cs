@@ -28,6 +28,35 @@ namespace JalvaDor
         }
 
         /// <summary>
+        /// The custom intraday period's dialog was left: the chart keeps its period, which the host's
+        /// period picker shows again (<see cref="PropertyChanged"/>).
+        /// </summary>
+        public void CancelCustomIntradayIntervalChange()
+        {
+            OnPropertyChanged(nameof(PeriodType));
+        }
+
+        /// <summary>
+        /// The user's custom intraday intervals (that the custom period's dialog offers) begin with
+        /// the latest.
+        /// </summary>
+        private void RememberCustomIntradayInterval(int interval)
+        {
+            var intervals = UserSettings.CustomIntradayIntervals;
+            intervals.Remove(interval);
+            intervals.Insert(0, interval);
+            SaveUserSettings();
+        }
+
+        /// <summary>
+        /// The value as the main panel shows its prices.
+        /// </summary>
+        public string GetFormattedValue(double value)
+        {
+            return GetMainPanel().GetFormattedValue(value);
+        }
+
+        /// <summary>
         /// Opens a calendar at the pointer; the day picked brings its first record into view.
         /// </summary>
         public void OpenJumpToDateControl()

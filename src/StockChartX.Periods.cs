@@ -19,14 +19,19 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The length of the chart's bars; changing it asks for the main symbol's bars again.
+        /// The length of the chart's bars; changing it asks for the main symbol's bars again. A
+        /// custom intraday period asks the user for its minutes first.
         /// </summary>
         public PeriodType PeriodType
         {
             get { return _periodInfo.Periodicity; }
             set
             {
-                if (value != PeriodType)
+                if (value == PeriodType.IntradayCustom)
+                {
+                    ShowInteropDialog(new CustomIntradayPeriodsDialogControl(this));
+                }
+                else if (value != PeriodType)
                 {
                     ChangePeriod(new ChartPeriodInfo(value));
                 }
@@ -78,10 +83,12 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Makes the chart intraday with bars of <paramref name="interval"/> minutes.
+        /// Makes the chart intraday with bars of <paramref name="interval"/> minutes, one of the
+        /// user's custom intervals from then on.
         /// </summary>
         public void ChangeIntradayInterval(int interval)
         {
+            RememberCustomIntradayInterval(interval);
             ChangePeriod(new ChartPeriodInfo(PeriodType.IntradayCustom, interval));
         }
 

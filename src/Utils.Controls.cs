@@ -11,6 +11,16 @@ namespace JalvaDor
     public static partial class Utils
     {
         /// <summary>
+        /// The characters a whole number is typed with.
+        /// </summary>
+        public const string MatchNumberChars = "0123456789";
+
+        public static MessageBoxResult ShowMessageBox(string message, string caption, MessageBoxButton button, MessageBoxImage image)
+        {
+            return MessageBox.Show(message, caption, button, image);
+        }
+
+        /// <summary>
         /// Puts the resource text (<see cref="CultureResource.ResourceManager"/>) in place of each
         /// caption of the element and its children that is a resource key; other captions stay.
         /// </summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 
@@ -18,6 +19,24 @@ namespace JalvaDor.PaintObjects
             }
 
             return parent as T;
+        }
+
+        /// <summary>
+        /// The elements under <paramref name="element"/> in the visual tree, each before its own
+        /// children.
+        /// </summary>
+        public static IEnumerable<DependencyObject> GetVisualChildren(this DependencyObject element)
+        {
+            var count = VisualTreeHelper.GetChildrenCount(element);
+            for (var i = 0; i < count; i++)
+            {
+                var child = VisualTreeHelper.GetChild(element, i);
+                yield return child;
+                foreach (var descendant in child.GetVisualChildren())
+                {
+                    yield return descendant;
+                }
+            }
         }
     }
 }
