@@ -4,22 +4,31 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Threading;
+using JalvaDor.Commands;
+using JalvaDor.Extensions;
 using JalvaDor.Markers;
 
 namespace JalvaDor.Example
 {
     /// <summary>
     /// A window holding the chart: it gives the chart a symbol, answers the chart's requests for
-    /// bars from bars.csv and sends the file's last rows as live trades, one every two seconds.
+    /// bars by their period and reason (DEMO's days from bars.csv, its weeks and months merged from
+    /// them, its minutes from intraday.csv; IDX's days, the formula's second symbol, from IDX.csv)
+    /// and sends bars.csv's last rows as live trades, one every two seconds.
     /// </summary>
     public class MainWindow : Window
     {
+        private const string MainCode = "DEMO";
+        private const string SecondCode = "IDX";
         private const int LiveRows = 5;
         private static readonly CultureInfo FileDates = CultureInfo.GetCultureInfo("en-US");
         private readonly StockChartX _chart = new StockChartX();
         private readonly DispatcherTimer _timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(2) };
-        private readonly List<string[]> _rows;
+        private readonly Dictionary<string, List<string[]>> _days = new Dictionary<string, List<string[]>>();
+        private readonly List<string[]> _minutes;
+        private readonly List<string[]> _live;
         private ISymbolInfo _symbol;
         private int _next;
 
@@ -27,21 +36,42 @@ namespace JalvaDor.Example
         {
             Title = "JalvaDor StockChartX";
             Content = _chart;
-            // Date, Open, High, Low, Close, Volume; dates as M/d/yyyy.
-            _rows = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "bars.csv")).Skip(1).Select(l => l.Split(',')).ToList();
-            _next = _rows.Count - LiveRows;
+            // Date, Open, High, Low, Close, Volume; dates as M/d/yyyy, minutes as M/d/yyyy HH:mm:ss.
+            var demo = ReadRows("bars.csv");
+            _days[MainCode] = demo.Take(demo.Count - LiveRows).ToList();
+            _live = demo.Skip(demo.Count - LiveRows).ToList();
+            _days[SecondCode] = ReadRows("IDX.csv");
+            _minutes = ReadRows("intraday.csv");
             _timer.Tick += (s, e) => SendLiveRow();
             _chart.SeriesRequested += OnSeriesRequested;
             _chart.SymbolSubscribed += (s, e) =>
             {
-                _symbol = e.Value;
-                SendLiveRow();
-                _timer.Start();
+                if (e.Value.IsMain)
+                {
+                    _symbol = e.Value;
+                    _next = 0;
+                    SendLiveRow();
+                    _timer.Start();
+                }
             };
-            _chart.SymbolUnsubscribed += (s, e) => _timer.Stop();
+            _chart.SymbolUnsubscribed += (s, e) =>
+            {
+                if (e.Value == _symbol)
+                {
+                    _timer.Stop();
+                }
+            };
+            // The symbols the user may pick are the two the example has files of.
+            _chart.SymbolSelectionRequested += (s, e) => e.Symbol = _days.Keys.FirstOrDefault(c => !e.Excluded.Contains(c));
+            _chart.ContextMenu = CreateMenu();
             Closed += (s, e) => _chart.Dispose();
-            _chart.StartDateRequest = DateOf(_rows[0]);
-            _chart.ChangeMainSymbol("DEMO");
+            // DEMO divided by IDX, turned on and off with Ctrl+=.
+            _chart.FormulaConfig.Enabled = true;
+            _chart.FormulaConfig.ApplyFormula = false;
+            _chart.FormulaConfig.Operation = FormulaOperations.Division;
+            _chart.FormulaConfig.Symbol2 = SecondCode;
+            _chart.StartDateRequest = DateOf(demo[0]);
+            _chart.ChangeMainSymbol(MainCode);
         }
 
         [STAThread]
@@ -54,25 +84,119 @@ namespace JalvaDor.Example
             application.Run(new MainWindow());
         }
 
+        private static List<string[]> ReadRows(string file)
+        {
+            return File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, file)).Skip(1).Select(l => l.Split(',')).ToList();
+        }
+
+        /// <summary>
+        /// The chart's periods and its commands that have no key.
+        /// </summary>
+        private ContextMenu CreateMenu()
+        {
+            var menu = new ContextMenu();
+            foreach (var period in new[] { PeriodType.Daily, PeriodType.Weekly, PeriodType.Monthly, PeriodType.IntradayCustom })
+            {
+                var item = new MenuItem { Header = period.ToString() };
+                item.Click += (s, e) => _chart.PeriodType = period;
+                menu.Items.Add(item);
+            }
+
+            menu.Items.Add(new Separator());
+            foreach (var command in ChartCommands.Commands.Where(c => c.KeyGestures.Count == 0))
+            {
+                menu.Items.Add(new MenuItem { Header = string.IsNullOrEmpty(command.Text) ? command.GetType().Name : command.Text, Command = command, CommandTarget = _chart });
+            }
+
+            return menu;
+        }
+
         private void OnSeriesRequested(object sender, EventArgs<RequestContext> e)
         {
             var context = e.Value;
-            var rows = _rows.Take(_rows.Count - LiveRows)
-                .Where(r => DateOf(r) >= context.BeginDate.Value.Date && (context.EndDate == null || DateOf(r) <= context.EndDate.Value))
-                .Select(r => (IDictionary<ChartValues, string>)ToValues(r))
-                .ToList();
-            context.Symbol.SeriesManager.OnReceiveSeries(context.ID, rows, null);
+            var manager = context.Symbol.SeriesManager;
+            var code = context.Symbol.Code;
+            if (!_days.ContainsKey(code))
+            {
+                manager.OnReceiveSeriesError(context.ID, "1", code + " has no file");
+                return;
+            }
+
+            var end = context.EndDate ?? DateTime.MaxValue;
+            if (context.RequestReason == SeriesRequestReason.HistoricalData)
+            {
+                // The last close on or before the date asked for.
+                var requestDate = context.BeginDate ?? end;
+                var row = _days[code].LastOrDefault(r => DateOf(r) <= requestDate.Date);
+                if (row == null)
+                {
+                    manager.OnReceiveSeriesError(context.ID, "1", code + " has no close before " + requestDate);
+                    return;
+                }
+
+                manager.OnHistoricalData(context.ID, requestDate, DateOf(row), Number(row[4]));
+                return;
+            }
+
+            var begin = context.BeginDate ?? DateTime.MinValue;
+            var rows = GetBars(code, context.PeriodInfo).Where(r => DateOf(r) >= begin && DateOf(r) <= end).ToList();
+            if (context.Limit.HasValue)
+            {
+                rows = rows.Skip(Math.Max(0, rows.Count - context.Limit.Value)).ToList();
+            }
+
+            manager.OnReceiveSeries(context.ID, rows.Select(r => (IDictionary<ChartValues, string>)ToValues(r)).ToList(), null);
         }
 
+        /// <summary>
+        /// The symbol's bars of the period: its days; its weeks or months merged from its days; its
+        /// minutes merged into bars of the period's interval.
+        /// </summary>
+        private IEnumerable<string[]> GetBars(string code, ChartPeriodInfo period)
+        {
+            switch (period.Periodicity)
+            {
+                case PeriodType.Daily:
+                    return _days[code];
+                case PeriodType.Weekly:
+                    return Merge(_days[code], d => d.StartOfWeek().Date);
+                case PeriodType.Monthly:
+                    return Merge(_days[code], d => d.FirstDay().Date);
+                default:
+                    var interval = Math.Max(period.Interval, 1);
+                    return code == MainCode ? Merge(_minutes, d => d.Date.AddMinutes((int)d.TimeOfDay.TotalMinutes / interval * interval)) : Enumerable.Empty<string[]>();
+            }
+        }
+
+        /// <summary>
+        /// One bar for each run of rows with the same key: the first row's date and open, the
+        /// highest high, the lowest low, the last close and the volumes' sum.
+        /// </summary>
+        private static IEnumerable<string[]> Merge(IEnumerable<string[]> rows, Func<DateTime, DateTime> key)
+        {
+            return rows.GroupBy(r => key(DateOf(r))).Select(g => new[]
+            {
+                g.First()[0],
+                g.First()[1],
+                g.Max(r => Number(r[2])).ToString(CultureInfo.InvariantCulture),
+                g.Min(r => Number(r[3])).ToString(CultureInfo.InvariantCulture),
+                g.Last()[4],
+                g.Sum(r => Number(r[5])).ToString(CultureInfo.InvariantCulture)
+            });
+        }
+
+        /// <summary>
+        /// DEMO's live trades are its days, so they go to charts of days or longer.
+        /// </summary>
         private void SendLiveRow()
         {
-            if (_next >= _rows.Count)
+            if (_next >= _live.Count || _symbol.Code != MainCode || _chart.IsIntraday)
             {
                 _timer.Stop();
                 return;
             }
 
-            var values = ToValues(_rows[_next++]);
+            var values = ToValues(_live[_next++]);
             // The feed's own text for a trade, the one SeriesManagerBase compares with.
             values[ChartValues.EventType] = MarkerCollection.Ⴍ(null, 1943354163, 4, 3);
             _symbol.SeriesManager.Update(values);
@@ -83,10 +207,15 @@ namespace JalvaDor.Example
             return DateTime.Parse(row[0], FileDates);
         }
 
+        private static double Number(string text)
+        {
+            return double.Parse(text, CultureInfo.InvariantCulture);
+        }
+
         private static Dictionary<ChartValues, string> ToValues(string[] row)
         {
             // The chart reads numbers in the current culture.
-            Func<string, string> number = s => double.Parse(s, CultureInfo.InvariantCulture).ToString(CultureInfo.CurrentCulture);
+            Func<string, string> number = s => Number(s).ToString(CultureInfo.CurrentCulture);
             return new Dictionary<ChartValues, string>
             {
                 { ChartValues.Date, row[0] },
