@@ -1,5 +1,7 @@
 using System;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using JalvaDor.Controls;
@@ -11,6 +13,62 @@ namespace JalvaDor
     /// </summary>
     public partial class StockChartX
     {
+        /// <summary>
+        /// The custom intraday period's dialog was left: the chart keeps its period, which the host's
+        /// period picker shows again (<see cref="PropertyChanged"/>).
+        /// </summary>
+        public void CancelCustomIntradayIntervalChange()
+        {
+            OnPropertyChanged(nameof(PeriodType));
+        }
+
+        /// <summary>
+        /// The user's custom intraday intervals (that the custom period's dialog offers) begin with
+        /// the latest.
+        /// </summary>
+        private void RememberCustomIntradayInterval(int interval)
+        {
+            var intervals = UserSettings.CustomIntradayIntervals;
+            intervals.Remove(interval);
+            intervals.Insert(0, interval);
+            SaveUserSettings();
+        }
+
+        /// <summary>
+        /// The value as the main panel shows its prices.
+        /// </summary>
+        public string GetFormattedValue(double value)
+        {
+            return GetMainPanel().GetFormattedValue(value);
+        }
+
+        /// <summary>
+        /// Opens a calendar at the pointer; the day picked brings its first record into view.
+        /// </summary>
+        public void OpenJumpToDateControl()
+        {
+            var calendar = new Calendar
+            {
+                DisplayDateStart = FirstTimeStamp.Date,
+                DisplayDateEnd = LastTimeStamp.Date,
+                DisplayDate = LastTimeStamp.Date
+            };
+            var popup = new Popup { Child = calendar, StaysOpen = false, Placement = PlacementMode.MousePoint, PlacementTarget = this };
+            calendar.SelectedDatesChanged += (sender, e) =>
+            {
+                popup.IsOpen = false;
+                var timeStamps = TimeStamps;
+                var index = 0;
+                while (index < timeStamps.Count - 1 && timeStamps[index] < calendar.SelectedDate.Value)
+                {
+                    index++;
+                }
+
+                ScrollTo(index + VisibleRecordCount);
+            };
+            popup.IsOpen = true;
+        }
+
         /// <summary>
         /// Shows the dialog control in a modal window of its title and size; the control closes the
         /// window through its <see cref="IInteropWindow.MainWindow"/>.

@@ -50,6 +50,7 @@ namespace JalvaDor
                 }
             };
             _timer.Start();
+            Loaded += (sender, e) => ApplyDefaultTemplate();
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

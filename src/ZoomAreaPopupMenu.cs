@@ -126,11 +126,11 @@ namespace JalvaDor
         }
 
         #endregion Private methods
-    }
 
-    internal class MenuAction
-    {
-        public ZoomAreaAction Action { get; set; }
-        public string Name { get; set; }
+        internal class MenuAction
+        {
+            public ZoomAreaAction Action { get; set; }
+            public string Name { get; set; }
+        }
     }
 }
