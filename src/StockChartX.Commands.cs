@@ -24,8 +24,10 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Ctrl+0..9 apply templates; several commands share a key: the first registered whose
-        /// CanExecute holds runs.
+        /// Ctrl+0..9 apply templates. Several commands share a key: of those whose CanExecute holds,
+        /// one with a condition of its own (Ctrl+C: copy the selected drawing) goes before the others,
+        /// and among equals the last registered runs, as WPF's class input bindings take their last
+        /// match (Esc: undo zoom, which cancels the bad tick, the variometer and the ruler itself).
         /// </summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
@@ -37,7 +39,11 @@ namespace JalvaDor
             }
 
             var keyEvent = new KeyEvent(e.Key, Keyboard.Modifiers);
-            var command = ChartCommands.Commands.FirstOrDefault(c => c.KeyGestures.Any(g => g.Matches(keyEvent)) && c.CanExecute(null, this));
+            var command = ChartCommands.Commands
+                .Where(c => c.KeyGestures.Any(g => g.Matches(keyEvent)) && c.CanExecute(null, this))
+                .Reverse()
+                .OrderBy(c => c.GetType().GetMethod(nameof(CustomCommand.CanExecute), new[] { typeof(object) }).DeclaringType == typeof(CustomCommand))
+                .FirstOrDefault();
             if (command != null)
             {
                 command.Execute(null, this);
