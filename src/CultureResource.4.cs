@@ -449,14 +449,6 @@ namespace JalvaDor
 			}
 		}
 
-		public static string MASS_INDEX_MOVING_AVERAGE_DESCRIPTION
-		{
-			get
-			{
-				return JalvaDor.PriceStyles.Histogram.Ⴍ<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, RequestContext.Ⴓ(0, 9, 2060747276), resourceCulture, 603, 'ȩ');
-			}
-		}
-
 		public static string MASS_INDEX_MOVING_AVERAGE_LABEL
 		{
 			get

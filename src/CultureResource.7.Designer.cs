@@ -283,18 +283,6 @@ namespace JalvaDor {
             }
         }
 
-        public static string SIGNAL {
-            get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Markers.MarkerCollection.DecodeString(null, 1943349496, 8, 5), resourceCulture, 343, 'ĥ');
-            }
-        }
-
-        public static string SIGNAL_LINE {
-            get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, RowDefinitions.DecodeString(null, 5, null, 1703823619), resourceCulture, 319, 'ō');
-            }
-        }
-
         public static string SIMPLE {
             get {
                 return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, RequestContext.DecodeString(0, 29, 2060748543), resourceCulture, 526, 'ɼ');

@@ -20,6 +20,11 @@ namespace JalvaDor
             get { return ResourceManager.GetString("COMMAND_PREV_PANEL", resourceCulture); }
         }
 
+        public static string INDICATOR_BOTTOM
+        {
+            get { return ResourceManager.GetString("INDICATOR_BOTTOM", resourceCulture); }
+        }
+
         public static string INDICATOR_MOMENTUM_CALC_METHOD
         {
             get { return ResourceManager.GetString("INDICATOR_MOMENTUM_CALC_METHOD", resourceCulture); }
@@ -28,6 +33,11 @@ namespace JalvaDor
         public static string INDICATOR_MOMENTUM_PERIODS
         {
             get { return ResourceManager.GetString("INDICATOR_MOMENTUM_PERIODS", resourceCulture); }
+        }
+
+        public static string INDICATOR_NOT_FROM_ANOTHER_SYMBOL
+        {
+            get { return ResourceManager.GetString("INDICATOR_NOT_FROM_ANOTHER_SYMBOL", resourceCulture); }
         }
 
         public static string INDICATOR_PARAMETER_APPLY_OVER
@@ -45,6 +55,16 @@ namespace JalvaDor
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_LABEL", resourceCulture); }
         }
 
+        public static string INDICATOR_PARAMETER_MM_SOURCE_SERIES_DESCRIPTION
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_MM_SOURCE_SERIES_DESCRIPTION", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_MM_SOURCE_SERIES_LABEL
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_MM_SOURCE_SERIES_LABEL", resourceCulture); }
+        }
+
         public static string INDICATOR_PARAMETER_PERIODS
         {
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIODS", resourceCulture); }
@@ -58,6 +78,36 @@ namespace JalvaDor
         public static string INDICATOR_PARAMETER_SCALE
         {
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_SCALE", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_VOLATILITY_BANDS_OSCILLATOR_DESCRIPTION
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_VOLATILITY_BANDS_OSCILLATOR_DESCRIPTION", resourceCulture); }
+        }
+
+        public static string INDICATOR_PERCENTAGE_PROPERTY
+        {
+            get { return ResourceManager.GetString("INDICATOR_PERCENTAGE_PROPERTY", resourceCulture); }
+        }
+
+        public static string INDICATOR_TOP
+        {
+            get { return ResourceManager.GetString("INDICATOR_TOP", resourceCulture); }
+        }
+
+        public static string MENU_STUDIES_BASIC_SERIES
+        {
+            get { return ResourceManager.GetString("MENU_STUDIES_BASIC_SERIES", resourceCulture); }
+        }
+
+        public static string MOVING_AVERAGE_INDICATOR_PRIMARY_NAME
+        {
+            get { return ResourceManager.GetString("MOVING_AVERAGE_INDICATOR_PRIMARY_NAME", resourceCulture); }
+        }
+
+        public static string VOLATILITY_HISTORIC_ADDICTIONAL_LABEL
+        {
+            get { return ResourceManager.GetString("VOLATILITY_HISTORIC_ADDICTIONAL_LABEL", resourceCulture); }
         }
     }
 }

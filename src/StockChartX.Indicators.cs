@@ -64,6 +64,16 @@ namespace JalvaDor
         }
 
         /// <summary>
+        /// The bars of a trading day at the chart's period: the most records the main series has
+        /// on one day; 0 without records.
+        /// </summary>
+        public int GetAvailableTicks()
+        {
+            var main = MainSeries;
+            return main == null || main.RecordCount == 0 ? 0 : main.TimeStamps.GroupBy(d => d.Date).Max(g => g.Count());
+        }
+
+        /// <summary>
         /// Whether <paramref name="indicator"/>, or the study it is a line of, is drawn over the
         /// prices.
         /// </summary>

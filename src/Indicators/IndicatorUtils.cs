@@ -196,6 +196,15 @@ namespace JalvaDor.Indicators
             }
             return result;
         }
+
+        /// <summary>
+        /// The values of the study's parameters that <paramref name="filter"/> picks, as their
+        /// labels show them, in brackets and apart by commas.
+        /// </summary>
+        public static string FormatLabelPeriodic(Indicator indicator, Func<IndicatorParameter, bool> filter)
+        {
+            return "(" + string.Join(", ", indicator.IndicatorParams.Where(filter).Select(p => p.GetLabelText(indicator.GetParameterValue(p.ParameterType)))) + ")";
+        }
         #endregion
 
         internal static void SetSnapsToDevicePixelsProperty<T>(T visual, bool value, short key1, short key2) where T : System.Windows.UIElement

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using JalvaDor.CalculatingAlgorithms.Indicators;
 using JalvaDor.Indicators.Parameters;
 using JalvaDor.Data;
 
@@ -12,13 +13,22 @@ namespace JalvaDor.Indicators
         private MovingAverageType _methodType;
         private int _currentIndex;
         private SeriesTypeOHLC _sourceSeries;
+        private double _vFactor;
+        private T3MovingAverageAlgorithm _movingAverageT3;
+
+        public T3MovingAverage(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_T3_MOVING_AVERAGE)
+        {
+            _movingAverageT3 = new T3MovingAverageAlgorithm(3, MovingAverageType.Exponential);
+            Init();
+        }
 
         public override string LabelForPanel
         {
             get
 	        {
                 return StockChartX_IndicatorsShortcuts_Resources.LABEL_FOR_PANEL_SHORCUT +
-                    IndicatorsUtil.FormatLabelPeriodic(IndicatorParameters, par => par.ParameterType == ParameterType.ptPeriods)
+                    IndicatorUtils.FormatLabelPeriodic(this, par => par.ParameterType == ParameterType.ptPeriods)
                     + " T3 Factor " + _vFactor;
 	        }
         }
@@ -54,7 +64,7 @@ namespace JalvaDor.Indicators
             // The signal-line indicator is removed and rebuilt on every config change so its
             // parameters match the current settings before the order and labels are applied.
             RemoveMovingAverageIndicator();
-            GetMovingAverageIndicatorParameters(ParameterType.MovingAverageLine);
+            GetMovingAverageIndicatorParameters(string.Empty);
             InsertMovingAverageIndicator(0);
             
             if (MovingAverageIndicador != null)

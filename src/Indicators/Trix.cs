@@ -11,6 +11,15 @@ namespace JalvaDor.Indicators
     [ShortCut(Key.T, ModifierKeys.Control | ModifierKeys.Shift, "Ctrl+Shift+T")]
     public class Trix : Indicator
     {
+        public Trix(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_TRIX)
+        {
+            _firstExponentialMovingAverage = new ExponentialMovingAverage();
+            _secondExponentialMovingAverage = new ExponentialMovingAverage();
+            TripleSmoothedAverage = new ExponentialMovingAverage();
+            Init();
+        }
+
         private int Period
         {
             get { return _period; }
@@ -33,6 +42,10 @@ namespace JalvaDor.Indicators
         private int _indexDifference;
 
         private ExponentialMovingAverage _firstExponentialMovingAverage;
+
+        private ExponentialMovingAverage _secondExponentialMovingAverage;
+
+        private ISeriesDataAccess _source;
 
         private int _period;
 
@@ -90,15 +103,15 @@ namespace JalvaDor.Indicators
 
             var visibleName = GetParameterValue(ParameterType.ptIndicatorLabel) as string;
 
-            VisibleName = (visibleName.IsNullOrEmpty() ? CultureResource.MENU_STUDIES_TRIX : visibleName) + "(" + Period + ")";
+            VisibleName = (string.IsNullOrEmpty(visibleName) ? CultureResource.MENU_STUDIES_TRIX : visibleName) + "(" + Period + ")";
 
             // Removing before inserting keeps one overlay average when the configuration is
             // applied more than once.
             RemoveMovingAverageIndicator();
 
-            GetMovingAverageIndicatorParameters(new LineConfig() { Color = Color.FromRgb(174, 49, 7) });
+            GetMovingAverageIndicatorParameters(string.Empty);
 
-            InsertMovingAverageIndicator();
+            InsertMovingAverageIndicator(0);
 
             // A negative order presumably places this indicator ahead of others, though the sort
             // rule is outside this file.
@@ -109,7 +122,7 @@ namespace JalvaDor.Indicators
         {
             Source = GetSourceSeries(SeriesTypeSource);
 
-            MainSeries = Source;
+            MainSeries = (Series)Source;
 
             int index1 = 0;
 
@@ -194,9 +207,9 @@ namespace JalvaDor.Indicators
                                                  IndicatorParameterFactory.CreatePeriod(ParameterType.ptPeriods, 14),
                                                  IndicatorParameterFactory.CreateSourceSeries(SeriesTypeOHLC.Close, ParameterType.ptSourceSeries),
                                                  IndicatorParameterFactory.CreateLabel(CultureResource.MENU_STUDIES_TRIX),
-                                                 IndicatorParameterFactory.CreateLine(ParameterType.ptIndicatorLine, null, CultureResource.MENU_STUDIES_TRIX, Color.FromRgb(56, 110, 232)),
-                                                 MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.Exponential, 3, null, visibleByDefault: false,
-                                                 hiddenProperties: MovingAverageParameterFactory.HiddenProperties.Shift, markColor: Color.FromRgb(84, 22, 232)),
+                                                 IndicatorParameterFactory.CreateLine(ParameterType.ptIndicatorLine, new LineConfig { LineColor = Color.FromRgb(56, 110, 232) }, CultureResource.MENU_STUDIES_TRIX),
+                                                 MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.Exponential, 3, null,
+                                                 hiddenProperties: MovingAverageParameterFactory.HiddenProperties.Shift),
                                                  IndicatorParameterFactory.CreateScaleParameter(scaleConfig)
                                              };
 

@@ -15,6 +15,8 @@ namespace JalvaDor.Indicators
     {
         private TrueStrengthIndexAlgorithm _calculateAlgoritm;
         private MovingAverageBase _firstMovingAverage;
+        private int _periodMM2;
+        private int _periodMargin;
         internal static void RegisterParams(Type indicatorCLRType)
         {
             var parameters = new List<IndicatorParameter>
@@ -93,7 +95,7 @@ namespace JalvaDor.Indicators
                 // When there is no signal indicator, any leftover one is removed, and a fresh one
                 // is built from the parameters and inserted at position 0.
                 RemoveMovingAverageIndicator();
-                GetMovingAverageIndicatorParameters(44881);
+                GetMovingAverageIndicatorParameters(string.Empty);
                 InsertMovingAverageIndicator(0);
             }
         }

@@ -16,6 +16,8 @@ namespace JalvaDor.Indicators
     public class VolatilityBands : Indicator
     {
         private int _period;
+        private int _mmCenterPeriod;
+        private SeriesTypeOHLC _seriesSource;
         private ApplyOver _applyOver;
 
         // mm settings
@@ -117,7 +119,7 @@ namespace JalvaDor.Indicators
             // remove previous MovingAverage indicator
             RemoveMovingAverageIndicator();
             // and add new
-            GetMovingAverageIndicatorParameters(ParameterType.AdditionalMovingAverage);
+            GetMovingAverageIndicatorParameters(string.Empty);
 
             InsertMovingAverageIndicator(1);
 
@@ -179,7 +181,7 @@ namespace JalvaDor.Indicators
             parameters.Add(IndicatorParameterFactory.CreatePeriod(ParameterType.ptPeriods, 5, 2, 500, null, null, double.NaN));
             parameters.Add(IndicatorParameterFactory.CreateSourceSeries(
                 SeriesTypeOHLC.Close, ParameterType.ptSourceSeries, null));
-            parameters.Add(IndicatorParameterFactory.CreateMultiplier(ParameterType.Multiplier, 2.0, 0.01, 10.0));
+            parameters.Add(IndicatorParameterFactory.CreateMultiplier(string.Empty, 2.0, 0.01, 10.0));
 
             // One static callback is shared by every instance and created only on the first
             // registration. Dependent settings are shown only for the five moving-average kinds.
@@ -207,16 +209,16 @@ namespace JalvaDor.Indicators
             var mmParam = IndicatorParameterFactory.CreateSourceSeries(
                     SeriesTypeOHLC.Close,
                     ParameterType.ptSource1, 
-										JalvaDor.Properties.CultureResource.INDICATOR_PARAMETER_MM_SOURCE_SERIES_DESCRIPTION);
+										CultureResource.INDICATOR_PARAMETER_MM_SOURCE_SERIES_DESCRIPTION);
 
-            mmParam.Text = JalvaDor.Properties.CultureResource.INDICATOR_PARAMETER_MM_SOURCE_SERIES_LABEL;
+            mmParam.Text = CultureResource.INDICATOR_PARAMETER_MM_SOURCE_SERIES_LABEL;
             mmParam.IsVisible = validCallback;
 
             // moving average parameters
             var halfParam = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine, LinePattern.None, false);
             halfParam.IsVisible = validCallback;
 
-            var maParam = MovingAverageParameterFactory.CreateMovingAverage(ParameterType.AdditionalMovingAverage, MovingAverageType.None);
+            var maParam = MovingAverageParameterFactory.CreateMovingAverage(string.Empty, ParameterType.AdditionalMovingAverage, MovingAverageType.None);
             // This parameter is hidden because OnConfigChanged derives its value from ApplyOver.
             maParam.IsVisible = ValidationRuleFactory.SetBoolean(false);
 
@@ -242,14 +244,14 @@ namespace JalvaDor.Indicators
             var oscillatorParam = IndicatorParameterFactory.CreateOnlyLineChart(
                                                                     ParameterType.VolatilityBands,
                                                                     lineConfig,
-                                                                    0.0, null,
+                                                                    string.Empty, null,
                                                                     CultureResource.INDICATOR_PARAMETER_VOLATILITY_BANDS_OSCILLATOR_DESCRIPTION);
             oscillatorParam.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
             parameters.Add(oscillatorParam);
 
             StockChartX_IndicatorsParameters.RegisterIndicatorParameters(
                 indicatorCLRType,
-                JalvaDor.Properties.CultureResource.MENU_STUDIES_VOLATILITY_BANDS, parameters);
+                CultureResource.MENU_STUDIES_VOLATILITY_BANDS, parameters);
         }
 
         #region protected/private methods

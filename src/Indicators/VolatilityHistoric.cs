@@ -13,6 +13,8 @@ namespace JalvaDor.Indicators
     public class VolatilityHistoric : Indicator
     {
         private bool _previousAnnualize;
+        private bool _annualize;
+        private LineConfig _vhilineConfig;
         private int _mmIndex;
         private ReturnCalculationAlgorithm _returnCalculationAlgorithm;
         private int _previousPeriods;
@@ -95,10 +97,10 @@ namespace JalvaDor.Indicators
             parameters.Add(IndicatorParameterFactory.CreateLabel(CultureResource.VOLATILITY_HISTORIC_LABEL));
             LineConfig lineConfig = new LineConfig();
             lineConfig.IsFixedColorFromColorScheme = YesNoOption.Yes;
-            IndicatorParameter lineParameter = IndicatorParameterFactory.CreateLine(ParameterType.VolatilityHistoric, lineConfig, Colors.Gray, Colors.Blue);
+            IndicatorParameter lineParameter = IndicatorParameterFactory.CreateLine(ParameterType.VolatilityHistoric, lineConfig);
             lineParameter.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
             parameters.Add(lineParameter);
-            parameters.Add(MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.None, 3, new int?(), 2.0, 300.0, LinePattern.Solid, Colors.Gray, Colors.Blue, new bool?(), new int?(), MovingAverageParameterFactory.HiddenProperties.Shift));
+            parameters.Add(MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.None, 3, null, 2.0, 300.0, LinePattern.Solid, null, null, null, null, MovingAverageParameterFactory.HiddenProperties.Shift));
             StockChartX_IndicatorsParameters.RegisterIndicatorParameters(indicatorCLRType, CultureResource.MENU_STUDIES_VOLATILITY_HISTORIC, parameters);
         }
 

@@ -17,6 +17,14 @@ namespace JalvaDor.Indicators
         private Volatility _previousVolatility;
         private MovingAverageBase _movingAverageSeries;
         private SimpleMovingAverage _movingAverageConfig = new SimpleMovingAverage();
+        private int _topBottomIndex;
+        private double _previousMultiplier;
+        private Volatility _volatility;
+        private LineConfig _vslineConfig;
+        private TrueRange _trueRange;
+        private PriceRange _tradingRange;
+        private Series _topSeries;
+        private Series _bottomSeries;
         public VolatilityStops(string name, ChartPanel chartPanel)
             : base(name, chartPanel, CultureResource.MENU_STUDIES_VOLATILITYSTOPS)
         {
@@ -213,7 +221,7 @@ namespace JalvaDor.Indicators
                 // series starts later than the price series. With multiplier 3.0 and an average of
                 // 1.2, each stop is moved 3.6 from its base.
                 var volatilityValues = _movingAverageSeries[lowhIndex] * _movingAverageConfig.Multiplier;
-                var ph = ChartX.CloseSeries.GetPeriodID(date);
+                var ph = ChartX.MainSeries.GetPeriodID(date);
                 _topSeries.AppendValue(date, top + volatilityValues, ph as string);
                 _bottomSeries.AppendValue(date, bottom - volatilityValues, ph as string);
             }

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using JalvaDor.Extensions;
 using JalvaDor.Framework.Extensions;
 using JalvaDor.Indicators.Parameters;
-using IDisposable = JalvaDor.Framework.IDisposableComponent;
+using IDisposable = JalvaDor.IDisposableComponent;
 namespace JalvaDor.Indicators
 {
 	[ShortCut(Key.W, ModifierKeys.Control | ModifierKeys.Shift, "Ctrl+Shift+W")]
@@ -13,6 +13,16 @@ namespace JalvaDor.Indicators
 		private IList<DateTime> _timeStampSeries;
 		private IList<double> _minSeries;
 		private List<double> _wpadList;
+		private IList<double> _maxSeries;
+		private int _lastCount;
+
+		public WilliamsPriceAD(string name, ChartPanel chartPanel)
+			: base(name, chartPanel, CultureResource.MENU_STUDIES_WILLIAMS_PRICE_ACCUMULATION_DISTRIBUTION)
+		{
+			Init();
+		}
+
+		private IList<double> ValueSeries { get; set; }
 
 		public override void OnConfigChanged()
 		{
@@ -34,8 +44,10 @@ namespace JalvaDor.Indicators
 
 		protected override bool TrueAction()
 		{
+			// Each bar's total is kept at the bar's index, so the list starts with the total before
+			// the first bar.
 			if (_wpadList == null)
-				_wpadList = new List<double>();
+				_wpadList = new List<double> { 0d };
 
 			var closeSeries = GetSourceSeries(SeriesTypeOHLC.Close);
 			var highSeries = GetSourceSeries(SeriesTypeOHLC.High);

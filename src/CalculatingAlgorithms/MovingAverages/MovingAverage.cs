@@ -31,6 +31,11 @@ namespace JalvaDor.CalculatingAlgorithms.MovingAverages
 
         }
         /// <summary>
+        /// The factor a study applies to the average's values (the volatility stops keep theirs
+        /// beside their periods).
+        /// </summary>
+        public double Multiplier { get; set; }
+        /// <summary>
         /// Calculate a formula for this period. If data is not ready, will return Double.NaN.
         /// </summary>
         /// <param name="indexSerie">Position of serie to calculate.</param>

@@ -3,8 +3,7 @@ using System.Security;
 using JalvaDor.CalculatingAlgorithms.Indicators;
 using JalvaDor.Commands;
 using JalvaDor.Framework.Extensions;
-using StockChartX;
-using StockChartX_IndicatorsParameters = JalvaDor.Indicators.Parameters.StockChartX_IndicatorsParameters;
+using StockChartX_IndicatorsParameters = JalvaDor.StockChartX_IndicatorsParameters;
 
 namespace JalvaDor.Indicators.VolumeIndex
 {

@@ -5,7 +5,6 @@ using System.Windows;
 using JalvaDor.Commands;
 using JalvaDor.Framework.Extensions;
 using JalvaDor.Indicators.Parameters;
-using StockChartX;
 
 namespace JalvaDor.Indicators.VolumeIndex
 {
@@ -18,6 +17,7 @@ namespace JalvaDor.Indicators.VolumeIndex
         SeriesTypeOHLC _volumeSource;
         SeriesTypeOHLC _previousSeriesSource = SeriesTypeOHLC.Unknown;
         ISeriesDataAccess _volumeSeries;
+        LineConfig _vilineConfig;
         internal CalculatingAlgorithms.Indicators.NegativeVolumeIndexAlgorithm _calculatingAlgorithm;
 
         #endregion Fields

@@ -23,6 +23,10 @@ namespace JalvaDor.Indicators.ZigZag
 
 		private ZigZagData _zigZagData;
 
+		private TwinIndicator _topTwinIndicator;
+
+		private TwinIndicator _bottomTwinIndicator;
+
 		public ZigZag(string name, ChartPanel chartPanel)
 			: base(name, chartPanel, CultureResource.MENU_STUDIES_ZIGZAG)
 		{
@@ -72,7 +76,7 @@ namespace JalvaDor.Indicators.ZigZag
 				_topTwinIndicator = CreateTwinIndicator(CultureResource.MENU_STUDIES_ZIGZAG + ";" + CultureResource.INDICATOR_TOP, _zzlineConfig);
 			}
 			_topTwinIndicator.IgnoreNumberOfPeriods = true;
-			_topTwinIndicator.SeriesVisibility = _topTwinIndicator.SeriesVisibility = SeriesVisibility.CanvasAndTable;
+			_topTwinIndicator.SeriesVisibility = _topTwinIndicator.SeriesVisibility = SeriesVisibility.Canvas | SeriesVisibility.TableValues;
 			// The table name embeds the percentage with G3 formatting, so it has to be rebuilt
 			// after every config change.
 			_topTwinIndicator.VisibleTableName = string.Format("{0}({1:G3}%,100%,0)", EnumExtender.ToStringCulture((Enum)ZigZagType.Top), _percentage);
@@ -261,7 +265,7 @@ namespace JalvaDor.Indicators.ZigZag
 					_topTwinIndicator.AppendValue(dateTime, double.NaN, false);
 					if (_chartPanel != null && _chartPanel.Chart.UpdateTableValues)
 					{
-						_chartPanel.Chart.AddTableValuesIndicator(dateTime, double.NaN, _topTwinIndicator.LabelForTable, _topTwinIndicator.FullName, _topTwinIndicator.DecimalPrecision, false, false, Converter);
+						_chartPanel.Chart.AddTableValuesIndicator(dateTime, double.NaN, _topTwinIndicator.LabelForTable, _topTwinIndicator.FullName, _topTwinIndicator.DecimalPrecision, false, false, null);
 					}
 				}
 			}
@@ -274,7 +278,7 @@ namespace JalvaDor.Indicators.ZigZag
 					_bottomTwinIndicator.AppendValue(dateTime, double.NaN, false);
 					if (_chartPanel != null && _chartPanel.Chart.UpdateTableValues)
 					{
-						_chartPanel.Chart.AddTableValuesIndicator(dateTime, double.NaN, _bottomTwinIndicator.LabelForTable, _bottomTwinIndicator.FullName, _bottomTwinIndicator.DecimalPrecision, false, false, Converter);
+						_chartPanel.Chart.AddTableValuesIndicator(dateTime, double.NaN, _bottomTwinIndicator.LabelForTable, _bottomTwinIndicator.FullName, _bottomTwinIndicator.DecimalPrecision, false, false, null);
 					}
 				}
 				if (_topTwinIndicator != null)
@@ -294,7 +298,7 @@ namespace JalvaDor.Indicators.ZigZag
 				_bottomTwinIndicator.AppendValue(dateTime, double.NaN, false);
 				if (_chartPanel != null && _chartPanel.Chart.UpdateTableValues)
 				{
-					_chartPanel.Chart.AddTableValuesIndicator(dateTime, double.NaN, _bottomTwinIndicator.LabelForTable, _bottomTwinIndicator.FullName, _bottomTwinIndicator.DecimalPrecision, false, false, Converter);
+					_chartPanel.Chart.AddTableValuesIndicator(dateTime, double.NaN, _bottomTwinIndicator.LabelForTable, _bottomTwinIndicator.FullName, _bottomTwinIndicator.DecimalPrecision, false, false, null);
 				}
 			}
 			if (_topTwinIndicator != null)
@@ -302,7 +306,7 @@ namespace JalvaDor.Indicators.ZigZag
 				_topTwinIndicator.AppendValue(dateTime, double.NaN, false);
 				if (_chartPanel != null && _chartPanel.Chart.UpdateTableValues)
 				{
-					_chartPanel.Chart.AddTableValuesIndicator(dateTime, double.NaN, _topTwinIndicator.LabelForTable, _topTwinIndicator.FullName, _topTwinIndicator.DecimalPrecision, false, false, Converter);
+					_chartPanel.Chart.AddTableValuesIndicator(dateTime, double.NaN, _topTwinIndicator.LabelForTable, _topTwinIndicator.FullName, _topTwinIndicator.DecimalPrecision, false, false, null);
 				}
 			}
 		}
