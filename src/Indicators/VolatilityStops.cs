@@ -158,7 +158,7 @@ namespace JalvaDor.Indicators
 
             var high = GetSourceSeries(SeriesTypeOHLC.High);
             var low = GetSourceSeries(SeriesTypeOHLC.Low);
-            do
+            while (MainIndex < _topSeries.RecordCount)
             {
                 var date = _topSeries.GetTimeStamp(MainIndex);
                 var top = _topSeries[MainIndex];
@@ -187,7 +187,6 @@ namespace JalvaDor.Indicators
                 AppendValue(date, value);
                 MoveNext();
             }
-            while (MainIndex < _topSeries.RecordCount);
             // Same one-step rewind as in BuildTopBottomSeries, so the latest bar is drawn again on
             // the next update.
             if (MainIndex > 0)
