@@ -247,6 +247,27 @@ namespace JalvaDor
             }
         }
 
+        /// <summary>
+        /// The drawings' part of the chart's saved form.
+        /// </summary>
+        partial void SaveLineStudies(DataObjects.Chart chart)
+        {
+            chart.LineStudies = SerializeLineStudies();
+        }
+
+        /// <summary>
+        /// The saved drawings take the place of the chart's.
+        /// </summary>
+        partial void RestoreLineStudies(DataObjects.Chart chart)
+        {
+            foreach (var lineStudy in LineStudiesCollection.ToList())
+            {
+                lineStudy.RemoveLineStudy();
+            }
+
+            DeserializeLineStudies(chart.LineStudies);
+        }
+
         public void SuspendLineStudiesLockCheck()
         {
             _lineStudiesLockCheckSuspended++;
