@@ -5,6 +5,16 @@ namespace JalvaDor
     /// </summary>
     public partial class CultureResource
     {
+        public static string COLORING
+        {
+            get { return ResourceManager.GetString("COLORING", resourceCulture); }
+        }
+
+        public static string COLORING_DESC
+        {
+            get { return ResourceManager.GetString("COLORING_DESC", resourceCulture); }
+        }
+
         public static string COMMAND_IMG_SHOW_HIDE_INDICATORS
         {
             get { return ResourceManager.GetString("COMMAND_IMG_SHOW_HIDE_INDICATORS", resourceCulture); }
@@ -18,6 +28,16 @@ namespace JalvaDor
         public static string COMMAND_PREV_PANEL
         {
             get { return ResourceManager.GetString("COMMAND_PREV_PANEL", resourceCulture); }
+        }
+
+        public static string INDICATOR_ERROR_INSUFFICIENT_DATA_COULD_NOT_BE_PROCCESED
+        {
+            get { return ResourceManager.GetString("INDICATOR_ERROR_INSUFFICIENT_DATA_COULD_NOT_BE_PROCCESED", resourceCulture); }
+        }
+
+        public static string INDICATOR_ERROR_SERIES_UNAVAILABE
+        {
+            get { return ResourceManager.GetString("INDICATOR_ERROR_SERIES_UNAVAILABE", resourceCulture); }
         }
 
         public static string INDICATOR_MOMENTUM_CALC_METHOD
@@ -35,6 +55,11 @@ namespace JalvaDor
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_APPLY_OVER", resourceCulture); }
         }
 
+        public static string INDICATOR_PARAMETER_DECIMAL_PLACES_DMI
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_DECIMAL_PLACES_DMI", resourceCulture); }
+        }
+
         public static string INDICATOR_PARAMETER_FORMULA
         {
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_FORMULA", resourceCulture); }
@@ -45,9 +70,29 @@ namespace JalvaDor
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_LABEL", resourceCulture); }
         }
 
+        public static string INDICATOR_PARAMETER_METHOD_MM_ATR
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_METHOD_MM_ATR", resourceCulture); }
+        }
+
         public static string INDICATOR_PARAMETER_PERIODS
         {
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIODS", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_PERIODS_ADX
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIODS_ADX", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_PERIODS_PLUS_MINUS
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIODS_PLUS_MINUS", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_PERIOD_MM_ATR
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIOD_MM_ATR", resourceCulture); }
         }
 
         public static string INDICATOR_PARAMETER_REALTIME
@@ -58,6 +103,26 @@ namespace JalvaDor
         public static string INDICATOR_PARAMETER_SCALE
         {
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_SCALE", resourceCulture); }
+        }
+
+        public static string LINE_PATTERN
+        {
+            get { return ResourceManager.GetString("LINE_PATTERN", resourceCulture); }
+        }
+
+        public static string LINE_PATTERN_DESC
+        {
+            get { return ResourceManager.GetString("LINE_PATTERN_DESC", resourceCulture); }
+        }
+
+        public static string SIMPLE_MOVING_AVERAGE
+        {
+            get { return ResourceManager.GetString("SIMPLE_MOVING_AVERAGE", resourceCulture); }
+        }
+
+        public static string SMA_NAME
+        {
+            get { return ResourceManager.GetString("SMA_NAME", resourceCulture); }
         }
     }
 }

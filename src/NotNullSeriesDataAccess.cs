@@ -174,5 +174,17 @@ namespace JalvaDor
             return _source.GetValueByTimeStamp(date, true);
         }
         #endregion
+
+        /// <summary>
+        /// Hidden nested type: the state of <see cref="JalvaDor.Indicators.DirectionalMoviment"/> (its label, its
+        /// true range, the smoothed +DM values and the -DI line).
+        /// </summary>
+        public sealed class DirectMovToken
+        {
+            public string Label;
+            public JalvaDor.CalculatingAlgorithms.Indicators.TrueRange MainSeries;
+            public List<double> PlusDIValues;
+            public JalvaDor.Indicators.TwinIndicator MinusDI;
+        }
     }
 }

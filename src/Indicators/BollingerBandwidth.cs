@@ -63,6 +63,20 @@ namespace JalvaDor.Indicators
         #region Fields
         private const int AbsoluteDecimalPrecisionDefault = 5;
         private SeriesTypeOHLC _seriesTypeSource;
+        private SeriesTypeOHLC _previousSeriesTypeSource;
+        private PercentageOrAbsolute _valueType;
+        private readonly CalculatingAlgorithms.Indicators.BollingerBandwidth _bollingerBandwidth;
+        #endregion
+
+        #region Constructors
+
+        public BollingerBandwidth(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_BOLLINGER_BANDWIDTH)
+        {
+            _bollingerBandwidth = new CalculatingAlgorithms.Indicators.BollingerBandwidth();
+            Init();
+        }
+
         #endregion
 
         #region IIndicator Members
@@ -109,6 +123,7 @@ namespace JalvaDor.Indicators
 
             Panel.ScaleConfig = GetParameterValue(ParameterType.ptIndicatorScale) as ScaleConfig;
 
+            ConfigurateMaxMinLines();
             ConfigurateAdictionalMovingAverage();
         }
 
@@ -184,8 +199,7 @@ namespace JalvaDor.Indicators
                 ParameterType.ptIndicatorLine,
                 null,
                 CultureResource.MENU_STUDIES_BOLLINGER_BANDWIDTH,
-                        null,
-                        LineType.Line);
+                        null);
             lineParam.ParameterType = ParameterType.ptIndicatorLine;
 
             // Default window of 9 bars, allowed range 2 to 500.
@@ -197,7 +211,7 @@ namespace JalvaDor.Indicators
                 CultureResource.MENU_STUDIES_BOLLINGER_BANDWIDTH,
                 new List<IndicatorParameter>
                 {
-                    MovingAverageParameterFactory.CreateMovingAverage(SeriesTypeOHLC.Close, ParameterType.MovingAverage, MovingAverageType.Simple, SeriesTypeOHLC.Close),
+                    MovingAverageParameterFactory.CreateMovingAverage(null, ParameterType.MovingAverage, MovingAverageType.Simple),
 
                     pp,
 
@@ -218,12 +232,12 @@ namespace JalvaDor.Indicators
                             2,
                             500,
                             LinePattern.Solid,
-                            SeriesTypeOHLC.Close,
-                            SeriesTypeOHLC.Open,
+                            null,
+                            null,
                             null,
                             null,
                             MovingAverageParameterFactory.HiddenProperties.Shift,
-                            SeriesTypeOHLC.High),
+                            null),
 
                     IndicatorParameterFactory.CreateMaxMinLines(152, 2, 500),
                     IndicatorParameterFactory.CreateMaxMinScale(ValidationRuleFactory.EnumListFiltered(LabelMode.Auto, LabelMode.MaxMin))
@@ -241,7 +255,7 @@ namespace JalvaDor.Indicators
         private void ConfigurateAdictionalMovingAverage()
         {
             RemoveMovingAverageIndicator();
-            GetMovingAverageIndicatorParameters(ParameterType.ptSourceSeries);
+            GetMovingAverageIndicatorParameters(string.Empty);
             InsertMovingAverageIndicator(1);
         }
 

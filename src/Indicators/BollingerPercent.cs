@@ -14,6 +14,7 @@ namespace JalvaDor.Indicators
     {
         private SeriesTypeOHLC _seriesType;
         private PercentageOrAbsolute _percentageOrAbsolute;
+        private readonly CalculatingAlgorithms.Indicators.BollingerPercent _bollingerPercent;
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.MSInternal", "CA908:AvoidTypesAndNamespacesFromInternalModules",
             Justification = "CLI to be visible in the CLI It will be used to set the data series")]
@@ -131,7 +132,7 @@ namespace JalvaDor.Indicators
 				    typeAbosolutePercentageParam,
                     Parameters.IndicatorParameterFactory.CreateSymmetrize(YesNoOption.No),
 				    Parameters.IndicatorParameterFactory.CreateLabel(CultureResource.BOLLINGER_PERCENT_LABEL), 
-                    Parameters.IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ptIndicatorLine, null, CultureResource.MENU_STUDIES_BOLLINGER_PERCENT, null, CultureResource.COLOR_RED), 
+                    Parameters.IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ptIndicatorLine, null, CultureResource.MENU_STUDIES_BOLLINGER_PERCENT), 
                     Parameters.IndicatorParameterFactory.CreateMaxMinLines(),
                     Parameters.IndicatorParameterFactory.CreateScaleParameter(null, ValidationRuleFactory.EnumListFiltered(new object[] { LabelMode.Auto, LabelMode.MaxMin }))
 			    });

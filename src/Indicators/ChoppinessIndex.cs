@@ -16,6 +16,8 @@ namespace JalvaDor.Indicators
     {
 
         private int _period;
+        private string _label;
+        private LineConfig _ciLineConfig;
         private Constants.Ⴓ _calcState = new Constants.Ⴓ();
 
 

@@ -19,10 +19,16 @@ namespace JalvaDor.Indicators
         #endregion
 
         #region Private Fields
+        List<double> _seriesShort;
         List<double> _seriesLong;
         List<double> _seriesMedium;
         List<double>[] _seriesIndicators = new List<double>[2];
         int _mediumPeriod;
+        int _shortPeriod;
+        int _longPeriod;
+        TwinIndicator _shortAverage;
+        TwinIndicator _longAverage;
+        ISeriesDataAccess _closeSeries;
         #endregion
 
         #region Constructors
@@ -51,32 +57,12 @@ namespace JalvaDor.Indicators
             // only refresh their parameters.
             if (_shortAverage == null)
             {
-                // They start with the calculation state set from IsFrozen, so a frozen indicator
-                // does not schedule them for recalculation.
-                _shortAverage = new TwinIndicator(CultureResource.MENU_STUDIES_SHORT_AVERAGE, Panel)
-                {
-                    _seriesType = _seriesType,
-                    CalculationReady = !IsFrozen,
-                    Calculated = IsFrozen,
-                    Painted = false,
-                    LabelVisible = true,
-                    IndicatorParent = this,
-                    DecimalPrecision = 6
-                };
+                _shortAverage = CreateTwinIndicator(CultureResource.MENU_STUDIES_SHORT_AVERAGE, null);
             }
 
             if (_longAverage == null)
             {
-                _longAverage = new TwinIndicator(CultureResource.MENU_STUDIES_LONG_AVERAGE, Panel)
-                {
-                    _seriesType = _seriesType,
-                    CalculationReady = !IsFrozen,
-                    Calculated = IsFrozen,
-                    Painted = false,
-                    LabelVisible = true,
-                    IndicatorParent = this,
-                    DecimalPrecision = 6
-                };
+                _longAverage = CreateTwinIndicator(CultureResource.MENU_STUDIES_LONG_AVERAGE, null);
             }
 
             // MM1 is the short period, MM2 the long and MM3 the medium, so the parameter

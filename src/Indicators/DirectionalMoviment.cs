@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using System.Windows.Media;
 using JalvaDor;
+using JalvaDor.CalculatingAlgorithms.Indicators;
+using JalvaDor.CalculatingAlgorithms.MovingAverages;
 using JalvaDor.Indicators;
 using JalvaDor.Indicators.Parameters;
 
@@ -17,6 +19,30 @@ namespace JalvaDor.Indicators
         private ISeriesDataAccess _highSeries;
         private double _trAccumulated;
         private NotNullSeriesDataAccess.DirectMovToken _directMovToken;
+        private int _periodADX;
+        private ISeriesDataAccess _lowSeries;
+        private double _plusDIAccumulated;
+        private double _minusDIAccumulated;
+        private List<double> _trueRangePeriodValues;
+        private List<double> _minusDMPeriodValues;
+        private List<double> _dxValues;
+        private DampedMovingAverage _dampedMovingAverage;
+        private TwinIndicator _plusDIIndicator;
+
+        public DirectionalMoviment(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_DIRECTIONAL_MOVIMENT)
+        {
+            _minusDMValues = new List<double>();
+            _plusDMValues = new List<double>();
+            _trueRangePeriodValues = new List<double>();
+            _minusDMPeriodValues = new List<double>();
+            _dxValues = new List<double>();
+            _dampedMovingAverage = new DampedMovingAverage();
+            _directMovToken = new NotNullSeriesDataAccess.DirectMovToken { MainSeries = new TrueRange(), PlusDIValues = new List<double>() };
+            Init();
+            _plusDIIndicator = CreateTwinIndicator(CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_PLUS_DI, null);
+            _directMovToken.MinusDI = CreateTwinIndicator(CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_MINUS_DI, null);
+        }
 
         /// <summary>
         /// Negative until Period differences have been gathered; with Period 14, reaches zero when
@@ -212,9 +238,9 @@ namespace JalvaDor.Indicators
 
             parameters.Add(IndicatorParameterFactory.CreateLabel(EnumExtender.ToShortName(IndicatorType.DirectionalMoviment)));
 
-            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ptIndicatorLine, null, CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_ADX, Color.FromRgb(0, 162, 232), LogarithmicScaleBound.CreateDefaultBounds(5, 14)));
-            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.AdditionalLine1, null, CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_PLUS_DI, Color.FromRgb(0, 128, 0), LogarithmicScaleBound.CreateDefaultBounds(7, 10)));
-            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.AdditionalLine2, null, CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_MINUS_DI, Color.FromRgb(255, 0, 0), LogarithmicScaleBound.CreateDefaultBounds(3, 12)));
+            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ptIndicatorLine, null, CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_ADX, Color.FromRgb(0, 162, 232)));
+            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.AdditionalLine1, null, CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_PLUS_DI, Color.FromRgb(0, 128, 0)));
+            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.AdditionalLine2, null, CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_MINUS_DI, Color.FromRgb(255, 0, 0)));
 
             parameters.Add(IndicatorParameterFactory.CreateScaleParameter(scaleConfig));
 

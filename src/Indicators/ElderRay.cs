@@ -16,6 +16,21 @@ namespace JalvaDor.Indicators
         private ElderRay.BearPowerIndicator _bearPowerIndicator;
 
         private ScaleConfig _scaleConfig;
+
+        private readonly CalculatingAlgorithms.Indicators.ElderRay _elderRayCalculation;
+        #endregion
+
+        #region Constructors
+        public ElderRay(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_ELDER_RAY)
+        {
+            _elderRayCalculation = new CalculatingAlgorithms.Indicators.ElderRay();
+            _scaleConfig = DefaultScaleConfig;
+            DecimalPrecision = 3;
+            ShowValueMarker = true;
+            CanShowColorIndicatorOnLastValueMarker = true;
+            Init();
+        }
         #endregion
 
         #region Public Properties
@@ -138,9 +153,9 @@ namespace JalvaDor.Indicators
 			};
             // The first entry is the period, so it shows in the indicator label.
             parameters[0].ShowInLabel = true;
-            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ptIndicatorLine, null, CultureResource.MENU_STUDIES_ELDER_RAY_BULL_POWER, null, 0));
+            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ptIndicatorLine, null, CultureResource.MENU_STUDIES_ELDER_RAY_BULL_POWER));
             // AdditionalLine1 holds the bear line style that OnConfigChanged passes to the twin.
-            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.AdditionalLine1, null, CultureResource.MENU_STUDIES_ELDER_RAY_BEAR_POWER, null, 0));
+            parameters.Add(IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.AdditionalLine1, null, CultureResource.MENU_STUDIES_ELDER_RAY_BEAR_POWER));
             StockChartX_IndicatorsParameters.RegisterIndicatorParameters(indicatorCLRType, CultureResource.MENU_STUDIES_ELDER_RAY,
                 parameters);
         }
@@ -154,9 +169,9 @@ namespace JalvaDor.Indicators
         /// </summary>
         private void CalculateElderRay(bool isUpdate)
         {
-            ISeries series = this.GetSourceSeries(SeriesTypeOHLC.High);
-            ISeries series2 = this.GetSourceSeries(SeriesTypeOHLC.Low);
-            ISeries series3 = this.GetSourceSeries(SeriesTypeOHLC.Close);
+            Series series = this.GetSourceSeries(SeriesTypeOHLC.High);
+            Series series2 = this.GetSourceSeries(SeriesTypeOHLC.Low);
+            Series series3 = this.GetSourceSeries(SeriesTypeOHLC.Close);
             // SetSources takes close first, then high, then low. This differs from the order the
             // series are fetched above, so reordering the arguments would silently swap inputs.
             this._elderRayCalculation.SetSources(((ISeriesDataAccess)series3).Values, ((ISeriesDataAccess)series).Values, ((ISeriesDataAccess)series2).Values);

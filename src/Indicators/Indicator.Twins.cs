@@ -9,6 +9,11 @@ namespace JalvaDor.Indicators
     /// </summary>
     public abstract partial class Indicator
     {
+        /// <summary>
+        /// Stands between a study's name and its twin's own part in the twin's name.
+        /// </summary>
+        public const string TwinIndicatorNameSeparator = "_";
+
         private readonly List<Series> _linkedSeries = new List<Series>();
         private int _twinsCreated;
 
@@ -38,7 +43,7 @@ namespace JalvaDor.Indicators
         /// </summary>
         protected TwinIndicator CreateTwinIndicator(string name, LineConfig lineConfig)
         {
-            return new TwinIndicator(Name + "_" + ++_twinsCreated, Panel)
+            return new TwinIndicator(Name + TwinIndicatorNameSeparator + ++_twinsCreated, Panel)
             {
                 IndicatorParent = this,
                 VisibleName = name,

@@ -44,6 +44,42 @@ namespace JalvaDor.Indicators
         /// A set of indicator parameters (source high/low values and calculated series)
         /// </summary>
         private IndicatorParamsSet _paramsSet = new IndicatorParamsSet();
+
+        /// <summary>
+        /// Standard deviations of the high values.
+        /// </summary>
+        private CalculatingAlgorithms.Indicators.StandardDeviation _standardDeviationSeriesH = new CalculatingAlgorithms.Indicators.StandardDeviation();
+
+        private LineConfig _lineConfig;
+
+        private ScaleConfig _scaleConfig;
+        #endregion
+
+        #region Nested types
+
+        /// <summary>
+        /// Hidden nested type: the high and low values the study is calculated from, the standard
+        /// deviations of the lows, the merged RVI values and the label.
+        /// </summary>
+        private sealed class IndicatorParamsSet
+        {
+            public double _maximumSeriesLastValue;
+            public double _minimumSeriesLastValue;
+            public string VisibleName;
+            public IList<double> MaximumCloseValues;
+            public IList<double> MinimumCloseValues;
+            public CalculatingAlgorithms.Indicators.StandardDeviation StandardDeviationSeriesL = new CalculatingAlgorithms.Indicators.StandardDeviation();
+            public List<double> _mergedValues = new List<double>();
+        }
+        #endregion
+
+        #region Constructors
+
+        public RelativeVolatilityIndex(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_RELATIVE_VOLATILITY_INDEX)
+        {
+            Init();
+        }
         #endregion
 
         #region Properties
@@ -122,7 +158,7 @@ namespace JalvaDor.Indicators
             // The moving average is removed and inserted again on each configuration change so
             // that it picks up its current parameters.
             RemoveMovingAverageIndicator();
-            GetMovingAverageIndicatorParameters(ParameterType.ptIndicatorAverageB);
+            GetMovingAverageIndicatorParameters(string.Empty);
             InsertMovingAverageIndicator(0);
 
             VisibleName = String.Format(CultureResource.MENU_STUDIES_RELATIVE_VOLATILITY_INDEX + " ({0},{1})", _paramsSet.VisibleName, _periods);
@@ -230,9 +266,7 @@ namespace JalvaDor.Indicators
                             // record, not the start index set above.
                             MainIndex = dataAccess.RecordCount - 1;
 
-                            UpdateMovingAverageValue(dataAccess, 
-                                LastValidIndex, 
-                                true);
+                            AppendMovingAverageValue(dataAccess, MainIndex);
                         }
                     }
                 }
@@ -263,7 +297,7 @@ namespace JalvaDor.Indicators
                     if (MovingAverageIndicatorIsVisible)
                     {
                         CalculateMovingAverageIndicator(Name, _paramsSet._mergedValues, false);
-                        UpdateMovingAverageValue(MainSeries, iteration, false);
+                        AppendMovingAverageValue(new NotNullSeriesDataAccess(this), iteration);
 
                         MoveNext();
                     }
