@@ -14,7 +14,9 @@ namespace JalvaDor.Indicators
     [ShortCut(Key.K, ModifierKeys.Control | ModifierKeys.Shift, "Ctrl+Shift+K")]
     public partial class ChaikinAD : Indicator
     {
+        private ChaikinMoneyFlowMultiplierFs _chaikinMoneyFlowMultiplier;
         private ChaikinMoneyFlowVolumeFs _chaikinMoneyFlowVolume;
+        private SeriesTypeOHLC _volumeSource;
         private ISeriesDataAccess _volumeSeries;
         private int _movingAverageIndex;
 
@@ -98,7 +100,7 @@ namespace JalvaDor.Indicators
             defaultIndicatorParameter.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
             list.Add(defaultIndicatorParameter);
 
-            list.Add(MovingAverageParameterFactory.CreateAddictionalMovingAverage(parameterType: MovingAverageParameterFactory.HiddenProperties.Shift));
+            list.Add(MovingAverageParameterFactory.CreateAddictionalMovingAverage(hiddenProperties: MovingAverageParameterFactory.HiddenProperties.Shift));
 
             StockChartX_IndicatorsParameters.RegisterIndicatorParameters(indicatorCLRType, CultureResource.MENU_STUDIES_CHAIKIN_AD, list);
         }

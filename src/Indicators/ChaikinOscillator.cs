@@ -6,6 +6,7 @@ using System.Windows.Input;
 using JalvaDor.CalculatingAlgorithms;
 using JalvaDor.CalculatingAlgorithms.MovingAverages;
 using JalvaDor.Indicators.Parameters;
+using MoneyFlowMultiplier = JalvaDor.CalculatingAlgorithms.Indicators.ChaikinMoneyFlowMultiplier;
 
 namespace JalvaDor.Indicators
 {
@@ -30,6 +31,9 @@ namespace JalvaDor.Indicators
         SeriesTypeOHLC _volumeSerieType;
 
         MoneyFlowMultiplier _accDist;
+        CalculatingAlgorithms.Indicators.ChaikinMoneyFlowVolume _chaikinMoneyFlowVolume;
+        MovingAverageType _mmType;
+        LineConfig _colineConfig;
         MovingAverageBase _maSource;
         MovingAverageBase _longMovingAverage;
 
@@ -37,6 +41,19 @@ namespace JalvaDor.Indicators
         string _errorMessage;
 
         #endregion Fields
+
+        #region Constructors
+
+        public ChaikinOscillator(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_CHAIKIN_OSCILLATOR)
+        {
+            _accDist = new MoneyFlowMultiplier();
+            _chaikinMoneyFlowVolume = new CalculatingAlgorithms.Indicators.ChaikinMoneyFlowVolume();
+            _adlSeries = new Series(name + "ADL", SeriesTypeEnum.stLineChart, SeriesTypeOHLC.Close);
+            Init();
+        }
+
+        #endregion Constructors
 
         #region Properties
 

@@ -18,6 +18,10 @@ namespace JalvaDor.Indicators
         private MovingAverageBase _minSeriesMovingAverage;
         private ISeriesDataAccess _minSeries = null;
         private MovingAverageBase _maxSeriesMovingAverage;
+        private TwinIndicator _lowValues;
+        private Boolean _isRealTime;
+        private Int32 _decimalPlaces;
+        private DateTime _lastDate;
 
         public override String LabelForTable
         {
@@ -46,7 +50,7 @@ namespace JalvaDor.Indicators
             // copies the frozen state so its calculation flags match this indicator's.
             if (this._lowValues == null)
             {
-                this._lowValues = new TwinIndicator(CultureResource.MENU_STYLE_STAIRS_LOWER_UPPER, this.Panel);
+                this._lowValues = CreateTwinIndicator(CultureResource.MENU_STYLE_STAIRS_LOWER_UPPER, null);
                 this._lowValues._seriesType = this._seriesType;
                 this._lowValues.CalculationReady = !this.IsFrozen;
                 this._lowValues.Calculated = this.IsFrozen;

@@ -38,6 +38,10 @@ namespace JalvaDor.Indicators
 		private MovingAverageSpecificParameter _mmCenterPeriod = new MovingAverageSpecificParameter();
 
 		private SeriesTypeOHLC _seriesSource;
+		private SeriesTypeOHLC _previousSeriesSource;
+		private MovingAverageType _mmATRType;
+		private int _mmATRPeriod;
+		private double _multiplier;
 		private int _previousMMCenterPeriod;
 		private int _previousMMATRPeriod;
 		private LineConfig _sbLineConfig;
@@ -401,20 +405,19 @@ namespace JalvaDor.Indicators
 				// has been appended.
 				CalculateMovingAverageIndicator(Name, source.Values, _mmIndex != 0);
 
-				// One moving average value is appended per call. When the index has reached the
-				// record count, it steps back one so the last value is recalculated.
-				if (_mmIndex < source.RecordCount)
+				// Every moving average value not appended yet is appended, since the bands read
+				// the centre line by record; then the index steps back one so the last value is
+				// recalculated.
+				while (_mmIndex < source.RecordCount)
 				{
 					AppendMovingAverageValue(source, _mmIndex);
 
 					_mmIndex += 1;
 				}
-				else
+
+				if (_mmIndex > 0)
 				{
-					if (_mmIndex > 0)
-					{
-						_mmIndex -= 1;//prev history
-					}
+					_mmIndex -= 1;//prev history
 				}
 			}
 		}
