@@ -5,6 +5,16 @@ namespace JalvaDor
     /// </summary>
     public partial class CultureResource
     {
+        public static string COLORING
+        {
+            get { return ResourceManager.GetString("COLORING", resourceCulture); }
+        }
+
+        public static string COLORING_DESC
+        {
+            get { return ResourceManager.GetString("COLORING_DESC", resourceCulture); }
+        }
+
         public static string COMMAND_IMG_SHOW_HIDE_INDICATORS
         {
             get { return ResourceManager.GetString("COMMAND_IMG_SHOW_HIDE_INDICATORS", resourceCulture); }
@@ -23,6 +33,16 @@ namespace JalvaDor
         public static string INDICATOR_BOTTOM
         {
             get { return ResourceManager.GetString("INDICATOR_BOTTOM", resourceCulture); }
+        }
+
+        public static string INDICATOR_ERROR_INSUFFICIENT_DATA_COULD_NOT_BE_PROCCESED
+        {
+            get { return ResourceManager.GetString("INDICATOR_ERROR_INSUFFICIENT_DATA_COULD_NOT_BE_PROCCESED", resourceCulture); }
+        }
+
+        public static string INDICATOR_ERROR_SERIES_UNAVAILABE
+        {
+            get { return ResourceManager.GetString("INDICATOR_ERROR_SERIES_UNAVAILABE", resourceCulture); }
         }
 
         public static string INDICATOR_MOMENTUM_CALC_METHOD
@@ -45,6 +65,11 @@ namespace JalvaDor
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_APPLY_OVER", resourceCulture); }
         }
 
+        public static string INDICATOR_PARAMETER_DECIMAL_PLACES_DMI
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_DECIMAL_PLACES_DMI", resourceCulture); }
+        }
+
         public static string INDICATOR_PARAMETER_FORMULA
         {
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_FORMULA", resourceCulture); }
@@ -53,6 +78,11 @@ namespace JalvaDor
         public static string INDICATOR_PARAMETER_LABEL
         {
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_LABEL", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_METHOD_MM_ATR
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_METHOD_MM_ATR", resourceCulture); }
         }
 
         public static string INDICATOR_PARAMETER_MM_SOURCE_SERIES_DESCRIPTION
@@ -68,6 +98,21 @@ namespace JalvaDor
         public static string INDICATOR_PARAMETER_PERIODS
         {
             get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIODS", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_PERIODS_ADX
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIODS_ADX", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_PERIODS_PLUS_MINUS
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIODS_PLUS_MINUS", resourceCulture); }
+        }
+
+        public static string INDICATOR_PARAMETER_PERIOD_MM_ATR
+        {
+            get { return ResourceManager.GetString("INDICATOR_PARAMETER_PERIOD_MM_ATR", resourceCulture); }
         }
 
         public static string INDICATOR_PARAMETER_REALTIME
@@ -95,6 +140,16 @@ namespace JalvaDor
             get { return ResourceManager.GetString("INDICATOR_TOP", resourceCulture); }
         }
 
+        public static string LINE_PATTERN
+        {
+            get { return ResourceManager.GetString("LINE_PATTERN", resourceCulture); }
+        }
+
+        public static string LINE_PATTERN_DESC
+        {
+            get { return ResourceManager.GetString("LINE_PATTERN_DESC", resourceCulture); }
+        }
+
         public static string MENU_STUDIES_BASIC_SERIES
         {
             get { return ResourceManager.GetString("MENU_STUDIES_BASIC_SERIES", resourceCulture); }
@@ -103,6 +158,16 @@ namespace JalvaDor
         public static string MOVING_AVERAGE_INDICATOR_PRIMARY_NAME
         {
             get { return ResourceManager.GetString("MOVING_AVERAGE_INDICATOR_PRIMARY_NAME", resourceCulture); }
+        }
+
+        public static string SIMPLE_MOVING_AVERAGE
+        {
+            get { return ResourceManager.GetString("SIMPLE_MOVING_AVERAGE", resourceCulture); }
+        }
+
+        public static string SMA_NAME
+        {
+            get { return ResourceManager.GetString("SMA_NAME", resourceCulture); }
         }
 
         public static string VOLATILITY_HISTORIC_ADDICTIONAL_LABEL
