@@ -50,6 +50,14 @@ namespace JalvaDor
         }
 
         /// <summary>
+        /// Repaints the panel.
+        /// </summary>
+        public void Refresh()
+        {
+            InvalidateVisual();
+        }
+
+        /// <summary>
         /// Calculates the panel's studies (their twins follow them), over again when
         /// <paramref name="recalculate"/>, and repaints the chart.
         /// </summary>

@@ -139,10 +139,12 @@ namespace JalvaDor
             var timeStamps = Chart.TimeStamps;
             var last = Math.Min(Chart.LastVisibleRecord, timeStamps.Count);
             // The volume of the main symbol has its own size; the prices of the panel set its scale.
-            var series = AllSeries.Where(s => s.SeriesType != SeriesTypeEnum.stVolumeChart).ToList();
+            // Series kept off the canvas (a study's sources) do not.
+            var shown = AllSeries.Where(s => s.GetVisibilityState(SeriesVisibility.Canvas)).ToList();
+            var series = shown.Where(s => s.SeriesType != SeriesTypeEnum.stVolumeChart).ToList();
             if (series.Count == 0)
             {
-                series = AllSeries.ToList();
+                series = shown;
             }
 
             var values = series.SelectMany(s => Enumerable.Range(Chart.FirstVisibleRecord, Math.Max(0, last - Chart.FirstVisibleRecord))

@@ -142,94 +142,6 @@ namespace JalvaDor
             }
         }
 
-        public static string INDICATOR_PARAMETER_SPREAD_FACTOR1
-        {
-            get
-            {
-                int[] ascii = FormatPriceConverter.Ⴀ;
-                return JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    Candles.Ⴐ(841158498, 3, 4L),
-                    resourceCulture,
-                    560,
-                    'ɂ');
-            }
-        }
-
-        /// <summary>
-        /// Returns the localized caption for the second spread factor.
-        /// </summary>
-        public static string INDICATOR_PARAMETER_SPREAD_FACTOR2
-        {
-            get
-            {
-                char[] ascii = TabFibonacci.ႨႷ;
-                string resource = JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    ShowHideTableValuesCommand.Ⴍ(2, null, 208744131),
-                    resourceCulture,
-                    435,
-                    'ǁ');
-
-                // Each read rewrites element 19 of ResetZoomCommand.Ⴄ. Because the masking
-                // constant is 172, bits outside that mask are always cleared in the stored byte.
-                ResetZoomCommand.Ⴄ[19] = (byte)((ResetZoomCommand.Ⴄ[19] | ResetZoomCommand.Ⴄ[199]) & 172);
-                return resource;
-            }
-        }
-
-        public static string INDICATOR_PARAMETER_SPREAD_INVERT
-        {
-            get
-            {
-                byte[] ascii = NumericValuesExtensions.ႥႰ;
-                return JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    RelatedNewsMenuCommand.Ⴀ(7846376, 27, 15L, 8),
-                    resourceCulture,
-                    727,
-                    'ʥ');
-            }
-        }
-
-        /// <summary>
-        /// Returns the localized caption for the spread operation parameter.
-        /// </summary>
-        public static string INDICATOR_PARAMETER_SPREAD_OPERATION
-        {
-            get
-            {
-                byte[] ascii = ElderThermometer.ႤႥ;
-                string resource = JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    UneditableConverter.Ⴍ('k', 31, 241196441, 2),
-                    resourceCulture,
-                    662,
-                    'ˤ');
-                // The update runs only after the lookup has returned. If the lookup throws,
-                // element 94 of NumericValuesExtensions.ႥႰ stays unchanged.
-                NumericValuesExtensions.ႥႰ[94] = (byte)((NumericValuesExtensions.ႥႰ[94] ^ NumericValuesExtensions.ႥႰ[168]) & 205);
-                return resource;
-            }
-        }
-
-        /// <summary>
-        /// The Type argument given to the key helper is CustomZoomCommand. The other accessors that
-        /// use this helper pass different types.
-        /// </summary>
-        public static string INDICATOR_PARAMETER_SPREAD_SYMBOL_EDIT
-        {
-            get
-            {
-                return JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268037766, typeof(CustomZoomCommand), 2),
-                    resourceCulture,
-                    230,
-                    '\u0094');
-            }
-        }
-
         public static string INDICATOR_PARAMETER_SYMBOL
         {
             get
@@ -241,20 +153,6 @@ namespace JalvaDor
                     resourceCulture,
                     79,
                     '=');
-            }
-        }
-
-        public static string INDICATOR_PARAMETER_SYMBOL_EDIT
-        {
-            get
-            {
-                byte[] ascii = NumericValuesExtensions.ႥႰ;
-                return JalvaDor.PriceStyles.Histogram.Ⴍ<ResourceManager, string, CultureInfo>(
-                    ResourceManager,
-                    ColorExtensions.Ⴈ(null, 724111039, 3, 4),
-                    resourceCulture,
-                    171,
-                    'Ù');
             }
         }
 

@@ -79,12 +79,6 @@ namespace JalvaDor {
             }
         }
 
-        public static string SERIES_NORMALIZE {
-            get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, ColorExtensions.DecodeString(null, 724112404, 2, 24), resourceCulture, 154, 'è');
-            }
-        }
-
         public static string SERIES_TYPE_OHLC_CLOSE {
             get {
                 return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Markers.MarkerCollection.DecodeString(null, 1943349376, 4, 14), resourceCulture, 22, 'd');
@@ -354,20 +348,6 @@ namespace JalvaDor {
         public static string SMOOTHENING_WEIGHTED {
             get {
                 return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, RequestContext.DecodeString(6, 5, 2060748514), resourceCulture, 791, 'ͥ');
-            }
-        }
-
-        public static string SPREAD_INVALID_SYMBOL_ERROR {
-            get {
-                return JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.PriceStyles.Candles.DecodeString(841154613, 0, 7L), resourceCulture, 370, 'Ā');
-            }
-        }
-
-        public static string SPREAD_NOSERIES_ERROR {
-            get {
-                string b = JalvaDor.PriceStyles.Histogram.GetResource<System.Resources.ResourceManager, string, System.Globalization.CultureInfo>(ResourceManager, JalvaDor.Commands.ShowHideTableValuesCommand.DecodeString(4, null, 208745840), resourceCulture, 563, 'Ɂ');
-                RequestErrorArgs.CharTable[163] = (char)((uint)RequestErrorArgs.CharTable[163] * (uint)JalvaDor.PriceStyles.Linear.CharTable[18] & 228u);
-                return b;
             }
         }
 

@@ -35,8 +35,9 @@ namespace JalvaDor
         /// <summary>
         /// Registers the study class <paramref name="indicatorCLRType"/> under the indicator type of
         /// its name, shown as <paramref name="description"/>, with <paramref name="parameters"/>
-        /// and their dependent parameters, each after the one it depends on, and the shortcut of
-        /// its ShortCut attribute. A type registered again replaces its entry.
+        /// and their dependent parameters, each after the one it depends on (their lines that follow
+        /// the colour scheme in its colours), and the shortcut of its ShortCut attribute. A type
+        /// registered again replaces its entry.
         /// </summary>
         public static void RegisterIndicatorParameters(Type indicatorCLRType, string description, List<IndicatorParameter> parameters)
         {
@@ -44,6 +45,17 @@ namespace JalvaDor
             IndicatorUtils.TryGetIndicatorType(indicatorCLRType, out indicatorType);
             var flat = new List<IndicatorParameter>();
             AddWithDependents(flat, parameters);
+            foreach (var parameter in flat)
+            {
+                // A line that follows the colour scheme takes the scheme's colours for its
+                // parameter and study.
+                var line = parameter.DefaultValue as LineConfig;
+                if (line != null && !line.IsCustomizedColor)
+                {
+                    line.UpdateDefaultColor(parameter.ParameterType, indicatorType);
+                }
+            }
+
             var shortCut = (ShortCutAttribute)Attribute.GetCustomAttribute(indicatorCLRType, typeof(ShortCutAttribute));
             _indicators.RemoveAll(i => i.IndicatorType == indicatorType);
             _indicators.Add(new IndicatorParameters(description)

@@ -68,16 +68,22 @@ namespace JalvaDor.Indicators
 
         /// <summary>
         /// The main symbol's series of <paramref name="seriesType"/>; the typical price and the
-        /// weighted close are worked out from its high, low and close. Null where the chart has no
-        /// such series.
+        /// weighted close are worked out from its high, low and close, and its bars' other fields
+        /// (quantity, trades, contracts, open interest) are taken into a series no panel shows.
+        /// Null where the chart has no such series.
         /// </summary>
         protected Series GetSourceSeries(SeriesTypeOHLC seriesType)
         {
             var chart = ChartX;
             var series = chart.GetSeries(chart.MainSymbol, seriesType);
-            if (series != null || (seriesType != SeriesTypeOHLC.TypicalPrice && seriesType != SeriesTypeOHLC.WeightedClose))
+            if (series != null || seriesType == SeriesTypeOHLC.Unknown || chart.MainSymbol.IsEmpty)
             {
                 return series;
+            }
+
+            if (seriesType != SeriesTypeOHLC.TypicalPrice && seriesType != SeriesTypeOHLC.WeightedClose)
+            {
+                return chart.AddSourceSeries(chart.MainSymbol, seriesType);
             }
 
             var high = chart.GetSeries(chart.MainSymbol, SeriesTypeOHLC.High);

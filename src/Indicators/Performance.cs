@@ -21,12 +21,24 @@ namespace JalvaDor.Indicators
         private DateTime _intradayReferenceDate;
         private double _intradayFixedValue;
         private Normalization _eodOption;
+        private DateTime _eodReferenceDate;
+        private double _eodFixedValue;
+        private double _referenceValue;
+        private ISymbolInfo _symbol;
 
         private int _mmIndex;
         private string _label;
 
         private bool _isRequestingContentProxy;
         private RequestContext _requestContentarPrimaria;
+
+        public Performance(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_PERFORMANCE)
+        {
+            _referenceValue = double.NaN;
+            _requestContentarPrimaria = RequestContext.Empty;
+            Init();
+        }
 
         public override string LabelForTable
         {
@@ -93,7 +105,7 @@ namespace JalvaDor.Indicators
             // The moving average is removed and added again on every config change so its new
             // settings take effect.
             RemoveMovingAverageIndicator();
-            GetMovingAverageIndicatorParameters(ParameterType.Main);
+            GetMovingAverageIndicatorParameters(string.Empty);
             InsertMovingAverageIndicator(1);
         }
 
@@ -106,6 +118,17 @@ namespace JalvaDor.Indicators
             _isRequestingContentProxy = false;
             _referenceValue = Double.NaN;
             _mmIndex = 0;
+            FollowMainSymbol();
+        }
+
+        internal override void UnSubscribe()
+        {
+            base.UnSubscribe();
+            if (_symbol != null)
+            {
+                _symbol.HistoricalDataReceived -= OnHistoricalDataReceived;
+                _symbol.SeriesRequestError -= OnSeriesRequestError;
+            }
         }
 
         protected override bool TrueAction()
@@ -264,7 +287,7 @@ namespace JalvaDor.Indicators
 
             // NaN means no reference is known yet; Reset sets it so, and a failed request leaves
             // it so together with an error message.
-            if (Arithmetic.IsNaN(_referenceValue))
+            if (double.IsNaN(_referenceValue))
                 return TryGetReferenceValue(out _referenceValue);
             else
                 return true;
@@ -437,7 +460,7 @@ namespace JalvaDor.Indicators
             Reset();
 
             _referenceValue = referenceValue;
-            if (Arithmetic.IsNaN(referenceValue))
+            if (double.IsNaN(referenceValue))
                 SetErrorMessage(CultureResource.PERFORMANCE_INDICATOR_HISTORIC_DATA_ERROR);
 
             // The new reference value changes every point, so the whole series is recalculated and
@@ -445,6 +468,23 @@ namespace JalvaDor.Indicators
             Calculate(true);
             Panel.Refresh();
             ChartX.Update(true);
+        }
+
+        /// <summary>
+        /// The reference values are asked of the chart's main symbol, and its replies taken, while
+        /// it is the main one.
+        /// </summary>
+        private void FollowMainSymbol()
+        {
+            if (ChartX == null || _symbol == ChartX.MainSymbol)
+            {
+                return;
+            }
+
+            UnSubscribe();
+            _symbol = ChartX.MainSymbol;
+            _symbol.HistoricalDataReceived += OnHistoricalDataReceived;
+            _symbol.SeriesRequestError += OnSeriesRequestError;
         }
 
         private void OutCurrentValues(out Normalization option, out double fixedValue, out DateTime fixedDate)

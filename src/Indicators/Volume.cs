@@ -146,7 +146,7 @@ namespace JalvaDor.Indicators
             // configuration.
             RemoveMovingAverageIndicator();
 
-            MovingAverageConfig movingAverageConfig = this.GetMovingAverageIndicatorParameters(MovingAverageMode.AddictionalMovingAverage);
+            GetMovingAverageIndicatorParameters(string.Empty);
             InsertMovingAverageIndicator(0);
 
             // The label depends on _volumeSeriesName, so it must be set after the switch above.
@@ -166,7 +166,7 @@ namespace JalvaDor.Indicators
             ISeriesDataAccess source = GetSourceSeries(_volumeSeriesName) as ISeriesDataAccess;
             if (null == source)
             {
-                ProcessError("Could not process indicator '{0}'".Fmt(FullName), IndicatorErrorType.ShowErrorMessage);
+                ProcessError(string.Format("Could not process indicator '{0}'", FullName), IndicatorErrorType.ShowErrorMessage);
                 return false;
             }
 
