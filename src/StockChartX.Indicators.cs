@@ -27,8 +27,7 @@ namespace JalvaDor
             IndicatorType.TimeSeriesMovingAverage, IndicatorType.TriangularMovingAverage, IndicatorType.VariableMovingAverage,
             IndicatorType.WeightedMovingAverage, IndicatorType.VIDYA, IndicatorType.WellesWilderSmoothing,
             IndicatorType.T3MovingAverage, IndicatorType.DonchianChannel, IndicatorType.StarcBands, IndicatorType.HiLoActivator,
-            IndicatorType.VolatilityStops, IndicatorType.ZigZag, IndicatorType.ParabolicSAR, IndicatorType.AdditionalSymbol,
-            IndicatorType.Spread
+            IndicatorType.VolatilityStops, IndicatorType.ZigZag, IndicatorType.ParabolicSAR, IndicatorType.AdditionalSymbol
         };
 
         /// <summary>

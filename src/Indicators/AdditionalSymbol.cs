@@ -41,6 +41,34 @@ namespace JalvaDor.Indicators
         Dictionary<Normalization, HistoricalData> _sourceHistoricalData;
         Dictionary<Normalization, HistoricalData> _mainHistoricalData;
         System.Collections.Concurrent.ConcurrentDictionary<SeriesTypeOHLC, Series> _sourceSeriesByType;
+        SeriesTypeEnum _seriesTypeEnum;
+        Normalization _normalizationEOD;
+        YesNoOption _normalize;
+        bool _historyLoaded;
+        bool _requestHistoricalData;
+        bool _firstCalculation;
+        bool _raiseIndicatorAddCompletedEvent;
+
+        /// <summary>
+        /// The symbol's series the chart keeps, hidden, for the study.
+        /// </summary>
+        static readonly SeriesTypeOHLC[] _seriesTypes =
+            { SeriesTypeOHLC.Open, SeriesTypeOHLC.High, SeriesTypeOHLC.Low, SeriesTypeOHLC.Close, SeriesTypeOHLC.Volume };
+        #endregion
+
+        #region Constructors
+
+        public AdditionalSymbol(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_ADDITIONAL_SYMBOL)
+        {
+            _pendingContext = new System.Collections.Concurrent.ConcurrentDictionary<string, RequestContext>();
+            _backNavigationQueue = new System.Collections.Concurrent.ConcurrentQueue<RequestContext>();
+            _sourceHistoricalData = new Dictionary<Normalization, HistoricalData>();
+            _mainHistoricalData = new Dictionary<Normalization, HistoricalData>();
+            _sourceSeriesByType = new System.Collections.Concurrent.ConcurrentDictionary<SeriesTypeOHLC, Series>();
+            _firstConfiguration = true;
+            Init();
+        }
         #endregion
 
         #region Private Properties
@@ -88,7 +116,7 @@ namespace JalvaDor.Indicators
         #endregion
 
         #region Public Properties
-        public override JalvaDor.Interfaces.ISymbolInfo Symbol { get; set; }
+        public override ISymbolInfo Symbol { get; set; }
        
         public IndicatorPanel IndicatorPanel
         {
@@ -269,8 +297,8 @@ namespace JalvaDor.Indicators
                 // the same timestamp. Gaps in either one leave gaps in the line, and the index
                 // still advances.
                 if (ts.HasValue &&
-                    ChartX.MainSymbol.SeriesManager.TryGetSeriesBar(ts.Value, out bar) &&
-                    Symbol.SeriesManager.TryGetSeriesBar(ts.Value, out item))
+                    ChartX.TryGetRecordBar(ChartX.MainSymbol, ts.Value, out bar) &&
+                    ChartX.TryGetRecordBar(Symbol, ts.Value, out item))
                 {
                     if (Normalize == YesNoOption.Yes)
                     {
@@ -281,11 +309,11 @@ namespace JalvaDor.Indicators
                         double normalized = (item.Close / _sourceHistoricalData[_activeNormalization].Value) * 
                             _mainHistoricalData[_activeNormalization].Value;
 
-                        AppendValue(ts, normalized, bar.TradePeriodID);
+                        AppendValue(ts.Value, normalized, bar.TradePeriodID);
                     }
                     else
                     {
-                        AppendValue(ts, item.Close, bar.TradePeriodID);
+                        AppendValue(ts.Value, item.Close, bar.TradePeriodID);
                     }
 
                     if (_twinIndicator != null)
@@ -293,7 +321,7 @@ namespace JalvaDor.Indicators
                         // The twin series always receives the raw close, whatever the
                         // normalization. The scale marker can then show the real price next to the
                         // rescaled line.
-                        _twinIndicator.AppendValue(ts, item.Close, bar.TradePeriodID);
+                        _twinIndicator.AppendValue(ts.Value, item.Close, bar.TradePeriodID);
                     }
                 }
 
@@ -1258,7 +1286,7 @@ namespace JalvaDor.Indicators
                 if (_sourceSeriesByType.TryAdd(seriesType, series))
                 {
                     series.SeriesVisibility = SeriesVisibility.Hidden;
-                    series.ShowHide(false);
+                    series.RemovePaint();
                 }
             }
         }
@@ -1391,7 +1419,7 @@ namespace JalvaDor.Indicators
         {
             object config;
             object newConfig;
-            config = (LineConfig)_lineConfig.Clone();
+            config = (LineConfig)LineParams.Clone();
             newConfig = newIndicator.LineConfig;
 
             // This compares references to a fresh clone, so the check is true only when newConfig
@@ -1510,8 +1538,7 @@ namespace JalvaDor.Indicators
         /// <returns></returns>
         private string GetTwinIndicatorName(string indicatorFullName, string symbol)
         {
-            return UneditableConverter.Ⴍ('X', 28, 241194856, 8)
-                .FormatString(indicatorFullName, symbol);
+            return string.Format(UneditableConverter.Ⴍ('X', 28, 241194856, 8), indicatorFullName, symbol);
         }
 
         private void RemoveAllSeries()
@@ -1582,5 +1609,18 @@ namespace JalvaDor.Indicators
             return normalizationDate;
         }
         #endregion
+
+        /// <summary>
+        /// A symbol's reference value for the normalization: asked for once, the bar's date and
+        /// value once received.
+        /// </summary>
+        private class HistoricalData
+        {
+            public bool Requested;
+            public bool Received;
+            public DateTime RequestDate;
+            public DateTime? Date;
+            public double Value;
+        }
     }
 }

@@ -35,6 +35,23 @@ namespace JalvaDor.Indicators
         private ISpreadCalculator _spreadCalculator;
         private bool _hasError;
         private SpreadIndicatorData _data;
+        private bool _updateChart;
+        private bool _raiseIndicatorAddCompletedEvent;
+        private bool _reset;
+        private int _currentIndex;
+        private DateTime? _backNavigationDate;
+        #endregion
+
+        #region Constructors
+
+        public Spread(string name, ChartPanel chartPanel)
+            : base(name, chartPanel, CultureResource.MENU_STUDIES_SPREAD)
+        {
+            _data = new SpreadIndicatorData();
+            Init();
+            LineParams = GetParameterValue(ParameterType.ptIndicatorLine) as LineConfig;
+        }
+
         #endregion
 
         #region Properties
@@ -295,7 +312,6 @@ namespace JalvaDor.Indicators
                 return false;
 
             var series = GetSourceSeries(SeriesTypeOHLC.Close);
-            var symbol = Symbol.SeriesManager;
             int count = series.RecordCount;
             // When every bar has already been processed, the index steps back by one so the last
             // bar is recalculated. Tick updates change only the latest close. With 10 bars and
@@ -318,7 +334,7 @@ namespace JalvaDor.Indicators
                     // If the second instrument has no bar at this timestamp, SpreadValue keeps the
                     // last close seen. A gap is then filled with the previous value rather than
                     // left empty.
-                    if (symbol.TryGetSeriesBar(TimeStamp, out srcBar))
+                    if (ChartX.TryGetRecordBar(Symbol, TimeStamp, out srcBar))
                         _data.SpreadValue = srcBar.Close;
 
                     // SpreadValue starts as NaN after Reset. Main bars that come before the first
@@ -399,7 +415,7 @@ namespace JalvaDor.Indicators
                 ParameterType = ParameterType.ptSpreadFactor1,
                 DefaultValue = 1.0,
                 ValueType = typeof(double),
-                Range = new NumericalRange(FormulaFactory.MinValue, FormulaFactory.MaxValue, 0.0001, 4, 1.0),
+                Range = new NumericalRange(FormulaFactory.MinValue, FormulaFactory.MaxValue, 0.0001, "F4", 1.0),
                 Editor = new NumericalRangeEditor(true),
                 ConfigValidation = ValidationRuleFactory.ValidateSpreadFactor()
             });
@@ -410,7 +426,7 @@ namespace JalvaDor.Indicators
                 ParameterType = ParameterType.ptSpreadFactor2,
                 DefaultValue = 1.0,
                 ValueType = typeof(double),
-                Range = new NumericalRange(FormulaFactory.MinValue, FormulaFactory.MaxValue, 0.0001, 4, 1.0),
+                Range = new NumericalRange(FormulaFactory.MinValue, FormulaFactory.MaxValue, 0.0001, "F4", 1.0),
                 Editor = new NumericalRangeEditor(true),
                 ConfigValidation = ValidationRuleFactory.ValidateSpreadFactor()
             });
@@ -820,7 +836,7 @@ namespace JalvaDor.Indicators
         /// </summary>
         private void ChangeLineConfig(Spread newIndicator)
         {
-            LineConfig lineCfg = (LineConfig)_lineConfig.Clone();
+            LineConfig lineCfg = (LineConfig)LineParams.Clone();
             var newLineCfg = newIndicator.LineConfig;
 
             if (lineCfg.ToString() != newLineCfg.ToString() || _data.NewConfig)
@@ -999,7 +1015,25 @@ namespace JalvaDor.Indicators
         #endregion
 
         #region Nested types
-  
+
+        /// <summary>
+        /// The spread's state: its second symbol, what the next configuration or calculation must
+        /// do, the second symbol's last close, and its requests (sent and waiting to be merged).
+        /// </summary>
+        private class SpreadIndicatorData
+        {
+            public ISymbolInfo Symbol;
+            public IndicatorPanel IndicatorPanel;
+            public double SpreadFactor2;
+            public string ErrorMessage = string.Empty;
+            public bool NewConfig = true;
+            public bool NeedReload;
+            public bool NeedRecalculation;
+            public double SpreadValue = double.NaN;
+            public readonly ConcurrentQueue<RequestContext> BackNavigationQueue = new ConcurrentQueue<RequestContext>();
+            public readonly ConcurrentDictionary<string, RequestContext> TasksQueueData = new ConcurrentDictionary<string, RequestContext>();
+        }
+
         /// <summary>
         /// Contract for one spread mode. Calculate gets the main instrument's close as value1 and
         /// the second instrument's close as value2, and returns the plotted value.
