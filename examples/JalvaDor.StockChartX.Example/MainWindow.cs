@@ -16,7 +16,8 @@ namespace JalvaDor.Example
     /// <summary>
     /// A window holding the chart: it gives the chart a symbol, answers the chart's requests for
     /// bars by their period and reason (DEMO's days from bars.csv, its weeks and months merged from
-    /// them, its minutes from intraday.csv; IDX's days, the formula's second symbol, from IDX.csv)
+    /// them, its minutes from intraday.csv; IDX's days, the formula's second symbol and the studies'
+    /// other symbol, from IDX.csv)
     /// and sends bars.csv's last rows as live trades, one every two seconds.
     /// </summary>
     public class MainWindow : Window
@@ -47,13 +48,21 @@ namespace JalvaDor.Example
             _chart.SeriesRequested += OnSeriesRequested;
             _chart.SymbolSubscribed += (s, e) =>
             {
-                if (e.Value.IsMain)
+                if (!e.Value.IsMain)
                 {
-                    _symbol = e.Value;
-                    _next = 0;
-                    SendLiveRow();
-                    _timer.Start();
+                    // Another symbol's quote: its first one asks for its bars.
+                    if (_days.ContainsKey(e.Value.Code))
+                    {
+                        SendLiveRow(e.Value, _days[e.Value.Code].Last());
+                    }
+
+                    return;
                 }
+
+                _symbol = e.Value;
+                _next = 0;
+                SendLiveRow();
+                _timer.Start();
             };
             _chart.SymbolUnsubscribed += (s, e) =>
             {
@@ -154,14 +163,15 @@ namespace JalvaDor.Example
                 return;
             }
 
-            var begin = context.BeginDate ?? DateTime.MinValue;
+            var begin = context.BeginDate.HasValue ? context.BeginDate.Value.Date : DateTime.MinValue;
             var rows = GetBars(code, context.PeriodInfo).Where(r => DateOf(r) >= begin && DateOf(r) <= end).ToList();
             if (context.Limit.HasValue)
             {
                 rows = rows.Skip(Math.Max(0, rows.Count - context.Limit.Value)).ToList();
             }
 
-            manager.OnReceiveSeries(context.ID, rows.Select(r => (IDictionary<ChartValues, string>)ToValues(r)).ToList(), null);
+            var metadata = new Dictionary<ChartMetadata, string> { { ChartMetadata.StartDate, DateOf(_days[code][0]).ToString("yyyyMMdd") } };
+            manager.OnReceiveSeries(context.ID, rows.Select(r => (IDictionary<ChartValues, string>)ToValues(r)).ToList(), metadata);
         }
 
         /// <summary>
@@ -212,10 +222,15 @@ namespace JalvaDor.Example
                 return;
             }
 
-            var values = ToValues(_live[_next++]);
+            SendLiveRow(_symbol, _live[_next++]);
+        }
+
+        private static void SendLiveRow(ISymbolInfo symbol, string[] row)
+        {
+            var values = ToValues(row);
             // The feed's own text for a trade, the one SeriesManagerBase compares with.
             values[ChartValues.EventType] = MarkerCollection.Ⴍ(null, 1943354163, 4, 3);
-            _symbol.SeriesManager.Update(values);
+            symbol.SeriesManager.Update(values);
         }
 
         private static DateTime DateOf(string[] row)
@@ -239,7 +254,9 @@ namespace JalvaDor.Example
                 { ChartValues.High, number(row[2]) },
                 { ChartValues.Low, number(row[3]) },
                 { ChartValues.Last, number(row[4]) },
-                { ChartValues.Volume, number(row[5]) }
+                { ChartValues.Volume, number(row[5]) },
+                // The file's volumes are shares: the quantity the volume study shows for equities.
+                { ChartValues.Quantity, number(row[5]) }
             };
         }
     }
