@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JalvaDor.Scale;
+using JalvaDor.Scale.Expceptions;
 
 namespace JalvaDor
 {
@@ -15,6 +16,7 @@ namespace JalvaDor
         private IScaleEngine _scaleEngine;
         private IList<double> _yScaleValues = new List<double>();
         private bool _customYScale;
+        private ScalingTypeEnum _scalingType;
 
         public ScaleConfig ScaleConfig { get; set; } = new ScaleConfig { LabelMode = LabelMode.Auto };
 
@@ -71,9 +73,24 @@ namespace JalvaDor
             get { return "{0:N" + DecimalPrecision + "}"; }
         }
 
+        /// <summary>
+        /// The kind of the panel's scale. A logarithmic engine applies to the main panel only
+        /// (its CanApply); elsewhere the scale stays linear. A new kind fits the scale anew.
+        /// </summary>
+        public ScalingTypeEnum ScalingType
+        {
+            get { return _scalingType; }
+            set
+            {
+                _scalingType = value;
+                _scaleEngine = null;
+                _customYScale = false;
+            }
+        }
+
         internal IScaleEngine ScaleEngine
         {
-            get { return _scaleEngine ?? (_scaleEngine = new LinearScaleEngine(this)); }
+            get { return _scaleEngine ?? (_scaleEngine = CreateScaleEngine()); }
         }
 
         private IEnumerable<Series> AllSeries
@@ -166,7 +183,8 @@ namespace JalvaDor
         /// <summary>
         /// Lays the scale out from <paramref name="min"/> to <paramref name="max"/>, with its margin
         /// when <paramref name="isAutoFit"/>; a flat range is opened by one step on each side.
-        /// False while the canvas has no height or a bound is not a number.
+        /// False while the canvas has no height or a bound is not a number, or when the engine
+        /// cannot show the range (below zero on a positive logarithmic scale).
         /// </summary>
         public bool TryRecalculateScale(double min, double max, bool isAutoFit)
         {
@@ -181,7 +199,16 @@ namespace JalvaDor
                 max += MinStep;
             }
 
-            var result = ScaleEngine.CalculateScale(new ScaleCalculationInfo { Min = min, Max = max, IsAutoFit = isAutoFit, Height = PaintableHeight });
+            CalculationResult result;
+            try
+            {
+                result = ScaleEngine.CalculateScale(new ScaleCalculationInfo { Min = min, Max = max, IsAutoFit = isAutoFit, Height = PaintableHeight });
+            }
+            catch (InvalidScaleException)
+            {
+                return false;
+            }
+
             Min = result.Min;
             Max = result.Max;
             _yScaleValues = result.Scale;
@@ -231,6 +258,21 @@ namespace JalvaDor
             {
                 SetCustomYScale(Min, Max);
             }
+        }
+
+        private IScaleEngine CreateScaleEngine()
+        {
+            IScaleEngine engine = null;
+            if (ScalingType == ScalingTypeEnum.Logarithmic)
+            {
+                engine = new LogarithmicScaleEngine(this);
+            }
+            else if (ScalingType == ScalingTypeEnum.PositiveLogarithmic)
+            {
+                engine = new PositiveLogarithmicScaleEngine(this);
+            }
+
+            return engine != null && engine.CanApply ? engine : new LinearScaleEngine(this);
         }
 
         private void SetCustomYScale(double min, double max)

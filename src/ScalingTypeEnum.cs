@@ -1,7 +1,12 @@
 namespace JalvaDor
 {
+    /// <summary>
+    /// The kind of a price scale, which picks the panel's scale engine (ChartPanel.ScaleEngine).
+    /// </summary>
     public enum ScalingTypeEnum
     {
-        Linear
+        Linear,
+        Logarithmic,
+        PositiveLogarithmic
     }
 }
