@@ -88,7 +88,22 @@ namespace JalvaDor
             }
 
             var panel = MainPanelIndicatorTypes.Contains(indicatorType) ? GetMainPanel() : _panelsContainer.AddPanel();
-            var indicator = (Indicator)Activator.CreateInstance(registered.CLRIndicatorType, IndicatorUtils.GetIndicatorName(indicatorType, IndicatorsCollection), panel);
+            return IncludeIndicator(registered, IndicatorUtils.GetIndicatorName(indicatorType, IndicatorsCollection), panel, null);
+        }
+
+        /// <summary>
+        /// Puts a study of the registered type on <paramref name="panel"/>, with the parameters and
+        /// paint of <paramref name="saved"/> where given, and calculates it.
+        /// </summary>
+        private Indicator IncludeIndicator(IndicatorParameters registered, string name, ChartPanel panel, Serialization.DataObjects.Indicator saved)
+        {
+            var indicator = (Indicator)Activator.CreateInstance(registered.CLRIndicatorType, name, panel);
+            if (saved != null)
+            {
+                indicator.Deserialize(saved);
+                indicator.ShowHide(!panel.IsMain || !HasPanelsAndDrawingsHidden);
+            }
+
             panel.IndicatorsCollection.Add(indicator);
             _panelsContainer.LayoutPanels(HasPanelsAndDrawingsHidden);
             indicator.ConfigChanged(true, true);
