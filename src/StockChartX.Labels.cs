@@ -63,7 +63,7 @@ namespace JalvaDor
                 toolBar.SetToolbarFormulaDescription(FormulaConfig.ToString(), FormulaConfig.GetDisplayText(), null, null, null);
             }
 
-            toolBar.SetToolbarIndicators(null, null, null, new List<string>());
+            toolBar.SetToolbarIndicators(IndicatorLabelRightClick, null, null, new List<string>());
             toolBar.SetToobarEventsStudy();
         }
 

@@ -151,12 +151,12 @@ namespace StockChartXDevExpress {
             // those recalculations, and finally resets it even if filling throws.
             this.checkingControls = true;
             try {
-                for (int i = 0; i < this.Indicator.ParameterValues.Count; i++) {
-                    ParameterType parameterType = this.Indicator.ParameterDefinitions[i].ParameterType;
+                for (int i = 0; i < this.Indicator.IndicatorParams.Count; i++) {
+                    ParameterType parameterType = this.Indicator.IndicatorParams[i].ParameterType;
                     ComboBoxEdit comboBox;
                     switch (parameterType) {
                         case ParameterType.ptSymbol:
-                            comboBox = this.CreateComboBoxEdit(i, this.indicator.ParameterDefinitions[i].Name);
+                            comboBox = this.CreateComboBoxEdit(i, this.indicator.IndicatorParams[i].Name);
                             this.FillComboBoxWithSeries(comboBox);
                             SetComboBoxSel(comboBox, this.ParamStr(i));
                             break;
@@ -165,12 +165,12 @@ namespace StockChartXDevExpress {
                         case ParameterType.ptSource2:
                         case ParameterType.ptSource3:
                         case ParameterType.ptVolume:
-                            comboBox = this.CreateComboBoxEdit(i, this.indicator.ParameterDefinitions[i].Name);
+                            comboBox = this.CreateComboBoxEdit(i, this.indicator.IndicatorParams[i].Name);
                             this.FillComboBoxWithIndicators(comboBox);
                             SetComboBoxSel(comboBox, this.ParamStr(i));
                             break;
                         case ParameterType.ptPointsOrPercent:
-                            comboBox = this.CreateComboBoxEdit(i, this.indicator.ParameterDefinitions[i].Name);
+                            comboBox = this.CreateComboBoxEdit(i, this.indicator.IndicatorParams[i].Name);
                             comboBox.Properties.Items.Clear();
                             comboBox.Properties.Items.Add(Bars.PointsValue);
                             comboBox.Properties.Items.Add(Bars.PercentValue);
@@ -182,11 +182,11 @@ namespace StockChartXDevExpress {
                             break;
                         case ParameterType.ptMAType:
                         case ParameterType.ptPctDMAType:
-                            comboBox = this.CreateComboBoxEdit(i, this.indicator.ParameterDefinitions[i].Name);
+                            comboBox = this.CreateComboBoxEdit(i, this.indicator.IndicatorParams[i].Name);
                             // Selects the definition's default type first. The stored type then
                             // overrides it when its caption is found in the list.
                             this.EnumMATypes(comboBox);
-                            this.SetMAComboSel(comboBox, (IndicatorType)this.indicator.ParameterDefinitions[i].DefaultValue);
+                            this.SetMAComboSel(comboBox, (IndicatorType)this.indicator.IndicatorParams[i].DefaultValue);
                             SetComboBoxSel(comboBox, this.MATypeToStr((IndicatorType)this.ParamInt(i)));
                             break;
                         case ParameterType.ptPeriods:
@@ -214,7 +214,7 @@ namespace StockChartXDevExpress {
                         case ParameterType.ptBarHistory:
                             // A stored 0 is treated as unset and shown as the definition's default
                             // value.
-                            CreateSpinEdit(i, this.indicator.ParameterDefinitions[i].Name, true).Text = (this.ParamInt(i) == 0) ? Convert.ToString(this.indicator.ParameterDefinitions[i].DefaultValue) : this.ParamInt(i).ToString();
+                            CreateSpinEdit(i, this.indicator.IndicatorParams[i].Name, true).Text = (this.ParamInt(i) == 0) ? Convert.ToString(this.indicator.IndicatorParams[i].DefaultValue) : this.ParamInt(i).ToString();
                             break;
                         case ParameterType.ptR2Scale:
                         case ParameterType.ptMinAF:
@@ -225,7 +225,7 @@ namespace StockChartXDevExpress {
                         case ParameterType.ptMinTickVal:
                             // Same zero-means-default rule as the integer parameters, but these
                             // values may be fractional.
-                            CreateSpinEdit(i, this.indicator.ParameterDefinitions[i].Name, false).Text = (this.ParamDbl(i) == 0) ? Convert.ToString(this.indicator.ParameterDefinitions[i].DefaultValue) : this.ParamDbl(i).ToString();
+                            CreateSpinEdit(i, this.indicator.IndicatorParams[i].Name, false).Text = (this.ParamDbl(i) == 0) ? Convert.ToString(this.indicator.IndicatorParams[i].DefaultValue) : this.ParamDbl(i).ToString();
                             break;
                     }
                 }
@@ -391,7 +391,7 @@ namespace StockChartXDevExpress {
             comboBox.Properties.Items.Clear();
             Dictionary<string, bool> added = new Dictionary<string, bool>();
 
-            List<ChartPanel> allPanels = chartPanel.stockChart.GetAllChartPanels();
+            List<ChartPanel> allPanels = chartPanel.Chart.GetAllChartPanels();
 
             // The Where filter runs lazily during enumeration. A name recorded in added while
             // iterating is therefore skipped on later panels.
@@ -409,7 +409,7 @@ namespace StockChartXDevExpress {
         /// Excludes the edited indicator itself and any series without data points.
         /// </summary>
         IEnumerable<Series> GetSeries(ChartPanel c) {
-            return c.GetAllSeries().Where(s => this.indicator.FullName != s.FullName && s.DataPointCount() > 0);
+            return c.AllSeriesCollection.Where(s => this.indicator.FullName != s.FullName && s.TimeStampsNotNullOnly.Count > 0);
         }
 
         /// <summary>
@@ -417,7 +417,7 @@ namespace StockChartXDevExpress {
         /// </summary>
         void FillComboBoxWithIndicators(ComboBoxEdit comboBox) {
             comboBox.Properties.Items.Clear();
-            foreach (var series in chartPanel.stockChart.GetAllChartPanels().SelectMany(this.GetSeries)) {
+            foreach (var series in chartPanel.Chart.GetAllChartPanels().SelectMany(this.GetSeries)) {
                 comboBox.Properties.Items.Add(series.FullName.ToUpper());
             }
             // select only if we have items
@@ -481,23 +481,23 @@ namespace StockChartXDevExpress {
         /// The converters below read the indicator's stored value at the given parameter index.
         /// </summary>
         public string ParamStr(int index) {
-            return Convert.ToString(this.indicator.ParameterValues[index]);
+            return Convert.ToString(this.indicator.GetParameterValue(index, false));
         }
 
         public int ParamInt(int index) {
-            return Convert.ToInt32(this.indicator.ParameterValues[index]);
+            return Convert.ToInt32(this.indicator.GetParameterValue(index, false));
         }
 
         public IndicatorType ParamToIndicatorType(int index) {
-            return (IndicatorType)this.indicator.ParameterValues[index];
+            return (IndicatorType)this.indicator.GetParameterValue(index, false);
         }
 
         public double ParamDbl(int index) {
-            return Convert.ToDouble(this.indicator.ParameterValues[index]);
+            return Convert.ToDouble(this.indicator.GetParameterValue(index, false));
         }
 
         internal string GetParamDescription(int index) {
-            return JalvaDor.Indicators.Indicator.GetParamDescription(this.indicator.ParameterDefinitions[index].ParameterType);
+            return JalvaDor.Indicators.Indicator.GetParamDescription(this.indicator.IndicatorParams[index].ParameterType);
         }
 
         private System.ComponentModel.IContainer components = null;
