@@ -97,7 +97,22 @@ namespace JalvaDor
             }
 
             var panel = MainPanelIndicatorTypes.Contains(indicatorType) ? GetMainPanel() : _panelsContainer.AddPanel();
-            var indicator = (Indicator)Activator.CreateInstance(registered.CLRIndicatorType, IndicatorUtils.GetIndicatorName(indicatorType, IndicatorsCollection), panel);
+            return IncludeIndicator(registered, IndicatorUtils.GetIndicatorName(indicatorType, IndicatorsCollection), panel, null);
+        }
+
+        /// <summary>
+        /// Puts a study of the registered type on <paramref name="panel"/>, with the parameters and
+        /// paint of <paramref name="saved"/> where given, and calculates it.
+        /// </summary>
+        private Indicator IncludeIndicator(IndicatorParameters registered, string name, ChartPanel panel, Serialization.DataObjects.Indicator saved)
+        {
+            var indicator = (Indicator)Activator.CreateInstance(registered.CLRIndicatorType, name, panel);
+            if (saved != null)
+            {
+                indicator.Deserialize(saved);
+                indicator.ShowHide(!panel.IsMain || !HasPanelsAndDrawingsHidden);
+            }
+
             panel.IndicatorsCollection.Add(indicator);
             _panelsContainer.LayoutPanels(HasPanelsAndDrawingsHidden);
             indicator.ConfigChanged(true, true);
@@ -134,13 +149,18 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Takes every study off, with the studies' panels.
+        /// Takes every study off, with the studies' panels, and every drawing.
         /// </summary>
         public void RemoveIndicatorAndLineStudy()
         {
             foreach (var indicator in IndicatorsCollection.Where(i => !i.IsTwin).ToList())
             {
                 RemoveIndicator(indicator);
+            }
+
+            foreach (var lineStudy in LineStudiesCollection.ToList())
+            {
+                lineStudy.RemoveLineStudy();
             }
         }
 

@@ -259,11 +259,6 @@ namespace JalvaDor
                     IntervalWidth = source.IntervalWidth;
                 }
 
-                foreach (var panel in source.Panels.Where(p => p.Index < PanelsCount && p.RowStarProportion > 0))
-                {
-                    _panelsContainer.RowDefinitions[panel.Index].Height = new GridLength(panel.Index == 0 && source.RootGridRowStarProportion > 0 ? source.RootGridRowStarProportion : panel.RowStarProportion, GridUnitType.Star);
-                }
-
                 foreach (var serie in source.Series)
                 {
                     var series = GetSeries(MainSymbol, serie.OHLCType);
@@ -281,6 +276,11 @@ namespace JalvaDor
 
                 RestoreIndicators(source);
                 RestoreLineStudies(source);
+                foreach (var panel in source.Panels.Where(p => p.Index < PanelsCount && p.RowStarProportion > 0))
+                {
+                    _panelsContainer.RowDefinitions[panel.Index].Height = new GridLength(panel.Index == 0 && source.RootGridRowStarProportion > 0 ? source.RootGridRowStarProportion : panel.RowStarProportion, GridUnitType.Star);
+                }
+
                 if (newPeriod)
                 {
                     ChangePeriod(period);
