@@ -30,6 +30,16 @@ namespace JalvaDor
             get { return ResourceManager.GetString("COMMAND_PREV_PANEL", resourceCulture); }
         }
 
+        public static string DESCRIPTION_COLOR_OF_INDICATOR_LINE
+        {
+            get { return ResourceManager.GetString("DESCRIPTION_COLOR_OF_INDICATOR_LINE", resourceCulture); }
+        }
+
+        public static string DESCRIPTION_PARAMETER_TYPE
+        {
+            get { return ResourceManager.GetString("DESCRIPTION_PARAMETER_TYPE", resourceCulture); }
+        }
+
         public static string INDICATOR_BOTTOM
         {
             get { return ResourceManager.GetString("INDICATOR_BOTTOM", resourceCulture); }
@@ -158,6 +168,26 @@ namespace JalvaDor
         public static string MOVING_AVERAGE_INDICATOR_PRIMARY_NAME
         {
             get { return ResourceManager.GetString("MOVING_AVERAGE_INDICATOR_PRIMARY_NAME", resourceCulture); }
+        }
+
+        public static string PROPERTY_PARAMETER_GRAPH_COLOR
+        {
+            get { return ResourceManager.GetString("PROPERTY_PARAMETER_GRAPH_COLOR", resourceCulture); }
+        }
+
+        public static string PROPERTY_PARAMETER_SHIFT
+        {
+            get { return ResourceManager.GetString("PROPERTY_PARAMETER_SHIFT", resourceCulture); }
+        }
+
+        public static string PROPERTY_PARAMETER_TYPE
+        {
+            get { return ResourceManager.GetString("PROPERTY_PARAMETER_TYPE", resourceCulture); }
+        }
+
+        public static string PROPERTY_PARAMETER_VOLUMEINDEX
+        {
+            get { return ResourceManager.GetString("PROPERTY_PARAMETER_VOLUMEINDEX", resourceCulture); }
         }
 
         public static string SIMPLE_MOVING_AVERAGE

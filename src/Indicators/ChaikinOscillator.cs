@@ -373,7 +373,7 @@ namespace JalvaDor.Indicators
             while (_adlIndex < MainSeries.RecordCount)
             {
                 var timestamp = MainSeries.GetTimeStamp(_adlIndex);
-                object periodID = ChartX.CloseSeries.GetPeriodID(timestamp);
+                object periodID = ChartX.MainSeries.GetPeriodID(timestamp);
                 double cmfVolume = _chaikinMoneyFlowVolume[_adlIndex];
                 double value;
                 if (_adlIndex > 0)

@@ -39,6 +39,26 @@ namespace JalvaDor.Indicators
         }
 
         /// <summary>
+        /// The volume the study's parameters give for the main instrument's class, as the Volume
+        /// study takes it; for a class with none, Unknown and the study in error.
+        /// </summary>
+        protected SeriesTypeOHLC GetVolumeSourceForMainInstrumentClass()
+        {
+            switch (GetMainInstrumentClass())
+            {
+                case InstrumentClass.Equity:
+                    ClearError();
+                    return Parse.ToEnum<SeriesTypeOHLC>(GetParameterValue(ParameterType.ptSourceSerieVolumeForEquity));
+                case InstrumentClass.Commodity:
+                    ClearError();
+                    return Parse.ToEnum<SeriesTypeOHLC>(GetParameterValue(ParameterType.ptSourceSerieVolumeForCommodity));
+                default:
+                    ProcessError(CultureResource.INDICATOR_INVALID_SOURCE_VOLUME_SERIES, IndicatorErrorType.ShowErrorMessage);
+                    return SeriesTypeOHLC.Unknown;
+            }
+        }
+
+        /// <summary>
         /// Calculates the study; when <paramref name="update"/>, as after values that arrived on
         /// their own, its panel's labels follow and the chart is repainted.
         /// </summary>

@@ -75,7 +75,7 @@ namespace JalvaDor.Indicators.VolumeIndex
             // The moving average is removed and inserted again so it picks up the current
             // parameters and the label of the scale just set.
             RemoveMovingAverageIndicator();
-            GetMovingAverageIndicatorParameters("MA " + Panel.ScaleConfig.Label);
+            GetMovingAverageIndicatorParameters("MA " + Panel.ScaleConfig.LabelMode);
             InsertMovingAverageIndicator(1);
         }
 
