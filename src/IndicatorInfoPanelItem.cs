@@ -1,5 +1,4 @@
 using System;
-using JalvaDor.ChartElements;
 using JalvaDor.Indicators;
 
 namespace JalvaDor
@@ -24,7 +23,7 @@ namespace JalvaDor
 
 		public override string Caption
 		{
-			get { return Indicator.Title; }
+			get { return Indicator.LabelForTable; }
 		}
 
 		public override string Value
@@ -33,13 +32,15 @@ namespace JalvaDor
 			{
 				// Cursor position is turned into a data index by adding the first visible bar; an
 				// index past the last visible bar yields no value.
-				int index = (int)_infoPanel.GetReverseX() + _infoPanel._chartX._startIndex;
-				if (index < 0 || index >= _infoPanel._chartX._endIndex)
+				int index = (int)_infoPanel.GetReverseX() + _infoPanel._chartX.StartIndex;
+				if (index < 0 || index >= _infoPanel._chartX.EndIndex)
 				{
 					return null;
 				}
-				// A bar without an indicator value shows nothing rather than zero.
-				double? value = Indicator[index].Value;
+				// A bar without an indicator value shows nothing rather than zero. The study's
+				// value is the one at the record's date: its own values may begin later.
+				DateTime? date = _infoPanel._chartX.GetTimeStampByIndex(index, false);
+				double? value = date.HasValue && Indicator.HasValue(date.Value) ? Indicator[date.Value] : (double?)null;
 				if (value.HasValue)
 					return String.Format(Indicator._chartPanel.FormatYValueString, value);
 				return null;

@@ -42,6 +42,10 @@ namespace JalvaDor
                         Series baseSeries = ChartPanel.AllSeriesCollection.FirstOrDefault(x => x.FullName == ModulusStrings.vconstants_String);
                         yield return new SeriesInfoPanelItem(baseSeries, s);
                     }
+                    else if (s is Indicators.Indicator)
+                    {
+                        yield return new IndicatorInfoPanelItem((Indicators.Indicator)s);
+                    }
                     else
                     {
                         yield return new SeriesInfoPanelItem(null, s);

@@ -234,7 +234,8 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// A live bar of the symbol: its record is set and the main symbol's last close follows it.
+        /// A live bar of the symbol: its record is set and the main symbol's last close follows it,
+        /// and its row of the table of values while that follows the bars.
         /// </summary>
         public void ApplyUpdate(ISymbolInfo symbol, ISeriesBar bar)
         {
@@ -242,6 +243,10 @@ namespace JalvaDor
             if (symbol == MainSymbol)
             {
                 UpdateLastCloseLabel(symbol);
+                if (UpdateTableValues)
+                {
+                    AddOrUpdateTableValues(bar, true, false, true);
+                }
             }
         }
 

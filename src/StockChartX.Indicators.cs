@@ -217,6 +217,11 @@ namespace JalvaDor
             {
                 row.Remove(fullName);
             }
+
+            if (_tableValuesControl != null)
+            {
+                _tableValuesControl.RemoveColumn(fullName);
+            }
         }
 
         private readonly SortedDictionary<DateTime, Dictionary<string, double>> _tableValues = new SortedDictionary<DateTime, Dictionary<string, double>>();
@@ -236,6 +241,14 @@ namespace JalvaDor
             {
                 indicator.Calculate();
             }
+
+            if (UpdateTableValues && RecordCount > 0)
+            {
+                foreach (var indicator in IndicatorsCollection)
+                {
+                    FillTableRowIndicatorsValues(indicator, LastTimeStamp, false, false, true);
+                }
+            }
         }
 
         /// <summary>
@@ -247,6 +260,11 @@ namespace JalvaDor
             {
                 indicator.Reset();
                 indicator.Calculate();
+            }
+
+            if (ShowTableValues)
+            {
+                FillTableValues();
             }
         }
 
@@ -291,7 +309,7 @@ namespace JalvaDor
 
         /// <summary>
         /// Puts the main symbol's values at the bar's record in its row of the table, a new row only
-        /// when <paramref name="isNew"/>.
+        /// when <paramref name="isNew"/>; the row is highlighted when <paramref name="highlight"/>.
         /// </summary>
         public void AddOrUpdateTableValues(ISeriesBar bar, bool isNew, bool highlight, bool notify)
         {
@@ -302,20 +320,8 @@ namespace JalvaDor
                 return;
             }
 
-            foreach (var series in GetSymbolSeries(MainSymbol))
-            {
-                row[series.FullName] = series[date];
-            }
-
-            if (highlight)
-            {
-                HighlightedTableValuesRow = date;
-            }
-
-            if (notify)
-            {
-                OnPropertyChanged(nameof(TableValues));
-            }
+            SetTableValuesMainValues(date, row);
+            OnTableValuesRowChanged(date, highlight, notify);
         }
 
         /// <summary>
@@ -332,10 +338,7 @@ namespace JalvaDor
 
             row[fullName] = decimals.HasValue && !double.IsNaN(value) ? Math.Round(value, decimals.Value) : value;
             _tableValuesColumns[fullName] = new Tuple<string, IValueConverter>(header, converter);
-            if (notify)
-            {
-                OnPropertyChanged(nameof(TableValues));
-            }
+            OnTableValuesRowChanged(date, false, notify);
         }
 
         private bool TryGetTableValuesRow(DateTime date, bool isNew, out Dictionary<string, double> row)

@@ -47,9 +47,14 @@ namespace JalvaDor
             AddWithDependents(flat, parameters);
             foreach (var parameter in flat)
             {
-                // A line that follows the colour scheme takes the scheme's colours for its
-                // parameter and study.
+                // A line takes a drawing its parameter allows, and when it follows the colour
+                // scheme, the scheme's colours for its drawing, parameter and study.
                 var line = parameter.DefaultValue as LineConfig;
+                if (line != null && parameter.LineConfigDrawingValidator != null)
+                {
+                    line.LineDrawingValidator = parameter.LineConfigDrawingValidator(null, parameter);
+                }
+
                 if (line != null && !line.IsCustomizedColor)
                 {
                     line.UpdateDefaultColor(parameter.ParameterType, indicatorType);

@@ -51,6 +51,14 @@ namespace JalvaDor
         }
 
         /// <summary>
+        /// Whether the element takes the keys: shown and holding the keyboard focus.
+        /// </summary>
+        public static bool IsFocusable(this UIElement element)
+        {
+            return element.IsVisible && element.IsKeyboardFocusWithin;
+        }
+
+        /// <summary>
         /// The first element of type <typeparamref name="T"/> under <paramref name="element"/> in
         /// the visual tree, looking at each level before going deeper; null when there is none.
         /// </summary>

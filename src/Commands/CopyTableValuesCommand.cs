@@ -21,7 +21,7 @@ namespace JalvaDor.Commands
         }
 
         public CopyTableValuesCommand()
-            : base(Framework.Properties.CultureResource.MENU_COPY_VALUES, "", new CustomKeyGesture(Key.C, ModifierKeys.Control, Properties.CultureResource.MENU_MARKERS_CATEGORY)) { }
+            : base(CultureResource.MENU_COPY_VALUES, "", new CustomKeyGesture(Key.C, ModifierKeys.Control, CultureResource.MENU_MARKERS_CATEGORY)) { }
 
 
         /// <summary>

@@ -5,6 +5,9 @@ namespace JalvaDor.Controls
     using System.Collections.ObjectModel;
     using System.Collections.Specialized;
     using System.Dynamic;
+    using System.Globalization;
+    using System.Linq;
+    using System.Text;
     using System.Threading;
 
 
@@ -172,6 +175,33 @@ namespace JalvaDor.Controls
                 (item as IDictionary<string, object>)[headerName] = string.Empty;
             }
             NotifyCollectionChanges();
+        }
+
+        /// <summary>
+        /// The rows as text, in the list's order: a line of the columns' headers, then a line a row,
+        /// its cells in the columns' order (header, binding name, format; as it is without a
+        /// format, blank where the row has none), separated by tabs.
+        /// </summary>
+        public string ToText(IList<Tuple<string, string, string>> columns)
+        {
+            var text = new StringBuilder(string.Join("\t", columns.Select(c => c.Item1)));
+            foreach (IDictionary<string, object> row in this)
+            {
+                text.AppendLine();
+                text.Append(string.Join("\t", columns.Select(c =>
+                {
+                    object value;
+                    if (!row.TryGetValue(c.Item2, out value) || value == null)
+                    {
+                        return string.Empty;
+                    }
+
+                    var formattable = value as IFormattable;
+                    return formattable != null && !string.IsNullOrEmpty(c.Item3) ? formattable.ToString(c.Item3, CultureInfo.CurrentCulture) : Convert.ToString(value, CultureInfo.CurrentCulture);
+                })));
+            }
+
+            return text.ToString();
         }
 
         protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)

@@ -406,7 +406,7 @@ namespace JalvaDor.Controls
 				{
 					JalvaDor.Framework.Extensions.DictionaryExtensions.AddOrUpdate(
 						(IDictionary<string, object>)item,
-						new KeyValuePair<string, object>(bindingPropertyName, string.Empty));
+						bindingPropertyName, (object)string.Empty);
 				}
 			}
 

@@ -198,6 +198,11 @@ namespace JalvaDor.Indicators
             }
 
             ChartX.UpdatePanelLabels(Panel);
+            if (recalculate && ChartX.ShowTableValues)
+            {
+                ChartX.FillTableValues();
+            }
+
             if (update)
             {
                 ChartX.Update(true);
