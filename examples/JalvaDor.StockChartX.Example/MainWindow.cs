@@ -87,6 +87,9 @@ namespace JalvaDor.Example
                 Title = string.Format("JalvaDor StockChartX: bad tick of {0} at {1} reported", e.Value.Symbol, e.Value.Tick.Date);
                 e.Success();
             };
+            // News asked for (the related-news menu): the example has none and says so in its title.
+            _chart.NewsRequested += (s, e) =>
+                Title = string.Format("JalvaDor StockChartX: news of {0} from {1:d} to {2:d} asked for", e.Symbol ?? "all symbols", e.From, e.To);
             Closed += (s, e) => _chart.Dispose();
             // DEMO divided by IDX, turned on and off with Ctrl+=.
             _chart.FormulaConfig.Enabled = true;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using JalvaDor.CommandManager;
 using JalvaDor.Commands;
 
 namespace JalvaDor.Commands

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using JalvaDor.CommandManager;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;

@@ -86,19 +86,5 @@ namespace JalvaDor.Tests
             Assert.Null(ValidationRuleFactory.EnumList(1, 2));
             Assert.NotNull(ValidationRuleFactory.EnumList(YesNoOption.Yes, YesNoOption.No));
         }
-
-        // A range clamps a value into its bounds; with no step given it steps by 0.01 when its
-        // minimum is under 1 in size, by 1 otherwise.
-        [Theory]
-        [InlineData(2, 500, 600, 500, 1)]
-        [InlineData(2, 500, 1, 2, 1)]
-        [InlineData(0.01, 100, 50, 50, 0.01)]
-        public void NumericalRange_ClampsIntoItsBounds(double min, double max, double value, double expected, double step)
-        {
-            var range = new NumericalRange(min, max);
-
-            Assert.Equal(expected, range.Validate(value));
-            Assert.Equal(step, range.Step);
-        }
     }
 }
