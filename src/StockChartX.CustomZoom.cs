@@ -29,8 +29,8 @@ namespace JalvaDor
         public bool EnableZoomAreaZoom { get; set; } = true;
 
         /// <summary>
-        /// The zoom area's menu would offer the statistics of its records; they wait on the
-        /// statistics window (ChartStatisticWindow), which is not in the build.
+        /// The zoom area's menu would offer the statistics of its records; their window
+        /// (ChartStatisticWindow, another version's) is left out.
         /// </summary>
         public bool EnableSectionAreaStatic
         {

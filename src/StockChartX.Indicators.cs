@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using JalvaDor.Commands;
+using JalvaDor.Controls;
 using JalvaDor.Indicators;
 
 namespace JalvaDor
@@ -134,10 +135,17 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Takes every study off, with the studies' panels.
+        /// Takes every study off, with the studies' panels; while the user's settings ask to confirm
+        /// removals, the user picks what goes instead (<see cref="RemoveItemsControl"/>).
         /// </summary>
         public void RemoveIndicatorAndLineStudy()
         {
+            if (UserSettings.ShowConfirmExclusion)
+            {
+                ShowInteropDialog(new RemoveItemsControl(this));
+                return;
+            }
+
             foreach (var indicator in IndicatorsCollection.Where(i => !i.IsTwin).ToList())
             {
                 RemoveIndicator(indicator);

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using JalvaDor.Indicators;
 using JalvaDor.LineStudies;
-using JalvaDor.Themes;
 
 namespace JalvaDor.Controls
 {
@@ -30,17 +29,10 @@ namespace JalvaDor.Controls
             this.InitializeComponent();
         }
 
-        /// <summary>
-        /// Centres the dialog within the design window size using this control's own Width and
-        /// Height.
-        /// </summary>
         public RemoveItemsControl(StockChartX chart)
         {
             this.InitializeComponent();
             this.Chart = chart;
-            HelpDefinition.OpenWindowPosition(this,
-                (StockChartX.DesignWindowWidth - this.Width) / 2,
-                (StockChartX.DesignWindowHeight - this.Height) / 2);
         }
 
         private void UserControl_KeyDown(object sender, KeyEventArgs e)
@@ -93,10 +85,10 @@ namespace JalvaDor.Controls
                 {
                     try 
 	                {
-                        // Notifications are suspended per indicator and always resumed in finally,
-                        // even if a removal throws.
-                        this.Chart.SuspendUserNotification();
-                        this.Chart.RemoveIndicator((Indicator)ind, (ind as Indicator).Panel);
+                        // Repaints are held per indicator and always let go in finally, even if a
+                        // removal throws.
+                        this.Chart.Freeze();
+                        this.Chart.RemoveIndicator((Indicator)ind);
 
                         // Clears the indicator's table column plus one column per linked series.
                         this.Chart.RemoveTableValuesColumn(((Indicator)ind).FullName);
@@ -110,7 +102,7 @@ namespace JalvaDor.Controls
                     }
 	                finally
 	                {
-                        this.Chart.ResumeUserNotification();
+                        this.Chart.Unfreeze();
 	                }
                 }
             }
@@ -118,19 +110,19 @@ namespace JalvaDor.Controls
 
         private void RemoveIndicatorPanels()
         {
-            // Copies the filtered list first, since DeleteIndicator changes the collection being
+            // Copies the filtered list first, since RemoveIndicator changes the collection being
             // enumerated.
             foreach (var ind in new System.Collections.Generic.List<Indicator>(this.Chart.IndicatorsCollection.Where(a => !a.Panel.IsMain)))
             {
                 var series = ind;
 
                 try{
-                        this.Chart.SuspendUserNotification();
-                        this.Chart.DeleteIndicator((Indicator)series);
+                        this.Chart.Freeze();
+                        this.Chart.RemoveIndicator((Indicator)series);
                 }
 	            finally
 	            {
-                    this.Chart.ResumeUserNotification();
+                    this.Chart.Unfreeze();
 	            }
             }
         }

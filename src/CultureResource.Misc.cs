@@ -6,5 +6,10 @@ namespace JalvaDor
         {
             get { return ResourceManager.GetString("MENU_MARKERS_CATEGORY", resourceCulture); }
         }
+
+        public static string HELP_KEY_ALTER_COLOR_SCHEME_CONTROL
+        {
+            get { return ResourceManager.GetString("HELP_KEY_ALTER_COLOR_SCHEME_CONTROL", resourceCulture); }
+        }
     }
 }
