@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using JalvaDor.Commands;
+using JalvaDor.Controls;
 using JalvaDor.Indicators;
 
 namespace JalvaDor
@@ -149,10 +150,18 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Takes every study off, with the studies' panels, and every drawing.
+        /// Takes every study off, with the studies' panels, and every drawing; while the user's
+        /// settings ask to confirm removals, the user picks what goes instead
+        /// (<see cref="RemoveItemsControl"/>).
         /// </summary>
         public void RemoveIndicatorAndLineStudy()
         {
+            if (UserSettings.ShowConfirmExclusion)
+            {
+                ShowInteropDialog(new RemoveItemsControl(this));
+                return;
+            }
+
             foreach (var indicator in IndicatorsCollection.Where(i => !i.IsTwin).ToList())
             {
                 RemoveIndicator(indicator);
@@ -237,6 +246,11 @@ namespace JalvaDor
             {
                 row.Remove(fullName);
             }
+
+            if (_tableValuesControl != null)
+            {
+                _tableValuesControl.RemoveColumn(fullName);
+            }
         }
 
         private readonly SortedDictionary<DateTime, Dictionary<string, double>> _tableValues = new SortedDictionary<DateTime, Dictionary<string, double>>();
@@ -256,6 +270,14 @@ namespace JalvaDor
             {
                 indicator.Calculate();
             }
+
+            if (UpdateTableValues && RecordCount > 0)
+            {
+                foreach (var indicator in IndicatorsCollection)
+                {
+                    FillTableRowIndicatorsValues(indicator, LastTimeStamp, false, false, true);
+                }
+            }
         }
 
         /// <summary>
@@ -267,6 +289,11 @@ namespace JalvaDor
             {
                 indicator.Reset();
                 indicator.Calculate();
+            }
+
+            if (ShowTableValues)
+            {
+                FillTableValues();
             }
         }
 
@@ -311,7 +338,7 @@ namespace JalvaDor
 
         /// <summary>
         /// Puts the main symbol's values at the bar's record in its row of the table, a new row only
-        /// when <paramref name="isNew"/>.
+        /// when <paramref name="isNew"/>; the row is highlighted when <paramref name="highlight"/>.
         /// </summary>
         public void AddOrUpdateTableValues(ISeriesBar bar, bool isNew, bool highlight, bool notify)
         {
@@ -322,20 +349,8 @@ namespace JalvaDor
                 return;
             }
 
-            foreach (var series in GetSymbolSeries(MainSymbol))
-            {
-                row[series.FullName] = series[date];
-            }
-
-            if (highlight)
-            {
-                HighlightedTableValuesRow = date;
-            }
-
-            if (notify)
-            {
-                OnPropertyChanged(nameof(TableValues));
-            }
+            SetTableValuesMainValues(date, row);
+            OnTableValuesRowChanged(date, highlight, notify);
         }
 
         /// <summary>
@@ -352,10 +367,7 @@ namespace JalvaDor
 
             row[fullName] = decimals.HasValue && !double.IsNaN(value) ? Math.Round(value, decimals.Value) : value;
             _tableValuesColumns[fullName] = new Tuple<string, IValueConverter>(header, converter);
-            if (notify)
-            {
-                OnPropertyChanged(nameof(TableValues));
-            }
+            OnTableValuesRowChanged(date, false, notify);
         }
 
         private bool TryGetTableValuesRow(DateTime date, bool isNew, out Dictionary<string, double> row)
