@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
@@ -24,10 +25,10 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Ctrl+0..9 apply templates. Several commands share a key: of those whose CanExecute holds,
-        /// one with a condition of its own (Ctrl+C: copy the selected drawing) goes before the others,
-        /// and among equals the last registered runs, as WPF's class input bindings take their last
-        /// match (Esc: undo zoom, which cancels the bad tick, the variometer and the ruler itself).
+        /// Ctrl+0..9 apply templates. Several commands share a key: a command with a condition of its
+        /// own that holds (Ctrl+C: copy the selected drawing) runs alone; else each whose CanExecute
+        /// holds runs, in the order registered (Esc: each cancel does its part, a no-op where its tool
+        /// is off).
         /// </summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
@@ -39,16 +40,14 @@ namespace JalvaDor
             }
 
             var keyEvent = new KeyEvent(e.Key, Keyboard.Modifiers);
-            var command = ChartCommands.Commands
-                .Where(c => c.KeyGestures.Any(g => g.Matches(keyEvent)) && c.CanExecute(null, this))
-                .Reverse()
-                .OrderBy(c => c.GetType().GetMethod(nameof(CustomCommand.CanExecute), new[] { typeof(object) }).DeclaringType == typeof(CustomCommand))
-                .FirstOrDefault();
-            if (command != null)
+            var commands = ChartCommands.Commands.Where(c => c.KeyGestures.Any(g => g.Matches(keyEvent)) && c.CanExecute(null, this)).ToList();
+            var own = commands.FirstOrDefault(c => c.GetType().GetMethod(nameof(CustomCommand.CanExecute), new[] { typeof(object) }).DeclaringType != typeof(CustomCommand));
+            foreach (var command in own != null ? new List<CustomCommand> { own } : commands)
             {
                 command.Execute(null, this);
-                e.Handled = true;
             }
+
+            e.Handled = commands.Count > 0;
         }
     }
 }
