@@ -217,7 +217,21 @@ namespace JalvaDor
         protected override void OnMouseRightButtonUp(MouseButtonEventArgs e)
         {
             base.OnMouseRightButtonUp(e);
-            if (Chart == null || !_rootCanvas.IsMouseOver || Chart.LineStudyToAdd != null)
+            if (Chart == null || !_rootCanvas.IsMouseOver)
+            {
+                return;
+            }
+
+            // A measuring tool stays the tool picked while it is on; its shape carries it as its tag.
+            var element = e.OriginalSource as FrameworkElement;
+            if (Chart.LineStudyToAdd != null && element != null && element.Tag == Chart.LineStudyToAdd)
+            {
+                Chart.LineStudyToAdd.ShowContextMenu();
+                e.Handled = true;
+                return;
+            }
+
+            if (Chart.LineStudyToAdd != null)
             {
                 return;
             }

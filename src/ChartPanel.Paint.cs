@@ -59,6 +59,8 @@ namespace JalvaDor
             PaintYAxis();
             PaintLastCloses();
             PaintLineStudies();
+            PaintMarkers();
+            PaintGridLastClose();
             UpdateCrossHair();
         }
 

@@ -36,7 +36,7 @@ namespace JalvaDor
         }
 
         public Brush DefaultColor {
-            get { return ResourceColorScheme.Get(ResourceColorScheme.ColorKey.GridLastClose, null); }
+            get { return ResourceColorScheme.Get(ResourceColorScheme.ColorKey.GridLastClose); }
         }
 
         public bool IsCustomizedColor {
@@ -80,10 +80,10 @@ namespace JalvaDor
             InternalUtils.TryFreeze(_lineHorizontal.Stroke);
             Panel.SetZIndex(_lineHorizontal, ZIndexConstants.GridLast);
             Parent.Children.Add(_lineHorizontal);
-            // The line's Y is bound one-way to the ChartPoint's Value, so moving the price level
+            // The line's Y is bound one-way to the ChartPoint's YPixel, so moving the price level
             // moves the line without any direct call here.
             Binding binding = new Binding();
-            binding.Path = new PropertyPath("Value");
+            binding.Path = new PropertyPath("YPixel");
             binding.Source = _position;
             binding.Mode = BindingMode.OneWay;
             _lineHorizontal.SetBinding(LineHorizontal.YProperty, binding);

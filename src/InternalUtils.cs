@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows;
 
 namespace JalvaDor
@@ -56,6 +57,24 @@ namespace JalvaDor
             if (freezable != null && !freezable.IsFrozen && freezable.CanFreeze)
             {
                 freezable.Freeze();
+            }
+        }
+
+        /// <summary>
+        /// Takes every handler of <paramref name="routedEvent"/> off <paramref name="element"/>.
+        /// </summary>
+        public static void RemoveAllHandlers(UIElement element, RoutedEvent routedEvent)
+        {
+            var store = typeof(UIElement).GetProperty("EventHandlersStore", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(element);
+            if (store == null)
+            {
+                return;
+            }
+
+            var handlers = (RoutedEventHandlerInfo[])store.GetType().GetMethod("GetRoutedEventHandlers").Invoke(store, new object[] { routedEvent });
+            foreach (var handler in handlers ?? new RoutedEventHandlerInfo[0])
+            {
+                element.RemoveHandler(routedEvent, handler.Handler);
             }
         }
     }

@@ -86,7 +86,8 @@ namespace JalvaDor
 
                 var image = GetDelayTimeImage();
 
-                stackPanel.Children.Add(image);
+                if (image != null)
+                    stackPanel.Children.Add(image);
             }
         }//AddToolbarDelayMarker.
 
@@ -121,8 +122,7 @@ namespace JalvaDor
                 imageTime.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             }
 
-            // Returns null when the marker does not produce an Image, so callers may add a null
-            // child.
+            // Returns null when the marker does not produce an Image (no skin image for it).
             return imageTime as Image;
         }
     }

@@ -60,7 +60,7 @@ namespace JalvaDor
 
         #region Values
 
-        internal IDataCollectionUpdate DataCollection
+        internal ValuesCollection DataCollection
         {
             get { return _values; }
         }

@@ -58,6 +58,7 @@ namespace JalvaDor
             panel.PanelsToolBar = toolBar;
             toolBar.DrawToolbarLabels();
             toolBar.SetToolbarSymbolDescription(panel, SymbolDescription, string.Empty, null, null, FormulaConfig.Enabled);
+            AddToolbarMarkers(toolBar);
             if (FormulaConfig.Enabled)
             {
                 toolBar.SetToolbarFormulaDescription(FormulaConfig.ToString(), FormulaConfig.GetDisplayText(), null, null, null);

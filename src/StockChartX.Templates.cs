@@ -200,6 +200,7 @@ namespace JalvaDor
             chart.SeriesTypeSelected = SeriesTypeSelected;
             chart.ShowBarColors = ShowBarColors;
             chart.IntervalWidth = IntervalWidth;
+            chart.HasGridLastClose = HasGridLastClose;
             chart.FormulaConfig = FormulaConfig.Create(FormulaConfig);
             chart.SelectedSymbol = MainSymbol.Code;
             chart.Size = RenderSize;
@@ -254,6 +255,7 @@ namespace JalvaDor
                 FormulaConfig.UpdateFrom(source.FormulaConfig);
                 SeriesTypeSelected = source.SeriesTypeSelected;
                 ShowBarColors = source.ShowBarColors;
+                HasGridLastClose = source.HasGridLastClose;
                 if (source.IntervalWidth > 0)
                 {
                     IntervalWidth = source.IntervalWidth;

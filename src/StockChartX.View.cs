@@ -8,6 +8,7 @@ namespace JalvaDor
     public partial class StockChartX
     {
         private int _lastVisibleRecord = -1;
+        private bool _hasGridLastClose;
 
         public int FirstVisibleRecord
         {
@@ -43,8 +44,20 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Repaints the symbol's last close; its line across the panel (GridLastClose) waits on the
-        /// line studies' shapes.
+        /// Whether the main panel shows its line at the main symbol's last close (GridLastClose).
+        /// </summary>
+        public bool HasGridLastClose
+        {
+            get { return _hasGridLastClose; }
+            set
+            {
+                _hasGridLastClose = value;
+                Update(false);
+            }
+        }
+
+        /// <summary>
+        /// Repaints the symbol's last close: the main panel's line across it follows.
         /// </summary>
         public void UpdateLastCloseLabel(ISymbolInfo symbol)
         {

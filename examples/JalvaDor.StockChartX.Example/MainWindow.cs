@@ -6,10 +6,13 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using JalvaDor.Commands;
 using JalvaDor.Extensions;
 using JalvaDor.Markers;
+using JalvaDor.Resources;
 
 namespace JalvaDor.Example
 {
@@ -97,6 +100,14 @@ namespace JalvaDor.Example
             _chart.ChangeMainSymbol(MainCode);
             // The drawing tools, in their toolbar over the panels.
             _chart.ShowPaintToolbar = true;
+            // The line at the last close; markers: a sequential one every tenth day along the bottom
+            // of the prices, and the events' icon in the labels, whose click the title tells of.
+            _chart.HasGridLastClose = true;
+            var events = new Marker { Type = MarkerTypeEnum.Events, Date = DateOf(demo[0]), Text = "Events" };
+            events.MouseClick += (s, e) => Title = "JalvaDor StockChartX: events of " + MainCode + " asked for";
+            _chart.MarkerList = demo.Where((r, i) => i % 10 == 9)
+                .Select(r => new Marker { Type = MarkerTypeEnum.Sequentials, Date = DateOf(r), Text = "Sequential " + r[0] })
+                .Concat(new[] { events }).ToList();
         }
 
         [STAThread]
@@ -106,7 +117,34 @@ namespace JalvaDor.Example
             // instance is made.
             var application = new Application();
             application.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/JalvaDor.StockChartX;component/Themes/ChartResources.xaml") });
+            // The markers' images, which the host gives under the skin's keys.
+            SkindatConstants.SequentialMarker = "SequentialMarker";
+            SkindatConstants.EventMarker = "EventMarker";
+            application.Resources[SkindatConstants.SequentialMarker] = Dot(Colors.Black);
+            application.Resources[SkindatConstants.EventMarker] = Dot(Colors.Purple);
             application.Run(new MainWindow());
+        }
+
+        /// <summary>
+        /// A round dot of 9 by 9 pixels.
+        /// </summary>
+        private static BitmapSource Dot(Color color)
+        {
+            var pixels = new byte[9 * 9 * 4];
+            for (var i = 0; i < 81; i++)
+            {
+                var x = i % 9 - 4;
+                var y = i / 9 - 4;
+                if (x * x + y * y <= 16)
+                {
+                    pixels[i * 4] = color.B;
+                    pixels[i * 4 + 1] = color.G;
+                    pixels[i * 4 + 2] = color.R;
+                    pixels[i * 4 + 3] = 255;
+                }
+            }
+
+            return BitmapSource.Create(9, 9, 96, 96, PixelFormats.Bgra32, null, pixels, 9 * 4);
         }
 
         private static List<string[]> ReadRows(string file)

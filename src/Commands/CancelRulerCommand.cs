@@ -50,7 +50,7 @@ namespace JalvaDor.Commands
 		#endregion
 		#region Internal Methods
 		[System.Security.SecuritySafeCritical]
-		internal static void SetOverrideCursor<T>(T cursor, int check, char key) where T : System.Windows.Input.Cursor
+		internal static void SetOverrideCursor(System.Windows.Input.Cursor cursor, int check, char key)
 		{
 			// The override cursor is set only when check XOR key equals 69. Any other pair leaves
 			// it unchanged.

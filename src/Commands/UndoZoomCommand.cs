@@ -6,7 +6,6 @@ namespace JalvaDor.Commands
     using JalvaDor.LineStudies;
     using JalvaDor.ModelObjects;
     using JalvaDor.PriceStyles;
-    using JalvaDor.SupportingClasses;
     using System;
     using System.Reflection;
     using System.Runtime.CompilerServices;

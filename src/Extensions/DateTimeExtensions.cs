@@ -274,6 +274,14 @@ namespace JalvaDor.Extensions
         }
 
         /// <summary>
+        /// Whether the date lies from <paramref name="min"/> to <paramref name="max"/>, both included.
+        /// </summary>
+        public static bool Between(this DateTime d, DateTime min, DateTime max)
+        {
+            return d >= min && d <= max;
+        }
+
+        /// <summary>
         /// Determines whether date is weekend.
         /// </summary>
         /// <param name="d">The date.</param>

@@ -175,6 +175,7 @@ namespace JalvaDor.LineStudies
                 _yPixel = GetYPixel(_yPrice);
             }
             OnPropertyChanged("YPrice");
+            OnPropertyChanged("YPixel");
         }
 
         /// <summary>

@@ -19,9 +19,15 @@ namespace JalvaDor.LineStudies
         const string _uriRulerCursor = "pack://application:,,,/JalvaDor.StockChartX;component/Themes/Cursor/Ruler.cur";
         #region properties
         #region variables
+        DateTime _barStartDate;
         DateTime _barEndDate = DateTime.MinValue;
         Cursor _RulerCursor;
         int _barNumber;
+        bool _active;
+        int _lastOverlayLabelsCount;
+        Series _series;
+        SeriesTypeOHLC _seriesType;
+        VectorShape _vectorShape;
         #endregion
         protected Series Series
         {

@@ -22,8 +22,19 @@ namespace JalvaDor.LineStudies {
         private int _lastOverlayLabelsCount;
         private bool _active;
         private VectorShape _ruler;
+        private DateTime _barEndDate;
+        private int _barNumber;
+        private double _barAverage;
+        private DateTime _lowerStartDate;
         private DateTime _lowerEndDate;
+        private ChartDataPoint _lowerDataPoint;
+        private DateTime _higherStartDate;
+        private DateTime _higherEndDate;
         private ChartDataPoint _higherDataPoint;
+        private SeriesTypeOHLC _magneticBar;
+        private Series _magneticSeries;
+        private SimpleMovingAverage _simpleMovingAverage;
+        private Cursor _variometerCursor;
 
         protected SimpleMovingAverage SimpleMovingAverage =>
             _simpleMovingAverage ?? (_simpleMovingAverage = new SimpleMovingAverage());
@@ -495,14 +506,14 @@ namespace JalvaDor.LineStudies {
                 return;
 
             // find index using timestamp
-            startIndex = series.DataCollection.GetIndexByTimeStamp(startDataPoint.Date);
-            endIndex = series.DataCollection.GetIndexByTimeStamp(endDataPoint.Date);
+            startIndex = series.DataCollection.GetIndexByTimeStamp(startDataPoint.Date, true);
+            endIndex = series.DataCollection.GetIndexByTimeStamp(endDataPoint.Date, true);
 
             // With Periods equal to the bar count, the moving average covers the whole range, so
             // its first result is the plain mean; for example, closes 10, 12 and 14 give 12.
             totalBars = endIndex - startIndex + 1;
-            // Unlike the high/low search, this slices NotNullValues, so the indices from
-            // DataCollection are used against the list without null entries.
+            // Unlike the high/low search, this slices NotNullValues, so the indices are taken
+            // among the values that are not null.
             rangeValues = series.NotNullValues.ToList().GetRange(startIndex, totalBars);
 
             if (rangeValues.Count <= 0) {
@@ -596,7 +607,7 @@ namespace JalvaDor.LineStudies {
         }
 
         private Series GetSeries() {
-            IDisposable series = null;
+            object series = null;
 
             if (Panel.IsMain) {
                 series = Chart.GetSeries(Chart.MainSymbol, MagneticBar);

@@ -6,11 +6,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows;
 
-using AE.ClrAdapter.Interfaces;
-using JalvaDor.PanelsCanvas;
-using RaloAECLR;
 using JalvaDor.Framework;
-using JalvaDor.Settings;
 
 
 namespace JalvaDor.Markers
@@ -57,7 +53,7 @@ namespace JalvaDor.Markers
             {
                 if (_eventImage == null)
                 {
-                    _eventImage = JalvaDor.Resources.BroadcastResourceManager.GetImageResource(JalvaDor.Resources.SkindatConstants.EventMarker);
+                    _eventImage = JalvaDor.Resources.BroadcastResourceManager.GetImageResource(JalvaDor.Resources.SkindatConstants.EventMarker) as BitmapSource;
                 }
                 return _eventImage;
             }
@@ -81,7 +77,7 @@ namespace JalvaDor.Markers
             {
                 if (_delayClockImage == null)
                 {
-                    _delayClockImage = JalvaDor.Resources.BroadcastResourceManager.GetImageResource(JalvaDor.Resources.SkindatConstants.DelayClock);
+                    _delayClockImage = JalvaDor.Resources.BroadcastResourceManager.GetImageResource(JalvaDor.Resources.SkindatConstants.DelayClock) as BitmapSource;
 
                 }
                 return _delayClockImage;
@@ -166,7 +162,7 @@ namespace JalvaDor.Markers
                     {
                         image.MouseLeftButtonDown += MouseClick;
                     }
-                    if (marker != null && marker.MouseClick != null)
+                    else if (marker != null && marker.MouseClick != null)
                     {
                         image.MouseLeftButtonDown += marker.MouseClick;
                     }

@@ -279,6 +279,9 @@ namespace JalvaDor.Markers
             for (int i = 0; i < MarkersList.Count; i++)
             {
                 Marker marker = MarkersList[i];
+                // A marker without an image (no skin image for its kind) has nothing to place.
+                if (marker.ImageDrawing == null)
+                    continue;
                 // The image is centred horizontally on the bar pixel by shifting it left by half
                 // its width.
                 Canvas.SetLeft(marker.ImageDrawing, marker.PixelX - marker.ImageDrawing.Width / 2);
