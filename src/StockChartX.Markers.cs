@@ -27,12 +27,6 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Intraday markers fall on the bar of their day's start rather than of the first checked
-        /// trade period.
-        /// </summary>
-        public bool IgnoreTradePeriods { get; set; }
-
-        /// <summary>
         /// The main panel's icons: delayed quotes while the main symbol's are, and the events, whose
         /// icon runs the click handler of the first event marker.
         /// </summary>

@@ -41,11 +41,20 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// A measuring tool starts on the main panel; a press on another panel moves it there.
+        /// A measuring tool starts on the main panel; a press on another panel moves it there. A new
+        /// main symbol brings new series, so the tool is put on its panel again, where it looks its
+        /// series up anew.
         /// </summary>
         private T PlaceMeasure<T>(T measure) where T : LineStudy
         {
             measure.SetChartPanel(GetMainPanel());
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(MainSymbol))
+                {
+                    measure.SetChartPanel(measure.Panel);
+                }
+            };
             return measure;
         }
     }
