@@ -7,7 +7,6 @@ using JalvaDor.Commands;
 using System.Windows.Input;
 using System.Linq;
 using JalvaDor.Helpers;
-using JalvaDor.Framework.Culture;
 
 namespace JalvaDor
 {

@@ -32,6 +32,14 @@ public static class ColorUtils
 		return brush.Color;
 	}
 
+	/// <summary>
+	/// The colour of a name or "#AARRGGBB" text.
+	/// </summary>
+	public static Color ToColor(this string colorText)
+	{
+		return (Color)ColorConverter.ConvertFromString(colorText);
+	}
+
 	public static SolidColorBrush GetBrushOpacity(this SolidColorBrush solidBrush, double opacity)
 	{
 		// The clone leaves the caller's brush, which may be frozen, unchanged.

@@ -1,5 +1,6 @@
 using JalvaDor.Controls;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
@@ -132,7 +133,7 @@ namespace JalvaDor
         {
             // Each typed character is checked against Utils.MatchNumberChars; anything else beeps
             // and is swallowed.
-            if (Utils.MatchNumberChars.Contains(e.Text))
+            if (Regex.IsMatch(e.Text, Utils.MatchNumberChars))
             {
                 return;
             }

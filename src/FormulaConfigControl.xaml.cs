@@ -263,7 +263,10 @@ namespace JalvaDor
         internal void ClearChartReference()
         {
             _chart = null;
-            _config.Dispose(); 
+            if (_config != null)
+            {
+                _config.Dispose();
+            }
         }
 
         #region private

@@ -159,7 +159,11 @@ namespace JalvaDor
         /// </summary>
         public void Show(IWin32Window owner)
         {
-            base.Show(owner);
+            // Shown again while open (another drawing edited), the window stays as it is.
+            if (!Visible)
+            {
+                base.Show(owner);
+            }
 
             if (ConfigControl != null && Instance.IsDisposed)
             {
@@ -340,7 +344,7 @@ namespace JalvaDor
             this.ClientSize = new System.Drawing.Size(525, 371);
             this.Controls.Add(this._elementHost);
             this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font(JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268036739, typeof(EditableComboBox.bs), 4), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font(JalvaDor.Commands.LineStudyLockUnlockAllCommand.Ⴍ(1268036739, typeof(InstrumentConfigForm), 4), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = RequestContext.Ⴓ(2, 25, 2060749070);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

@@ -5,12 +5,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using JalvaDor.ApplicationLoader;
 using JalvaDor.LineStudies;
 using JalvaDor.LineStudies.Channels;
-using JalvaDor.LineStudies.FibonacciTools;
-using JalvaDor.Resources.Localization;
-using JalvaDor.Utilities;
 using ContentControl = System.Windows.Controls.ContentControl;
 using TabControl = System.Windows.Controls.TabControl;
 using UserControl = System.Windows.Controls.UserControl;
@@ -459,9 +455,15 @@ namespace JalvaDor
         private void lstCollectionSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Marks the current study selected (or not, during a rebind) and clears the chart's
-            // change flag, since the tabs now show a new study.
+            // change flag, since the tabs now show a new study. Selected, it becomes the chart's
+            // selected study, so the one selected before loses its selection.
             if (this.Current != null)
-                this.Current.Selected = _selectLineStudy;
+            {
+                if (_selectLineStudy && this.Chart != null)
+                    this.Chart.LineStudySelected = this.Current;
+                else
+                    this.Current.Selected = _selectLineStudy;
+            }
             if (this.Chart != null)
                 this.Chart.HasChanges = false;
         }

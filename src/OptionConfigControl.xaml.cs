@@ -37,7 +37,7 @@ namespace JalvaDor
 			chkConsolidateTradePeriod.SetBinding(IsEnabledProperty, new Binding("IsChecked") { Source = chkIgnoreTradePeriods, Converter = BoolToOppositeBoolConverter.GetInstance() });
 
 			var multiBinding = new MultiBinding { Converter = new HasAfterMarketQuoteUpdateConverter() };
-			multiBinding.Bindings.Add(new Binding("DrawingToolLock"));
+			multiBinding.Bindings.Add(new Binding("PeriodType"));
 			// The second source is the checkbox's own DataContext, the chart set through the Chart
 			// property, so visibility re-evaluates when a chart is assigned.
 			multiBinding.Bindings.Add(new Binding("DataContext") { RelativeSource = new RelativeSource(RelativeSourceMode.Self) });
@@ -178,7 +178,7 @@ namespace JalvaDor
 				{
 					var DrawingToolLock = (PeriodType)values[0];
 					var Chart = values[1] as StockChartX;
-					return Chart.HasAfterMarketQuoteUpdate(DrawingToolLock) ? Visibility.Visible : Visibility.Hidden;
+					return Chart.HasAfterMarketQuoteUpdate() ? Visibility.Visible : Visibility.Hidden;
 				}
 				else
 					return Visibility.Collapsed;

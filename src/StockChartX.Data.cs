@@ -64,8 +64,6 @@ namespace JalvaDor
 
         public FormulaConfig FormulaConfig { get; private set; }
 
-        public bool ShowNominalValues { get; set; }
-
         /// <summary>
         /// The first date the main symbol's bars are requested from; a year back unless set.
         /// </summary>

@@ -129,11 +129,12 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Shows only the records of the checked trade periods.
+        /// Shows only the records of the checked trade periods (all of them while
+        /// <see cref="IgnoreTradePeriods"/>).
         /// </summary>
         public void SetTradePeriodIDs()
         {
-            var ids = TradePeriodsIDs;
+            var ids = IgnoreTradePeriods ? string.Empty : TradePeriodsIDs;
             foreach (var series in AllSeries)
             {
                 series.SetTradePeriodIDs(ids);

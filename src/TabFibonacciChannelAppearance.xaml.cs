@@ -8,7 +8,6 @@ using JalvaDor.Framework;
 using JalvaDor.Serialization;
 using JalvaDor.Serialization.DataObjects;
 using JalvaDor.Serialization.DataObjects.LineStudies;
-using JalvaDor.Serialization.Helpers;
 
 namespace JalvaDor
 {
@@ -77,15 +76,15 @@ namespace JalvaDor
             if (defaultObject != null)
             {
                 line.Stroke = TryGetStrokeText("Stroke", defaultObject.Stroke);
-                line.StrokeThickness = mainPanel.GetTargetValue("StrokeThicknessProperty", defaultObject.StrokeThickness);
-                line.StrokeType = (LinePattern) mainPanel.GetTargetEnumValue("StrokeTypeProperty", defaultObject.StrokeType);
-                line.IsCustomizedColor = mainPanel.GetTargetValue("IsCustomizedColorProperty", defaultObject.IsCustomizedColor);
+                line.StrokeThickness = mainPanel.GetTargetValue("StrokeThickness", defaultObject.StrokeThickness);
+                line.StrokeType = (LinePattern) mainPanel.GetTargetEnumValue("StrokeType", defaultObject.StrokeType);
+                line.IsCustomizedColor = mainPanel.GetTargetValue("IsCustomizedColor", defaultObject.IsCustomizedColor);
                 // Fibonacci values fall back to the object's own current settings when the panel
                 // has no value for them.
-                line.FibonacciStroke = TryGetStrokeText("FibonacciStrokeProperty", line.FibonacciStroke);
-                line.FibonacciStrokeThickness = mainPanel.GetTargetValue("FibonacciStrokeThicknessProperty", line.FibonacciStrokeThickness);
-                line.FibonacciStrokeType = (LinePattern) mainPanel.GetTargetEnumValue("FibonacciStrokeTypeProperty", line.FibonacciStrokeType);
-                line.IsCustomizedFibonacciColor = mainPanel.GetTargetValue("IsCustomizedFibonacciColorProperty", line.IsCustomizedFibonacciColor);
+                line.FibonacciStroke = TryGetStrokeText("FibonacciStroke", line.FibonacciStroke);
+                line.FibonacciStrokeThickness = mainPanel.GetTargetValue("FibonacciStrokeThickness", line.FibonacciStrokeThickness);
+                line.FibonacciStrokeType = (LinePattern) mainPanel.GetTargetEnumValue("FibonacciStrokeType", line.FibonacciStrokeType);
+                line.IsCustomizedFibonacciColor = mainPanel.GetTargetValue("IsCustomizedFibonacciColor", line.IsCustomizedFibonacciColor);
             }
 
             return defaultObject;
@@ -112,7 +111,7 @@ namespace JalvaDor
         {
             // An unparsable stroke text is replaced by WhiteSmoke before the panel lookup, so the
             // lookup always gets a non-null fallback brush.
-            Animatable brush = BrushFactory.TryCreate(defaultStroke) ?? ColorsPalette.WhiteSmoke;
+            Animatable brush = BrushFactory.TryCreate(defaultStroke) ?? Brushes.WhiteSmoke;
             brush = mainPanel.GetTargetValue(property, (Brush) brush);
 
             // Falls back to the original stroke text only when the panel returns null; otherwise

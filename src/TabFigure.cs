@@ -46,7 +46,7 @@ namespace JalvaDor
       if (figure != null)
       {
         figure.FillChild = TryGetFillText(figure.FillChild);
-        figure.OpacityChild = Utils.GetTargetValue<double>(PanelFigure.BindingGroup, "Opacity", figure.OpacityChild);
+        figure.OpacityChild = Utils.GetTargetValue<double>(PanelFigure.BindingGroup, "OpacityChild", figure.OpacityChild);
       }
       return defaultObject;
     }
@@ -83,7 +83,7 @@ namespace JalvaDor
       Brush brush = Factory.BrushFactory.TryCreate(defaultFill);
       if (brush != null)
       {
-        brush = Utils.GetTargetValue<Brush>(PanelFigure.BindingGroup, "Fill", brush);
+        brush = Utils.GetTargetValue<Brush>(PanelFigure.BindingGroup, "FillChild", brush);
         if (brush != null)
           fillText = brush.ToString();
       }

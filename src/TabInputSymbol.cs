@@ -11,16 +11,11 @@ namespace JalvaDor
 	using JalvaDor.LineStudies;
 	using JalvaDor.Serialization.DataObjects;
 	
-	public class TabInputSymbol : System.Windows.Controls.UserControl, IChartEditableObject, System.ComponentModel.IEditableObject, System.IDisposable, JalvaDor.IUserControlDefault, System.Windows.Markup.IComponentConnector
+	/// <summary>
+	/// The symbol drawing's page; its view is TabInputSymbol.xaml.
+	/// </summary>
+	public partial class TabInputSymbol : System.Windows.Controls.UserControl, IChartEditableObject, System.ComponentModel.IEditableObject, System.IDisposable, JalvaDor.IUserControlDefault
 	{
-		internal System.Windows.Controls.WrapPanel PanelInputSymbol;
-		
-		internal System.Windows.Controls.CheckBox chkEnabledColorScheme;
-		
-		internal ColorPalette colorPalette;
-		
-		private bool _contentLoaded;
-		
 		private StockChartX _chart;
 		
 		public JalvaDor.LineStudies.InputSymbol Current
@@ -115,7 +110,7 @@ namespace JalvaDor
 		private string DefineColor(string defaultTextColor)
 		{
 			object textColor = JalvaDor.Factory.BrushFactory.TryCreate(defaultTextColor);
-			textColor = Utils.GetTargetValue<System.Windows.Media.Brush>(this.BindingGroup, "inputTextColorPicker", textColor as System.Windows.Media.Brush);
+			textColor = Utils.GetTargetValue<System.Windows.Media.Brush>(this.BindingGroup, "colorPalette", textColor as System.Windows.Media.Brush);
 			if ((textColor is System.Windows.Media.Brush))
 			{
 				return Convert.ToString(textColor);
@@ -144,50 +139,6 @@ namespace JalvaDor
 		private void NumericOnly(System.Object sender, System.Windows.Input.TextCompositionEventArgs e)
 		{
 			((System.Windows.RoutedEventArgs)(e)).Handled = TabInputSymbol.IsTextNumeric(e.Text);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		[System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-            if (_contentLoaded)
-            {
-                return;
-            }
-            _contentLoaded = true;
-            var resourceLocater = new System.Uri("/JalvaDor.StockChartX;component/tabinputsymbol.xaml", System.UriKind.Relative);
-
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		[System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		internal System.Delegate _CreateDelegate(System.Type delegateType, string handler)
-		{
-			return System.Delegate.CreateDelegate(delegateType, this, handler);
-		}
-		
-		[System.Diagnostics.DebuggerNonUserCode()]
-		[System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-		void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target)
-		{
-            switch (connectionId)
-            {
-                case 1:
-                    this.PanelInputSymbol = ((System.Windows.Controls.WrapPanel)(target));
-                    return;
-                case 2:
-                    this.chkEnabledColorScheme = ((System.Windows.Controls.CheckBox)(target));
-                    
-                    this.chkEnabledColorScheme.Click += new System.Windows.RoutedEventHandler(this.EnabledColorSchemeClick);
-                    
-                    return;
-                case 3:
-                    this.colorPalette = ((ColorPalette)(target));
-                    return;
-            }
-            this._contentLoaded = true;
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace JalvaDor
 	{
 		public JalvaDor.LineStudies.InputText Current
 		{
-			get { return this.GetParent<UserControl>() as JalvaDor.LineStudies.InputText; }
+			get { return this.DataContext as JalvaDor.LineStudies.InputText; }
 		}
 
 		#region IConfigObject Members

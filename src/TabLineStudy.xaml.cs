@@ -68,14 +68,15 @@ namespace JalvaDor
                 return defaultObject;
             }
             BindingGroup bindingGroup = PanelLineStudy.BindingGroup;
-            if (Current.HasAppearanceSettings)
+            if (!Current.HasAppearanceSettings)
             {
+                // A study with appearance settings takes its stroke from its appearance page.
                 // Each default is read from the pending binding values, so edits not yet committed
                 // are saved too; the stored value is the fallback.
                 defaultObject.Stroke = TryGetStrokeText(defaultObject.Stroke);
                 defaultObject.StrokeThickness = Utils.GetTargetValue(bindingGroup, "StrokeThickness", defaultObject.StrokeThickness);
                 defaultObject.StrokeType = Utils.GetTargetEnumValue<LinePattern>(bindingGroup, "StrokeType", defaultObject.StrokeType);
-                defaultObject.IsCustomizedColor = Utils.GetTargetValue(bindingGroup, "IsCustomizedColorScheme", defaultObject.IsCustomizedColor);
+                defaultObject.IsCustomizedColor = Utils.GetTargetValue(bindingGroup, "IsCustomizedColor", defaultObject.IsCustomizedColor);
             }
             // Points are cleared so a new annotation made from these defaults gets its own
             // position.

@@ -63,7 +63,7 @@ namespace JalvaDor
 				studyObj.VisiblePrice = Utils.GetTargetValue<bool>(groupChartButtons, "ShowHideTableValues", studyObj.VisiblePrice);
 				studyObj.VisibleReference = Utils.GetTargetValue<bool>(groupChartButtons, "VisibleTimeReferences", studyObj.VisibleReference);
 				studyObj.VisiblePercentage = Utils.GetTargetValue<bool>(groupChartButtons, "VisiblePercentages", studyObj.VisiblePercentage);
-				studyObj.CrossPosition = Utils.GetTargetEnumValue<CrossPosition>(groupChartButtons, "LockUnlockAll", studyObj.CrossPosition);
+				studyObj.CrossPosition = Utils.GetTargetEnumValue<CrossPosition>(groupChartButtons, ChartPropertyName.CROSS_POSITION, studyObj.CrossPosition);
 				studyObj.BarReference = Utils.GetTargetEnumValue<BarReference>(groupChartButtons, "BarReference", studyObj.BarReference);
 			}
 			

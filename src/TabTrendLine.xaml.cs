@@ -66,10 +66,10 @@ namespace JalvaDor
                 bGroup = PanelLine.GetBindingGroup();
                 // The object's own value is passed as the fallback, so a setting with no matching
                 // binding keeps its present value.
-                trendLine.ExtendLeft = Utils.GetTargetValue<bool>(bGroup, LineStudyExtendLeftCommand.LineStudyExtendLeftCommandProperty, trendLine.ExtendLeft);
-                trendLine.ExtendRight = Utils.GetTargetValue<bool>(bGroup, LineStudyExtendRightCommand.LineStudyExtendRightCommandProperty, trendLine.ExtendRight);
+                trendLine.ExtendLeft = Utils.GetTargetValue<bool>(bGroup, ChartPropertyName.EXTEND_LEFT, trendLine.ExtendLeft);
+                trendLine.ExtendRight = Utils.GetTargetValue<bool>(bGroup, ChartPropertyName.EXTEND_RIGHT, trendLine.ExtendRight);
                 // Bar reference is read from the same panel group as the extend flags.
-                trendLine.BarReference = Utils.GetTargetEnumValue<BarReference>(bGroup, LineStudyBarReferenceCommand.LineStudyBarReferenceCommandProperty, trendLine.BarReference);
+                trendLine.BarReference = Utils.GetTargetEnumValue<BarReference>(bGroup, ChartPropertyName.BAR_REFERENCE, trendLine.BarReference);
             }
             return defaultObject;
         }

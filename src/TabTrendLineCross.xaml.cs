@@ -75,17 +75,17 @@ namespace JalvaDor
                 bGroup = PanelCrossLine.GetBindingGroup();
                 // Each read falls back to the template's current value, so a setting with no
                 // matching binding keeps its present value.
-                crossLine.CrossPricePosition = Utils.GetTargetEnumValue<CrossPosition>(bGroup, LineStudyCrossPositionPriceCommand.LineStudyCrossPositionPriceCommandProperty, crossLine.CrossPricePosition);
-                crossLine.CrossDatePosition = Utils.GetTargetEnumValue<CrossPosition>(bGroup, LineStudyCrossPositionCommand.LineStudyCrossPositionCommandProperty, crossLine.CrossDatePosition);
-                crossLine.PriceVisible = Utils.GetTargetValue<bool>(bGroup, PriceVisibleCommand.PriceVisibleCommandProperty, crossLine.PriceVisible);
-                crossLine.DateVisible = Utils.GetTargetValue<bool>(bGroup, DateVisibleCommand.DateVisibleCommandProperty, crossLine.DateVisible);
+                crossLine.CrossPricePosition = Utils.GetTargetEnumValue<CrossPosition>(bGroup, "CrossPricePosition", crossLine.CrossPricePosition);
+                crossLine.CrossDatePosition = Utils.GetTargetEnumValue<CrossPosition>(bGroup, "CrossDatePosition", crossLine.CrossDatePosition);
+                crossLine.PriceVisible = Utils.GetTargetValue<bool>(bGroup, "PriceVisible", crossLine.PriceVisible);
+                crossLine.DateVisible = Utils.GetTargetValue<bool>(bGroup, "DateVisible", crossLine.DateVisible);
                 // Bar reference is copied only when the template also implements IPosition.
                 var pos = crossLine as JalvaDor.Serialization.DataObjects.IPosition;
                 if (pos != null)
                 {
                     // This reads from the control's BindingGroup, which the constructor set to the
                     // cross panel's group unless it was reassigned later.
-                    pos.BarReference = Utils.GetTargetEnumValue<BarReference>(this.BindingGroup, BarReferenceCommand.BarReferenceCommandProperty, pos.BarReference);
+                    pos.BarReference = Utils.GetTargetEnumValue<BarReference>(this.BindingGroup, ChartPropertyName.BAR_REFERENCE, pos.BarReference);
                 }
             }
             return defaultObject;

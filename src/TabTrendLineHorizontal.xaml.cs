@@ -24,8 +24,7 @@ namespace JalvaDor
         public TabTrendLineHorizontal()
         {
             InitializeComponent();
-            // Commit and rollback act on this panel's binding group. Unlike the other tabs, this
-            // one offers no DefineDefault body.
+            // Commit and rollback act on this panel's binding group.
             base.BindingGroup = PanelHorizontalLine.GetBindingGroup();
         }
 
@@ -59,6 +58,19 @@ namespace JalvaDor
         public void CancelEdit()
         {
             Utils.RollbackChanges(this.BindingGroup);
+        }
+
+        public Serialization.DataObjects.LineStudy DefineDefault(Serialization.DataObjects.LineStudy defaultObject)
+        {
+            var horizontal = defaultObject as Serialization.DataObjects.TrendLineHorizontal;
+            if (horizontal != null)
+            {
+                horizontal.TextVisible = Utils.GetTargetValue<bool>(BindingGroup, "PriceVisible", horizontal.TextVisible);
+                horizontal.HorizontalPosition = Utils.GetTargetEnumValue<HorizontalPosition>(BindingGroup, "HorizontalPricePosition", horizontal.HorizontalPosition);
+                horizontal.BarReference = Utils.GetTargetEnumValue<BarReference>(BindingGroup, "BarReference", horizontal.BarReference);
+            }
+
+            return defaultObject;
         }
 
 

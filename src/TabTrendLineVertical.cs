@@ -68,7 +68,7 @@ namespace JalvaDor
                 // to this.BindingGroup.
                 BindingGroup group = Utils.GetRootBindingGroup(this.PanelVerticalLine);
                 ((JalvaDor.Serialization.DataObjects.TrendLineVertical)defaultObject).TextVisible = Utils.GetTargetValue<bool>(
-                    group, "TextVisibleCheckBox,IsChecked", ((JalvaDor.Serialization.DataObjects.TrendLineVertical)defaultObject).TextVisible);
+                    group, "chkShowPriceVertical,IsChecked", ((JalvaDor.Serialization.DataObjects.TrendLineVertical)defaultObject).TextVisible);
                 ((JalvaDor.Serialization.DataObjects.TrendLineVertical)defaultObject).DateVisible = Utils.GetTargetValue<bool>(
                     group, "chkShowDateCross,IsChecked", ((JalvaDor.Serialization.DataObjects.TrendLineVertical)defaultObject).DateVisible);
                 ((JalvaDor.Serialization.DataObjects.TrendLineVertical)defaultObject).CrossDatePosition = Utils.GetTargetEnumValue<CrossPosition>(

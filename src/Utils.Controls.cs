@@ -11,9 +11,14 @@ namespace JalvaDor
     public static partial class Utils
     {
         /// <summary>
-        /// The characters a whole number is typed with.
+        /// Matches text typed of digits only (a whole number).
         /// </summary>
-        public const string MatchNumberChars = "0123456789";
+        public const string MatchNumberChars = "^[0-9]+$";
+
+        /// <summary>
+        /// Matches text typed of digits, signs and decimal separators (a signed decimal number).
+        /// </summary>
+        public const string MatchDecimalSignedNumberChars = "^[-+0-9.,]+$";
 
         public static MessageBoxResult ShowMessageBox(string message, string caption, MessageBoxButton button, MessageBoxImage image)
         {

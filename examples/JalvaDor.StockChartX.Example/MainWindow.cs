@@ -105,6 +105,8 @@ namespace JalvaDor.Example
             // The chart looks up the application resources of ChartResources.xaml when its first
             // instance is made.
             var application = new Application();
+            // The platform's native logger (RaloAE.dll), which the chart's log writes to, is not here.
+            Logger.SkipLogging = true;
             application.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/JalvaDor.StockChartX;component/Themes/ChartResources.xaml") });
             application.Run(new MainWindow());
         }

@@ -1,5 +1,4 @@
-using JalvaDor.Framework.Chart;
-using TabItemType = JalvaDor.Framework.Chart.TabItemType;
+using TabItemType = JalvaDor.TabItemType;
 
 namespace JalvaDor.Commands
 {

@@ -53,6 +53,12 @@ namespace JalvaDor.LineStudies
             public Brush DotColor { get; set; }
         }
 
+        /// <summary>
+        /// The width of a study's name in the editor's list, with the list's scroll bar shown or not.
+        /// </summary>
+        public const double DEFAULT_COLUMN_WIDTH_SCROLL_VISIBLE = 130;
+        public const double DEFAULT_COLUMN_WIDTH_SCROLL_COLLAPSED = 147;
+
         private const double SelectionDotSize = 7;
 
         protected StudyType _studyType = StudyType.Unknown;
@@ -70,6 +76,7 @@ namespace JalvaDor.LineStudies
         private bool _isLocked;
         private bool _virtualPoints;
         private ContextMenu _contextMenu;
+        private double _studyColumnWidth = DEFAULT_COLUMN_WIDTH_SCROLL_COLLAPSED;
 
         protected LineStudy()
         {
@@ -144,6 +151,16 @@ namespace JalvaDor.LineStudies
         /// Whether the user chose the colour; otherwise it follows the colour scheme.
         /// </summary>
         public bool IsCustomizedColor { get; set; }
+
+        public double StudyColumnWidth
+        {
+            get { return _studyColumnWidth; }
+            set
+            {
+                _studyColumnWidth = value;
+                OnPropertyChanged("StudyColumnWidth");
+            }
+        }
 
         public virtual string Name
         {
@@ -660,11 +677,22 @@ namespace JalvaDor.LineStudies
         }
 
         /// <summary>
-        /// Opens the study's editor (after drawing, on a double click or from the menu).
+        /// Selects the study and opens the editor on it (the chart's configuration at its drawings'
+        /// page): from the menu always, on a double click (or after drawing a text) while the user
+        /// keeps the editor's "show dialog" on; a text or a symbol, whose content is typed there,
+        /// always opens it.
         /// </summary>
         public virtual void ShowDialog(bool doubleClick = true)
         {
             Chart.LineStudySelected = this;
+            var command = Commands.OpenLineStudyConfigCommand.Instance;
+            if ((doubleClick && !(this is IInput) && !Chart.UserSettings.ShowDialogStudy) || !command.CanExecute(Chart))
+            {
+                return;
+            }
+
+            command.Execute(Chart);
+            InstrumentConfigForm.LineStudySelected(this);
         }
 
         protected void OnEdit(object sender, RoutedEventArgs e)
