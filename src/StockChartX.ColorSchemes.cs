@@ -23,12 +23,18 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Shows the chart in the colours of the scheme (the default ones for an empty name): the
-        /// drawings that follow the scheme, the labels and the panels take them.
+        /// Shows the chart in the colours of another scheme (the default ones for an empty name):
+        /// the drawings that follow the scheme, the labels and the panels take them.
         /// </summary>
         public void SetColorSchemeInChart(string name)
         {
-            ColorSchemeChartID = string.IsNullOrEmpty(name) ? null : name;
+            var id = string.IsNullOrEmpty(name) ? null : name;
+            if (id == ColorSchemeChartID)
+            {
+                return;
+            }
+
+            ColorSchemeChartID = id;
             foreach (var lineStudy in LineStudiesCollection)
             {
                 lineStudy.UpdateDefaultColor();

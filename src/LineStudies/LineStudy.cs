@@ -678,9 +678,9 @@ namespace JalvaDor.LineStudies
 
         /// <summary>
         /// Selects the study and opens the editor on it (the chart's configuration at its drawings'
-        /// page): from the menu always, on a double click (or after drawing a text) while the user
-        /// keeps the editor's "show dialog" on; a text or a symbol, whose content is typed there,
-        /// always opens it.
+        /// page, its pages begun again on this study): from the menu always, on a double click (or
+        /// after drawing a text) while the user keeps the editor's "show dialog" on; a text or a
+        /// symbol, whose content is typed there, always opens it.
         /// </summary>
         public virtual void ShowDialog(bool doubleClick = true)
         {
@@ -693,6 +693,7 @@ namespace JalvaDor.LineStudies
 
             command.Execute(Chart);
             InstrumentConfigForm.LineStudySelected(this);
+            InstrumentConfigForm.Instance.ConfigControl.LineStudyConfigControl.BeginEdit();
         }
 
         protected void OnEdit(object sender, RoutedEventArgs e)
