@@ -6,7 +6,6 @@ using JalvaDor.Controls;
 using JalvaDor.Commands;
 using System.Windows.Input;
 using System.Linq;
-using JalvaDor.Helpers;
 
 namespace JalvaDor
 {

@@ -3,9 +3,9 @@ namespace JalvaDor
     public partial class ColorScheme
     {
         /// <summary>
-        /// The start of the IDs of the user's colour schemes (besides a chart's own), which the
-        /// lists of schemes leave out of their names.
+        /// The folder of the schemes the chart listed last (<see cref="StockChartX.RequestSchemesList"/>),
+        /// with its separator: a scheme is shown by its file's path without it.
         /// </summary>
-        public const string AltColorSchPath = "AltColorScheme/";
+        public static string AltColorSchPath { get; set; }
     }
 }

@@ -16,10 +16,5 @@ namespace JalvaDor
         {
             get { return ResourceManager.GetString("TOOLBAR_LINE_STUDY", resourceCulture); }
         }
-
-        public static string HELP_KEY_ALTER_COLOR_SCHEME_CONTROL
-        {
-            get { return ResourceManager.GetString("HELP_KEY_ALTER_COLOR_SCHEME_CONTROL", resourceCulture); }
-        }
     }
 }

@@ -47,14 +47,6 @@ namespace JalvaDor
         static BrushConverter BrushConvert { get; set; }
         static string _colorSchemeChartID { get; set; }
 
-        /// <summary>
-        /// The IDs of the colour schemes loaded so far.
-        /// </summary>
-        public static IEnumerable<string> ColorSchemeChartIDs
-        {
-            get { return _resourceDictionaries.Keys; }
-        }
-
         public static void SetColorSchemeChartID(string colorSchemeChartID)
         {
             _colorSchemeChartID = colorSchemeChartID;

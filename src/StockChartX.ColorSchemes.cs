@@ -1,46 +1,66 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Windows;
+using System.Windows.Markup;
+using System.Windows.Media;
 
 namespace JalvaDor
 {
     /// <summary>
-    /// The chart's colour scheme: its colours come from the scheme of <see cref="ColorSchemeChartID"/>
-    /// (<see cref="ResourceColorScheme"/>), which the options page and AlterColorSchemeControl pick.
+    /// The user's colour schemes (<see cref="AlterColorSchemeControl"/>, the chart's options): XAML
+    /// resource dictionaries of brushes keyed by the names of <see cref="ResourceColorScheme.ColorKey"/>,
+    /// in the ColorSchemes folder of <see cref="SettingsFolder"/>.
     /// </summary>
     public partial class StockChartX
     {
         /// <summary>
-        /// The scheme the user keeps; empty for the default colours.
+        /// The scheme the user chose (its file); empty for the default colours.
         /// </summary>
         public string ColorSchemeName { get; set; } = string.Empty;
 
-        /// <summary>
-        /// The user's colour schemes that <see cref="ResourceColorScheme"/> has loaded.
-        /// </summary>
-        public List<string> RequestSchemesList()
+        public string ColorSchemesFolder
         {
-            return ResourceColorScheme.ColorSchemeChartIDs.Where(id => id.StartsWith(ColorScheme.AltColorSchPath)).ToList();
+            get { return Path.Combine(SettingsFolder, "ColorSchemes"); }
         }
 
         /// <summary>
-        /// Shows the chart in the colours of another scheme (the default ones for an empty name):
-        /// the drawings that follow the scheme, the labels and the panels take them.
+        /// The schemes' files, named from <see cref="ColorScheme.AltColorSchPath"/>, the folder they
+        /// are in.
         /// </summary>
-        public void SetColorSchemeInChart(string name)
+        public List<string> RequestSchemesList()
         {
-            var id = string.IsNullOrEmpty(name) ? null : name;
-            if (id == ColorSchemeChartID)
+            ColorScheme.AltColorSchPath = ColorSchemesFolder + Path.DirectorySeparatorChar;
+            return Directory.Exists(ColorSchemesFolder) ? Directory.GetFiles(ColorSchemesFolder, "*.xaml").ToList() : new List<string>();
+        }
+
+        /// <summary>
+        /// Paints the chart in the scheme <paramref name="colorSchemeName"/>: its brushes take the
+        /// place of the colours of their keys (<see cref="ResourceColorScheme.Set"/>, which keeps
+        /// them while the scheme's default dictionary is loaded); empty, none is taken.
+        /// </summary>
+        public void SetColorSchemeInChart(string colorSchemeName)
+        {
+            if (!string.IsNullOrEmpty(colorSchemeName))
             {
-                return;
+                ResourceDictionary scheme;
+                using (var stream = File.OpenRead(colorSchemeName))
+                {
+                    scheme = (ResourceDictionary)XamlReader.Load(stream);
+                }
+
+                foreach (ResourceColorScheme.ColorKey key in Enum.GetValues(typeof(ResourceColorScheme.ColorKey)))
+                {
+                    var brush = scheme[key.ToString()] as Brush;
+                    if (brush != null)
+                    {
+                        ResourceColorScheme.Set(key, brush);
+                    }
+                }
             }
 
-            ColorSchemeChartID = id;
-            foreach (var lineStudy in LineStudiesCollection)
-            {
-                lineStudy.UpdateDefaultColor();
-            }
-
-            foreach (var panel in PanelsCollection)
+            foreach (var panel in GetAllChartPanels())
             {
                 UpdatePanelLabels(panel);
             }
