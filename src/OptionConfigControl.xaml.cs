@@ -178,7 +178,7 @@ namespace JalvaDor
 				{
 					var DrawingToolLock = (PeriodType)values[0];
 					var Chart = values[1] as StockChartX;
-					return Chart.HasAfterMarketQuoteUpdate() ? Visibility.Visible : Visibility.Hidden;
+					return Chart.HasAfterMarketQuoteUpdate(DrawingToolLock) ? Visibility.Visible : Visibility.Hidden;
 				}
 				else
 					return Visibility.Collapsed;

@@ -95,7 +95,12 @@ namespace JalvaDor
         /// </summary>
         public bool HasAfterMarketQuoteUpdate()
         {
-            return IsDailyChart;
+            return HasAfterMarketQuoteUpdate(PeriodType);
+        }
+
+        public bool HasAfterMarketQuoteUpdate(PeriodType periodType)
+        {
+            return periodType.IsDaily();
         }
 
         /// <summary>
