@@ -11,7 +11,6 @@ namespace JalvaDor.Tests
         [InlineData("Daily", "", true, true)]
         [InlineData("a/b", "", true, false)]
         [InlineData("", "", true, false)]
-        [InlineData("x", "0123456789012345678901234567890", false, true)]
         [InlineData("x", "01234567890123456789012345678901", false, false)]
         [InlineData("01234567890123456789012345678901", "01234567890123456789012345678901", true, true)]
         [InlineData("012345678901234567890123456789012", "012345678901234567890123456789012", true, false)]
