@@ -96,7 +96,7 @@ namespace JalvaDor
                 SetCommands(chart, item4, arg, (string)name, GetShortCutKey(shortCutEnum));
                 if (item4.Header != null)
                 {
-                    name = item4.Header.ToString().Replace("_", "__");
+                    name = item4.Header.ToString();
                     item4.Header = (string)name;
                     item3.Header = (string)name;
                 }
