@@ -32,14 +32,27 @@ namespace JalvaDor
         /// </summary>
         public string VersionCode { get; set; }
 
+        /// <summary>
+        /// The report, with the contact details and the instructions' choice of the user's settings.
+        /// </summary>
         public BadTick BadTick
         {
-            get { return _badTick ?? (_badTick = new BadTick(this)); }
+            get
+            {
+                if (_badTick == null)
+                {
+                    _badTick = new BadTick(this);
+                    _badTick.Deserialize(UserSettings.BadTick);
+                }
+
+                return _badTick;
+            }
         }
 
         /// <summary>
         /// Turned on, a bad-tick report starts (the instructions, unless the user turned them off,
-        /// then the collection of the clicked bar); turned off, it stops.
+        /// then the collection of the clicked bar); turned off, it stops and the user's settings
+        /// keep the contact details and the instructions' choice.
         /// </summary>
         public bool EnabledBadTick
         {
@@ -62,6 +75,8 @@ namespace JalvaDor
                 {
                     PreviewMouseLeftButtonDown -= OnBadTickMouseDown;
                     BadTick.Stop();
+                    BadTick.Serialize(UserSettings.BadTick);
+                    SaveUserSettings();
                 }
             }
         }
