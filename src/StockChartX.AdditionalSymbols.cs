@@ -42,12 +42,16 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The columns of the table of values changed: the table lays them out again
-        /// (PropertyChanged).
+        /// The columns of the table of values changed: the table, while it is shown, sizes them again
+        /// (PropertyChanged tells of it).
         /// </summary>
         public void ResizeTableValuesColumns()
         {
             OnPropertyChanged(nameof(TableValuesColumns));
+            if (ShowTableValues)
+            {
+                _tableValuesControl.RefreshColumnsWidth();
+            }
         }
 
         /// <summary>
