@@ -8,8 +8,8 @@ namespace JalvaDor
 {
     /// <summary>
     /// Zoom and scroll: the width of the records' slots and the records in view, horizontally;
-    /// the current panel's price scale, vertically. Each zoom keeps the view it left on a stack,
-    /// so that it can be undone.
+    /// the current panel's price scale, vertically. Each custom zoom (to an area) keeps the view it
+    /// left on a stack, so that it can be undone.
     /// </summary>
     public partial class StockChartX
     {
@@ -69,7 +69,7 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Goes back to the view before the last zoom.
+        /// Goes back to the view before the last custom zoom.
         /// </summary>
         public void UndoCustomZoom()
         {
@@ -139,7 +139,6 @@ namespace JalvaDor
 
             var first = FirstVisibleRecord;
             var middle = (first + LastVisibleRecord) / 2;
-            _zoomStack.Push(new ZoomStack(IntervalWidth, LastVisibleRecord));
             IntervalWidth = width;
             switch (alignment)
             {
