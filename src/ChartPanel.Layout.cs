@@ -90,6 +90,19 @@ namespace JalvaDor
             get { return _rootCanvas.ActualHeight; }
         }
 
+        /// <summary>
+        /// The left and right of the canvas the records are painted on, in the panels' container.
+        /// </summary>
+        public double PaintableLeft
+        {
+            get { return _rootCanvas.TranslatePoint(new Point(), (UIElement)Parent ?? this).X; }
+        }
+
+        public double PaintableRight
+        {
+            get { return PaintableLeft + _rootCanvas.ActualWidth; }
+        }
+
         internal PanelsToolBar PanelsToolBar { get; set; }
 
         /// <summary>

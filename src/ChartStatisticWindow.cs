@@ -268,9 +268,9 @@ namespace JalvaDor
         {
             InitialLocation();
             // The ThemeChanged event is not public, so its add accessor is fetched through
-            // reflection with nonPublic set to true and invoked directly. If the event is renamed
-            // or removed, GetEvent returns null and this line throws inside Loaded.
-            this.GetType().GetEvent("ThemeChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetAddMethod(true).Invoke(this, new EventHandler[] { FrameworkElement_ThemeChanged });
+            // reflection with nonPublic set to true and invoked directly. WPF's Window has no such
+            // event, so GetEvent returns null here and nothing is hooked.
+            this.GetType().GetEvent("ThemeChanged", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetAddMethod(true).Invoke(this, new EventHandler[] { FrameworkElement_ThemeChanged });
         }
         private void FrameworkElement_ThemeChanged(object sender, EventArgs e)
         {
@@ -321,7 +321,7 @@ namespace JalvaDor
         {
             // Closing goes through the main chart rather than HideStatistic, so the chart can
             // reset its own statistic state as well.
-            _sharedStockChart._MainChart.HideStatisticWindow();
+            _sharedStockChart.HideStatisticWindow();
         }
         /// <summary>
         /// borderMain_MouseLeftButtonDown
@@ -496,7 +496,7 @@ namespace JalvaDor
             // GetValueOrDefault fallbacks are never reached, because of the HasValue test.
             if (!DpStartTime.SelectedDate.HasValue || !DpEndTime.SelectedDate.HasValue || _InputCode)
                 return;
-            _sharedStockChart._MainChart.UpdateStockStatistics(DpStartTime.SelectedDate.GetValueOrDefault(DateTime.MinValue), DpEndTime.SelectedDate.GetValueOrDefault(DateTime.MaxValue));
+            _sharedStockChart.UpdateStockStatistics(DpStartTime.SelectedDate.GetValueOrDefault(DateTime.MinValue), DpEndTime.SelectedDate.GetValueOrDefault(DateTime.MaxValue));
         }
         /// <summary>
         /// DpEndTime_SelectedDateChanged
@@ -509,7 +509,7 @@ namespace JalvaDor
             // range.
             if (!DpStartTime.SelectedDate.HasValue || !DpEndTime.SelectedDate.HasValue || _InputCode)
                 return;
-            _sharedStockChart._MainChart.UpdateStockStatistics(DpStartTime.SelectedDate.GetValueOrDefault(DateTime.MinValue), DpEndTime.SelectedDate.GetValueOrDefault(DateTime.MaxValue));
+            _sharedStockChart.UpdateStockStatistics(DpStartTime.SelectedDate.GetValueOrDefault(DateTime.MinValue), DpEndTime.SelectedDate.GetValueOrDefault(DateTime.MaxValue));
         }
         /// <summary>
         /// wind_KeyDown
@@ -520,7 +520,7 @@ namespace JalvaDor
         {
             if (e.Key == Key.Escape)
             {
-                _sharedStockChart._MainChart.HideStatisticWindow();
+                _sharedStockChart.HideStatisticWindow();
 
             }
         }

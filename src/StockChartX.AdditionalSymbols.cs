@@ -110,9 +110,18 @@ namespace JalvaDor
             }
 
             var close = GetSeries(symbol, SeriesTypeOHLC.Close);
+            var dates = new List<DateTime>();
+            if (close != null)
+            {
+                // Every record of the close, its gaps too, so that the series has them in either layout.
+                close.DataCollection.ShowGaps = true;
+                dates.AddRange(close.TimeStamps);
+                close.DataCollection.ShowGaps = DataIndexType != DataColletionIndexType.NoGaps;
+            }
+
             var series = AddSeries(symbol, 0, seriesTypeOHLC, SeriesTypeEnum.stUnknown);
             series.SeriesVisibility = SeriesVisibility.Hidden;
-            foreach (var date in close == null ? new List<DateTime>() : close.TimeStamps)
+            foreach (var date in dates)
             {
                 ISeriesBar bar;
                 if (bars.TryGetValue(date, out bar))

@@ -44,6 +44,15 @@ namespace JalvaDor
         }
 
         /// <summary>
+        /// The format of the crosshair's date: daily charts show the date alone; other charts also
+        /// show the time.
+        /// </summary>
+        public string CrossHairsTextTimeFormat
+        {
+            get { return IsDailyChart ? "MMMM d, yyyy" : "MMMM d, yyyy - hh:mm"; }
+        }
+
+        /// <summary>
         /// The panel that shows the crosshair; the current panel while none does.
         /// </summary>
         private ChartPanel CrossHairPanel

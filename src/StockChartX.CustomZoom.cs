@@ -11,7 +11,8 @@ namespace JalvaDor
     /// <summary>
     /// The custom zoom (<see cref="Commands.CustomZoomCommand"/>): the user drags an area over the
     /// main panel's records (<see cref="ZoomArea"/>, whose edges can be dragged again), and its menu
-    /// (<see cref="ZoomAreaPopupMenu"/>) zooms the view onto them; the zoom can be undone.
+    /// (<see cref="ZoomAreaPopupMenu"/>) zooms the view onto them, the zoom can be undone, or shows
+    /// their statistics.
     /// </summary>
     public partial class StockChartX
     {
@@ -29,13 +30,9 @@ namespace JalvaDor
         public bool EnableZoomAreaZoom { get; set; } = true;
 
         /// <summary>
-        /// The zoom area's menu would offer the statistics of its records; their window
-        /// (ChartStatisticWindow, another version's) is left out.
+        /// The zoom area's menu offers the statistics of its records (StockChartX.Statistics.cs).
         /// </summary>
-        public bool EnableSectionAreaStatic
-        {
-            get { return false; }
-        }
+        public bool EnableSectionAreaStatic { get; set; } = true;
 
         /// <summary>
         /// The next press on the main panel starts a zoom area.
@@ -83,6 +80,11 @@ namespace JalvaDor
             _draggingZoomArea = false;
             ReleaseMouseCapture();
             _zoomArea.SetScrollableMode(SCROLLABLE_FORMAT.LEFT);
+            if (_statisticWindow != null && _statisticWindow.IsVisible)
+            {
+                ShowZoomAreaStatistics();
+            }
+
             ShowZoomAreaMenu();
             e.Handled = true;
         }
@@ -151,6 +153,11 @@ namespace JalvaDor
                     {
                         ZoomToArea(Math.Min(_zoomAreaAnchor, _zoomAreaEnd), Math.Max(_zoomAreaAnchor, _zoomAreaEnd));
                     }
+                    else
+                    {
+                        _zoomAreaMenuPopup.IsOpen = false;
+                        ShowZoomAreaStatistics();
+                    }
                 };
                 _zoomAreaMenuPopup = new Popup { Child = _zoomAreaMenu, StaysOpen = false, Placement = PlacementMode.MousePoint, PlacementTarget = this };
             }
@@ -171,6 +178,8 @@ namespace JalvaDor
             {
                 _zoomAreaMenuPopup.IsOpen = false;
             }
+
+            HideStatisticWindow();
         }
 
         /// <summary>

@@ -204,6 +204,7 @@ namespace JalvaDor
         {
             var panel = _panelsContainer.Panels[panelIndex];
             var series = new Series(symbol.Code + "." + seriesTypeOHLC, seriesType, seriesTypeOHLC, panel) { Symbol = symbol };
+            series.DataCollection.ShowGaps = DataIndexType != DataColletionIndexType.NoGaps;
             panel.AddSeries(series);
             return series;
         }

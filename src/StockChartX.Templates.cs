@@ -201,6 +201,7 @@ namespace JalvaDor
             chart.ShowBarColors = ShowBarColors;
             chart.IntervalWidth = IntervalWidth;
             chart.HasGridLastClose = HasGridLastClose;
+            chart.DataIndexType = DataIndexType;
             chart.FormulaConfig = FormulaConfig.Create(FormulaConfig);
             chart.SelectedSymbol = MainSymbol.Code;
             chart.Size = RenderSize;
@@ -256,6 +257,7 @@ namespace JalvaDor
                 SeriesTypeSelected = source.SeriesTypeSelected;
                 ShowBarColors = source.ShowBarColors;
                 HasGridLastClose = source.HasGridLastClose;
+                DataIndexType = source.DataIndexType;
                 if (source.IntervalWidth > 0)
                 {
                     IntervalWidth = source.IntervalWidth;

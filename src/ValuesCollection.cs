@@ -585,9 +585,7 @@ namespace JalvaDor
             }
             else
             {
-                // This reads VisibleValues directly, ignoring ShowGaps. TimeStamps, used for the
-                // clamp, follows AllValues.
-                value = this.InternalData.VisibleValues.Values.ElementAt(index).Value;
+                value = this.AllValues.Values.ElementAt(index).Value;
             }
 
             return value;

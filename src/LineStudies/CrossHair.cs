@@ -367,8 +367,7 @@ namespace JalvaDor.LineStudies
             _textVertical.Margin = new Thickness(3, 2, 3, 3);
             Parent.Children.Add(_textVertical);
             Panel.SetZIndex(_textVertical, ZIndexConstants.CrossHairs);
-            // Daily charts show the date alone; other charts also show the time.
-            _displayFormat = Chart.IsDailyChart ? "MMMM d, yyyy" : "MMMM d, yyyy - hh:mm";
+            _displayFormat = Chart.CrossHairsTextTimeFormat;
         }
 
         private void SetFontSytle(TextBlock textBlock)

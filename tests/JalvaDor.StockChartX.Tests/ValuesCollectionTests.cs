@@ -41,6 +41,7 @@ namespace JalvaDor.Tests
 
             Assert.Equal(2, values.Count);
             Assert.Equal(30, values[1].Value);
+            Assert.Equal((D3, 30d), (values.TimeStamps[1], values.GetValueByIndex(1)));
             Assert.Equal(-1, values.GetIndexByTimeStamp(D2));
             Assert.Equal(1, values.LastValidIndex);
         }
