@@ -202,6 +202,7 @@ namespace JalvaDor
             chart.IntervalWidth = IntervalWidth;
             chart.HasGridLastClose = HasGridLastClose;
             chart.ScalingType = ScalingType;
+            chart.DataIndexType = DataIndexType;
             chart.FormulaConfig = FormulaConfig.Create(FormulaConfig);
             chart.SelectedSymbol = MainSymbol.Code;
             chart.Size = RenderSize;
@@ -258,6 +259,7 @@ namespace JalvaDor
                 ShowBarColors = source.ShowBarColors;
                 HasGridLastClose = source.HasGridLastClose;
                 ScalingType = source.ScalingType;
+                DataIndexType = source.DataIndexType;
                 if (source.IntervalWidth > 0)
                 {
                     IntervalWidth = source.IntervalWidth;
