@@ -62,12 +62,14 @@ namespace JalvaDor
 
         public Serialization.DataObjects.LineStudy DefineDefault(Serialization.DataObjects.LineStudy defaultObject)
         {
-            var horizontal = defaultObject as Serialization.DataObjects.TrendLineHorizontal;
-            if (horizontal != null)
+            // The page is the horizontal and the right line's.
+            var horizontal = defaultObject as ILineStudyHorizontal;
+            var position = defaultObject as Serialization.DataObjects.IPosition;
+            if (horizontal != null && position != null)
             {
                 horizontal.TextVisible = Utils.GetTargetValue<bool>(BindingGroup, "PriceVisible", horizontal.TextVisible);
                 horizontal.HorizontalPosition = Utils.GetTargetEnumValue<HorizontalPosition>(BindingGroup, "HorizontalPricePosition", horizontal.HorizontalPosition);
-                horizontal.BarReference = Utils.GetTargetEnumValue<BarReference>(BindingGroup, "BarReference", horizontal.BarReference);
+                position.BarReference = Utils.GetTargetEnumValue<BarReference>(BindingGroup, "BarReference", position.BarReference);
             }
 
             return defaultObject;

@@ -75,7 +75,6 @@ namespace JalvaDor.LineStudies
         private bool _selected;
         private bool _isLocked;
         private bool _virtualPoints;
-        private ContextMenu _contextMenu;
         private double _studyColumnWidth = DEFAULT_COLUMN_WIDTH_SCROLL_COLLAPSED;
 
         protected LineStudy()
@@ -515,13 +514,26 @@ namespace JalvaDor.LineStudies
 
         internal abstract void Move(Vector drag);
 
+        /// <summary>
+        /// The arrow keys nudge the selected study a pixel; a locked one stays, as under the pointer.
+        /// </summary>
         public void MoveXPixel(ChartPanel.MoveDirectionEnum direction)
         {
+            if (IsLocked)
+            {
+                return;
+            }
+
             Move(new Vector(direction == ChartPanel.MoveDirectionEnum.Left ? -1 : 1, 0));
         }
 
         public void MoveYPixel(ChartPanel.MoveDirectionEnum direction)
         {
+            if (IsLocked)
+            {
+                return;
+            }
+
             Move(new Vector(0, direction == ChartPanel.MoveDirectionEnum.Up ? -1 : 1));
         }
 
@@ -636,29 +648,26 @@ namespace JalvaDor.LineStudies
         }
 
         /// <summary>
-        /// Opens the study's menu, with the lock entry that toggles <see cref="IsLocked"/>.
+        /// Opens the study's menu, built anew each time (its entries' titles follow the study),
+        /// with the lock entry that toggles <see cref="IsLocked"/>.
         /// </summary>
         internal void ShowContextMenu()
         {
-            if (_contextMenu == null)
+            _menuCollection.Clear();
+            CreateContextMenu();
+            var contextMenu = new ContextMenu();
+            foreach (var action in _menuCollection)
             {
-                CreateContextMenu();
-                _contextMenu = new ContextMenu();
-                foreach (var action in _menuCollection)
-                {
-                    _contextMenu.Items.Add(CreateMenuItem(action));
-                }
-
-                var lockIcon = new Image { Width = 16, Height = 16 };
-                BindingOperations.SetBinding(lockIcon, Image.SourceProperty, new Binding("IsLocked") { Source = this, Converter = LockStateToImageConverter.Instance });
-                var lockItem = new MenuItem { Header = Commands.LineStudyLockCommand.Instance.Text, IsCheckable = true, Icon = lockIcon };
-                lockItem.Click += (sender, e) => Commands.LineStudyLockCommand.Instance.Execute(this);
-                _contextMenu.Items.Insert(0, lockItem);
-                _contextMenu.Opened += (sender, e) => lockItem.IsChecked = IsLocked;
+                contextMenu.Items.Add(CreateMenuItem(action));
             }
 
-            _contextMenu.PlacementTarget = Parent;
-            _contextMenu.IsOpen = true;
+            var lockIcon = new Image { Width = 16, Height = 16 };
+            BindingOperations.SetBinding(lockIcon, Image.SourceProperty, new Binding("IsLocked") { Source = this, Converter = LockStateToImageConverter.Instance });
+            var lockItem = new MenuItem { Header = Commands.LineStudyLockCommand.Instance.Text, IsCheckable = true, IsChecked = IsLocked, Icon = lockIcon };
+            lockItem.Click += (sender, e) => Commands.LineStudyLockCommand.Instance.Execute(this);
+            contextMenu.Items.Insert(0, lockItem);
+            contextMenu.PlacementTarget = Parent;
+            contextMenu.IsOpen = true;
         }
 
         private object CreateMenuItem(MenuAction action)

@@ -32,10 +32,6 @@ namespace JalvaDor.PaintObjects
         }
 
         /// <summary>
-        /// Without a ChartPanel ancestor this is 0, for example before the shape is added to the
-        /// tree.
-        /// </summary>
-        /// <summary>
         /// The shape's layer on its panel.
         /// </summary>
         public int ZIndex
@@ -44,6 +40,10 @@ namespace JalvaDor.PaintObjects
             set { Panel.SetZIndex(this, value); }
         }
 
+        /// <summary>
+        /// Without a ChartPanel ancestor this is 0, for example before the shape is added to the
+        /// tree.
+        /// </summary>
         public double PanelHeight
         {
             get

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using JalvaDor.Serialization.DataObjects;
+using JalvaDor.UserSettings.Defaults;
 using Xunit;
 using DO = JalvaDor.Serialization.DataObjects;
 
@@ -64,6 +65,25 @@ namespace JalvaDor.Tests
             Assert.Equal("↑", Base64.Decode(((DO.InputSymbol)read[9]).Text));
             var readChannel = Assert.IsType<DO.LineStudies.FibonacciChannel>(read[10]);
             Assert.Equal((12.5, LinePattern.Dot, 1d, 0.618), (readChannel.BandPrice, readChannel.FibonacciStrokeType, readChannel.FibonacciStrokeThickness, readChannel.Lines[0].Percentage));
+        }
+
+        // A kind's defaults as the chart keeps them (LineStudyDefaults): the library's until the user
+        // keeps his own (SetDefault), the library's again after RestoreDefault; none for other kinds.
+        [Fact]
+        public void DefaultsOfAKind_AreTheUsersUntilRestored()
+        {
+            var defaults = new DefaultSettings<StudyType, DO.LineStudy>(ls => ls.Type);
+            var library = new DO.InputText { Type = StudyType.InputText, Size = 10 };
+            defaults.LoadSystemDefault(new List<DO.LineStudy> { library });
+            var users = new DO.InputText { Type = StudyType.InputText, Size = 14 };
+
+            defaults.Set(StudyType.InputText, users);
+            var kept = defaults.Get(StudyType.InputText);
+            defaults.Reset(StudyType.InputText);
+
+            Assert.Same(users, kept);
+            Assert.Same(library, defaults.Get(StudyType.InputText));
+            Assert.Null(defaults.Get(StudyType.TrendLine));
         }
 
         private static List<DO.LineStudy> RoundTrip(List<DO.LineStudy> forms)
