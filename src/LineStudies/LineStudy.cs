@@ -263,13 +263,19 @@ namespace JalvaDor.LineStudies
         }
 
         /// <summary>
-        /// The drawing is done: the study joins its panel and the chart stops adding it.
+        /// The drawing is done: the study joins its panel and the chart stops adding it. One that
+        /// selected itself while drawn (a single-point tool) is the chart's selected one.
         /// </summary>
         public virtual void EndPaint()
         {
             if (!Panel.LineStudiesCollection.Contains(this))
             {
                 Panel.LineStudiesCollection.Add(this);
+            }
+
+            if (Selected)
+            {
+                Chart.LineStudySelected = this;
             }
 
             if (Chart.LineStudyToAdd == this)
