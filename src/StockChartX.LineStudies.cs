@@ -172,10 +172,20 @@ namespace JalvaDor
 
         /// <summary>
         /// Picks the drawing tool of <paramref name="studyType"/>: the next press on a panel draws
-        /// it there (a tool being drawn is dropped).
+        /// it there (a tool being drawn is dropped, a measuring tool turned off).
         /// </summary>
         public void ProcessLineStudyInclusion(StudyType studyType)
         {
+            if (_ruler != null)
+            {
+                _ruler.Active = false;
+            }
+
+            if (_variometer != null)
+            {
+                _variometer.Active = false;
+            }
+
             if (LineStudyToAdd != null)
             {
                 LineStudyToAdd.CancelPaint();
