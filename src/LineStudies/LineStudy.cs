@@ -444,6 +444,7 @@ namespace JalvaDor.LineStudies
             }
 
             Chart.SetLastModificationTime();
+            Chart.CheckLineStudiesLock();
         }
 
         private ChartPoint CreatePoint(ChartPoint from)
@@ -801,6 +802,7 @@ namespace JalvaDor.LineStudies
             Update();
             SetToolTip();
             Chart.SetLastModificationTime();
+            Chart.CheckLineStudiesLock();
         }
 
         /// <summary>
