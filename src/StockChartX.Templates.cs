@@ -203,6 +203,9 @@ namespace JalvaDor
             chart.HasGridLastClose = HasGridLastClose;
             chart.ScalingType = ScalingType;
             chart.DataIndexType = DataIndexType;
+            chart.SymbolWatermark = SymbolWatermark;
+            chart.FillArea = FillArea;
+            chart.IsTableValueVisible = ShowTableValues;
             chart.FormulaConfig = FormulaConfig.Create(FormulaConfig);
             chart.SelectedSymbol = MainSymbol.Code;
             chart.Size = RenderSize;
@@ -260,6 +263,13 @@ namespace JalvaDor
                 HasGridLastClose = source.HasGridLastClose;
                 ScalingType = source.ScalingType;
                 DataIndexType = source.DataIndexType;
+                SymbolWatermark = source.SymbolWatermark;
+                FillArea = source.FillArea;
+                if (source.IsTableValueVisible != ShowTableValues)
+                {
+                    ShowHideTableValues();
+                }
+
                 if (source.IntervalWidth > 0)
                 {
                     IntervalWidth = source.IntervalWidth;
