@@ -8,8 +8,8 @@ namespace JalvaDor
     using JalvaDor.Indicators.Parameters;
 
     /// <summary>
-    /// The main symbol's label among the studies' labels, shown with an additional symbol; it waits
-    /// on the chart configuration command (OpenChartConfigCommand).
+    /// The main symbol's label among the studies' labels, shown with an additional symbol; clicked,
+    /// it opens the chart's configuration (OpenChartConfigCommand).
     /// </summary>
     public partial class PanelsToolBar
     {

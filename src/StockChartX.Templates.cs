@@ -189,8 +189,8 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The chart's saved form: its period, price style, bar width, formula, panels and series,
-        /// with its indicators and line studies.
+        /// The chart's saved form: its period, price style, scaling, bar width, formula, panels and
+        /// series, with its indicators and line studies.
         /// </summary>
         public DO.Chart Serialize(DO.Chart serialized = null)
         {
@@ -198,6 +198,7 @@ namespace JalvaDor
             chart.PeriodType = PeriodType;
             chart.CustomInterval = Interval;
             chart.SeriesTypeSelected = SeriesTypeSelected;
+            chart.ScalingType = ScalingType;
             chart.ShowBarColors = ShowBarColors;
             chart.IntervalWidth = IntervalWidth;
             chart.HasGridLastClose = HasGridLastClose;
@@ -254,6 +255,7 @@ namespace JalvaDor
                 var newFormula = !FormulaConfig.Equals(source.FormulaConfig);
                 FormulaConfig.UpdateFrom(source.FormulaConfig);
                 SeriesTypeSelected = source.SeriesTypeSelected;
+                ScalingType = source.ScalingType;
                 ShowBarColors = source.ShowBarColors;
                 HasGridLastClose = source.HasGridLastClose;
                 if (source.IntervalWidth > 0)

@@ -48,7 +48,8 @@ namespace JalvaDor
             foreach (var parameter in flat)
             {
                 // A line takes a drawing its parameter allows, and when it follows the colour
-                // scheme, the scheme's colours for its drawing, parameter and study.
+                // scheme, the scheme's colours for its drawing, parameter and study; the default
+                // read is a copy, so it is put back.
                 var line = parameter.DefaultValue as LineConfig;
                 if (line != null && parameter.LineConfigDrawingValidator != null)
                 {
@@ -58,6 +59,11 @@ namespace JalvaDor
                 if (line != null && !line.IsCustomizedColor)
                 {
                     line.UpdateDefaultColor(parameter.ParameterType, indicatorType);
+                }
+
+                if (line != null)
+                {
+                    parameter.DefaultValue = line;
                 }
             }
 

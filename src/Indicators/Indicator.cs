@@ -174,7 +174,7 @@ namespace JalvaDor.Indicators
 
         /// <summary>
         /// Shows the study, back in the places <see cref="SeriesVisibilityState"/> keeps, or hides
-        /// it from all of them.
+        /// it from all of them; its last value's mark on the price scale follows.
         /// </summary>
         public virtual void ShowHide(bool visible)
         {
@@ -188,6 +188,8 @@ namespace JalvaDor.Indicators
             {
                 RemovePaint();
             }
+
+            ApplyLastClose();
         }
 
         #endregion
