@@ -245,10 +245,11 @@ namespace JalvaDor
         /// <returns>Instance of object</returns>
         public static ScaleConfig FromString(String scale)
         {
-            // Fields are split on ';' and read by position: label mode, grid, values, read-only
+            // Fields are split on the list separator that ToString writes (the current culture's,
+            // ';' in the product's own) and read by position: label mode, grid, values, read-only
             // flag, min, max and max elements. A string with fewer than seven fields makes the
             // indexing throw.
-            var data = scale.Split(new Char[] { ';' });
+            var data = scale.Split(new[] { Thread.CurrentThread.CurrentCulture.TextInfo.ListSeparator }, StringSplitOptions.None);
             ScaleConfig config = new ScaleConfig();
 
             config.LabelMode = (LabelMode)Parse.ToEnum<LabelMode>(data[0]);
@@ -284,13 +285,13 @@ namespace JalvaDor
             config.MaxElements = Parse.ToInt32(data[6]);
             // Resize mode and start-from-zero are optional trailing fields. When they are absent,
             // the constructor defaults are kept (ResizeScaleMode.Default and false).
+            if (data.Length >= 8)
+            {
+                config.ResizeScaleMode = (ResizeScaleMode)Parse.ToEnum<ResizeScaleMode>(data[7]);
+            }
             if (data.Length >= 9)
             {
-                config.ResizeScaleMode = (ResizeScaleMode)Parse.ToEnum<ResizeScaleMode>(data[8]);
-            }
-            if (data.Length >= 10)
-            {
-                config.StartFromZero = Parse.ToBoolean(data[9]);
+                config.StartFromZero = Parse.ToBoolean(data[8]);
             }
 
 

@@ -189,8 +189,8 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The chart's saved form: its period, price style, scaling, bar width, formula, panels and
-        /// series, with its indicators and line studies.
+        /// The chart's saved form: its period, price style, scaling, fill, bar width, formula, panels
+        /// and series, with its indicators and line studies.
         /// </summary>
         public DO.Chart Serialize(DO.Chart serialized = null)
         {
@@ -199,6 +199,7 @@ namespace JalvaDor
             chart.CustomInterval = Interval;
             chart.SeriesTypeSelected = SeriesTypeSelected;
             chart.ScalingType = ScalingType;
+            chart.FillArea = FillArea;
             chart.ShowBarColors = ShowBarColors;
             chart.IntervalWidth = IntervalWidth;
             chart.HasGridLastClose = HasGridLastClose;
@@ -256,6 +257,7 @@ namespace JalvaDor
                 FormulaConfig.UpdateFrom(source.FormulaConfig);
                 SeriesTypeSelected = source.SeriesTypeSelected;
                 ScalingType = source.ScalingType;
+                FillArea = source.FillArea;
                 ShowBarColors = source.ShowBarColors;
                 HasGridLastClose = source.HasGridLastClose;
                 if (source.IntervalWidth > 0)

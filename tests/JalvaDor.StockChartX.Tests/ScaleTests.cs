@@ -40,5 +40,19 @@ namespace JalvaDor.Tests
             Assert.Equal(down, value.RoundDown(decimals));
             Assert.Equal(up, value.RoundUp(decimals));
         }
+
+        // A study's scale is saved with the chart as text (ScaleConfig.ToString) and read back
+        // through FromString: the same separator, each field at the place it was written. (Fixed
+        // values are read through the decimal separator of Utils, a WPF type: none here.)
+        [Fact]
+        public void SavedScale_ReadsBackAsWritten()
+        {
+            var scale = new ScaleConfig { LabelMode = LabelMode.MaxMin, GridVisible = YesNoOption.Yes, MaxValue = 100, MaxElements = 10, ResizeScaleMode = ResizeScaleMode.Fixed, StartFromZero = true };
+
+            var read = ScaleConfig.FromString(scale.ToString());
+
+            Assert.Equal(scale.ToString(), read.ToString());
+            Assert.Equal(ResizeScaleMode.Fixed, read.ResizeScaleMode);
+        }
     }
 }
