@@ -189,8 +189,8 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The chart's saved form: its period, price style, bar width, formula, panels and series,
-        /// with its indicators and line studies.
+        /// The chart's saved form: its period, price style, scaling, fill, bar width, formula, panels
+        /// and series, with its indicators and line studies.
         /// </summary>
         public DO.Chart Serialize(DO.Chart serialized = null)
         {
