@@ -199,16 +199,17 @@ namespace JalvaDor
 
         /// <summary>
         /// Maximizes the panel after (or before) the maximized one, or the current one, in the
-        /// panels' order, going round.
+        /// panels' order; past the last (or first) panel the panels are laid out normally again.
         /// </summary>
         public void SelectNextAvailableMaximizedPanel(Navigation navigation)
         {
             var panels = GetAllChartPanels();
             var from = MaximizedPanel ?? CurrentPanel;
             var step = navigation == Navigation.Previous ? -1 : 1;
-            var next = panels[(panels.IndexOf(from) + step + panels.Count) % panels.Count];
+            var index = panels.IndexOf(from) + step;
+            var next = MaximizedPanel != null && (index < 0 || index >= panels.Count) ? null : panels[(index + panels.Count) % panels.Count];
             panels.ForEach(p => p.State = p == next ? ChartPanel.StateType.Maximized : ChartPanel.StateType.Normal);
-            CurrentPanel = next;
+            CurrentPanel = next ?? from;
             _panelsContainer.LayoutPanels(HasPanelsAndDrawingsHidden);
             panels.ForEach(UpdatePanelLabels);
             Update(true);
