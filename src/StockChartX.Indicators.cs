@@ -174,8 +174,8 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Hides the studies' panels and the studies on the main panel, or shows them again; the
-        /// chart is repainted when <paramref name="update"/>.
+        /// Hides the studies' panels and the studies and drawings on the main panel, or shows them
+        /// again; the chart is repainted when <paramref name="update"/>.
         /// </summary>
         public void ShowHideIndicatorPanels(bool update)
         {
@@ -187,6 +187,11 @@ namespace JalvaDor
                 {
                     twin.ShowHide(!HasPanelsAndDrawingsHidden);
                 }
+            }
+
+            foreach (var lineStudy in GetMainPanel().LineStudiesCollection.Where(s => s.Element != null))
+            {
+                lineStudy.Element.Visibility = HasPanelsAndDrawingsHidden ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
             }
 
             _panelsContainer.LayoutPanels(HasPanelsAndDrawingsHidden);
