@@ -171,7 +171,8 @@ namespace JalvaDor.Example
             }
 
             menu.Items.Add(new Separator());
-            foreach (var command in ChartCommands.Commands.Where(c => c.KeyGestures.Count == 0))
+            // The studies' group caption (IndicatorTypeCommand.Instance) adds no study of its own.
+            foreach (var command in ChartCommands.Commands.Where(c => c.KeyGestures.Count == 0 && c != IndicatorTypeCommand.Instance))
             {
                 menu.Items.Add(new MenuItem { Header = string.IsNullOrEmpty(command.Text) ? command.GetType().Name : command.Text, Command = command, CommandTarget = _chart });
             }
