@@ -87,6 +87,7 @@ namespace JalvaDor.Indicators
             _firstExponentialMovingAverage.Reset();
             _secondExponentialMovingAverage.Reset();
             TripleSmoothedAverage.Reset();
+            ResetMovingAverageIndicator();
         }
 
         public override void OnConfigChanged()
