@@ -138,6 +138,23 @@ namespace JalvaDor.Indicators
         }
 
         /// <summary>
+        /// Sets the moving average at record <paramref name="index"/> of <paramref name="source"/>:
+        /// by record as <see cref="AppendMovingAverageValue"/>, or, with <paramref name="update"/>,
+        /// the average's last value, which a live value has just updated, at that last record.
+        /// </summary>
+        protected void UpdateMovingAverageValue(ISeriesDataAccess source, int index, bool update)
+        {
+            if (!update)
+            {
+                AppendMovingAverageValue(source, index);
+            }
+            else if (_movingAverage != null && MovingAverageIndicador != null && _movingAverage.Count > 0)
+            {
+                MovingAverageIndicador.AppendValue(source.GetTimeStamp(index), CalculatingAlgorithmsUtils.Shift(_movingAverage[_movingAverage.Count - 1], _movingAverage.Shift));
+            }
+        }
+
+        /// <summary>
         /// Calculates the moving average over all the study's values and appends it.
         /// </summary>
         protected void UpdateAdditionalMovingAverage()

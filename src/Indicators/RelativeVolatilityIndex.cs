@@ -249,6 +249,9 @@ namespace JalvaDor.Indicators
                         // The study value is the mean of the RVI computed on highs and the RVI
                         // computed on lows.
                         mergedLeftValues = (maxLastValue + minLastValue) / 2;
+                        // One merged value per bar: a tick on the same bar replaces its value.
+                        if (_paramsSet._mergedValues.Count == (maxUiValues as IList<double>).Count)
+                            _paramsSet._mergedValues.RemoveAt(_paramsSet._mergedValues.Count - 1);
                         _paramsSet._mergedValues.Add(mergedLeftValues);
 
                         AppendValue(MainSeries.LastValidTimeStamp,
@@ -266,7 +269,7 @@ namespace JalvaDor.Indicators
                             // record, not the start index set above.
                             MainIndex = dataAccess.RecordCount - 1;
 
-                            AppendMovingAverageValue(dataAccess, MainIndex);
+                            UpdateMovingAverageValue(dataAccess, MainIndex, true);
                         }
                     }
                 }
@@ -297,7 +300,7 @@ namespace JalvaDor.Indicators
                     if (MovingAverageIndicatorIsVisible)
                     {
                         CalculateMovingAverageIndicator(Name, _paramsSet._mergedValues, false);
-                        AppendMovingAverageValue(new NotNullSeriesDataAccess(this), iteration);
+                        UpdateMovingAverageValue(new NotNullSeriesDataAccess(this), iteration, false);
 
                         MoveNext();
                     }
