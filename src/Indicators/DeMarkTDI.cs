@@ -265,6 +265,11 @@ namespace JalvaDor.Indicators
                 AppendMovingAverageValue(dataAccess, _mmIndex);
                 _mmIndex++;
             }
+
+            // Steps back as the TDI does, so the last average point is recomputed on the next
+            // pass.
+            if (_mmIndex > 0)
+                _mmIndex--;
         }
     }
 }
