@@ -83,7 +83,6 @@ namespace JalvaDor.Indicators
                 if (!Enum.TryParse<SeriesTypeOHLC>(_applyOver.ToString(), out _applyOverSeriesSource))
                     _applyOverSeriesSource = SeriesTypeOHLC.Close;
 
-                LineParams = lineConfig as LineConfig;
                 Panel.ScaleConfig = DefaultScaleConfig;
 
                 // My label
@@ -96,13 +95,17 @@ namespace JalvaDor.Indicators
                     var twin = CreateTwinIndicator(CultureResource.VOLATILITY_BANDS_SHORT_LABEL, lineConfig as LineConfig);
                     upper = twin as TwinIndicator;
                 }
-                upper.LineParams = lineConfig as LineConfig;
                 upper.LabelVisible = false;
 
                 upper.VisibleTableName = string.Format(CultureResource.VOLATILITY_BANDS_SHORT_LABEL, period, mult);
                 upper.DecimalPrecision = 3;
                 upper.InternalOrder = 2;
             }
+
+            // Both bands take their line on every call, so a colour, width or pattern edit
+            // reaches them.
+            LineParams = lineConfig as LineConfig;
+            upper.LineParams = lineConfig as LineConfig;
 
             MovingAverageType I_addMAtype;
             // An ApplyOver whose name matches a MovingAverageType member selects that average. Any
@@ -216,6 +219,7 @@ namespace JalvaDor.Indicators
 
             // moving average parameters
             var halfParam = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine, LinePattern.None, false);
+            halfParam.TwinParameter = true;
             halfParam.IsVisible = validCallback;
 
             var maParam = MovingAverageParameterFactory.CreateMovingAverage(string.Empty, ParameterType.AdditionalMovingAverage, MovingAverageType.None);
