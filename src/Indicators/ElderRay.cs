@@ -91,7 +91,7 @@ namespace JalvaDor.Indicators
                 {
                     // The bear twin is created only on the first config change. Later changes
                     // reuse it and only refresh the properties set below.
-                    this._bearPowerIndicator = new ElderRay.BearPowerIndicator(CultureResource.MENU_STUDIES_ELDER_RAY, this.Panel)
+                    this._bearPowerIndicator = new ElderRay.BearPowerIndicator(this.CreateTwinName(), this.Panel)
                     {
                         _seriesType = this._seriesType,
                         CalculationReady = !this.IsFrozen,

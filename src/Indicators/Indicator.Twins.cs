@@ -43,13 +43,21 @@ namespace JalvaDor.Indicators
         /// </summary>
         protected TwinIndicator CreateTwinIndicator(string name, LineConfig lineConfig)
         {
-            return new TwinIndicator(Name + TwinIndicatorNameSeparator + ++_twinsCreated, Panel)
+            return new TwinIndicator(CreateTwinName(), Panel)
             {
                 IndicatorParent = this,
                 VisibleName = name,
                 LineParams = lineConfig,
                 DecimalPrecision = DecimalPrecision
             };
+        }
+
+        /// <summary>
+        /// A new twin's name, unique on the chart: the study's name and a number of its own.
+        /// </summary>
+        protected string CreateTwinName()
+        {
+            return Name + TwinIndicatorNameSeparator + ++_twinsCreated;
         }
 
         /// <summary>
