@@ -81,7 +81,7 @@ namespace JalvaDor.Indicators
 
 			// On an update only the last two bars are recomputed; otherwise start at 1, because
 			// every bar needs the previous close.
-			for (var idx = isUpdate ? ValueSeries.Count - 2 : 1; idx < ValueSeries.Count; idx++)
+			for (var idx = isUpdate ? Math.Max(1, ValueSeries.Count - 2) : 1; idx < ValueSeries.Count; idx++)
 			{
 				// On an update the running total continues from the value stored for the previous
 				// bar.
