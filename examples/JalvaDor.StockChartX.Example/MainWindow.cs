@@ -20,7 +20,7 @@ namespace JalvaDor.Example
     /// A window holding the chart: it gives the chart a symbol, answers the chart's requests for
     /// bars by their period and reason (DEMO's days from bars.csv, its weeks and months merged from
     /// them, its minutes from intraday.csv; IDX's days, the formula's second symbol and the studies'
-    /// other symbol, from IDX.csv)
+    /// other symbol, from IDX.csv; with the formula, each bar combined with IDX's)
     /// and sends bars.csv's last rows as live trades, one every two seconds.
     /// </summary>
     public class MainWindow : Window
@@ -29,6 +29,11 @@ namespace JalvaDor.Example
         private const string SecondCode = "IDX";
         private const int LiveRows = 5;
         private static readonly CultureInfo FileDates = CultureInfo.GetCultureInfo("en-US");
+        private static readonly IFormula[] Formulas =
+        {
+            new FormulaNoOperation(), new FormulaSum(), new FormulaSubtraction(), new FormulaMultiply(),
+            new FormulaDivision(), new FormulaPercentual(), new FormulaDeflation()
+        };
         private readonly StockChartX _chart = new StockChartX();
         private readonly DispatcherTimer _timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(2) };
         private readonly Dictionary<string, List<string[]>> _days = new Dictionary<string, List<string[]>>();
@@ -51,21 +56,20 @@ namespace JalvaDor.Example
             _chart.SeriesRequested += OnSeriesRequested;
             _chart.SymbolSubscribed += (s, e) =>
             {
-                if (!e.Value.IsMain)
+                // A symbol's first value, the last row sent of its file, asks for its bars: DEMO's
+                // last minute on an intraday chart; IDX's last day, which an intraday chart takes
+                // as empty (IDX has no minutes), still asks.
+                var code = e.Value.Code;
+                if (_days.ContainsKey(code))
                 {
-                    // Another symbol's quote: its first one asks for its bars.
-                    if (_days.ContainsKey(e.Value.Code))
-                    {
-                        SendLiveRow(e.Value, _days[e.Value.Code].Last());
-                    }
-
-                    return;
+                    SendLiveRow(e.Value, (code == MainCode && _chart.IsIntraday ? _minutes : _days[code]).Last());
                 }
 
-                _symbol = e.Value;
-                _next = 0;
-                SendLiveRow();
-                _timer.Start();
+                if (e.Value.IsMain)
+                {
+                    _symbol = e.Value;
+                    _timer.Start();
+                }
             };
             _chart.SymbolUnsubscribed += (s, e) =>
             {
@@ -185,18 +189,37 @@ namespace JalvaDor.Example
             var context = e.Value;
             var manager = context.Symbol.SeriesManager;
             var code = context.Symbol.Code;
-            if (!_days.ContainsKey(code))
+            // The formula's second symbol, which the main symbol's requests carry while the formula
+            // is applied (RequestContext).
+            var second = context.FormulaEnabled ? context.ReferenceSymbol : null;
+            var missing = new[] { code, second }.FirstOrDefault(c => c != null && !_days.ContainsKey(c));
+            if (missing != null)
             {
-                manager.OnReceiveSeriesError(context.ID, "1", code + " has no file");
+                manager.OnReceiveSeriesError(context.ID, "1", missing + " has no file");
                 return;
             }
 
             var end = context.EndDate ?? DateTime.MaxValue;
-            if (context.RequestReason == SeriesRequestReason.HistoricalData)
+            var historical = context.RequestReason == SeriesRequestReason.HistoricalData;
+            var bars = historical ? _days[code] : GetBars(code, context.PeriodInfo);
+            if (context.FormulaEnabled)
+            {
+                // The library combines only live values (SymbolInfoMain.ApplyFormula): each bar is
+                // combined here by the formula's class with the second symbol's bar of its date (of
+                // its day on an intraday chart, as IDX has no minutes); a bar without one is left out.
+                var formula = Formulas.First(f => ((Enum)f.Operation).ToStringDescription() == context.FormulaOperation);
+                formula.Factor1 = context.FormulaFactor1.Value;
+                formula.Factor2 = context.FormulaFactor2.GetValueOrDefault();
+                var secondBars = second == null ? null : (historical || context.PeriodInfo.Periodicity.IsIntraday() ? _days[second] : GetBars(second, context.PeriodInfo)).ToDictionary(r => DateOf(r));
+                bars = bars.Where(r => secondBars == null || secondBars.ContainsKey(DateOf(r).Date))
+                    .Select(r => Combine(formula, r, secondBars == null ? null : secondBars[DateOf(r).Date])).ToList();
+            }
+
+            if (historical)
             {
                 // The last close on or before the date asked for.
                 var requestDate = context.BeginDate ?? end;
-                var row = _days[code].LastOrDefault(r => DateOf(r) <= requestDate.Date);
+                var row = bars.LastOrDefault(r => DateOf(r) <= requestDate.Date);
                 if (row == null)
                 {
                     manager.OnReceiveSeriesError(context.ID, "1", code + " has no close before " + requestDate);
@@ -208,7 +231,7 @@ namespace JalvaDor.Example
             }
 
             var begin = context.BeginDate.HasValue ? context.BeginDate.Value.Date : DateTime.MinValue;
-            var rows = GetBars(code, context.PeriodInfo).Where(r => DateOf(r) >= begin && DateOf(r) <= end).ToList();
+            var rows = bars.Where(r => DateOf(r) >= begin && DateOf(r) <= end).ToList();
             if (context.Limit.HasValue)
             {
                 rows = rows.Skip(Math.Max(0, rows.Count - context.Limit.Value)).ToList();
@@ -266,6 +289,8 @@ namespace JalvaDor.Example
                 return;
             }
 
+            // A day sent is one of DEMO's days in every later answer.
+            _days[MainCode].Add(_live[_next]);
             SendLiveRow(_symbol, _live[_next++]);
         }
 
@@ -275,6 +300,23 @@ namespace JalvaDor.Example
             // The feed's own text for a trade, the one SeriesManagerBase compares with.
             values[ChartValues.EventType] = MarkerCollection.Ⴍ(null, 1943354163, 4, 3);
             symbol.SeriesManager.Update(values);
+        }
+
+        /// <summary>
+        /// The row's bar combined by the formula, with the second symbol's row when it has one.
+        /// </summary>
+        private static string[] Combine(IFormula formula, string[] row, string[] second)
+        {
+            var bar = second == null ? formula.Calculate(ToBar(row)) : formula.Calculate(ToBar(row), ToBar(second));
+            return new[] { row[0] }.Concat(new[] { bar.Open, bar.High, bar.Low, bar.Close }.Select(v => v.ToString(CultureInfo.InvariantCulture))).Concat(new[] { row[5] }).ToArray();
+        }
+
+        /// <summary>
+        /// A row as a bar of history (SeriesManagerBase.ProcessReceiveSeries makes them so).
+        /// </summary>
+        private static ITick ToBar(string[] row)
+        {
+            return new SeriesBar { Date = DateOf(row), Open = Number(row[1]), High = Number(row[2]), Low = Number(row[3]), Close = Number(row[4]), DataType = SeriesDataType.History };
         }
 
         private static DateTime DateOf(string[] row)
@@ -291,7 +333,7 @@ namespace JalvaDor.Example
         {
             // The chart reads numbers in the current culture.
             Func<string, string> number = s => Number(s).ToString(CultureInfo.CurrentCulture);
-            return new Dictionary<ChartValues, string>
+            var values = new Dictionary<ChartValues, string>
             {
                 { ChartValues.Date, row[0] },
                 { ChartValues.Open, number(row[1]) },
@@ -302,6 +344,14 @@ namespace JalvaDor.Example
                 // The file's volumes are shares: the quantity the volume study shows for equities.
                 { ChartValues.Quantity, number(row[5]) }
             };
+            // A minute's date holds its time, so its Time is empty: the library joins a Time to the
+            // date with a separator of its own (SeriesManagerBase.TryGetTickDateTime).
+            if (row[0].Contains(' '))
+            {
+                values[ChartValues.Time] = string.Empty;
+            }
+
+            return values;
         }
     }
 }
