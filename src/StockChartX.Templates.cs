@@ -278,7 +278,7 @@ namespace JalvaDor
                 foreach (var serie in source.Series)
                 {
                     var series = GetSeries(MainSymbol, serie.OHLCType);
-                    if (series == null || series.Panel.Index != serie.PanelIndex)
+                    if (series == null || series.Panel.Index != serie.PanelIndex || series.FullName != serie.FullName)
                     {
                         continue;
                     }
