@@ -571,11 +571,12 @@ namespace JalvaDor
 			else if (ValueType != null)
 			{
 				// The value changes only when the type's converter reports it can convert to
-				// ValueType; otherwise the input is returned unchanged. The current UI culture is
-				// used, so numeric text is read with that culture's separators.
+				// ValueType; otherwise the input is returned unchanged. Numeric text is read in the
+				// current culture, whose decimal separator the saved studies and defaults are
+				// written with (FormatDefinition.ReplaceDecimalSeparator).
 				var converter = TypeDescriptor.GetConverter(ValueType);
 				if (converter.CanConvertTo(ValueType))
-					value = converter.ConvertTo(null, System.Globalization.CultureInfo.CurrentUICulture, value, ValueType);
+					value = converter.ConvertTo(null, System.Globalization.CultureInfo.CurrentCulture, value, ValueType);
 			}
 
 			return value;
