@@ -51,11 +51,21 @@ namespace JalvaDor
 
         /// <summary>
         /// The user's settings, read from the settings folder the first time (new ones when there
-        /// are none); <see cref="SaveUserSettings"/> writes them back.
+        /// are none); <see cref="SaveUserSettings"/> writes them back. Read or written, their
+        /// display options go on to <see cref="GeneralConfig"/>, which the chart reads.
         /// </summary>
         public DO.UserSettings UserSettings
         {
-            get { return _userSettings ?? (_userSettings = ReadFile<DO.UserSettings>(new XmlSerializer(typeof(DO.UserSettings)), Path.Combine(SettingsFolder, UserSettingsFile)) ?? new DO.UserSettings()); }
+            get
+            {
+                if (_userSettings == null)
+                {
+                    _userSettings = ReadFile<DO.UserSettings>(new XmlSerializer(typeof(DO.UserSettings)), Path.Combine(SettingsFolder, UserSettingsFile)) ?? new DO.UserSettings();
+                    ApplyUserSettings();
+                }
+
+                return _userSettings;
+            }
         }
 
         /// <summary>
@@ -89,6 +99,7 @@ namespace JalvaDor
         public void SaveUserSettings()
         {
             WriteFile(new XmlSerializer(typeof(DO.UserSettings)), Path.Combine(SettingsFolder, UserSettingsFile), UserSettings);
+            ApplyUserSettings();
         }
 
         /// <summary>
@@ -354,6 +365,29 @@ namespace JalvaDor
             if (!string.IsNullOrEmpty(name) && ExistTemplate(name))
             {
                 ApplyTemplateInChart(name);
+            }
+        }
+
+        /// <summary>
+        /// The user's fonts, toolbar labels and crosshair while drawing go on to
+        /// <see cref="GeneralConfig.Instance"/>, and the panels' labels are built anew in them.
+        /// </summary>
+        private void ApplyUserSettings()
+        {
+            var config = GeneralConfig.Instance;
+            config.ScaleFont = _userSettings.ScaleFont;
+            config.ScaleFontSize = _userSettings.ScaleFontSize;
+            config.TitleFont = _userSettings.TitleFont;
+            config.TitlesFontSize = _userSettings.TitlesFontSize;
+            config.LineStudiesFont = _userSettings.LineStudiesFont;
+            config.LineStudiesFontSize = _userSettings.LineStudiesFontSize;
+            config.ShowToolbarLabels = _userSettings.ShowToolbarLabels;
+            config.ShowCrosshairOnDrawing = _userSettings.ShowCrosshairOnDrawing;
+            config.IsLoaded = true;
+            config.UpdateChanges();
+            foreach (var panel in GetAllChartPanels())
+            {
+                UpdatePanelLabels(panel);
             }
         }
 
