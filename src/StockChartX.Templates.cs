@@ -200,8 +200,8 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The chart's saved form: its period, price style, scaling, fill, bar width, formula, panels
-        /// and series, with its indicators and line studies.
+        /// The chart's saved form: its period, price style, scaling, fill, colour scheme, bar width,
+        /// formula, panels and series, with its indicators and line studies.
         /// </summary>
         public DO.Chart Serialize(DO.Chart serialized = null)
         {
@@ -216,6 +216,7 @@ namespace JalvaDor
             chart.DataIndexType = DataIndexType;
             chart.SymbolWatermark = SymbolWatermark;
             chart.FillArea = FillArea;
+            chart.ColorSchemeName = ColorSchemeName;
             chart.IsTableValueVisible = ShowTableValues;
             chart.FormulaConfig = FormulaConfig.Create(FormulaConfig);
             chart.SelectedSymbol = MainSymbol.Code;
@@ -303,6 +304,12 @@ namespace JalvaDor
 
                 RestoreIndicators(source);
                 RestoreLineStudies(source);
+                if (source.ColorSchemeName != null && source.ColorSchemeName != ColorSchemeName)
+                {
+                    SetColorSchemeInChart(source.ColorSchemeName);
+                    ColorSchemeName = source.ColorSchemeName;
+                }
+
                 foreach (var panel in source.Panels.Where(p => p.Index < PanelsCount && p.RowStarProportion > 0))
                 {
                     _panelsContainer.RowDefinitions[panel.Index].Height = new GridLength(panel.Index == 0 && source.RootGridRowStarProportion > 0 ? source.RootGridRowStarProportion : panel.RowStarProportion, GridUnitType.Star);
