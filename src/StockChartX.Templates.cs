@@ -51,11 +51,21 @@ namespace JalvaDor
 
         /// <summary>
         /// The user's settings, read from the settings folder the first time (new ones when there
-        /// are none); <see cref="SaveUserSettings"/> writes them back.
+        /// are none); <see cref="SaveUserSettings"/> writes them back. Read or written, their
+        /// display options go on to <see cref="GeneralConfig"/>, which the chart reads.
         /// </summary>
         public DO.UserSettings UserSettings
         {
-            get { return _userSettings ?? (_userSettings = ReadFile<DO.UserSettings>(new XmlSerializer(typeof(DO.UserSettings)), Path.Combine(SettingsFolder, UserSettingsFile)) ?? new DO.UserSettings()); }
+            get
+            {
+                if (_userSettings == null)
+                {
+                    _userSettings = ReadFile<DO.UserSettings>(new XmlSerializer(typeof(DO.UserSettings)), Path.Combine(SettingsFolder, UserSettingsFile)) ?? new DO.UserSettings();
+                    ApplyUserSettings();
+                }
+
+                return _userSettings;
+            }
         }
 
         /// <summary>
@@ -89,6 +99,7 @@ namespace JalvaDor
         public void SaveUserSettings()
         {
             WriteFile(new XmlSerializer(typeof(DO.UserSettings)), Path.Combine(SettingsFolder, UserSettingsFile), UserSettings);
+            ApplyUserSettings();
         }
 
         /// <summary>
@@ -189,8 +200,8 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The chart's saved form: its period, price style, scaling, fill, bar width, formula, panels
-        /// and series, with its indicators and line studies.
+        /// The chart's saved form: its period, price style, scaling, fill, colour scheme, bar width,
+        /// formula, panels and series, with its indicators and line studies.
         /// </summary>
         public DO.Chart Serialize(DO.Chart serialized = null)
         {
@@ -205,6 +216,7 @@ namespace JalvaDor
             chart.DataIndexType = DataIndexType;
             chart.SymbolWatermark = SymbolWatermark;
             chart.FillArea = FillArea;
+            chart.ColorSchemeName = ColorSchemeName;
             chart.IsTableValueVisible = ShowTableValues;
             chart.FormulaConfig = FormulaConfig.Create(FormulaConfig);
             chart.SelectedSymbol = MainSymbol.Code;
@@ -278,7 +290,7 @@ namespace JalvaDor
                 foreach (var serie in source.Series)
                 {
                     var series = GetSeries(MainSymbol, serie.OHLCType);
-                    if (series == null || series.Panel.Index != serie.PanelIndex)
+                    if (series == null || series.Panel.Index != serie.PanelIndex || series.FullName != serie.FullName)
                     {
                         continue;
                     }
@@ -292,6 +304,12 @@ namespace JalvaDor
 
                 RestoreIndicators(source);
                 RestoreLineStudies(source);
+                if (source.ColorSchemeName != null && source.ColorSchemeName != ColorSchemeName)
+                {
+                    SetColorSchemeInChart(source.ColorSchemeName);
+                    ColorSchemeName = source.ColorSchemeName;
+                }
+
                 foreach (var panel in source.Panels.Where(p => p.Index < PanelsCount && p.RowStarProportion > 0))
                 {
                     _panelsContainer.RowDefinitions[panel.Index].Height = new GridLength(panel.Index == 0 && source.RootGridRowStarProportion > 0 ? source.RootGridRowStarProportion : panel.RowStarProportion, GridUnitType.Star);
@@ -354,6 +372,29 @@ namespace JalvaDor
             if (!string.IsNullOrEmpty(name) && ExistTemplate(name))
             {
                 ApplyTemplateInChart(name);
+            }
+        }
+
+        /// <summary>
+        /// The user's fonts, toolbar labels and crosshair while drawing go on to
+        /// <see cref="GeneralConfig.Instance"/>, and the panels' labels are built anew in them.
+        /// </summary>
+        private void ApplyUserSettings()
+        {
+            var config = GeneralConfig.Instance;
+            config.ScaleFont = _userSettings.ScaleFont;
+            config.ScaleFontSize = _userSettings.ScaleFontSize;
+            config.TitleFont = _userSettings.TitleFont;
+            config.TitlesFontSize = _userSettings.TitlesFontSize;
+            config.LineStudiesFont = _userSettings.LineStudiesFont;
+            config.LineStudiesFontSize = _userSettings.LineStudiesFontSize;
+            config.ShowToolbarLabels = _userSettings.ShowToolbarLabels;
+            config.ShowCrosshairOnDrawing = _userSettings.ShowCrosshairOnDrawing;
+            config.IsLoaded = true;
+            config.UpdateChanges();
+            foreach (var panel in GetAllChartPanels())
+            {
+                UpdatePanelLabels(panel);
             }
         }
 
