@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -915,11 +917,13 @@ namespace JalvaDor.LineStudies
         }
 
         /// <summary>
-        /// Binds <paramref name="property"/> of the shape to the study's property of the same name.
+        /// Binds <paramref name="property"/> of the shape to the study's property of the same name:
+        /// the name of the static field that holds it, less "Property" (some register under another name).
         /// </summary>
         protected void AddBindingSameName(DependencyObject target, DependencyProperty property)
         {
-            AddBinding(target, property, property.Name, null);
+            var field = property.OwnerType.GetFields(BindingFlags.Public | BindingFlags.Static).First(f => f.GetValue(null) == property);
+            AddBinding(target, property, field.Name.Substring(0, field.Name.Length - "Property".Length), null);
         }
 
         protected void AddBinding(DependencyObject target, DependencyProperty property, string path, IValueConverter converter)
