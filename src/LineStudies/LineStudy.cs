@@ -672,7 +672,7 @@ namespace JalvaDor.LineStudies
 
             var lockIcon = new Image { Width = 16, Height = 16 };
             BindingOperations.SetBinding(lockIcon, Image.SourceProperty, new Binding("IsLocked") { Source = this, Converter = LockStateToImageConverter.Instance });
-            var lockItem = new MenuItem { Header = Commands.LineStudyLockCommand.Instance.Text, IsCheckable = true, IsChecked = IsLocked, Icon = lockIcon };
+            var lockItem = new MenuItem { Header = Commands.LineStudyLockCommand.Instance.Name, IsCheckable = true, IsChecked = IsLocked, Icon = lockIcon };
             lockItem.Click += (sender, e) => Commands.LineStudyLockCommand.Instance.Execute(this);
             contextMenu.Items.Insert(0, lockItem);
             contextMenu.PlacementTarget = Parent;
