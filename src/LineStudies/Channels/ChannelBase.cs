@@ -467,6 +467,7 @@ public abstract class ChannelBase<TShapeObject, TSerializeObject> : LineStudy, I
         {
             // The band handle sets only the offset, which is the mouse Y minus the channel
             // midpoint Y. The channel endpoints stay where they are.
+            DrawAction = DrawWorFlow.ChannelBandResize;
             this.BandHeight = newPosition.GetYPixel() - shape.GetMidPoint().GetYPixel();
         }
         else
@@ -574,16 +575,16 @@ public abstract class ChannelBase<TShapeObject, TSerializeObject> : LineStudy, I
             shape.X2 = EndPoint.XPixel;
             shape.Y2 = EndPoint.YPixel;
 
-            // This is skipped while resizing, so that re-initializing does not overwrite the band
-            // height the user is dragging.
-            if ((DrawAction != DrawWorFlow.Resize) && this.HasBandLine)
+            // Only while drawing, so that re-initializing does not overwrite the band height the
+            // user dragged, nor the saved one.
+            if ((DrawAction == DrawWorFlow.Paint) && this.HasBandLine)
             {
                 InitializeBandHeight();
             }
 
-            // During a band resize the price is not recomputed from pixels. UpdateBandHeight then
-            // sets the offset from the stored price.
-            if (DrawAction != DrawWorFlow.ChannelBandResize)
+            // During a band resize, and once the drawing is done (zoom, scroll, reload), the price is
+            // not recomputed from pixels. UpdateBandHeight then sets the offset from the stored price.
+            if (DrawAction != DrawWorFlow.ChannelBandResize && DrawAction != DrawWorFlow.Update)
             {
                 UpdateBandPrice();
             }
