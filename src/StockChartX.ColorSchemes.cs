@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Media;
+using JalvaDor.LineStudies;
 
 namespace JalvaDor
 {
@@ -58,6 +59,11 @@ namespace JalvaDor
                         ResourceColorScheme.Set(key, brush);
                     }
                 }
+            }
+
+            foreach (var lineStudy in LineStudiesCollection.Concat(new LineStudy[] { _ruler, _variometer, _newsIntervalSelection }).Where(s => s != null))
+            {
+                lineStudy.UpdateDefaultColor();
             }
 
             foreach (var panel in GetAllChartPanels())
