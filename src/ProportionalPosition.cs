@@ -36,7 +36,7 @@ namespace JalvaDor
       set { _channel.FactorY2 = value; }
     }
 
-    private DataObjects.LineStudies.Channel.ProportionalFactors _channel = new DataObjects.LineStudies.Channel.ProportionalFactors();
+    private DataObjects.LineStudies.Channel.ProportionalFactors _channel = new DataObjects.LineStudies.Channel.ProportionalFactors { FactorY1 = Double.MinValue, FactorY2 = Double.MinValue };
 
     public ProportionalPosition(LineStudies.LineStudy lineStudy)
       : base(lineStudy)
@@ -108,11 +108,11 @@ namespace JalvaDor
     private void CalculateProportionalFactor(bool showMessage = false)
     {
       // Locked lines, and lines the chart updates rather than the user draws, moves or resizes,
-      // keep their stored factors.
+      // keep their stored factors; a line just switched to proportional has none yet.
       if (_lineStudy.IsLocked)
         return;
 
-      if (_lineStudy.DrawAction == DrawWorFlow.Update)
+      if (_lineStudy.DrawAction == DrawWorFlow.Update && FactorY1 != Double.MinValue)
         return;
 
       if (_lineStudy.StartPoint.IsValidPoint && _lineStudy.EndPoint.IsValidPoint)
