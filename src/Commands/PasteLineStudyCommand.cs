@@ -7,7 +7,7 @@ namespace JalvaDor.Commands
     {
         private static CustomCommand _instance;
 
-        public PasteLineStudyCommand() : base(CultureResource.MENU_PASTE_LINE_STUDY, null, new CustomKeyGesture(Key.V, ModifierKeys.Control, "Ctrl+V"))
+        public PasteLineStudyCommand() : base(CultureResource.MENU_PASTE_LINE_STUDY, null, new CustomKeyGesture(Key.V, ModifierKeys.Control))
         {
         }
 

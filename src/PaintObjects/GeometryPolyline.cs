@@ -149,7 +149,7 @@ namespace JalvaDor.PaintObjects
 
             // Defaults to TopRight. Because it is AffectsRender, changing the position triggers a
             // redraw.
-            GeometryPolyline.CrossPositionProperty = DependencyProperty.Register(JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268036630, typeof(GeometryPolyline), 2), typeof(CrossPosition), typeof(GeometryPolyline), new FrameworkPropertyMetadata(CrossPosition.TopRight, FrameworkPropertyMetadataOptions.AffectsRender));
+            GeometryPolyline.CrossPositionProperty = DependencyProperty.Register(JalvaDor.Commands.LineStudyLockUnlockAllCommand.DecodeString(1268036630, typeof(JalvaDor.Indicators.TrueStrengthIndex), 2), typeof(CrossPosition), typeof(GeometryPolyline), new FrameworkPropertyMetadata(CrossPosition.TopRight, FrameworkPropertyMetadataOptions.AffectsRender));
 
         }
 
