@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -670,7 +672,7 @@ namespace JalvaDor.LineStudies
 
             var lockIcon = new Image { Width = 16, Height = 16 };
             BindingOperations.SetBinding(lockIcon, Image.SourceProperty, new Binding("IsLocked") { Source = this, Converter = LockStateToImageConverter.Instance });
-            var lockItem = new MenuItem { Header = Commands.LineStudyLockCommand.Instance.Text, IsCheckable = true, IsChecked = IsLocked, Icon = lockIcon };
+            var lockItem = new MenuItem { Header = Commands.LineStudyLockCommand.Instance.Name, IsCheckable = true, IsChecked = IsLocked, Icon = lockIcon };
             lockItem.Click += (sender, e) => Commands.LineStudyLockCommand.Instance.Execute(this);
             contextMenu.Items.Insert(0, lockItem);
             contextMenu.PlacementTarget = Parent;
@@ -915,11 +917,13 @@ namespace JalvaDor.LineStudies
         }
 
         /// <summary>
-        /// Binds <paramref name="property"/> of the shape to the study's property of the same name.
+        /// Binds <paramref name="property"/> of the shape to the study's property of the same name:
+        /// the name of the static field that holds it, less "Property" (some register under another name).
         /// </summary>
         protected void AddBindingSameName(DependencyObject target, DependencyProperty property)
         {
-            AddBinding(target, property, property.Name, null);
+            var field = property.OwnerType.GetFields(BindingFlags.Public | BindingFlags.Static).First(f => f.GetValue(null) == property);
+            AddBinding(target, property, field.Name.Substring(0, field.Name.Length - "Property".Length), null);
         }
 
         protected void AddBinding(DependencyObject target, DependencyProperty property, string path, IValueConverter converter)
