@@ -83,7 +83,7 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The element's binding group, its own one made when it has none.
+        /// The element's binding group, one named after it made when it has none.
         /// </summary>
         public static BindingGroup GetBindingGroup(this FrameworkElement element)
         {
@@ -91,18 +91,13 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// The binding group set on the element itself, made when there is none.
+        /// The binding group the element holds or inherits (a page declares its own), else a new one
+        /// named after the element. It is not set on the element: the page that takes it owns it, as
+        /// WPF disables a group that is the value of two elements.
         /// </summary>
         public static BindingGroup SelfBindingGroup(this FrameworkElement element)
         {
-            var bindingGroup = element.ReadLocalValue(FrameworkElement.BindingGroupProperty) as BindingGroup;
-            if (bindingGroup == null)
-            {
-                bindingGroup = new BindingGroup { Name = element.Name };
-                element.BindingGroup = bindingGroup;
-            }
-
-            return bindingGroup;
+            return element.BindingGroup ?? new BindingGroup { Name = element.Name };
         }
 
         public static BindingGroup GetRootBindingGroup(FrameworkElement element)
