@@ -922,9 +922,13 @@ namespace JalvaDor.LineStudies
             AddBinding(target, property, property.Name, null);
         }
 
+        /// <summary>
+        /// Two-way, so that a value set on the shape (the single-point labels hidden while drawn)
+        /// reaches the study and the binding stays for the study's later values.
+        /// </summary>
         protected void AddBinding(DependencyObject target, DependencyProperty property, string path, IValueConverter converter)
         {
-            BindingOperations.SetBinding(target, property, new Binding(path) { Source = this, Converter = converter });
+            BindingOperations.SetBinding(target, property, new Binding(path) { Source = this, Converter = converter, Mode = BindingMode.TwoWay });
         }
 
         #endregion
