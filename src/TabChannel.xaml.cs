@@ -14,8 +14,8 @@ namespace JalvaDor
         public TabChannel()
         {
             InitializeComponent();
-            // The bindings belong to the group declared on PanelLine, so the control's
-            // BindingGroup must point at it for accept and rollback to reach them.
+            // The bindings belong to the group declared on the page, which PanelLine inherits; the
+            // page owns it alone, as WPF disables a group that two elements hold.
             BindingGroup = PanelLine.BindingGroup;
         }
 
