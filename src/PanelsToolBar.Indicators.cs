@@ -110,7 +110,8 @@ namespace JalvaDor
                     SetMouseEvents(txtBlockVariables);
 
                     //Creates the event to open configuration input the toolbar indicators with right click mouse
-                    txtBlockVariables.MouseRightButtonUp += mouseRightClick;
+                    if (mouseRightClick != null)
+                        txtBlockVariables.MouseRightButtonUp += mouseRightClick;
 
                     if (isOverlay)
                     {
@@ -118,12 +119,14 @@ namespace JalvaDor
                         // chart underneath; their action runs on left button up.
                         txtBlockVariables.MouseDown += (sender, e) => { e.Handled = true; };
 
-                        txtBlockVariables.MouseLeftButtonUp += mouseLeftClick;
+                        if (mouseLeftClick != null)
+                            txtBlockVariables.MouseLeftButtonUp += mouseLeftClick;
                     }
                     else
                     {
                         //Creates the event to show the indicator in the main page
-                        txtBlockVariables.MouseLeftButtonDown += indicatorMouseDown;
+                        if (indicatorMouseDown != null)
+                            txtBlockVariables.MouseLeftButtonDown += indicatorMouseDown;
                     }
 
                     var cdAux = new ColumnDefinition();
