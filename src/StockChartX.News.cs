@@ -54,6 +54,10 @@ namespace JalvaDor
                 }
 
                 settings.ShowRelatedNewsInstructionMessage = !hide;
+                if (hide)
+                {
+                    SaveUserSettings();
+                }
             }
 
             StartNewsIntervalSelection(origin, MainSymbol.Code);
@@ -75,6 +79,10 @@ namespace JalvaDor
                 }
 
                 settings.ShowSearchAllNewsInstructionMessage = !hide;
+                if (hide)
+                {
+                    SaveUserSettings();
+                }
             }
 
             StartNewsIntervalSelection(origin, null);
@@ -82,18 +90,13 @@ namespace JalvaDor
 
         /// <summary>
         /// Shows the instructions; true when the user goes on, with whether they are not to be shown
-        /// again (kept in the user's settings).
+        /// again (the caller keeps that in the user's settings).
         /// </summary>
         private bool ShowNewsInstructions(string instructions, out bool hide)
         {
             var message = new MessageInfoControl(RelatedNewsMenuCommand.Instance.Text, instructions);
             ShowInteropDialog(message);
             hide = message.IsOk && message.HideMessage;
-            if (hide)
-            {
-                SaveUserSettings();
-            }
-
             return message.IsOk;
         }
 
