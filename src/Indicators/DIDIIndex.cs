@@ -58,11 +58,13 @@ namespace JalvaDor.Indicators
             if (_shortAverage == null)
             {
                 _shortAverage = CreateTwinIndicator(CultureResource.MENU_STUDIES_SHORT_AVERAGE, null);
+                _shortAverage.DecimalPrecision = 6;
             }
 
             if (_longAverage == null)
             {
                 _longAverage = CreateTwinIndicator(CultureResource.MENU_STUDIES_LONG_AVERAGE, null);
+                _longAverage.DecimalPrecision = 6;
             }
 
             // MM1 is the short period, MM2 the long and MM3 the medium, so the parameter
