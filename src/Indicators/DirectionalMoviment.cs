@@ -297,6 +297,14 @@ namespace JalvaDor.Indicators
 
                 MoveNext();
             }
+
+            // Step back one bar so the next call processes the last bar again, since live data can
+            // still change it; not before the first period's sums are seeded, as those add each
+            // bar once.
+            if (PeriodIndex > 1)
+            {
+                MainIndex -= 1;
+            }
         }
 
         /// <summary>
