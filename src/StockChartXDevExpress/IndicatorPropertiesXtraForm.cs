@@ -166,7 +166,11 @@ namespace StockChartXDevExpress {
                         case ParameterType.ptSource3:
                         case ParameterType.ptVolume:
                             comboBox = this.CreateComboBoxEdit(i, this.indicator.IndicatorParams[i].Name);
-                            this.FillComboBoxWithIndicators(comboBox);
+                            if (this.indicator.IndicatorParams[i].ValueType == typeof(SeriesTypeOHLC)) {
+                                this.FillComboBoxWithFields(comboBox, this.indicator.IndicatorParams[i]);
+                            } else {
+                                this.FillComboBoxWithIndicators(comboBox);
+                            }
                             SetComboBoxSel(comboBox, this.ParamStr(i));
                             break;
                         case ParameterType.ptPointsOrPercent:
@@ -423,6 +427,17 @@ namespace StockChartXDevExpress {
             // select only if we have items
             if (comboBox.Properties.Items.Count > 0) {
                 comboBox.SelectedIndex = 0; // not automatic
+            }
+        }
+
+        /// <summary>
+        /// A source that is a field of the bars (SeriesTypeOHLC) offers the fields its parameter
+        /// allows, as values of that kind.
+        /// </summary>
+        void FillComboBoxWithFields(ComboBoxEdit comboBox, IndicatorParameter parameter) {
+            comboBox.Properties.Items.Clear();
+            foreach (object field in parameter.EnumValidator(new IndicatorConfig(this.indicator), parameter)()) {
+                comboBox.Properties.Items.Add(field);
             }
         }
 
