@@ -15,6 +15,11 @@ namespace JalvaDor
             get { return ResourceManager.GetString("COLORING_DESC", resourceCulture); }
         }
 
+        public static string COLOR_RED
+        {
+            get { return ResourceManager.GetString("COLOR_RED", resourceCulture); }
+        }
+
         public static string COMMAND_IMG_SHOW_HIDE_INDICATORS
         {
             get { return ResourceManager.GetString("COMMAND_IMG_SHOW_HIDE_INDICATORS", resourceCulture); }

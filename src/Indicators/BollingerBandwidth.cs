@@ -255,7 +255,7 @@ namespace JalvaDor.Indicators
         private void ConfigurateAdictionalMovingAverage()
         {
             RemoveMovingAverageIndicator();
-            GetMovingAverageIndicatorParameters(string.Empty);
+            GetMovingAverageIndicatorParameters(ParameterType.ptSourceSeries);
             InsertMovingAverageIndicator(1);
         }
 

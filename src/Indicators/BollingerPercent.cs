@@ -132,7 +132,7 @@ namespace JalvaDor.Indicators
 				    typeAbosolutePercentageParam,
                     Parameters.IndicatorParameterFactory.CreateSymmetrize(YesNoOption.No),
 				    Parameters.IndicatorParameterFactory.CreateLabel(CultureResource.BOLLINGER_PERCENT_LABEL), 
-                    Parameters.IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ptIndicatorLine, null, CultureResource.MENU_STUDIES_BOLLINGER_PERCENT), 
+                    Parameters.IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ptIndicatorLine, null, CultureResource.MENU_STUDIES_BOLLINGER_PERCENT, null, CultureResource.COLOR_RED), 
                     Parameters.IndicatorParameterFactory.CreateMaxMinLines(),
                     Parameters.IndicatorParameterFactory.CreateScaleParameter(null, ValidationRuleFactory.EnumListFiltered(new object[] { LabelMode.Auto, LabelMode.MaxMin }))
 			    });

@@ -100,7 +100,7 @@ namespace JalvaDor.Indicators
             defaultIndicatorParameter.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
             list.Add(defaultIndicatorParameter);
 
-            list.Add(MovingAverageParameterFactory.CreateAddictionalMovingAverage(hiddenProperties: MovingAverageParameterFactory.HiddenProperties.Shift));
+            list.Add(MovingAverageParameterFactory.CreateAddictionalMovingAverage(parameterType: MovingAverageParameterFactory.HiddenProperties.Shift));
 
             StockChartX_IndicatorsParameters.RegisterIndicatorParameters(indicatorCLRType, CultureResource.MENU_STUDIES_CHAIKIN_AD, list);
         }

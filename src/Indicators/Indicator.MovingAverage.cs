@@ -53,10 +53,38 @@ namespace JalvaDor.Indicators
         }
 
         /// <summary>
+        /// As <see cref="GetMovingAverageIndicatorParameters(string)"/>, the line shown as the name
+        /// of <paramref name="parameterType"/>.
+        /// </summary>
+        protected void GetMovingAverageIndicatorParameters(ParameterType parameterType)
+        {
+            GetMovingAverageIndicatorParameters(GetParamName(parameterType));
+        }
+
+        /// <summary>
+        /// As <see cref="GetMovingAverageIndicatorParameters(string)"/>, the line shown as the
+        /// caption of id <paramref name="label"/> (a hidden text, kept as its id).
+        /// </summary>
+        protected void GetMovingAverageIndicatorParameters(int label)
+        {
+            GetMovingAverageIndicatorParameters(label.ToString());
+        }
+
+        /// <summary>
+        /// As <see cref="GetMovingAverageIndicatorParameters(string)"/> with no label; the line is
+        /// <paramref name="line"/> where the study's parameters give none.
+        /// </summary>
+        protected void GetMovingAverageIndicatorParameters(LineConfig line)
+        {
+            GetMovingAverageIndicatorParameters(string.Empty);
+            _movingAverageLine = _movingAverageLine ?? line;
+        }
+
+        /// <summary>
         /// Puts the moving average over the study on, as its twin at <paramref name="order"/> among
         /// the labels, unless its kind is none.
         /// </summary>
-        protected void InsertMovingAverageIndicator(int order)
+        protected void InsertMovingAverageIndicator(int order = 0)
         {
             if (_movingAverageType == MovingAverageType.None)
             {

@@ -105,7 +105,7 @@ namespace JalvaDor.Indicators
             // The moving average is removed and added again on every config change so its new
             // settings take effect.
             RemoveMovingAverageIndicator();
-            GetMovingAverageIndicatorParameters(string.Empty);
+            GetMovingAverageIndicatorParameters(ParameterType.Main);
             InsertMovingAverageIndicator(1);
         }
 

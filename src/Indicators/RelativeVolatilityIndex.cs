@@ -158,7 +158,7 @@ namespace JalvaDor.Indicators
             // The moving average is removed and inserted again on each configuration change so
             // that it picks up its current parameters.
             RemoveMovingAverageIndicator();
-            GetMovingAverageIndicatorParameters(string.Empty);
+            GetMovingAverageIndicatorParameters(ParameterType.ptIndicatorAverageB);
             InsertMovingAverageIndicator(0);
 
             VisibleName = String.Format(CultureResource.MENU_STUDIES_RELATIVE_VOLATILITY_INDEX + " ({0},{1})", _paramsSet.VisibleName, _periods);

@@ -64,7 +64,7 @@ namespace JalvaDor.Indicators
             // The signal-line indicator is removed and rebuilt on every config change so its
             // parameters match the current settings before the order and labels are applied.
             RemoveMovingAverageIndicator();
-            GetMovingAverageIndicatorParameters(string.Empty);
+            GetMovingAverageIndicatorParameters(ParameterType.MovingAverageLine);
             InsertMovingAverageIndicator(0);
             
             if (MovingAverageIndicador != null)

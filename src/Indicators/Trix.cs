@@ -109,9 +109,9 @@ namespace JalvaDor.Indicators
             // applied more than once.
             RemoveMovingAverageIndicator();
 
-            GetMovingAverageIndicatorParameters(string.Empty);
+            GetMovingAverageIndicatorParameters(new LineConfig() { LineColor = Color.FromRgb(174, 49, 7) });
 
-            InsertMovingAverageIndicator(0);
+            InsertMovingAverageIndicator();
 
             // A negative order presumably places this indicator ahead of others, though the sort
             // rule is outside this file.
@@ -207,9 +207,9 @@ namespace JalvaDor.Indicators
                                                  IndicatorParameterFactory.CreatePeriod(ParameterType.ptPeriods, 14),
                                                  IndicatorParameterFactory.CreateSourceSeries(SeriesTypeOHLC.Close, ParameterType.ptSourceSeries),
                                                  IndicatorParameterFactory.CreateLabel(CultureResource.MENU_STUDIES_TRIX),
-                                                 IndicatorParameterFactory.CreateLine(ParameterType.ptIndicatorLine, new LineConfig { LineColor = Color.FromRgb(56, 110, 232) }, CultureResource.MENU_STUDIES_TRIX),
-                                                 MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.Exponential, 3, null,
-                                                 hiddenProperties: MovingAverageParameterFactory.HiddenProperties.Shift),
+                                                 IndicatorParameterFactory.CreateLine(ParameterType.ptIndicatorLine, null, CultureResource.MENU_STUDIES_TRIX, Color.FromRgb(56, 110, 232)),
+                                                 MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.Exponential, 3, null, visibleByDefault: false,
+                                                 hiddenProperties: MovingAverageParameterFactory.HiddenProperties.Shift, markColor: Color.FromRgb(84, 22, 232)),
                                                  IndicatorParameterFactory.CreateScaleParameter(scaleConfig)
                                              };
 

@@ -95,7 +95,7 @@ namespace JalvaDor.Indicators
                 // When there is no signal indicator, any leftover one is removed, and a fresh one
                 // is built from the parameters and inserted at position 0.
                 RemoveMovingAverageIndicator();
-                GetMovingAverageIndicatorParameters(string.Empty);
+                GetMovingAverageIndicatorParameters(44881);
                 InsertMovingAverageIndicator(0);
             }
         }

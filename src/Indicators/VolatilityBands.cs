@@ -119,7 +119,7 @@ namespace JalvaDor.Indicators
             // remove previous MovingAverage indicator
             RemoveMovingAverageIndicator();
             // and add new
-            GetMovingAverageIndicatorParameters(string.Empty);
+            GetMovingAverageIndicatorParameters(ParameterType.AdditionalMovingAverage);
 
             InsertMovingAverageIndicator(1);
 
@@ -181,7 +181,7 @@ namespace JalvaDor.Indicators
             parameters.Add(IndicatorParameterFactory.CreatePeriod(ParameterType.ptPeriods, 5, 2, 500, null, null, double.NaN));
             parameters.Add(IndicatorParameterFactory.CreateSourceSeries(
                 SeriesTypeOHLC.Close, ParameterType.ptSourceSeries, null));
-            parameters.Add(IndicatorParameterFactory.CreateMultiplier(string.Empty, 2.0, 0.01, 10.0));
+            parameters.Add(IndicatorParameterFactory.CreateMultiplier(ParameterType.Multiplier, 2.0, 0.01, 10.0));
 
             // One static callback is shared by every instance and created only on the first
             // registration. Dependent settings are shown only for the five moving-average kinds.
@@ -218,7 +218,7 @@ namespace JalvaDor.Indicators
             var halfParam = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine, LinePattern.None, false);
             halfParam.IsVisible = validCallback;
 
-            var maParam = MovingAverageParameterFactory.CreateMovingAverage(string.Empty, ParameterType.AdditionalMovingAverage, MovingAverageType.None);
+            var maParam = MovingAverageParameterFactory.CreateMovingAverage(ParameterType.AdditionalMovingAverage, MovingAverageType.None);
             // This parameter is hidden because OnConfigChanged derives its value from ApplyOver.
             maParam.IsVisible = ValidationRuleFactory.SetBoolean(false);
 

@@ -97,7 +97,7 @@ namespace JalvaDor.Indicators
             parameters.Add(IndicatorParameterFactory.CreateLabel(CultureResource.VOLATILITY_HISTORIC_LABEL));
             LineConfig lineConfig = new LineConfig();
             lineConfig.IsFixedColorFromColorScheme = YesNoOption.Yes;
-            IndicatorParameter lineParameter = IndicatorParameterFactory.CreateLine(ParameterType.VolatilityHistoric, lineConfig);
+            IndicatorParameter lineParameter = IndicatorParameterFactory.CreateLine(ParameterType.VolatilityHistoric, lineConfig, Colors.Gray, Colors.Blue);
             lineParameter.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
             parameters.Add(lineParameter);
             parameters.Add(MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.None, 3, null, 2.0, 300.0, LinePattern.Solid, null, null, null, null, MovingAverageParameterFactory.HiddenProperties.Shift));

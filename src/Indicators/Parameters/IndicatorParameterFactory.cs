@@ -189,6 +189,29 @@ namespace JalvaDor.Indicators.Parameters
             return result;
         }
 
+        /// <summary>
+        /// A line in <paramref name="color"/>.
+        /// </summary>
+        public static IndicatorParameter CreateLine(ParameterType parameterType, LineConfig lineConfig, string label, Color color)
+        {
+            var result = CreateLine(parameterType, lineConfig, label);
+            ((LineConfig)result.DefaultValue).LineColor = color;
+            return result;
+        }
+
+        /// <summary>
+        /// A line whose up and down histogram bars take <paramref name="lineColorUp"/> and
+        /// <paramref name="lineColorDown"/>.
+        /// </summary>
+        public static IndicatorParameter CreateLine(ParameterType parameterType, LineConfig lineConfig, Color lineColorUp, Color lineColorDown)
+        {
+            var result = CreateLine(parameterType, lineConfig);
+            var line = (LineConfig)result.DefaultValue;
+            line.LineColorUp = lineColorUp;
+            line.LineColorDown = lineColorDown;
+            return result;
+        }
+
         public static IndicatorParameter CreateOnlyLineChart(ParameterType parameterType = ParameterType.ptIndicatorLine, LineConfig lineConfig = null, string label = "", Color? color = null, string description = "")
         {
             var result = CreateLine(parameterType, lineConfig, label, description);
@@ -234,6 +257,16 @@ namespace JalvaDor.Indicators.Parameters
                 Range = new NumericalRange(minRange, maxRange)
             };
 
+            return result;
+        }
+
+        /// <summary>
+        /// A multiplier of <paramref name="parameterType"/>, named after it.
+        /// </summary>
+        public static IndicatorParameter CreateMultiplier(ParameterType parameterType, double defaultValue = 1, double minRange = 0.01, double maxRange = 100)
+        {
+            var result = CreateMultiplier(Indicator.GetParamName(parameterType), defaultValue, minRange, maxRange);
+            result.ParameterType = parameterType;
             return result;
         }
 

@@ -8,6 +8,7 @@ using JalvaDor.Framework.Extensions;
 using JalvaDor;
 using JalvaDor.PaintObjects;
 using System.Windows;
+using System.Windows.Media;
 using System.Linq.Expressions;
 
 namespace JalvaDor.Indicators.Parameters
@@ -55,7 +56,7 @@ namespace JalvaDor.Indicators.Parameters
         /// </summary>
         public static IndicatorParameter CreateAddictionalMovingAverage(MovingAverageType defaultValue = MovingAverageType.None, int defaultPeriod = 14, LineConfig defaultLineColorMovingAverage = null, double minRange = 3, double maxRange = 500,
           LinePattern defaultLineStyle = LinePattern.Solid, string label = "", string description = "", string periodLabel = null, string periodDescription = null,
-          HiddenProperties hiddenProperties = HiddenProperties.None, string labelMovingAverageLine = "")
+          HiddenProperties hiddenProperties = HiddenProperties.None, string labelMovingAverageLine = "", bool visibleByDefault = true, Color? markColor = null)
         {
             // Capacity 3 matches the three dependents added below; their order is period, shift,
             // line.
@@ -95,16 +96,31 @@ namespace JalvaDor.Indicators.Parameters
             if (defaultLineColorMovingAverage != null)
             lineConfigParameter.DefaultValue = defaultLineColorMovingAverage;
 
+            if (markColor.HasValue)
+                ((LineConfig)lineConfigParameter.DefaultValue).LineColor = markColor.Value;
+
             if (!string.IsNullOrEmpty(labelMovingAverageLine))
             lineConfigParameter.Text = labelMovingAverageLine;
 
             dependentParameters.Add(lineConfigParameter);
+
+            // Not shown by default, the average starts off.
+            if (!visibleByDefault)
+                defaultValue = MovingAverageType.None;
 
             // This selector's validator includes None, unlike the plain CreateMovingAverage
             // overload, so the user can switch the extra average off.
             return CreateMovingAverage(ParameterType.AdditionalMovingAverage, dependentParameters, defaultValue, label, description);           
         }
         
+        /// <summary>
+        /// The additional moving average with the settings of <paramref name="parameterType"/> hidden.
+        /// </summary>
+        public static IndicatorParameter CreateAddictionalMovingAverage(HiddenProperties parameterType)
+        {
+            return CreateAddictionalMovingAverage(hiddenProperties: parameterType);
+        }
+
         public static IndicatorParameter CreateShift(ParameterType parameterType = ParameterType.ptShiftMM)
         {
           IndicatorParameter parameter = new 
@@ -165,6 +181,11 @@ namespace JalvaDor.Indicators.Parameters
                 parameter.Description = description;
 
             return parameter;
+        }
+
+        public static IndicatorParameter CreateMovingAverage(ParameterType parameterType, MovingAverageType defaultMovingAverageType)
+        {
+            return CreateMovingAverage(string.Empty, parameterType, defaultMovingAverageType);
         }
 
         public static IndicatorParameter CreateMovingAverage(ParameterType type, List<IndicatorParameter> dependentParameters, MovingAverageType defaultValue = MovingAverageType.None, string label = "", string description = "")
