@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using bWIcSnCL0Ew6vPdLAZV;
 using System.Runtime.CompilerServices;
 
 namespace JalvaDor
@@ -35,7 +34,7 @@ namespace JalvaDor
 
             // The foreground is captured once at construction, so later changes to the panel's
             // info panel settings do not reach this item unless ForeColor is set.
-            _foreColor = this.Panel.LO9HdwJNxA().InfoPanelValuesForeground;
+            _foreColor = this.Panel.Chart.InfoPanelValuesForeground;
         }
         
         public override string Caption
@@ -44,11 +43,6 @@ namespace JalvaDor
             get
             {
                 return _caption;
-            }
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            set
-            {
-                _caption = value;
             }
         }
 
@@ -59,17 +53,15 @@ namespace JalvaDor
             {
                 // The value is truncated to an int; a negative result means no bar is under the
                 // cursor.
-                int infoBarNumber = (int)Panel.blbEiDwtGn();
+                int infoBarNumber = (int)_infoPanel.GetReverseX();
 
                 if (infoBarNumber < 0)
                     return "NaN";
 
                 // The offset is added to turn the value into the displayed bar number, e.g. 5 plus
                 // an offset of 100 shows "105".
-                return (infoBarNumber + Panel.BasE6VrtoC.d8YnU5m4Yf()).ToString();
+                return (infoBarNumber + Panel.Chart.FirstVisibleRecord).ToString();
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
         }
 
         public override System.Windows.Media.Brush ForeColor

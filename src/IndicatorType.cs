@@ -27,6 +27,7 @@ namespace JalvaDor
         ElderForceIndex,
         ElderRay,
         HiLoActivator,
+        MACDHistogramFS,
         Momentum,
         MovingAverage,
         MovingAveragePanel,

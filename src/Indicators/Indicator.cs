@@ -117,7 +117,7 @@ namespace JalvaDor.Indicators
 
         #region State
 
-        public IndicatorType IndicatorType { get; private set; }
+        public IndicatorType IndicatorType { get; protected set; }
 
         /// <summary>
         /// True while the study is configured but not yet on its panel.

@@ -9,9 +9,10 @@ namespace JalvaDor.Indicators
 	public abstract class MACDBase : Indicator
 	{
         private ExponentialMovingAverage _shortMovingAverage;
+        private ExponentialMovingAverage _longMovingAverage;
 		private int _shortPeriod;
 		private int _longPeriod;
-		private BasePosition _signalPosition = new BasePosition();
+		private int _signalPeriod;
 		internal TwinIndicator _signalTwinIndicator;
 
         private bool _isNoGaps;
@@ -70,13 +71,13 @@ namespace JalvaDor.Indicators
         {
             get
             {
-                return _signalPosition.Period;
+                return _signalPeriod;
             }
             set
             {
-                if (_signalPosition.Period != value)
+                if (_signalPeriod != value)
                 {
-                    _signalPosition.Period = value;
+                    _signalPeriod = value;
                     SignalMovingAverage.Periods = value;
                     Reset();
                 }

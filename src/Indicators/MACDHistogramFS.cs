@@ -1,8 +1,3 @@
-using IndicatorQFEngine;
-using JalvaDor.Indicators.Helpers;
-
-using Modulus.LibExt.FE;
-using QFormula;
 namespace JalvaDor.Indicators
 {
     public class MACDHistogramFS : Indicator

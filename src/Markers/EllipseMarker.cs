@@ -8,7 +8,7 @@ namespace Markers
     /// <summary>
     /// A round marker whose style properties pass straight through to the Ellipse it owns.
     /// </summary>
-    internal class EllipseMarker : ChartObjectBase
+    internal class EllipseMarker
     {
         public Ellipse Dot;
 

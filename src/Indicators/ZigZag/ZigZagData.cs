@@ -77,5 +77,40 @@ namespace JalvaDor.Indicators.ZigZag
 			this._value = value;
 			this._isFirstCalculated = isFirst;
 		}
+
+		/// <summary>
+		/// Nested drawing state for a line study; the constructor leaves every field at its
+		/// default, so SelectionDots stays null until assigned.
+		/// </summary>
+		internal sealed class LineStudyState
+		{
+			internal bool IsSelected;
+
+			internal string Text;
+
+			internal ChartPoint StartPoint;
+
+			internal ChartPoint EndPoint;
+
+			internal Brush Stroke;
+
+			internal LinePattern StrokePattern;
+
+			internal Brush Fill;
+
+			internal bool IsDrawing;
+
+			internal Dictionary<Corner, LineStudy.SelectionDotInfo> SelectionDots;
+
+			internal bool IsMoving;
+
+			internal int SelectedDotIndex;
+
+			internal bool IsVisible;
+
+			internal LineStudyState()
+			{
+			}
+		}
 	}
 }
