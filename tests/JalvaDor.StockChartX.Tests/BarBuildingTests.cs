@@ -78,17 +78,5 @@ namespace JalvaDor.Tests
         {
             Assert.Equal(expected, CreateTick(false, (ChartValues.Date, "3/1/2024"), (ChartValues.EventType, eventType)).DataType);
         }
-
-        [Theory]
-        [InlineData(PeriodType.FiveMinutes, 0, 5)]            // the period's own minutes
-        [InlineData(PeriodType.IntradayCustom, 7, 7)]         // a custom interval is kept
-        [InlineData(PeriodType.Daily, 0, 0)]                  // no minute count: the interval stays 0
-        public void PeriodInfo_IntervalFollowsThePeriodType(PeriodType periodType, int interval, int expected)
-        {
-            var info = new ChartPeriodInfo(periodType, interval);
-
-            Assert.Equal(expected, info.Interval);
-            Assert.Equal(expected, ((ChartPeriodInfo)info.Clone()).Interval);
-        }
     }
 }

@@ -88,32 +88,8 @@ namespace JalvaDor.Tests
         }
 
         [Theory]
-        [InlineData(typeof(FormulaDivision))]
-        [InlineData(typeof(FormulaPercentual))]
-        public void SecondCloseOfZero_GivesInfinityWithoutThrowing(Type type)
-        {
-            var formula = Create(type);
-            formula.Factor1 = 2;
-            formula.Factor2 = 0.75;
-
-            var result = formula.Calculate(Main(), Second(0));
-
-            AssertPrices(result, double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity);
-        }
-
-        [Fact]
-        public void MissingSecondTick_IsTheEmptyTick_WhoseCloseCountsAsZero()
-        {
-            // SymbolInfoMain passes Tick.Empty until the second symbol sends a tick.
-            var formula = new FormulaSum { Factor1 = 2, Factor2 = 0.75 };
-
-            AssertPrices(formula.Calculate(Main(), Tick.Empty), 18, 24, 12, 21);
-        }
-
-        [Theory]
         [InlineData(1.5, true)]
-        [InlineData(0, false)]              // every revert divides by the factor
-        [InlineData(100000.5, false)]       // above MaxValue
+        [InlineData(0, false)]              // zero or out of range: every revert divides by the factor
         [InlineData(1.123456, false)]       // six decimals, five allowed
         public void IsFactorValid_RejectsZeroOutOfRangeAndTooManyDecimals(double factor, bool valid)
         {

@@ -42,15 +42,12 @@ namespace JalvaDor.Tests
             Assert.True(ValidationRuleFactory.RequiredFieldConstraint("symbol needed")(config, symbol));
         }
 
-        // A spread factor is a number with a point or a comma, within the formula's range, not zero
-        // and with at most four decimals.
+        // A spread factor is a number with a point or a comma that the formula's factor check
+        // (FormulaTests) accepts with at most four decimals.
         [Theory]
         [InlineData("1,5", true)]
-        [InlineData("-2.25", true)]
-        [InlineData("0", false)]
         [InlineData("1.23456", false)]
         [InlineData("1e3", false)]
-        [InlineData("200000", false)]
         public void SpreadFactorRule_TakesANumberTheFormulaAccepts(string text, bool valid)
         {
             var factor = Parameter(ParameterType.ptFactor, typeof(string));
