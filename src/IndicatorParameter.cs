@@ -572,8 +572,11 @@ namespace JalvaDor
 			{
 				// The value changes only when the type's converter reports it can convert to
 				// ValueType; otherwise the input is returned unchanged. Numeric text is read in the
-				// current culture, whose decimal separator the saved studies and defaults are
-				// written with (FormatDefinition.ReplaceDecimalSeparator).
+				// current culture, its decimal separator, whichever it was written with, made that
+				// culture's (FormatDefinition.ReplaceDecimalSeparator, as the saved studies and
+				// defaults are written).
+				if (ValueType == typeof(double) && value is string)
+					value = FormatDefinition.ReplaceDecimalSeparator((string)value);
 				var converter = TypeDescriptor.GetConverter(ValueType);
 				if (converter.CanConvertTo(ValueType))
 					value = converter.ConvertTo(null, System.Globalization.CultureInfo.CurrentCulture, value, ValueType);

@@ -304,7 +304,7 @@ namespace JalvaDor
 
                 RestoreIndicators(source);
                 RestoreLineStudies(source);
-                if (source.ColorSchemeName != null && source.ColorSchemeName != ColorSchemeName)
+                if (source.ColorSchemeName != null && source.ColorSchemeName != ColorSchemeName && (source.ColorSchemeName.Length == 0 || File.Exists(source.ColorSchemeName)))
                 {
                     SetColorSchemeInChart(source.ColorSchemeName);
                     ColorSchemeName = source.ColorSchemeName;
