@@ -109,7 +109,7 @@ namespace JalvaDor
     {
       // Locked lines, and lines the chart updates rather than the user draws, moves or resizes,
       // keep their stored factors; a line just switched to proportional has none yet.
-      if (_lineStudy.IsLocked)
+      if (_lineStudy.IsLocked && FactorY1 != Double.MinValue)
         return;
 
       if (_lineStudy.DrawAction == DrawWorFlow.Update && FactorY1 != Double.MinValue)
