@@ -43,19 +43,23 @@ namespace JalvaDor
         /// <summary>
         /// The library's defaults of the tools that need some to be drawn: the texts and symbols
         /// their font, the Fibonacci channel its levels (those of the retracements), the rectangle
-        /// and the ellipse no fill (transparent at full opacity, as their page writes it).
+        /// and the ellipse no fill (transparent at full opacity, as their page writes it). Those four
+        /// carry a line colour that is not customized: a new drawing takes the chart's colour, and the
+        /// general page's DefineDefault, which reads its colour only over a stroke that makes a brush,
+        /// keeps the user's.
         /// </summary>
         internal static IList<DataObjects.LineStudy> CreateSystemDefaults(string font, int fontSize)
         {
             var channel = new DataObjects.LineStudies.FibonacciChannel { Type = StudyType.FibonacciChannel };
             channel.Lines = new PaintObjects.FibonacciPolyline().Lines.Select(l => new DataObjects.FibonacciLine(l.Percentage, l.Active)).ToList();
             var noFill = System.Windows.Media.Brushes.Transparent.ToString();
+            var line = System.Windows.Media.Brushes.Black.ToString();
             return new List<DataObjects.LineStudy>
             {
-                new DataObjects.RectangleFigure { Type = StudyType.Rectangle, FillChild = noFill, OpacityChild = 1 },
-                new DataObjects.EllipseFigure { Type = StudyType.Ellipse, FillChild = noFill, OpacityChild = 1 },
-                new DataObjects.InputText { Type = StudyType.InputText, FontFamily = font, Size = fontSize },
-                new DataObjects.InputSymbol { Type = StudyType.InputSymbol, FontFamily = font, Size = fontSize, Text = Base64.Encode(InputSymbol.DefaultText) },
+                new DataObjects.RectangleFigure { Type = StudyType.Rectangle, Stroke = line, FillChild = noFill, OpacityChild = 1 },
+                new DataObjects.EllipseFigure { Type = StudyType.Ellipse, Stroke = line, FillChild = noFill, OpacityChild = 1 },
+                new DataObjects.InputText { Type = StudyType.InputText, Stroke = line, FontFamily = font, Size = fontSize },
+                new DataObjects.InputSymbol { Type = StudyType.InputSymbol, Stroke = line, FontFamily = font, Size = fontSize, Text = Base64.Encode(InputSymbol.DefaultText) },
                 channel
             };
         }
