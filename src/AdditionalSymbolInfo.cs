@@ -36,7 +36,8 @@ namespace JalvaDor
 
 		public override string ToString()
 		{
-			return GetType().GetCustomAttribute<DataContractAttribute>(false).Name + @": " + Code;
+			var attribute = GetType().GetCustomAttribute<DataContractAttribute>(false);
+			return (attribute != null ? attribute.Name : GetType().Name) + @": " + Code;
 		}
 	}
 }
