@@ -266,14 +266,14 @@ namespace App.Charting.Candles
                 if (primary != null)
                 {
                     Double primaryValue = 0.0, value = 0.0;
-                    // The first record with a non-zero overlay value sets the scale, e.g. overlay
-                    // 50 against primary 200 gives 0.25. A zero or missing primary value there
-                    // gives an infinite ratio.
+                    // The first record where both the overlay and primary values are non-zero sets
+                    // the scale, e.g. overlay 50 against primary 200 gives 0.25.
                     for (Int32 index = chart.hqdUEImOCY(); index < chart.RecordCount; index++)
                     {
-                        if (!(0.0 == (value = series[index].Value ?? 0.0)))
+                        if (!(0.0 == (value = series[index].Value ?? 0.0)) &&
+                            !(0.0 == (primaryValue = primary[index].Value ?? 0.0)))
                         {
-                            SetRatio(value / (primaryValue = primary[index].Value ?? 0.0));
+                            SetRatio(value / primaryValue);
                             range.NbMnJlwrlX = GetRatio();
                             break;
                         }
