@@ -79,9 +79,9 @@ namespace App.Charting.Labels
                 fontSize -= 0.1;
             }
 
-            // A result that rounds to 0 falls back to the full axis size rather than hiding the
-            // label.
-            return Math.Round(fontSize - 0.05, 2) == 0 ?
+            // A result that rounds to 0 or below falls back to the full axis size rather than
+            // hiding the label.
+            return Math.Round(fontSize - 0.05, 2) <= 0 ?
                 chart.AxisFontSize : Math.Round(fontSize - 0.05, 2);
         }
 
