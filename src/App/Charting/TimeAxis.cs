@@ -34,7 +34,7 @@ namespace App.Charting
 		private bool _hasRange;
 
 		private readonly Dictionary<DateTime, double> _weights = new Dictionary<DateTime, double>();
-		public static string[] DefaultFormats = new string[] { " ss", " HH:mm:ss", " d HH:mm:ss", " d HH:mm", " MMMM d HH:mm", " MMM d HH:mm", " d", " d HH:mm" };
+		public static string[] DefaultFormats = new string[] { " MMMM d HH:mm", " MMM d HH:mm", " d HH:mm:ss", " d HH:mm", " d HH:mm", " HH:mm:ss", " d", " ss" };
 
 		private readonly List<ScaleLevel> _levels = new List<ScaleLevel>()
 		{
@@ -143,10 +143,10 @@ namespace App.Charting
 				Step = 2,
 				Formatter = (date) => date.ToString(" d"),
 				StartAligner = (date) => date,
-				EndAligner = (date) => DateRounding.Floor(date, DateRounding.TimeUnit.Day).AddHours(12d),
+				EndAligner = (date) => DateRounding.Floor(date, DateRounding.TimeUnit.Day).AddDays(1d),
 				Formats = new string[] { " MMMM d", " MMM d", " MMMM", " d" },
 				MinorStepper = (date) => date.AddDays(1d),
-				MajorStepper = (time) => time.Date.Day == DateTime.DaysInMonth(time.Year, time.Month) ? time.AddMonths(1) : time.AddDays(DateTime.DaysInMonth(time.Year, time.Month) - time.Day + 1)
+				MajorStepper = (time) => time.Date.Day == 1 ? time.AddMonths(1) : time.AddDays(DateTime.DaysInMonth(time.Year, time.Month) - time.Day + 1)
 			},
 			new ScaleLevel()
 			{
@@ -157,13 +157,13 @@ namespace App.Charting
 				EndAligner = (date) => DateRounding.Floor(date, DateRounding.TimeUnit.Day).AddDays(1d),
 				Formats = new string[] { " MMMM d", " MMM d", " MMMM", " d" },
 				MinorStepper = (date) => date.AddDays(7d),
-				MajorStepper = (time) => time.Date.Day == DateTime.DaysInMonth(time.Year, time.Month) ? time.AddMonths(1) : time.AddDays(DateTime.DaysInMonth(time.Year, time.Month) - time.Day + 1)
+				MajorStepper = (time) => time.Date.Day == 1 ? time.AddMonths(1) : time.AddDays(DateTime.DaysInMonth(time.Year, time.Month) - time.Day + 1)
 			},
 			new ScaleLevel()
 			{
 				Name = "1 day",
 				Step = 9,
-				Formatter = (date) => date.ToString(" MMM d").Substring(0, 9),
+				Formatter = (date) => { string text = date.ToString(" MMM d"); return text.Substring(0, Math.Min(9, text.Length)); },
 				StartAligner = (date) => date,
 				EndAligner = (date) => DateRounding.Floor(date, DateRounding.TimeUnit.Day).AddDays(DateTime.DaysInMonth(date.Year, date.Month) / 2),
 				Formats = new string[] { " yyyy", " yyyy" },
@@ -185,7 +185,7 @@ namespace App.Charting
 			{
 				Name = "2 weeks",
 				Step = 1,
-				Formatter = (date) => date.ToString(" MMMM").Substring(0, 1),
+				Formatter = (date) => date.ToString(" MMMM").Substring(0, 2),
 				StartAligner = (date) => date,
 				EndAligner = (date) => DateRounding.Floor(date, DateRounding.TimeUnit.Day).AddDays(DateTime.DaysInMonth(date.Year, date.Month) / 2),
 				Formats = new string[] { " yyyy", " yyyy" },
