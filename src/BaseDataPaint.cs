@@ -226,14 +226,11 @@ namespace JalvaDor
 
         protected virtual ChartDataPoint InterpolatePoint(ChartDataPoint mainPoint, ChartDataPoint dependentPoint)
         {
-            // When the dates differ, dependentPoint comes back unchanged.
-            if (Utils.CompareTimeStamps(mainPoint.Date, dependentPoint.Date))
+            // An interpolated or default-type point already at this date is reused as it is; when
+            // the dates differ, the point is fetched again for the main series date.
+            if (!Utils.CompareTimeStamps(mainPoint.Date, dependentPoint.Date)
+                || !(dependentPoint.Type == ChartPointType.Interpolation || dependentPoint.Type == default(ChartPointType)))
             {
-                // An interpolated or default-type point already at this date is reused as it is.
-                if (dependentPoint.Type == ChartPointType.Interpolation || dependentPoint.Type == default(ChartPointType))
-                {
-                    return dependentPoint;
-                }
                 dependentPoint = ChartDataPoint.NullPoint;
                 DateTime date = mainPoint.Date;
                 dependentPoint = _series.GetDataPoint(date);
