@@ -325,29 +325,29 @@ namespace JalvaDor.Tests
         [Fact]
         public void GeneralizedDEMA()
         {
-            // Simple 2: 3, 5, 8, 6 and of that 4, 6.5, 7; each value is 0.75 of the first at the
-            // same bar plus 0.25 of the second: 0.75*5+0.25*4, 0.75*8+0.25*6.5, 0.75*6+0.25*7.
+            // Simple 2: 3, 5, 8, 6 and of that 4, 6.5, 7; each value is 1.25 of the first at the
+            // same bar minus 0.25 of the second: 1.25*5-0.25*4, 1.25*8-0.25*6.5, 1.25*6-0.25*7.
             var source = new List<double> { 2, 4, 6, 10 };
             var dema = new CalculatingAlgorithms.Indicators.GeneralizedDEMA(2, 0.25, MovingAverageType.Simple);
             dema.SetSourceGD(source);
             dema.UpdateValues();
             source.Add(2);
             dema.UpdateValues(true);
-            Equal(new[] { 4.75, 7.625, 6.25 }, dema.CalculatedValues);
+            Equal(new[] { 5.25, 8.375, 5.75 }, dema.CalculatedValues);
         }
 
         [Fact]
         public void T3MovingAverage()
         {
             // On the line x = t, a simple 2 lags 0.5 and its second pass 1, so each stage with
-            // factor 0.7 lags 0.3*0.5 + 0.7*1 = 0.85; three stages give t - 2.55 from bar 6 on.
+            // factor 0.7 lags 1.7*0.5 - 0.7*1 = 0.15; three stages give t - 0.45 from bar 6 on.
             var source = new Bars(0, 1, 2, 3, 4, 5, 6, 7);
             var t3 = new T3MovingAverageAlgorithm(2, MovingAverageType.Simple);
             t3.SetSourceT3(source);
             t3.Calculate();
             source.V.Add(8);
             t3.Update();
-            Equal(new[] { 3.45, 4.45, 5.45 }, t3);
+            Equal(new[] { 5.55, 6.55, 7.55 }, t3);
         }
 
         [Fact]

@@ -160,9 +160,9 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
                 // average's point at the same index.
                 double firstValues = this.firstMovingAverage[this.currentIndex - 1 + this.Periods - 1];
                 double secondValues = this.secondMovingAverage[this.currentIndex - 1];
-                // Blend: with v = 0.7, first = 10 and second = 12, the value is 10*0.3 + 0.7*12 =
-                // 11.4.
-                double value = firstValues * (1 - this.VFactor) + this.VFactor * secondValues;
+                // Generalized DEMA: with v = 0.7, first = 10 and second = 12, the value is 10*1.7 - 0.7*12 =
+                // 8.6.
+                double value = firstValues * (1 + this.VFactor) - this.VFactor * secondValues;
                 this.CalculatedValues[this.currentIndex - 1] = value;
             }
             while (this.currentIndex < this.secondMovingAverage.Count)
@@ -173,7 +173,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
                 {
                     double firstValues = this.firstMovingAverage[this.currentIndex + this.Periods - 1];
                     double secondValues = this.secondMovingAverage[this.currentIndex];
-                    double value = firstValues * (1 - this.VFactor) + this.VFactor * secondValues;
+                    double value = firstValues * (1 + this.VFactor) - this.VFactor * secondValues;
                     this.CalculatedValues.Add(value);
                 }
                 // currentIndex advances even when nothing is added, so later CalculatedValues can
