@@ -56,6 +56,8 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
 		public StandardDeviation()
 		{
 			this._multiplier = 1;
+			this._movingAverageType = MovingAverageType.Simple;
+			CreateMovingAverage(this._movingAverageType);
 		}
 		
 		#endregion
