@@ -93,10 +93,10 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
         public T3MovingAverageAlgorithm(int periods, MovingAverageType method)
         {
             this.periods = periods;
+            this.factorV = 0.7;
             this._method = method;
 
-            // All three stages start with a factor of 0.7 while the factorV field stays zero until
-            // FactorV is set.
+            // All three stages start with a factor of 0.7, matching the factorV field.
             this.firstGD = new GeneralizedDEMA(periods, 0.7, method);
             this.secondGD = new GeneralizedDEMA(periods, 0.7, method);
             this.thirdGD = new GeneralizedDEMA(periods, 0.7, method);
