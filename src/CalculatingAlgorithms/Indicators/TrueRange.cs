@@ -64,7 +64,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
             // The loop starts at 1 because bar 0 has no previous close.
             for (int i = 1; i < this.Source.Count; i++)
             {
-                this.Insert(i, this.GetCalculatedValue(i));
+                this.Insert(i - 1, this.GetCalculatedValue(i));
             }
         }
 
