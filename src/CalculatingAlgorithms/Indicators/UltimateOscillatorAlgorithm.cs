@@ -126,10 +126,25 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
             {
                 TrueRangeSource.Update();
                 CalculateBuyingPressure(sourceIndex);
-                CalculateAVG(sourceIndex, _firstPeriod, _firstAVG);
-                CalculateAVG(sourceIndex, _secondPeriod, _secondAVG);
-                CalculateAVG(sourceIndex, _thirdPeriod, _thirdAVG);
-                CalculateUltimateOscillator(sourceIndex);
+                if (sourceIndex >= _firstPeriod)
+                {
+                    CalculateAVG(sourceIndex, _firstPeriod, _firstAVG);
+                }
+
+                if (sourceIndex >= _secondPeriod)
+                {
+                    CalculateAVG(sourceIndex, _secondPeriod, _secondAVG);
+                }
+
+                if (sourceIndex >= _thirdPeriod)
+                {
+                    CalculateAVG(sourceIndex, _thirdPeriod, _thirdAVG);
+                }
+
+                if (sourceIndex >= BiggestPeriod)
+                {
+                    CalculateUltimateOscillator(sourceIndex);
+                }
             }
         }
 
