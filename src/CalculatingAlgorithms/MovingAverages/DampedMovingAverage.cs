@@ -94,7 +94,14 @@ namespace JalvaDor.CalculatingAlgorithms.MovingAverages
             // When the last value is being updated rather than appended, the previous value comes
             // from the one before it, so an update never compounds on its own earlier result.
             if (!CanInsertNewValue)
+            {
+                if (Count == 1)
+                {
+                    OnCalculating();
+                    return _simpleMovingAverageValue;
+                }
                 value = this[Count - 2];
+            }
             
             // Each step keeps (Periods - 1) / Periods of the previous value; with Periods 4,
             // previous 10 and price 14 it gives (30 + 14) / 4 = 11.
