@@ -55,6 +55,21 @@ namespace JalvaDor.Tests
             Equal(expected, average);
         }
 
+        // Periods 3 over 2, 4, 6 seed 4; the last bar changed to 9 seeds (2 + 4 + 9) / 3 = 5.
+        [Theory]
+        [InlineData(MovingAverageType.Exponential)]
+        [InlineData(MovingAverageType.Damped)]
+        public void SeedBarUpdatedInPlaceSeedsAgain(MovingAverageType type)
+        {
+            var source = new List<double> { 2, 4, 6 };
+            var average = MovingAverageFactory.Create(type, 3);
+            average.SetSource(source);
+            average.Calculate();
+            source[2] = 9;
+            average.Update();
+            Equal(new[] { 5d }, average);
+        }
+
         [Fact]
         public void TooFewValuesGiveNoResultUntilUpdateHasEnough()
         {

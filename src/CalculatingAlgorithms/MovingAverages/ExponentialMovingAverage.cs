@@ -102,7 +102,14 @@ namespace JalvaDor.CalculatingAlgorithms.MovingAverages
             // On an update of the last value the step is rebuilt from the value before it, so
             // repeated updates of the same bar give the same result instead of drifting.
             if (!CanInsertNewValue)
+            {
+                if (Count == 1)
+                {
+                    OnCalculating();
+                    return _initial;
+                }
                 last = this[Count - 2];
+            }
 
             // With factor 0.2, price 15 and previous 10 this gives 3 + 8 = 11.
             return price * _percentage + last * (1 - _percentage);       
