@@ -70,7 +70,7 @@ namespace JalvaDor
 								continue;
 							}
 						}
-						else if (series.Name.Substring(0, series.Name.IndexOf('-')).Trim() != this.VarietyInfo.ProdCode.Trim())
+						else if (series.Name.Split('-')[0].Trim() != this.VarietyInfo.ProdCode.Trim())
 						{
 							continue;
 						}
