@@ -249,17 +249,17 @@ namespace CandlestickRendering
             {
                double baseValue = 0.0;
                double value = 0.0;
-               // Scans from the first visible record for the first non-zero overlay value and
-               // takes the ratio to the main series at that record. For example, an overlay value
-               // of 50 against a main value of 200 gives a ratio of 0.25. A zero or missing main
-               // value at that record gives an infinite or NaN ratio.
+               // Scans from the first visible record for the first record where both the overlay
+               // and main values are non-zero and takes their ratio. For example, an overlay value
+               // of 50 against a main value of 200 gives a ratio of 0.25. Records with a zero or
+               // missing main value are skipped.
                for (int i = this._chart.GetFirstVisibleRecord(); i < this._chart.RecordCount; i++)
                {
                   double? point = rowPanel[i].Value;
                   value = ((point != null) ? point.GetValueOrDefault() : 0.0);
                   point = series[i].Value;
                   baseValue = ((point != null) ? point.GetValueOrDefault() : 0.0);
-                  if (0.0 != value)
+                  if (0.0 != value && 0.0 != baseValue)
                   {
                      this.SetScaleRatio(value / baseValue);
                      drawingContext.ScaleRatio = this.GetScaleRatio();
