@@ -213,14 +213,14 @@ namespace Candlesticks
                 if (null != rel) {
                     double numerator = 0;
                     double denominator = 0;
-                    // The first visible bar where the overlaid value is non-zero sets the ratio,
-                    // e.g. 50 over a main value of 200 gives 0.25. A main value of 0 there yields
-                    // an infinite scale.
+                    // The first visible bar where the overlaid and main values are both non-zero
+                    // sets the ratio, e.g. 50 over a main value of 200 gives 0.25. Bars with a
+                    // main value of 0 are skipped.
                     for (int i = chart.s9b0RqOTEI(); i < chart.RecordCount; i++)
                     {
                         denominator = series[i].Value ?? 0;
                         numerator = rel[i].Value ?? 0;
-                        if (0 != denominator)
+                        if (0 != denominator && 0 != numerator)
                         {
                             SetScale(denominator / numerator);
                             range.x8EsM4iyT7 = GetScale();
