@@ -86,9 +86,8 @@ namespace JalvaDor
                 {
                     return true;
                 }
-                // A plain ordinal substring test, so a PeriodID that appears inside a longer
-                // period name in ValidPeriods also counts as valid.
-                return _validPeriods.IndexOf(PeriodID, StringComparison.Ordinal) >= 0;
+                // ValidPeriods is the comma-separated list of the checked period ids.
+                return Array.IndexOf(_validPeriods.Split(','), PeriodID) >= 0;
             }
         }
 

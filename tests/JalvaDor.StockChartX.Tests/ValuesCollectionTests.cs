@@ -57,13 +57,15 @@ namespace JalvaDor.Tests
             Assert.Equal((1, 0, 10d), (values.ValidCount, values.LastValidIndex, values.LastValue));
         }
 
-        [Fact]
-        public void PointOutsideTheTradePeriods_IsHidden()
+        [Theory]
+        [InlineData("B", "A")]
+        [InlineData("1", "12")]         // a period whose id is part of a checked one's
+        public void PointOutsideTheTradePeriods_IsHidden(string period, string checkedPeriods)
         {
             var values = ThreeDays();
-            values.AddPoint(new DateTime(2024, 3, 6), 40, "B");
+            values.AddPoint(new DateTime(2024, 3, 6), 40, period);
 
-            values.SetTradePeriodIDs("A");
+            values.SetTradePeriodIDs(checkedPeriods);
 
             Assert.Equal(3, values.Count);
             Assert.Equal(D3, values.LastValidTimeStamp);
