@@ -30,7 +30,8 @@ namespace JalvaDor {
             set {
                 SetValue (SelectedColorProperty, value);
                 var fe = FindControl<Rectangle>(ColorCollection, "RectColor", SelectedColor) as Rectangle;
-                if (fe != null && !fe.IsFocused) {
+                if (fe != null && !fe.IsFocused && !(ColorCollection.IsKeyboardFocusWithin && Keyboard.FocusedElement is Rectangle cur
+                        && cur.Fill is SolidColorBrush curBrush && curBrush.Color == SelectedColor)) {
                     fe.Focus();
                 }
             }
