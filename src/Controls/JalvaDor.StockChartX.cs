@@ -168,7 +168,7 @@ namespace JalvaDor.Controls
         public MenuAction(MenuType menuType)
         {
             // Click is still null here because no constructor has assigned it, so this branch
-            // always yields Separator; the menuType argument is never used.
+            // always yields the requested menuType.
             if (
                   Click != null
              )
@@ -177,7 +177,7 @@ namespace JalvaDor.Controls
             }
             else
             {
-                this.MenuType = MenuType.Separator;
+                this.MenuType = menuType;
             }
         }
 
