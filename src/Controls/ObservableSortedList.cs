@@ -211,7 +211,14 @@ namespace JalvaDor.Controls
                 return;
             }
 
-            base.OnCollectionChanged(e);
+            var handler = collectionChanged;
+            if (handler != null)
+            {
+                using (BlockReentrancy())
+                {
+                    handler(this, e);
+                }
+            }
         }
 
         public override event NotifyCollectionChangedEventHandler CollectionChanged

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Dynamic;
 using System.Linq;
 using JalvaDor.Controls;
@@ -30,6 +31,20 @@ namespace JalvaDor.Tests
 
             Assert.Equal(new[] { D3, D2, D1 }, rows.Select(r => (DateTime)((IDictionary<string, object>)r)["Date"]));
             Assert.Equal(1, rows.IndexOfValue(D2));
+        }
+
+        [Fact]
+        public void HiddenTable_ClearsItsRowsFromTheGrid()
+        {
+            var rows = new ObservableSortedList();
+            SetRow(rows, D1);
+            rows.NotifyCollectionChanges();
+            var actions = new List<NotifyCollectionChangedAction>();
+            rows.CollectionChanged += (sender, e) => actions.Add(e.Action);
+
+            rows.ClearValues();
+
+            Assert.Equal(new[] { NotifyCollectionChangedAction.Reset }, actions);
         }
     }
 }
