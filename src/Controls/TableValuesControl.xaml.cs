@@ -237,9 +237,9 @@ namespace JalvaDor.Controls
 			foreach (var column in this.GridViewControl.Columns)
 			{
 				// Widths are recorded under the header text, not the binding name. SetColumnWidth
-				// looks them up the same way. An auto-sized column has a NaN Width, and casting
-				// that to int gives an unspecified value.
-				this.columns[column.Header.ToString()] = (int)column.Width;
+				// looks them up the same way. An auto-sized column has a NaN Width, so its
+				// rendered ActualWidth is recorded instead.
+				this.columns[column.Header.ToString()] = (int)(double.IsNaN(column.Width) ? column.ActualWidth : column.Width);
 			}
 
 			return this.columns;
