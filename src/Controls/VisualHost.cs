@@ -24,7 +24,7 @@ namespace JalvaDor.Controls
                 {
                     _stroke = value;
 
-                    _stroke.Freeze();
+                    if (_stroke != null) _stroke.Freeze();
                     // The pen width is divided by AdjustWidth's width so the line keeps one device
                     // pixel under that scale. Assigning a new stroke rebuilds and freezes the pen,
                     // and the new brush must be freezable.
