@@ -140,8 +140,13 @@ public class CultureEnumConverter : EnumConverter
         object value, Type destinationType)
     {
         // GetName returns null for a value with no named member, such as a combination of flags.
-        // GetField then throws on that null.
-        FieldInfo fi = _enumType.GetField(Enum.GetName(_enumType, value));
+        // Such a value is shown by its default string form.
+        string name = Enum.GetName(_enumType, value);
+        if (name == null)
+        {
+            return value.ToString();
+        }
+        FieldInfo fi = _enumType.GetField(name);
         CultureEnumAttribute attributes = (CultureEnumAttribute)Attribute.GetCustomAttribute(fi, typeof(CultureEnumAttribute));
         if (attributes is CultureEnumAttribute)
         {
