@@ -89,6 +89,8 @@ namespace JalvaDor
                 // Keep the selection within the allowed range
                 if (selectedDate > monthCalendar.MaxDate)
                     selectedDate = monthCalendar.MaxDate;
+                if (selectedDate < monthCalendar.MinDate)
+                    selectedDate = monthCalendar.MinDate;
 
                 //Show calendar with current selected date on UI inside of drop down
                 monthCalendar.SetDate(selectedDate);
@@ -97,7 +99,7 @@ namespace JalvaDor
                 System.Drawing.Graphics.FromHwnd(monthCalendar.Handle);
                 // Blocks until the drop-down closes, either from a date click or from the user
                 // dismissing it. If it is dismissed, selectedDate keeps the starting value,
-                // clamped to the maximum.
+                // clamped to the allowed range.
                 wfes.DropDownControl(monthCalendar);
 
                 value = selectedDate;
