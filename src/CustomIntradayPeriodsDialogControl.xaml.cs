@@ -88,9 +88,8 @@ namespace JalvaDor
 
             const int MAX_INTERVAL_SIZE = 240;
 
-            // Only 1 to 240 minutes (four hours) gets through; zero is rejected here and negatives
-            // cannot be typed because of the preview filter.
-            if (interval == 0 || interval > MAX_INTERVAL_SIZE)
+            // Only 1 to 240 minutes (four hours) gets through; zero and negatives are rejected here.
+            if (interval <= 0 || interval > MAX_INTERVAL_SIZE)
             {
                 Utils.ShowMessageBox(CultureResource.CUSTOM_INTRADAY_INVALID_PERIOD_DIALOG_MSG,
                 CultureResource.CUSTOM_INTRADAY_INVALID_PERIOD_DIALOG_TITLE, MessageBoxButton.OK, MessageBoxImage.None);
