@@ -50,7 +50,9 @@ namespace JalvaDor
         {
             double v;
             // ReSharper disable UseIsOperator
-            if (value == null || !(value is string) || !Double.TryParse((string)value, out v))
+            if (value is double)
+                v = (double)value;
+            else if (value == null || !(value is string) || !Double.TryParse((string)value, out v))
             // ReSharper restore UseIsOperator
                 return String.Empty;
 

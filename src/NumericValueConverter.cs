@@ -40,14 +40,16 @@ namespace JalvaDor
         #region IValueConverter Members
 
         /// <summary>
-        /// Only string input that parses as a double is formatted; null, non-string values such as
-        /// a boxed double, and unparsable text all yield an empty string.
+        /// A double, or string input that parses as one, is formatted; null, other types and
+        /// unparsable text yield an empty string.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             double v;
             // ReSharper disable UseIsOperator
-            if (value == null || !(value is string) || !Double.TryParse((string)value, out v))
+            if (value is double)
+                v = (double)value;
+            else if (value == null || !(value is string) || !Double.TryParse((string)value, out v))
             // ReSharper restore UseIsOperator
                 return String.Empty;
 
