@@ -66,6 +66,11 @@ namespace JalvaDor
 
             if (lineStatus == LineStatus.StartPaint)
             {
+                if (this.line != null)
+                {
+                    RemoveLineStudy();
+                }
+
                 // This line has zero opacity and carries the segment geometry. Only the extender
                 // below is visible.
                 this.line = new Line()

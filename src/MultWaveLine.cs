@@ -89,6 +89,11 @@ namespace JalvaDor
         {
             if (lineStatus == LineStatus.New)
             {
+                if (this.dummyLine != null)
+                {
+                    RemoveLineStudy();
+                }
+
                 for (int i = 0; i < this.lineArray.Length; i++)
                 {
                     // Tag points back to this study so a hit on any segment can be traced to its

@@ -83,6 +83,11 @@ namespace JalvaDor
 
             if (lineStatus == LineStatus.StartPaint)
             {
+                if (m_fgLine != null)
+                {
+                    RemoveLineStudy();
+                }
+
                 m_fgLine = new Line { Tag = this, Opacity = Opacity, Stroke = Stroke, StrokeThickness = StrokeThickness };
                 m_fgLine.ApplyStrokeType(StrokeType);
                 ParentPanel.Children.Add(m_fgLine);

@@ -75,6 +75,11 @@ namespace JalvaDor
             // assumes they already exist on the canvas.
             if (lineStatus == LineStatus.BeginPaint)
             {
+                if (_hitLine != null)
+                {
+                    RemoveLineStudy();
+                }
+
                 for (int i = 0; i < _channelLines.Length; i++)
                 {
                     _channelLines[i] = new Line { Tag = this };

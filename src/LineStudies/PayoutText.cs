@@ -170,6 +170,7 @@ namespace JalvaDor.LineStudies
                 DrawLineStudy(rect, LineStatus.StartPaint);
             if (lineStatus == LineStatus.StartPaint)
             {
+                RemoveLineStudy();
                 // Storing _fontName here keeps the later FontName comparisons in step with the
                 // chart font.
                 FontFamily = new FontFamily(_fontName = ParentChart.FontFace);
