@@ -181,7 +181,9 @@ namespace JalvaDor.Extensions
         {
             // Input is expected in the 0 to 1 range; anything above 0.8 rounds up to 1.0, a whole
             // extra decade.
-            if (logBase <= 0.1)
+            if (logBase <= 0)
+                return 0.0;
+            else if (logBase <= 0.1)
                 return 0.1;
             else if (logBase <= 0.2)
                 return 0.2;
@@ -254,8 +256,8 @@ namespace JalvaDor.Extensions
         public static double RoundUp(this double value, int decimals = 0)
         {
             var n = Math.Pow(10, decimals);
-            value = value * n;
-            value = Math.Ceiling(value);
+            var scaled = Math.Round(value * n);
+            value = scaled / n == value ? scaled : Math.Ceiling(value * n);
             
             // Math.Round trims binary noise left by dividing by the power of ten.
             return Math.Round(value / n, decimals);
@@ -271,8 +273,8 @@ namespace JalvaDor.Extensions
         public static double RoundDown(this double value, int decimals = 0)
         {
             var n = Math.Pow(10, decimals);
-            value = value * n;
-            value = Math.Floor(value);
+            var scaled = Math.Round(value * n);
+            value = scaled / n == value ? scaled : Math.Floor(value * n);
 
             return Math.Round(value / n, decimals);
         }

@@ -32,9 +32,11 @@ namespace JalvaDor.Tests
         }
 
         // Auto-fit widens the bounds outward at the panel's decimals: the lower bound down, the
-        // upper up, 17.456 -> 17.45 / 17.46.
+        // upper up, 17.456 -> 17.45 / 17.46; a bound already at the decimals stays (0.29, 1.1).
         [Theory]
         [InlineData(17.456, 2, 17.45, 17.46)]
+        [InlineData(0.29, 2, 0.29, 0.29)]
+        [InlineData(1.1, 2, 1.1, 1.1)]
         public void AutoFitBounds_RoundOutwardAtThePanelsDecimals(double value, int decimals, double down, double up)
         {
             Assert.Equal(down, value.RoundDown(decimals));
