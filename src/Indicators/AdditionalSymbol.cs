@@ -1319,6 +1319,8 @@ namespace JalvaDor.Indicators
 
             _normalize = newIndicator.Normalize;
 
+            DateTime? previousDate = ChartX.IsIntraday ? DateNormalizationIntraday : DateNormalizationEOD;
+
             if (ChartX.IsIntraday)
             {
                 // For intraday, a date change only counts when the current mode is FixedDate. The
@@ -1345,6 +1347,10 @@ namespace JalvaDor.Indicators
                 DateNormalizationEOD = GetDateTimeNormalization(NormalizationEOD, newIndicator.DateNormalizationEOD);
             }
 
+            // A new reference date, fixed or derived, makes the cached reference values stale.
+            bool dateChanged = previousDate != (ChartX.IsIntraday ? DateNormalizationIntraday : DateNormalizationEOD);
+            modified |= dateChanged;
+
             // Turning normalization off forces the active mode to NoNormalization, whatever mode
             // is stored.
             if (_normalize == YesNoOption.No)
@@ -1359,12 +1365,12 @@ namespace JalvaDor.Indicators
                 modified = _normalize == YesNoOption.Yes && _activeNormalization != Normalization.NoNormalization;
             }
 
-            if (!_sourceHistoricalData.ContainsKey(_activeNormalization))
+            if (dateChanged || !_sourceHistoricalData.ContainsKey(_activeNormalization))
             {
                 _sourceHistoricalData[_activeNormalization] = new HistoricalData();
             }
 
-            if (!_mainHistoricalData.ContainsKey(_activeNormalization))
+            if (dateChanged || !_mainHistoricalData.ContainsKey(_activeNormalization))
             {
                 _mainHistoricalData[_activeNormalization] = new HistoricalData();
             }            
