@@ -113,10 +113,14 @@ namespace JalvaDor.Indicators
             {
                 case InstrumentClass.Equity:
                     _volumeSerieType = Parse.ToEnum<SeriesTypeOHLC>(GetParameterValue(ParameterType.ptSourceSerieVolumeForEquity));
+                    if (_hasError)
+                        ResetError();
                     break;
 
                 case InstrumentClass.Commodity:
                     _volumeSerieType = Parse.ToEnum<SeriesTypeOHLC>(GetParameterValue(ParameterType.ptSourceSerieVolumeForCommodity));
+                    if (_hasError)
+                        ResetError();
                     break;
 
                 default:
