@@ -356,10 +356,10 @@ namespace JalvaDor.Indicators
                 return;
             }
 
-            // Starts at index - 1, which is RecordCount - countSeries - 1, and reads k - 1, so the
+            // Starts at index, which is RecordCount - countSeries, and reads k - 1, so the
             // guard above needs at least countSeries + 1 records to keep k - 1 from going below
             // zero. With countSeries 2, only the last two bar pairs are examined.
-            for (k = index - 1; k < _shortAverage.RecordCount; k++)
+            for (k = index; k < _shortAverage.RecordCount; k++)
             {
                 // Only a strict change of side counts as a crossing. Touching or staying on the
                 // same side, including equality on either bar, is skipped.
