@@ -125,7 +125,7 @@ namespace Indicators
                 // walk stops before 1, and if no prime is found, l2 keeps its value from the
                 // previous bar.
                 long l = priceInt;
-                for (; l != 1; l--)
+                for (; l > 1; l--)
                 {
                     if (GeneralIndicators.IsPrime(l))
                     {
@@ -137,7 +137,7 @@ namespace Indicators
                 // Walks up to just below twice the price; if nothing is found, l1 keeps its value
                 // from the previous bar.
                 l = priceInt;
-                for (; l != priceInt * 2; l++)
+                for (; l < priceInt * 2; l++)
                 {
                     if (GeneralIndicators.IsPrime(l))
                     {
