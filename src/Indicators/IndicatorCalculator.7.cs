@@ -67,10 +67,10 @@ namespace Indicators
             {
                 double? value = source.Value(i);
                 double? difference = value - average.Value(i);
-                // The divisor is the source value itself, not the average. For example, value 11
-                // against average 10 gives 1 / 11 × 100 ≈ 9.09. A zero source value gives infinity
+                // The divisor is the average, not the source value itself. For example, value 11
+                // against average 10 gives 1 / 10 × 100 = 10. A zero average gives infinity
                 // or NaN.
-                double? ratio = difference / source.Value(i);
+                double? ratio = difference / average.Value(i);
                 deviation.Value(i, ratio * 100.0);
             }
             // This runs after the main loop so that it overwrites the first period bars with 0.

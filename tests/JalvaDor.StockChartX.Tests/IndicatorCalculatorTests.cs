@@ -101,6 +101,9 @@ namespace JalvaDor.Tests
             // (close - SMA3) / SMA3 * 100 at bar 4: SMA3 = 37/3, so 500/37.
             var ppo = new Calculator().CalculateSmoothedAverage(cursor, close, 1, 3, IndicatorType.SimpleMovingAverage);
             Assert.Equal(500.0 / 37, At(ppo, Key(20018), 4), 9);
+            // BIAS divides by the same SMA3, so it gives 500/37 too.
+            var bias = new Calculator().ComputePercentDeviation(cursor, close, 3, "BIAS");
+            Assert.Equal(500.0 / 37, At(bias, "BIAS", 4), 9);
         }
 
         [Fact]
