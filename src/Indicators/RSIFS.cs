@@ -88,11 +88,11 @@ namespace JalvaDor.Indicators
                     return false;
                 }
 
-                // SrcSeries only labels the check below and drives the plotting loop. The engines
-                // are always fed the CLOSE series.
+                // SrcSeries selects the series that is checked below, fed to the engines and used
+                // to drive the plotting loop.
                 string SrcSeries = ParamStr(0);
              
-                Series series = _ChartControl.GetSeriesByName("CLOSE");
+                Series series = _ChartControl.GetSeriesByName(SrcSeries);
                 if (!CheckSeries(series, SrcSeries)) return false;
 
 
