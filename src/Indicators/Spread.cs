@@ -371,9 +371,9 @@ namespace JalvaDor.Indicators
         {
             base.UnSubscribe();
 
-            // Handlers are detached only when nothing holds a subscription to the symbol any more.
-            // Another instance may still be using it.
-            if (Symbol != null && !Symbol.Subscribed)
+            // This instance's handlers are always detached. Another instance may still be using
+            // the symbol through its own handlers.
+            if (Symbol != null)
             {
                 RemoveAllSeries();
             }
@@ -551,7 +551,7 @@ namespace JalvaDor.Indicators
 
         /// <summary>
         /// Drains the queue into one date range. The begin date is the earliest begin queued, and
-        /// the end date is the earliest end queued. Nothing is done until the second instrument's
+        /// the end date is the latest end queued. Nothing is done until the second instrument's
         /// initial history has loaded.
         /// </summary>
         private void RequestBackNavigation()
@@ -574,7 +574,7 @@ namespace JalvaDor.Indicators
                 if (!beginDate.HasValue || context.BeginDate < beginDate)
                     beginDate = context.BeginDate;
 
-                if (!endDate.HasValue || context.EndDate < endDate)
+                if (!endDate.HasValue || context.EndDate > endDate)
                     endDate = context.EndDate;
             }
 
