@@ -25,7 +25,7 @@ namespace JalvaDor {
                     T ctrl = item as T;
                     // The match is case-insensitive and on a substring, so "Price" also matches a
                     // tag of "MainPriceLine". The first such child in visual order wins.
-                    if (ctrl != null && ctrl.Tag != null && (ctrl.Tag as string).IndexOf(tagName, StringComparison.InvariantCultureIgnoreCase) >= 0) {
+                    if (ctrl != null && ctrl.Tag is string && (ctrl.Tag as string).IndexOf(tagName, StringComparison.InvariantCultureIgnoreCase) >= 0) {
                         result = item;
                         break;
                     }
