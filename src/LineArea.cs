@@ -401,11 +401,12 @@ namespace JalvaDor
 		/// <returns>X coordinate of the intersection</returns>
 		private double GetIntersectX(Point first, Point second)
 		{
-			// When the two Y values sum to zero the formula below would divide by zero, so the
+			// When the two Y values are equal the formula below would divide by zero, so the
 			// midpoint of the two X values is used instead.
-			if (first.Y + second.Y == 0)
+			if (first.Y == second.Y)
 				return (first.X + second.X) / 2;
-			return ((first.Y * second.X + second.Y * first.X) / (first.Y + second.Y));
+			double middle = GetY(ActivePanel.YAxisColorsBaseOnValue.Value);
+			return first.X + (middle - first.Y) * (second.X - first.X) / (second.Y - first.Y);
 		}
 
 		public override string FormatYValueString
