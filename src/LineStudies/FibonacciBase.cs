@@ -79,12 +79,14 @@ namespace JalvaDor.LineStudies
             FibonacciBase<TShapeObject, TSerializeObject> fibMirror;
             if ((fibMirror = base.Duplicate(panel, source) as FibonacciBase<TShapeObject, TSerializeObject>) != null)
             {
-                // The copy gets the same FibonacciLine objects rather than new ones, so it shows
-                // exactly this drawing's levels.
-                fibMirror.Lines.Clear();
-
-                foreach (PaintObjects.FibonacciLine item in Lines)
-                    fibMirror.Lines.Add(item);
+                // The copy keeps its own FibonacciLine objects and takes the active state of the
+                // matching levels, so it shows this drawing's levels.
+                foreach (PaintObjects.FibonacciLine item in fibMirror.Lines)
+                {
+                    var match = Lines.FirstOrDefault(l => l.Percentage == item.Percentage);
+                    if (match != null)
+                        item.Active = match.Active;
+                }
             }
             return fibMirror;
         }
