@@ -185,8 +185,7 @@ namespace JalvaDor.LineStudies
                 HostCanvas.Children.Add(_textElement);
                 _textElement.SetBinding(TextBlock.TextProperty, this.CreateOneWayBinding("Text"));
                 _textElement.SetBinding(TextBlock.FontFamilyProperty, this.CreateOneWayBinding("FontFamily"));
-                // Font size is bound to the chart's StrokeThickness, not to this study's FontSize.
-                _textElement.SetBinding(TextBlock.FontSizeProperty, ParentChart.CreateBinding("StrokeThickness", null, BindingMode.TwoWay));
+                _textElement.SetBinding(TextBlock.FontSizeProperty, this.CreateOneWayBinding("FontSize"));
                 _textElement.SetBinding(TextBlock.ForegroundProperty, this.CreateOneWayBinding("Foreground"));
                 _textElement.SetBinding(TextBlock.OpacityProperty, this.CreateOneWayBinding("Opacity"));
                 _textElement.MouseLeftButtonDown += (sender, e) => { MouseDown(sender, e); };
