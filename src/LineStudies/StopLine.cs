@@ -32,11 +32,11 @@ namespace JalvaDor.LineStudies
 
         internal override void Draw(RectEx rect, gj args)
         {
-            // A zero value from csg draws the plain line first; drawing then goes on to the checks
-            // below.
+            // A zero value from csg draws the plain line and ends drawing.
             if (csg() == 0)
             {
                 base.Draw(rect, args);
+                return;
             }
 
             // When the price is on the wrong side for the direction rule, the stop cannot apply
