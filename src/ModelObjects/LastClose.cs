@@ -42,7 +42,7 @@ namespace JalvaDor.ModelObjects
 
         public override int GetHashCode()
         {
-            return Value.GetHashCode() ^ (Brush ?? Brushes.Black).GetHashCode() ^ ZIndex.GetHashCode() ^ DisplayValue.GetHashCode();
+            return (Brush ?? Brushes.Black).Color.GetHashCode() ^ ZIndex.GetHashCode() ^ DisplayValue.GetHashCode();
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace JalvaDor.ModelObjects
         {
             var brush = Brush ?? Brushes.Black;
             var otherBrush = other.Brush ?? Brushes.Black;
-            return Math.Abs(Value - other.Value) < 0.0000001 && brush.Color == otherBrush.Color && ZIndex == other.ZIndex && DisplayValue == other.DisplayValue;
+            return (Math.Abs(Value - other.Value) < 0.0000001 || Value.Equals(other.Value)) && brush.Color == otherBrush.Color && ZIndex == other.ZIndex && DisplayValue.Equals(other.DisplayValue);
         }
 
         public override bool Equals(object obj)
