@@ -248,8 +248,8 @@ namespace MovingAverages
                 lookbackTotal2 = lookbackTotal + 1;
             }
 
-            series.Position = periods + 1;
-            for (int i = periods + 1; i < Length + 1; i++)
+            series.Position = (int)lookbackTotal;
+            for (int i = (int)lookbackTotal; i < Length + 1; i++)
             {
                 sum = 0;
                 for (int j = 1; j < lookbackTotal + 1; j++)
@@ -264,7 +264,7 @@ namespace MovingAverages
                 table0.Value(series.Position, sum);
                 series.MoveNext();
             }
-            // Position is reset so the second pass covers the same row range as the first.
+            // Position is reset so the second pass starts at the first row after periods.
             series.Position = periods + 1;
             for (int i = periods + 1; i < Length + 1; i++)
             {
@@ -368,9 +368,9 @@ namespace MovingAverages
             for (int i = 2; i < Length + 1; i++)
             {
                 series.MovePrevious();
-                // The previous value comes from the source column rather than from earlier
-                // results, so one row's output does not feed into the next.
-                double prevVIDYA = source.ValueEx(series.Position);
+                // The previous value comes from the earlier results in table1, so each row's
+                // output feeds into the next.
+                double prevVIDYA = table1.ValueEx(series.Position);
                 series.MoveNext();
 
                 double sum = table.ValueEx("TSM", series.Position) * total;

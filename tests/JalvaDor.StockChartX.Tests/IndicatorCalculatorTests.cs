@@ -193,6 +193,7 @@ namespace JalvaDor.Tests
         [InlineData(IndicatorType.ExponentialMovingAverage, 2, 334.0 / 27)]      // k = 2/3 from 10: 34/3, 100/9, 334/27
         [InlineData(IndicatorType.WeightedMovingAverage, 2, 37.0 / 3)]           // (2 * 13 + 11) / 3
         [InlineData(IndicatorType.TriangularMovingAverage, 2, 12)]               // mean of the 1-bar means 11 and 13
+        [InlineData(IndicatorType.TriangularMovingAverage, 3, 11.75)]            // mean of the 2-bar means 11.5 and 12
         [InlineData(IndicatorType.TimeSeriesMovingAverage, 3, 12.5)]             // line through 12, 11, 13: 11 + 0.5x at x = 3
         [InlineData(IndicatorType.WellesWilderSmoothing, 2, 10.75)]              // halfway from 0: 6, 8.5, 10.75
         public void MovingAverageOfEachKind(IndicatorType type, int periods, double expected)
