@@ -38,10 +38,10 @@ namespace JalvaDor.PaintObjects.Channels
 
         static FibonacciChannelShape()
         {
-            // The property is registered under the name "Height" rather than "BandHeight", which
-            // is the name bindings and styles must use.
+            // The property is registered under the name "BandHeight", which is the name bindings
+            // and styles must use.
             BandHeightProperty =
-                DependencyProperty.Register("Height", typeof(double), typeof(FibonacciChannelShape),
+                DependencyProperty.Register("BandHeight", typeof(double), typeof(FibonacciChannelShape),
                                             new FrameworkPropertyMetadata(0d,
                                                                           FrameworkPropertyMetadataOptions.
                                                                               AffectsRender));
