@@ -149,9 +149,9 @@ namespace JalvaDor.PaintObjects
             double newY;
 
             double k = (originalStart.X - originalEnd.X) / (newX - originalEnd.X);
-            // An infinite ratio becomes 0, so the division below yields an infinity or NaN, which
-            // the next line clamps.
-            k = double.IsInfinity(k) ? 0 : k;
+            // An infinite ratio means newX is the end point's X, so its Y is returned as it is.
+            if (double.IsInfinity(k))
+                return originalEnd.Y;
 
             newY = (originalStart.Y - originalEnd.Y) / k + originalEnd.Y;
             // NaN and negative infinity map to 0 and positive infinity to MaximumYPixel, so only
@@ -246,9 +246,9 @@ namespace JalvaDor.PaintObjects
         }
         private void ExtendInclinedLine(ref Point start, ref Point end)
         {
-            // end.Y is read before either branch moves end; every edge Y below is computed from
-            // this value.
-            var k = end.Y;
+            // The Y at X2 is read before either branch moves start or end; every edge Y below is
+            // computed from this value.
+            var k = CalculateInclinedY(start, end, X2);
 
             // When X1 < X2, start is the left point and takes the left edge; otherwise the roles
             // of start and end swap.
@@ -311,7 +311,8 @@ namespace JalvaDor.PaintObjects
         private double GetYAxisValid(double xPixel, double yPixel)
         {
             var k = (X1 - X2) / (xPixel - X2);
-            k = double.IsInfinity(k) ? 0 : k;
+            if (double.IsInfinity(k))
+                return yPixel;
             var newY = (Y1 - yPixel) / k + yPixel;
             newY = double.IsNaN(newY) || double.IsNegativeInfinity(newY) ? 0 : (double.IsPositiveInfinity(newY) ? MaximumYPixel : newY);
 
