@@ -454,8 +454,7 @@ namespace JalvaDor
             targetPanel.ToolBarLabels.Children.Add(textBlockFormula);
 
             // On the main panel this adds the formula checkbox and attaches its Checked and
-            // Unchecked handlers each time it runs, so repeated calls add handlers to the same
-            // checkbox more than once.
+            // Unchecked handlers, moving the checkbox out of any earlier parent first.
             SetToolbarCheckBoxFormula();
             // Column 2 is the right column.
             int col = 2;
@@ -565,11 +564,17 @@ namespace JalvaDor
 
                 checkBoxFormula.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
+                checkBoxFormula.Checked -= new RoutedEventHandler(cbFormula_CheckedChanged);
                 checkBoxFormula.Checked += new RoutedEventHandler(cbFormula_CheckedChanged);
+                checkBoxFormula.Unchecked -= new RoutedEventHandler(cbFormula_CheckedChanged);
                 checkBoxFormula.Unchecked += new RoutedEventHandler(cbFormula_CheckedChanged);
 
                 checkBoxFormula.IsChecked = _panel.Chart.FormulaConfig.ApplyFormula;
                 checkBoxFormula.Tag = _panel.Chart;
+
+                var oldParent = checkBoxFormula.Parent as Panel;
+                if (oldParent != null)
+                    oldParent.Children.Remove(checkBoxFormula);
 
                 stackPanel.Children.Add(checkBoxFormula);
 
@@ -717,13 +722,13 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Returns to the cursor to arrow style when mouse leaves the text block title plot.
+        /// Returns the cursor to its normal style when mouse leaves the text block title plot.
         /// </summary>
         /// <param name="sender">Api always by default send me this parameter and have to be present</param>
         /// <param name="e">Api always by default send me this parameter and have to be present</param>
         private void txt_MouseLeave(object sender, MouseEventArgs e)
         {
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
         }
 
         /// <summary>

@@ -986,7 +986,7 @@ namespace JalvaDor.Controls
 		/// </summary>
 		private void ResetResizeColumnState()
 		{
-			Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+			Mouse.OverrideCursor = null;
 		}
 
 		#endregion // Events subscribe and unsubscribe

@@ -255,9 +255,8 @@ namespace JalvaDor.Markers
 
         void ImageDrawing_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            // OverrideCursor applies to the whole application, so leaving the image has to set it
-            // back to the arrow.
-            Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+            // OverrideCursor applies to the whole application, so leaving the image has to clear it.
+            Mouse.OverrideCursor = null;
         }
 
         void ImageDrawing_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
