@@ -252,8 +252,8 @@ namespace JalvaDor
 
         /// <summary>
         /// If the table has no primary key, this sets its first column as the key and leaves it
-        /// set, so the table is changed for every later caller. That fails if the first column
-        /// holds duplicate or null values. Returns null when the key is not found.
+        /// set, so the table is changed for every later caller. If the first column holds
+        /// duplicate or null values, no key is set and null is returned. Returns null when the key is not found.
         /// </summary>
         public static DataRow TryFind(this DataTable table, object keySearch)
         {
@@ -270,7 +270,16 @@ namespace JalvaDor
 
                 firstKey[0] = table.Columns[0];
                 // Füge dem Table der Spalte als ersten Primärschlüssel ein.
-                table.PrimaryKey = firstKey;
+                try
+                {
+                    table.PrimaryKey = firstKey;
+                }
+                catch (System.Exception ex)
+                {
+                    Logger.WriteEntry(ex);
+                    table.PrimaryKey = null;
+                    return null;
+                }
             }
             try
             {
