@@ -130,7 +130,11 @@ namespace JalvaDor
                 var varietyInfo = Panel.AllSeriesCollection.FirstOrDefault(p => p.VarietyInfo != null && !p.IsSuperposition);
                 if (varietyInfo != null)
                 {
-                    painter.MaxValue = varietyInfo.AllValues.FirstOrDefault(p => p.HasValue).Value;
+                    var firstValue = varietyInfo.AllValues.FirstOrDefault(p => p.HasValue);
+                    if (firstValue != null)
+                    {
+                        painter.MaxValue = firstValue.Value;
+                    }
                 }
             }
             var lstPercentLine = painter.GetPercentLineValueType();
