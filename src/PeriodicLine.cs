@@ -116,9 +116,10 @@ namespace JalvaDor
 
             double mappedX = 0;
             mappedX = mappedRect.Left;
-            // Math.Abs keeps stepping through positions left of the canvas until they come back
-            // into view; only positive ones are drawn.
-            while (Math.Abs(mappedX) <= GetParentCanvas().ActualWidth )
+            // Positions left of the canvas are stepped through until they come back into view;
+            // only positive ones are drawn.
+            while (mappedX <= GetParentCanvas().ActualWidth &&
+                   (mappedHeight > 0 || mappedX >= -GetParentCanvas().ActualWidth))
             {
                 if (mappedX > 0)
                 {
