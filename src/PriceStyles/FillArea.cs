@@ -168,11 +168,12 @@ internal sealed class FillArea : Style
                 value = GetSettlementeValue(i);
 
             prevValue = Panel.GetYPixel(value);
-            // The first drawn point is placed at the panel bottom rather than at its value, so the
+            // The first drawn point is preceded by a point at the panel bottom, so the
             // shape starts on the baseline at the first X.
             if (firstPoint)
             {
                 rtVal.Add(new Point(prevX, offsetFillArea));
+                rtVal.Add(new Point(prevX, prevValue));
                 firstPoint = false;
             }
             else
