@@ -58,7 +58,7 @@ namespace JalvaDor.Scale
                     double shiftFactor = (info.InitialY - info.Y);
                     // The shift grows with the starting range and the drag distance, scaled by
                     // height / 700. Height 700, a 100 px drag and a range of 50 give a shift of 5.
-                    shift = (info.MaxStartResize - info.MinStartResize) * (shiftFactor / (1000 * calcMouseUpFactor));
+                    shift = Math.Abs((info.MaxStartResize - info.MinStartResize) * (shiftFactor / (1000 * calcMouseUpFactor)));
                     // Dragging down shrinks the range; dragging up widens it.
                     isInverse = shiftFactor < 0;
                     break;
@@ -218,7 +218,7 @@ namespace JalvaDor.Scale
 
                         current += step;
                     }
-                    while (current <= max);
+                    while (step > 0 && current <= max);
 
                     // In auto mode the step height is based on the labels actually produced, not
                     // on the requested count.
