@@ -175,10 +175,10 @@ namespace JalvaDor.Scale
 
         public double GetYPixel(double value, double scaleMin, double scaleMax, double height)
         {
-            // Zero is placed at pixel 0 rather than taking Log10 of 0.
+            // Zero is placed at the bottom edge (height) rather than taking Log10 of 0.
             if (value == 0)
             {
-                return 0;
+                return height;
             }
             if (scaleMin <= 0)
             {
