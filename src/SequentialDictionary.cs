@@ -53,10 +53,14 @@ public class SequentialDictionary<K, V> : IDictionary<K, V>, ICollection<KeyValu
 			if (_dictionary.ContainsKey(key))
 			{
 				// The old value is located before it is overwritten; a key that does not exist yet
-				// is silently ignored here, unlike Add.
+				// is added at the end, as Add does.
 				int index = _list.IndexOf(_dictionary[key]);
 				_dictionary[key] = value;
 				_list[index] = value;
+			}
+			else
+			{
+				Add(key, value);
 			}
 		}
 	}
