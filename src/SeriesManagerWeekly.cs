@@ -53,7 +53,7 @@ namespace JalvaDor {
             }
             var currentweek = LastHistoryBar.Date;
             ISeriesBar newBar;
-            if (date.IsNotEqualToWeek(currentweek)) {
+            if (!date.IsNotEqualToWeek(currentweek)) {
                 newBar = LastHistoryBar.Clone() as ISeriesBar;
                 newBar.TradePeriodID = tick.TradePeriodID;
                 newBar.DataType = SeriesDataType.History;
@@ -107,7 +107,7 @@ namespace JalvaDor {
                     return CurrentBar;
                 }
             } else {
-                // A tick in the same period as history starts a fresh real-time bar. The history
+                // A tick in a later period than history starts a fresh real-time bar. The history
                 // counts are zeroed so later updates start from the tick's own totals.
                 newBar = new SeriesBar(tick) {
                     Date = date,
@@ -151,7 +151,7 @@ namespace JalvaDor {
                 if (Symbol is SymbolInfoFormula) {
                     return;
                 }
-                if (!CanApplyAfterMarketUpdate(tick)) {
+                if (!CanApplyAfterMarketUpdate(tick) && LastHistoryBar != null && !LastHistoryBar.IsEmpty) {
                     var syncBar = LastHistoryBar.Clone() as ISeriesBar;
                     syncBar.Quantity = tick.Quantity;
                     syncBar.TradeContracts = tick.TradeContracts;
