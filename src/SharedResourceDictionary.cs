@@ -15,7 +15,7 @@ namespace JalvaDor
   [Ambient]
   public class SharedResourceDictionary : ResourceDictionary, IDisposableComponent, IDisposable
   {
-    private Dictionary<Uri, ResourceDictionary> _sharedDictionaries;
+    private static Dictionary<Uri, ResourceDictionary> _sharedDictionaries;
     private Uri _sourceUri;
 
     public Dictionary<Uri, ResourceDictionary> SharedDictionaries {
@@ -24,7 +24,8 @@ namespace JalvaDor
 
     public SharedResourceDictionary()
     {
-      _sharedDictionaries = new Dictionary<Uri, ResourceDictionary>();
+      if (null == _sharedDictionaries)
+        _sharedDictionaries = new Dictionary<Uri, ResourceDictionary>();
     }
 
 
@@ -52,17 +53,17 @@ namespace JalvaDor
       get { return _disposed; }
     }
     /// <summary>
-    /// Safe to call more than once; after disposal the cache is null, so setting Source then
-    /// throws.
+    /// Safe to call more than once; removes this instance's entry from the shared cache.
     /// </summary>
     public void Dispose()
     {
       if (!_disposed)
       {
-        if (null != _sharedDictionaries)
+        if (null != _sharedDictionaries && null != _sourceUri)
         {
-          _sharedDictionaries.Clear();
-          _sharedDictionaries = null;
+          ResourceDictionary registered;
+          if (_sharedDictionaries.TryGetValue(_sourceUri, out registered) && registered == this)
+            _sharedDictionaries.Remove(_sourceUri);
         }
         if (null != base.MergedDictionaries)
           base.MergedDictionaries.Clear();
