@@ -66,9 +66,8 @@ namespace JalvaDor
                 return;
             }
 
-            // Groups are rebuilt only when the number of codes changes. A new list with the same
-            // count but different codes keeps the existing groups.
-            if (_VarietyDataArray.Count != varietyDataArray.Count)
+            // Groups are rebuilt only when the list of codes changes.
+            if (!_VarietyDataArray.SequenceEqual(varietyDataArray))
             {
                 _VarietyDataArray.Clear();
                 _VarietyDataArray.AddRange(varietyDataArray.ToArray());
@@ -216,13 +215,13 @@ namespace JalvaDor
                         // GetValueOrDefault.
                         _spreadsEngine.GroupA.UpdateUnit(codes[j], varietyData[j].High[i].Value.GetValueOrDefault(), DM.GetDate(i));
                         _spreadsEngine.GroupB.UpdateUnit(codes[j], varietyData[j].High[i].Value.GetValueOrDefault(), DM.GetDate(i));
-
-                        var spread = _spreadsEngine.Calculate();
-
-                        // A null result adds no point for that date.
-                        if (spread != null)
-                            InsertSpread(DM.GetDate(i), spread.Value);
                     }
+
+                    var spread = _spreadsEngine.Calculate();
+
+                    // A null result adds no point for that date.
+                    if (spread != null)
+                        InsertSpread(DM.GetDate(i), spread.Value);
                 }
             }
             else
