@@ -228,16 +228,16 @@ namespace StockChart.Candles
                 {
                     double referenceValue = 0.0;
                     double seriesValue = 0.0;
-                    // The ratio is taken at the first visible record whose overlay value is
-                    // non-zero. For example, an overlay at 50 against a reference at 200 gives a
-                    // Scale of 0.25. A reference value of 0 or null at that record makes the ratio
-                    // infinite.
+                    // The ratio is taken at the first visible record whose overlay and reference
+                    // values are both non-zero. For example, an overlay at 50 against a reference at
+                    // 200 gives a Scale of 0.25. Records whose reference value is 0 or null are
+                    // passed over.
                     for (int i = stockChartX.FirstVisibleRecord; i < stockChartX.RecordCount; i++)
                     {
                         seriesValue = (serie.HasValue(i) ? serie[i] : (double?)null).GetValueOrDefault();
                         referenceValue = (referenceSeries.HasValue(i) ? referenceSeries[i] : (double?)null).GetValueOrDefault();
 
-                        if (seriesValue != 0)
+                        if (seriesValue != 0 && referenceValue != 0)
                         {
                             CandleWidthRatio = seriesValue / referenceValue;
                             info.Scale = CandleWidthRatio;
