@@ -743,10 +743,11 @@ namespace JalvaDor
             this._subscriptionCount--;
 
             // With force the chart unsubscribes even while other users still hold the
-            // subscription; the flag is cleared only once the count reaches zero or below.
+            // subscription, and the count is reset so the flag is cleared below.
             if (this._subscriptionCount == 0 || force)
             {
                 Chart.UnsubscribeSymbol(this);
+                this._subscriptionCount = 0;
             }
 
             // The count is clamped at zero, so extra Unsubscribe calls cannot leave a negative
@@ -757,8 +758,7 @@ namespace JalvaDor
                 Subscribed = false;
             }
 
-            // Returns true when the instrument is no longer subscribed; after a forced call with a
-            // count still above zero this is false even though the chart was told to unsubscribe.
+            // Returns true when the instrument is no longer subscribed.
             return !Subscribed;
         }
 
