@@ -129,8 +129,8 @@ namespace JalvaDor
         }
 
         /// <summary>
-        /// Out-of-range values are ignored, which also stops the arrow keys at both ends of the
-        /// grid.
+        /// Out-of-range values and hidden cells are ignored, which also stops the arrow keys at
+        /// both ends of the shown symbols.
         /// </summary>
         public int SelectedIndex
         {
@@ -140,9 +140,10 @@ namespace JalvaDor
             }
             set
             {
-                // Hidden cells are still children, so arrow keys can step onto cells that show no
-                // symbol.
                 if (value < 0 || value >= canvas.Children.Count)
+                    return;
+
+                if (canvas.Children[value].Visibility != Visibility.Visible)
                     return;
 
                 _currentIndex = value;
@@ -484,7 +485,7 @@ namespace JalvaDor
 
             // When switching in from a selected symbol, the font must become the normal font
             // before its list is looked up; the lookup below throws for any other font.
-            if (!firstLoadFontFamily)
+            if (!firstLoadFontFamily || SelectedFont == null || !DictNormalSymbols.ContainsKey(SelectedFont.Source))
                 this.SelectedFont = new FontFamily(DictNormalSymbols.Keys.ElementAt(0));
 
             ListSymbolVisible(false);
