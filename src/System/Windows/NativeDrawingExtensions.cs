@@ -8,6 +8,7 @@ namespace System.Windows
     internal static class NativeDrawingExtensions
     {
         private static IFormatProvider _formatProvider;
+        private static bool _closeFigures;
         
         /// <summary>
         /// Opens a PathGeometry element with its Figures collection; these tags stay open until D
@@ -21,8 +22,9 @@ namespace System.Windows
             {
                 a.Append(" ");
             }
+            _closeFigures = false;
             a
-                .AppendLine("<PathGeometry>")
+                .AppendLine("<PathGeometry xmlns='clr-namespace:System.Windows.Media;assembly=PresentationCore'>")
                 .AppendLine("<PathGeometry.Figures>");
             return a;
         }
@@ -33,8 +35,9 @@ namespace System.Windows
             {
                 a.Append(" ");
             }
+            _closeFigures = true;
             a
-                .AppendLine("<PathGeometry CloseFigure='true'>")
+                .AppendLine("<PathGeometry xmlns='clr-namespace:System.Windows.Media;assembly=PresentationCore'>")
                 .AppendLine("<PathGeometry.Figures>");
             return a;
         }
@@ -74,7 +77,7 @@ namespace System.Windows
             }
             EnsureFormatProvider();
             a
-                .Append("<PathFigure StartPoint='")
+                .Append(_closeFigures ? "<PathFigure IsClosed='true' StartPoint='" : "<PathFigure StartPoint='")
                 .Append(start.X.ToString(_formatProvider))
                 .Append(",")
                 .Append(start.Y.ToString(_formatProvider))
@@ -96,7 +99,7 @@ namespace System.Windows
             }
             EnsureFormatProvider();
             a
-                .Append("<PathFigure StartPoint='")
+                .Append(_closeFigures ? "<PathFigure IsClosed='true' StartPoint='" : "<PathFigure StartPoint='")
                 .Append(x1.ToString(_formatProvider))
                 .Append(",")
                 .Append(y1.ToString(_formatProvider))
@@ -118,15 +121,24 @@ namespace System.Windows
             }
             EnsureFormatProvider();
             a
-                .Append("<PathFigure StartPoint='") 
+                .Append("<PathFigure IsClosed='true' StartPoint='")
                 .Append(rect.Left.ToString(_formatProvider))
                 .Append(",")
                 .Append(rect.Top.ToString(_formatProvider))
-                .Append(" ")
-                .Append(rect.Width.ToString(_formatProvider))
+                .Append("'> ")
+                .Append("<PolyLineSegment Points='")
+                .Append(rect.Right.ToString(_formatProvider))
                 .Append(",")
-                .Append(rect.Height.ToString(_formatProvider))
-                .AppendLine("'/>");
+                .Append(rect.Top.ToString(_formatProvider))
+                .Append(" ")
+                .Append(rect.Right.ToString(_formatProvider))
+                .Append(",")
+                .Append(rect.Bottom.ToString(_formatProvider))
+                .Append(" ")
+                .Append(rect.Left.ToString(_formatProvider))
+                .Append(",")
+                .Append(rect.Bottom.ToString(_formatProvider))
+                .AppendLine("'/></PathFigure>");
             return a;
         }
 
