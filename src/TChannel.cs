@@ -151,8 +151,12 @@ namespace JalvaDor
                 else if (Math.Abs(height) > 1 && Math.Abs(width) > 1)
                 {
                     // On EndPaint the slanted lines keep the positions from the last Painting or
-                    // Moving pass, and the hit line is not restyled.
-                    if (lineStatus == LineStatus.EndPaint) return;
+                    // Moving pass, and only the hit line is restyled.
+                    if (lineStatus == LineStatus.EndPaint)
+                    {
+                        SetLineStyle(lineStatus, _rect);
+                        return;
+                    }
                     Calculate(x1, y1, height, width, ref Xa, ref Ya, ref Xb, ref Yb);
                     TrendLine.DrawLine(Xa, Ya, Xb, Yb,
                        Stroke, StrokeType, StrokeThickness, Opacity, _channelLines[0]);
