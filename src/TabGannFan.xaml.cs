@@ -58,7 +58,7 @@ namespace JalvaDor
                 (gann as GannFan).ExtendLeft = Utils.GetTargetValue<bool>(BindingGroup, "ExtendLeft", (gann as GannFan).ExtendLeft);
                 (gann as GannFan).ExtendRight = Utils.GetTargetValue<bool>(BindingGroup, "ExtendRight", (gann as GannFan).ExtendRight);
                 (gann as GannFan).VisiblePrice = Utils.GetTargetValue<bool>(BindingGroup, "VisiblePrice", (gann as GannFan).VisiblePrice);
-                (gann as GannFan).VisiblePercentage = Utils.GetTargetValue<bool>(BindingGroup, "VisiblePercentage", (gann as GannFan).VisibleReference);
+                (gann as GannFan).VisiblePercentage = Utils.GetTargetValue<bool>(BindingGroup, "VisiblePercentage", (gann as GannFan).VisiblePercentage);
                 (gann as GannFan).VisibleReference = Utils.GetTargetValue<bool>(BindingGroup, "VisibleReference", (gann as GannFan).VisibleReference);
                 (gann as GannFan).CrossPosition = Utils.GetTargetEnumValue<CrossPosition>(BindingGroup, "CrossPosition", (gann as GannFan).CrossPosition);
                 (gann as GannFan).BarReference = Utils.GetTargetEnumValue<BarReference>(BindingGroup, "BarReference", (gann as GannFan).BarReference);
