@@ -573,7 +573,7 @@ namespace TechnicalAnalysis
                     // adds its volume to the divisor.
                     if (location != 0 &&
                     rangeVolume != 0) {
-                        moneyFlow = moneyFlow + (location / rangeVolume);
+                        moneyFlow = moneyFlow + ((location / highMinusLow) * table.Value(StringLookup.ResourceLookup.GetString(24450), bar - back));
                     }
                     volumeSum = volumeSum + table.Value(StringLookup.ResourceLookup.GetString(24450), bar - back);
                 }

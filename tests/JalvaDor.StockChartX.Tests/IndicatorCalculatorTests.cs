@@ -128,6 +128,15 @@ namespace JalvaDor.Tests
         }
 
         [Fact]
+        public void ChaikinMoneyFlowWeighsVolumeByTheCloseLocation()
+        {
+            var bars = Bars(new double[] { 10, 12, 13, 12 }, new double[] { 8, 9, 11, 7 }, new double[] { 9, 11, 12, 11 }, new double[] { 100, 200, 300, 400 });
+            var table = new Studies().ChaikinMoneyFlow(new MarketDataCursor(4), bars, 2, "CMF");
+            // Close location (C - L - (H - C)) / (H - L): bar 3 mid-range 0, bar 4 3/5; 0.6 * 400 / (300 + 400).
+            Assert.Equal(240.0 / 700, At(table, "CMF", 4), 9);
+        }
+
+        [Fact]
         public void CommodityChannelIndexScalesTheMeanDeviation()
         {
             var close = new double[] { 10, 12, 11, 14, 13 };
