@@ -59,9 +59,8 @@ namespace JalvaDor
 					return null;
 				}
 				num += this.ChartInfoPanel._chartX.VisibleStartIndex;
-				// Besides the visible range, the absolute index must stay within the extra data
-				// count.
-				if (num >= this.ChartInfoPanel._chartX.LastVisibleRecord || num >= this._extraData.DataCollection.Count)
+				// The absolute index must stay within the visible range.
+				if (num >= this.ChartInfoPanel._chartX.LastVisibleRecord)
 				{
 					return null;
 				}
