@@ -101,6 +101,9 @@ namespace JalvaDor.Tests
             // (close - SMA3) / SMA3 * 100 at bar 4: SMA3 = 37/3, so 500/37.
             var ppo = new Calculator().CalculateSmoothedAverage(cursor, close, 1, 3, IndicatorType.SimpleMovingAverage);
             Assert.Equal(500.0 / 37, At(ppo, Key(20018), 4), 9);
+            // BIAS divides by the same SMA3, so it gives 500/37 too.
+            var bias = new Calculator().ComputePercentDeviation(cursor, close, 3, "BIAS");
+            Assert.Equal(500.0 / 37, At(bias, "BIAS", 4), 9);
         }
 
         [Fact]
@@ -122,6 +125,15 @@ namespace JalvaDor.Tests
             // Bar 4: down 900, up 1200, 100 - 100 / (1 + 4/3).
             Assert.Equal(68.75, At(table, "MFI", 3), 9);
             Assert.Equal(400.0 / 7, At(table, "MFI", 4), 9);
+        }
+
+        [Fact]
+        public void ChaikinMoneyFlowWeighsVolumeByTheCloseLocation()
+        {
+            var bars = Bars(new double[] { 10, 12, 13, 12 }, new double[] { 8, 9, 11, 7 }, new double[] { 9, 11, 12, 11 }, new double[] { 100, 200, 300, 400 });
+            var table = new Studies().ChaikinMoneyFlow(new MarketDataCursor(4), bars, 2, "CMF");
+            // Close location (C - L - (H - C)) / (H - L): bar 3 mid-range 0, bar 4 3/5; 0.6 * 400 / (300 + 400).
+            Assert.Equal(240.0 / 700, At(table, "CMF", 4), 9);
         }
 
         [Fact]
@@ -190,6 +202,7 @@ namespace JalvaDor.Tests
         [InlineData(IndicatorType.ExponentialMovingAverage, 2, 334.0 / 27)]      // k = 2/3 from 10: 34/3, 100/9, 334/27
         [InlineData(IndicatorType.WeightedMovingAverage, 2, 37.0 / 3)]           // (2 * 13 + 11) / 3
         [InlineData(IndicatorType.TriangularMovingAverage, 2, 12)]               // mean of the 1-bar means 11 and 13
+        [InlineData(IndicatorType.TriangularMovingAverage, 3, 11.75)]            // mean of the 2-bar means 11.5 and 12
         [InlineData(IndicatorType.TimeSeriesMovingAverage, 3, 12.5)]             // line through 12, 11, 13: 11 + 0.5x at x = 3
         [InlineData(IndicatorType.WellesWilderSmoothing, 2, 10.75)]              // halfway from 0: 6, 8.5, 10.75
         public void MovingAverageOfEachKind(IndicatorType type, int periods, double expected)
