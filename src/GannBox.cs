@@ -27,7 +27,7 @@ namespace JalvaDor {
 			// array. Ratios up to 1 end on the far side of the box, and larger ones end on its
 			// bottom edge.
 			ratios = new[] { 0.25, 0.5, 1d, 2d, 4d };
-			JtxU5ycfcv = LineStudies.StudyType.GannBox;
+			StudyType = LineStudies.StudyType.GannBox;
 		}
 
 		internal override void DrawLineStudy(RectEx rect, LineStudies.LineStatus lineStatus) {
@@ -39,18 +39,18 @@ namespace JalvaDor {
 				for (var i = 0; i < lines.Length; i++) {
 					lines[i] = new Line {Tag = this};
 					Panel.SetZIndex(lines[i], PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK);
-					dxgUDPWMJI().Children.Add(lines[i]);
+					GetParentCanvas().Children.Add(lines[i]);
 				}
 
 				for (var i = 0; i < reverseLines.Length; i++) {
 					reverseLines[i] = new Line {Tag = this};
 					Panel.SetZIndex(reverseLines[i], PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK);
-					dxgUDPWMJI().Children.Add(reverseLines[i]);
+					GetParentCanvas().Children.Add(reverseLines[i]);
 				}
 
 				helperLine = new Line {Tag = this};
 				Panel.SetZIndex(helperLine, PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK);
-				dxgUDPWMJI().Children.Add(helperLine);
+				GetParentCanvas().Children.Add(helperLine);
 
 				box = new Rectangle { Tag = this, StrokeThickness = StrokeThickness, Stroke = Stroke };
 				// A transparent fill makes the whole box interior hit-testable, where a null fill
@@ -60,12 +60,12 @@ namespace JalvaDor {
 				}
 				box.Tag = this;
 				box.Opacity = Opacity;
-				dxgUDPWMJI().Children.Add(box);
+				GetParentCanvas().Children.Add(box);
 				Panel.SetZIndex(box, PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK);
 				contextLine = new ContextLine(this);
 
-				T4iUCYorqc = true;
-				WlKUOMecyD.MbPGyD274o(new StockChartX.LineStudyCreatedEventArgs(this));
+				LineStudyCreated = true;
+				_chartX.MbPGyD274o(new StockChartX.LineStudyCreatedEventArgs(this));
 			}
 
 			// A zero rect still leaves the created visuals in place but draws nothing.
@@ -229,13 +229,13 @@ namespace JalvaDor {
 
 		internal override void RemoveLineStudy() {
 			foreach (var line in lines) {
-				dxgUDPWMJI().Children.Remove(line);
+				GetParentCanvas().Children.Remove(line);
 			}
 			foreach (var line in reverseLines) {
-				dxgUDPWMJI().Children.Remove(line);
+				GetParentCanvas().Children.Remove(line);
 			}
-			dxgUDPWMJI().Children.Remove(box);
-			dxgUDPWMJI().Children.Remove(helperLine);
+			GetParentCanvas().Children.Remove(box);
+			GetParentCanvas().Children.Remove(helperLine);
 		}
 
 		internal override void SetOpacity() {
@@ -255,10 +255,10 @@ namespace JalvaDor {
 		/// handle rather than the line.
 		/// </summary>
 		public Segment Segment => new Segment(helperLine.X1, helperLine.Y1, helperLine.X2, helperLine.Y2).Inflate(-10);
-		public Canvas Parent => dxgUDPWMJI();
-		public bool IsSelected => AsRUw5DaPn;
+		public Canvas Parent => GetParentCanvas();
+		public bool IsSelected => Selected;
 		public int ZIndex => PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK;
-		public StockChartX Chart => WlKUOMecyD;
+		public StockChartX Chart => _chartX;
 		public LineStudies.LineStudy LineStudy => this;
 		public ContextLine ContextLine => contextLine;
 	}

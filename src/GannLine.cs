@@ -24,7 +24,7 @@ namespace JalvaDor {
 			// Mixing float and double literals makes this a double array. The float values listed
 			// here are all exact in binary, so no precision is lost.
 			ratios = new[] { 0.125f, 0.25f, 0.3333333333333333, 0.5f, 1f, 2f, 3f, 4f, 8f };
-			JtxU5ycfcv = LineStudies.StudyType.GannLine;
+			StudyType = LineStudies.StudyType.GannLine;
 		}
 
 		internal override void DrawLineStudy(RectEx rect, LineStudies.LineStatus lineStatus) {
@@ -35,17 +35,17 @@ namespace JalvaDor {
 				for (var i = 0; i < lines.Length; i++) {
 					lines[i] = new Line {Tag = this};
 					Panel.SetZIndex(lines[i], PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK);
-					dxgUDPWMJI().Children.Add(lines[i]);
+					GetParentCanvas().Children.Add(lines[i]);
 				}
 
 				helperLine = new Line {Tag = this};
 				Panel.SetZIndex(helperLine, PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK);
-				dxgUDPWMJI().Children.Add(helperLine);
+				GetParentCanvas().Children.Add(helperLine);
 
 				contextLine = new ContextLine(this);
 
-				T4iUCYorqc = true;
-				WlKUOMecyD.MbPGyD274o(new StockChartX.LineStudyCreatedEventArgs(this));
+				LineStudyCreated = true;
+				_chartX.MbPGyD274o(new StockChartX.LineStudyCreatedEventArgs(this));
 			}
 			
 			if (rect.IsZero) {
@@ -66,7 +66,7 @@ namespace JalvaDor {
 				OrigHelperLine.DrawHelperLine(x1, y1, rectEx.Right, rectEx.Bottom, new SolidColorBrush(Colors.Transparent), StrokeType, StrokeThickness, Opacity, helperLine);
 
 				for (var i = 0; i < ratios.Length; i++) {
-					OrigHelperLine.DrawHelperLine(x1, y1, x1, height > 0 ? 0 : dxgUDPWMJI().ActualHeight, Stroke, StrokeType, StrokeThickness, Opacity, lines[i]);
+					OrigHelperLine.DrawHelperLine(x1, y1, x1, height > 0 ? 0 : GetParentCanvas().ActualHeight, Stroke, StrokeType, StrokeThickness, Opacity, lines[i]);
 				}
 				return;
 			}
@@ -74,7 +74,7 @@ namespace JalvaDor {
 				// The end x is scaled so the lines reach the right edge of the panel. Example:
 				// with Left=100, a drag width of 50 and a panel 600 wide, v1 = 10 and the ratio-1
 				// line ends at x = 600.
-				w = dxgUDPWMJI().ActualWidth - rectEx.Left;
+				w = GetParentCanvas().ActualWidth - rectEx.Left;
 				v1 = w / (rectEx.Width == 0 ? 1 : rectEx.Width);
 				x2 = x1 + width * v1;
 
@@ -162,10 +162,10 @@ namespace JalvaDor {
 
 		internal override void RemoveLineStudy() {
 			foreach (var line in lines) {
-				dxgUDPWMJI().Children.Remove(line);
+				GetParentCanvas().Children.Remove(line);
 			}
 
-			dxgUDPWMJI().Children.Remove(helperLine);
+			GetParentCanvas().Children.Remove(helperLine);
 		}
 
 		internal override void SetOpacity() {
@@ -178,10 +178,10 @@ namespace JalvaDor {
 
 		public UIElement Element => helperLine;
 		public Segment Segment => new Segment(helperLine.X1, helperLine.Y1, helperLine.X2, helperLine.Y2).Inflate(-10);
-		public Canvas Parent => dxgUDPWMJI();
-		public bool IsSelected => AsRUw5DaPn;
+		public Canvas Parent => GetParentCanvas();
+		public bool IsSelected => Selected;
 		public int ZIndex => PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK;
-		public StockChartX Chart => WlKUOMecyD;
+		public StockChartX Chart => _chartX;
 		public LineStudies.LineStudy LineStudy => this;
 		public ContextLine ContextLine => contextLine;
 	}

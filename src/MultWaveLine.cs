@@ -33,7 +33,7 @@ namespace JalvaDor
             // the constructor.
             linedummy = new Line[8];
 
-            JtxU5ycfcv = JalvaDor.LineStudies.StudyType.WaveLine;
+            StudyType = JalvaDor.LineStudies.StudyType.WaveLine;
             // m_lineCount segments need m_lineCount + 1 vertices; point i and i + 1 bound segment
             // i. SetArgs rebuilds all three arrays when it receives a new count.
             this.lineArray = new Line[this.m_lineCount];
@@ -100,7 +100,7 @@ namespace JalvaDor
                     // owner.
                     lineArray[i] = new Line() { Tag = this };
                     Panel.SetZIndex(lineArray[i], PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK);
-                    dxgUDPWMJI().Children.Add(lineArray[i]);
+                    GetParentCanvas().Children.Add(lineArray[i]);
                 }
 
                 // The extra line spans the first to the last vertex. Paint shows it only while
@@ -108,14 +108,14 @@ namespace JalvaDor
                 // context line.
                 this.dummyLine = new Line() { Tag = this };
                 Panel.SetZIndex(this.dummyLine, PaVGWh2SO1GgdYt6tv.VXF2jI3gq6DkFUqkvV.OTJCwEU5LK);
-                dxgUDPWMJI().Children.Add(this.dummyLine);
+                GetParentCanvas().Children.Add(this.dummyLine);
 
                 if (m_contextLine == null)
                     m_contextLine = new ContextLine(this);
 
-                T4iUCYorqc = true;
+                LineStudyCreated = true;
 
-                WlKUOMecyD.MbPGyD274o(new StockChartX.LineStudyCreatedEventArgs(this));
+                _chartX.MbPGyD274o(new StockChartX.LineStudyCreatedEventArgs(this));
 
                 // A new study only creates its visuals here. Coordinates arrive on later calls.
                 return;
@@ -293,7 +293,7 @@ namespace JalvaDor
                 x = x1 + this.yOffset * i;
                 // X goes through value and pixel conversion to snap. Y comes straight from the
                 // guide line, so the guide must already hold the current endpoints.
-                this.pointArray[i] = new Point(this.WlKUOMecyD.GetXPixel(this.WlKUOMecyD.Ecxn15g7C0(x)), y);
+                this.pointArray[i] = new Point(this._chartX.GetXPixel(this._chartX.Ecxn15g7C0(x)), y);
             }
            
             this.pointArray[m_lineCount] = new Point(x2, y2);
@@ -310,7 +310,7 @@ namespace JalvaDor
                 y = this.mvNUFVupHa.GetY(this.absolutePointArray[i].Y);
                 // Stored X values include the d8YnU5m4Yf offset added in AssignCoordinatesIndex,
                 // so it is subtracted before converting back to pixels.
-                x = this.WlKUOMecyD.GetXPixel(this.absolutePointArray[i].X - this.WlKUOMecyD.d8YnU5m4Yf());
+                x = this._chartX.GetXPixel(this.absolutePointArray[i].X - this._chartX.d8YnU5m4Yf());
                 this.pointArray[i] = new Point(x, y);
             }
         }
@@ -327,16 +327,16 @@ namespace JalvaDor
 
             if (this.a4mUQieLIw > 0)
             {
-                this.q6hUhslmds = this.WlKUOMecyD.Ecxn15g7C0(this.a4mUQieLIw) + this.WlKUOMecyD.d8YnU5m4Yf();
-                this.a4mUQieLIw = this.WlKUOMecyD.GetXPixel(this.q6hUhslmds - this.WlKUOMecyD.d8YnU5m4Yf());
+                this.q6hUhslmds = this._chartX.Ecxn15g7C0(this.a4mUQieLIw) + this._chartX.d8YnU5m4Yf();
+                this.a4mUQieLIw = this._chartX.GetXPixel(this.q6hUhslmds - this._chartX.d8YnU5m4Yf());
                 // A NaN from the conversion becomes 0 so later drawing does not get a NaN
                 // coordinate.
                 this.a4mUQieLIw = double.IsNaN(this.a4mUQieLIw) ? 0 : this.a4mUQieLIw;
             }
             if (this.f74ULmEUJL > 0)
             {
-                this.lx9U0lNUtF = this.WlKUOMecyD.Ecxn15g7C0(this.f74ULmEUJL) + this.WlKUOMecyD.d8YnU5m4Yf();
-                this.f74ULmEUJL = this.WlKUOMecyD.GetXPixel(this.lx9U0lNUtF - this.WlKUOMecyD.d8YnU5m4Yf());
+                this.lx9U0lNUtF = this._chartX.Ecxn15g7C0(this.f74ULmEUJL) + this._chartX.d8YnU5m4Yf();
+                this.f74ULmEUJL = this._chartX.GetXPixel(this.lx9U0lNUtF - this._chartX.d8YnU5m4Yf());
                 this.f74ULmEUJL = double.IsNaN(this.f74ULmEUJL) ? 0 : this.f74ULmEUJL;
             }
 
@@ -363,7 +363,7 @@ namespace JalvaDor
             {
                 double x, y;
 
-                x = this.WlKUOMecyD.Ecxn15g7C0(this.pointArray[i].X) + this.WlKUOMecyD.d8YnU5m4Yf();
+                x = this._chartX.Ecxn15g7C0(this.pointArray[i].X) + this._chartX.d8YnU5m4Yf();
                 y = this.mvNUFVupHa.GetReverseY(this.pointArray[i].Y);
                 this.absolutePointArray[i] = new Point(x, y);
             }
@@ -381,7 +381,7 @@ namespace JalvaDor
             {
                 double x;
                 x = x1 + this.yOffset * i;
-                this.pointArray[i].X = this.WlKUOMecyD.GetXPixel(this.WlKUOMecyD.Ecxn15g7C0(x));
+                this.pointArray[i].X = this._chartX.GetXPixel(this._chartX.Ecxn15g7C0(x));
                 
             }
 
@@ -427,9 +427,9 @@ namespace JalvaDor
         {
             foreach (Line line in this.lineArray)
             {
-                this.dxgUDPWMJI().Children.Remove(line);
+                this.GetParentCanvas().Children.Remove(line);
             }
-            this.dxgUDPWMJI().Children.Remove(this.dummyLine);
+            this.GetParentCanvas().Children.Remove(this.dummyLine);
         }
 
         internal override void SetOpacity()
@@ -457,12 +457,12 @@ namespace JalvaDor
 
         public Canvas Parent
         {
-            get { return dxgUDPWMJI(); }
+            get { return GetParentCanvas(); }
         }
 
         public bool IsSelected
         {
-            get { return AsRUw5DaPn; }
+            get { return Selected; }
         }
 
         public int ZIndex
@@ -472,7 +472,7 @@ namespace JalvaDor
 
         public StockChartX Chart
         {
-            get { return WlKUOMecyD; }
+            get { return _chartX; }
         }
 
         public LineStudy LineStudy
