@@ -123,15 +123,15 @@ namespace JalvaDor {
 			}
 		}
 
-		internal override System.Collections.Generic.List<LineStudies.LineStudy.x1winhKTqrCw5csd8Ec> GetSelectionPoints() {
-			return new System.Collections.Generic.List<LineStudies.LineStudy.x1winhKTqrCw5csd8Ec> {
-				new LineStudies.LineStudy.x1winhKTqrCw5csd8Ec {
-					gOsaJyIph4 = ah7x4bKEVQoM6C60xQZ.TopLeft,
-					zcZaQaYfH3 = new Point(helperLine.X1, helperLine.Y1)
+		internal override System.Collections.Generic.List<LineStudies.LineStudy.SelectionPoint> GetSelectionPoints() {
+			return new System.Collections.Generic.List<LineStudies.LineStudy.SelectionPoint> {
+				new LineStudies.LineStudy.SelectionPoint {
+					Corner = Corner.TopLeft,
+					Point = new Point(helperLine.X1, helperLine.Y1)
 				},
-				new LineStudies.LineStudy.x1winhKTqrCw5csd8Ec {
-					gOsaJyIph4 = ah7x4bKEVQoM6C60xQZ.BottomRight,
-					zcZaQaYfH3 = new Point(helperLine.X2, helperLine.Y2)
+				new LineStudies.LineStudy.SelectionPoint {
+					Corner = Corner.BottomRight,
+					Point = new Point(helperLine.X2, helperLine.Y2)
 				}
 			};
 		}
