@@ -46,7 +46,7 @@ namespace JalvaDor
         /// </summary>
         public override void SetArgs(params object[] args)
         {
-            TROUJJ0KRd = args;
+            Arguments = args;
             if (args != null)
             {
                 if (args.Length >= 1)
@@ -146,12 +146,12 @@ namespace JalvaDor
                 return;
             }
 
-            if (this.SnBUlDZVaO == MovingPoint.Middle)
+            if (this.CurrentMovingPoint == MovingPoint.Middle)
             {
                 // Dragging an inner vertex moves only that vertex; the rest of the wave keeps its
                 // shape.
-                this.pointArray[this.TOsUjQAKRg()].X = reversedRect.Left;
-                this.pointArray[this.TOsUjQAKRg()].Y = reversedRect.Top;
+                this.pointArray[this.GetMovingPointIndex()].X = reversedRect.Left;
+                this.pointArray[this.GetMovingPointIndex()].Y = reversedRect.Top;
                 this.Paint(lineStatus);
                 return;
             }
@@ -170,17 +170,17 @@ namespace JalvaDor
                 DrawRevChartReplaceCoordinates(reversedRect.Left, reversedRect.Top, reversedRect.Right, reversedRect.Bottom);
             }
 
-            if (this.SnBUlDZVaO == MovingPoint.End)
+            if (this.CurrentMovingPoint == MovingPoint.End)
             {
                 this.pointArray[pointArray.Length - 1].X = reversedRect.Right;
                 this.pointArray[pointArray.Length - 1].Y = reversedRect.Bottom;
             }
-            else if (this.SnBUlDZVaO == MovingPoint.Start)
+            else if (this.CurrentMovingPoint == MovingPoint.Start)
             {
                 this.pointArray[0].X = reversedRect.Left;
                 this.pointArray[0].Y = reversedRect.Top;
             }
-            else if (this.SnBUlDZVaO == MovingPoint.Whole)
+            else if (this.CurrentMovingPoint == MovingPoint.Whole)
             {
                 // The offset is measured from normalizedRect, not reversedRect, and every vertex,
                 // inner ones included, shifts by that same amount.
@@ -307,7 +307,7 @@ namespace JalvaDor
                 double y;
                 double x;
 
-                y = this.mvNUFVupHa.GetY(this.absolutePointArray[i].Y);
+                y = this._chartPanel.GetY(this.absolutePointArray[i].Y);
                 // Stored X values include the d8YnU5m4Yf offset added in AssignCoordinatesIndex,
                 // so it is subtracted before converting back to pixels.
                 x = this._chartX.GetXPixel(this.absolutePointArray[i].X - this._chartX.d8YnU5m4Yf());
@@ -319,35 +319,35 @@ namespace JalvaDor
         {
             // When the handle is an inner vertex, the endpoint fields below are left alone and
             // only the stored chart values are refreshed.
-            if (this.TOsUjQAKRg() != 0 && this.TOsUjQAKRg() != this.m_lineCount)
+            if (this.GetMovingPointIndex() != 0 && this.GetMovingPointIndex() != this.m_lineCount)
             {
                 AssignCoordinatesIndex();
                 return;
             }
 
-            if (this.a4mUQieLIw > 0)
+            if (this.XLeft > 0)
             {
-                this.q6hUhslmds = this._chartX.Ecxn15g7C0(this.a4mUQieLIw) + this._chartX.d8YnU5m4Yf();
-                this.a4mUQieLIw = this._chartX.GetXPixel(this.q6hUhslmds - this._chartX.d8YnU5m4Yf());
+                this.RealLeftIndex = this._chartX.Ecxn15g7C0(this.XLeft) + this._chartX.d8YnU5m4Yf();
+                this.XLeft = this._chartX.GetXPixel(this.RealLeftIndex - this._chartX.d8YnU5m4Yf());
                 // A NaN from the conversion becomes 0 so later drawing does not get a NaN
                 // coordinate.
-                this.a4mUQieLIw = double.IsNaN(this.a4mUQieLIw) ? 0 : this.a4mUQieLIw;
+                this.XLeft = double.IsNaN(this.XLeft) ? 0 : this.XLeft;
             }
-            if (this.f74ULmEUJL > 0)
+            if (this.XRight > 0)
             {
-                this.lx9U0lNUtF = this._chartX.Ecxn15g7C0(this.f74ULmEUJL) + this._chartX.d8YnU5m4Yf();
-                this.f74ULmEUJL = this._chartX.GetXPixel(this.lx9U0lNUtF - this._chartX.d8YnU5m4Yf());
-                this.f74ULmEUJL = double.IsNaN(this.f74ULmEUJL) ? 0 : this.f74ULmEUJL;
+                this.RealRightIndex = this._chartX.Ecxn15g7C0(this.XRight) + this._chartX.d8YnU5m4Yf();
+                this.XRight = this._chartX.GetXPixel(this.RealRightIndex - this._chartX.d8YnU5m4Yf());
+                this.XRight = double.IsNaN(this.XRight) ? 0 : this.XRight;
             }
 
-            this.RwFU44scRD = this.mvNUFVupHa.GetReverseY(this.mBJUSwdK3Z);
-            this.x6gUffuYR4 = this.mvNUFVupHa.GetReverseY(this.aaHUenJWDl);
+            this.RealTopValue = this._chartPanel.GetReverseY(this.YTop);
+            this.RealBottomValue = this._chartPanel.GetReverseY(this.YBottom);
 
-            this.mBJUSwdK3Z = this.mvNUFVupHa.GetY(this.RwFU44scRD);
-            this.aaHUenJWDl = this.mvNUFVupHa.GetY(this.x6gUffuYR4);
+            this.YTop = this._chartPanel.GetY(this.RealTopValue);
+            this.YBottom = this._chartPanel.GetY(this.RealBottomValue);
 
-            this.mBJUSwdK3Z = double.IsNaN(this.mBJUSwdK3Z) ? 0 : this.mBJUSwdK3Z;
-            this.aaHUenJWDl = double.IsNaN(this.aaHUenJWDl) ? 0 : this.aaHUenJWDl;
+            this.YTop = double.IsNaN(this.YTop) ? 0 : this.YTop;
+            this.YBottom = double.IsNaN(this.YBottom) ? 0 : this.YBottom;
 
             AssignCoordinatesIndex();
         }
@@ -364,7 +364,7 @@ namespace JalvaDor
                 double x, y;
 
                 x = this._chartX.Ecxn15g7C0(this.pointArray[i].X) + this._chartX.d8YnU5m4Yf();
-                y = this.mvNUFVupHa.GetReverseY(this.pointArray[i].Y);
+                y = this._chartPanel.GetReverseY(this.pointArray[i].Y);
                 this.absolutePointArray[i] = new Point(x, y);
             }
         }
