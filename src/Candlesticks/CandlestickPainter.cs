@@ -56,18 +56,18 @@ namespace Candlesticks
 			// high, low and close lookup below.
 			if (Source.OHLCType != SeriesTypeOHLC.Volume)
 			{
-				Series open = Source.S1B65GduMM.GetSeriesOHLCV(Source, SeriesTypeOHLC.Open);
+				Series open = Source.Panel.GetSeriesOHLCV(Source, SeriesTypeOHLC.Open);
 				// Each of the four component series must exist, be non-empty and fail the
 				// uT36dJZrtI check, otherwise nothing is painted and false is returned.
 				if (open != null && open.TAG6aIceAd() != 0 && !open.uT36dJZrtI())
 				{
-                    Series high = Source.S1B65GduMM.GetSeriesOHLCV(Source, SeriesTypeOHLC.High);
+                    Series high = Source.Panel.GetSeriesOHLCV(Source, SeriesTypeOHLC.High);
                     if (high != null && high.TAG6aIceAd() != 0 && !high.uT36dJZrtI())
 					{
-                        Series seriesOHLCV3 = Source.S1B65GduMM.GetSeriesOHLCV(Source, SeriesTypeOHLC.Low);
+                        Series seriesOHLCV3 = Source.Panel.GetSeriesOHLCV(Source, SeriesTypeOHLC.Low);
                         if (seriesOHLCV3 != null && seriesOHLCV3.TAG6aIceAd() != 0 && !seriesOHLCV3.uT36dJZrtI())
 						{
-							Series close = Source.S1B65GduMM.GetSeriesOHLCV(Source, SeriesTypeOHLC.Close);
+							Series close = Source.Panel.GetSeriesOHLCV(Source, SeriesTypeOHLC.Close);
                             if (close != null && close.TAG6aIceAd() != 0 && !close.uT36dJZrtI())
 							{
 								// The painter switches its source to the close series, so later
@@ -81,11 +81,11 @@ namespace Candlesticks
 								// Order matters: RenderCandles and the gap pass read high at index
 								// 1 and low at index 2.
 								Series[] listOfSeries = new Series[4] { open, high, seriesOHLCV3, close };
-								chart = Source.S1B65GduMM.YdD4UEaFN1;
+								chart = Source.Panel.Chart;
 								// A color set on the series wins over the chart-wide up and down
 								// colors.
-								upColor = (Source.YUn6iXdMsU.HasValue ? Source.YUn6iXdMsU.Value : chart.ChartUpColor);
-								downColor = (Source.ine6p3eeGT.HasValue ? Source.ine6p3eeGT.Value : chart.ChartDownColor);
+								upColor = (Source.UpColor.HasValue ? Source.UpColor.Value : chart.ChartUpColor);
+								downColor = (Source.DownColor.HasValue ? Source.DownColor.Value : chart.ChartDownColor);
 								return RenderCandles(listOfSeries, Source);
 							}
 							return false;
@@ -107,7 +107,7 @@ namespace Candlesticks
         {
             if (visualHost != null)
             {
-                Source.S1B65GduMM.bRL4m2obI8.Children.Remove(visualHost);
+                Source.Panel.RootCanvas.Children.Remove(visualHost);
                 visualHost.Dispose();
                 visualHost = null;
                 downConfig = null;
@@ -130,11 +130,11 @@ namespace Candlesticks
             // afterwards, only resized to the panel.
             if (this.visualHost == null)
             {
-                visualHost = new VisualHost((int)Source.S1B65GduMM.bRL4m2obI8.ActualWidth, (int)Source.S1B65GduMM.bRL4m2obI8.ActualHeight)
+                visualHost = new VisualHost((int)Source.Panel.RootCanvas.ActualWidth, (int)Source.Panel.RootCanvas.ActualHeight)
                 {
                     Tag = this
                 };
-                Source.S1B65GduMM.bRL4m2obI8.Children.Add(visualHost);
+                Source.Panel.RootCanvas.Children.Add(visualHost);
                 Panel.SetZIndex(visualHost, Layers.JRSUT9qYHb);
                 downConfig = new VisualHostConfig();
                 upConfig = new VisualHostConfig();
@@ -142,7 +142,7 @@ namespace Candlesticks
             }
             else
             {
-                visualHost.Resize((int)Source.S1B65GduMM.bRL4m2obI8.ActualWidth, (int)Source.S1B65GduMM.bRL4m2obI8.ActualHeight);
+                visualHost.Resize((int)Source.Panel.RootCanvas.ActualWidth, (int)Source.Panel.RootCanvas.ActualHeight);
             }
             visualHost.RenderOpen(false);
             if (true != series.UseEnhancedColoring)
@@ -150,7 +150,7 @@ namespace Candlesticks
                 // Hollow up candles, and every overlaid series, take the panel background as fill
                 // so the body looks empty.
                 if (chart.CandleUpHollow || Source.IsSuperposition)
-                    upConfig.Fill = Source.S1B65GduMM.bRL4m2obI8.Background;
+                    upConfig.Fill = Source.Panel.RootCanvas.Background;
                 else
                     upConfig.Fill = new SolidColorBrush(upColor);
                 if (upConfig?.Fill != null)
@@ -269,12 +269,12 @@ namespace Candlesticks
                         double laterLow = chart.Q1jauccdyB(lowSeries, index + 1, chart.RecordCount, false, false);
                         if (laterLow > high)
                         {
-                            AnnotationLayer rect = Source.S1B65GduMM.tLbWBgaHr();
+                            AnnotationLayer rect = Source.Panel.tLbWBgaHr();
                             double x1 = chart.Opp0igM1BF(index - chart.s9b0RqOTEI(), true);
                             double x2 = chart.Opp0igM1BF(index - chart.s9b0RqOTEI() + 1, true);
-                            double y1 = Source.S1B65GduMM.GetY(laterLow);
-                            double y2 = Source.S1B65GduMM.GetY(high.Value);
-                            Source.S1B65GduMM.yY1z9Kaaw(rect, x1, x2, y1, y2, string.Format("{0} < {1}", high, laterLow), true);
+                            double y1 = Source.Panel.GetY(laterLow);
+                            double y2 = Source.Panel.GetY(high.Value);
+                            Source.Panel.yY1z9Kaaw(rect, x1, x2, y1, y2, string.Format("{0} < {1}", high, laterLow), true);
                             gapCount++;
                         }
                     }
@@ -283,12 +283,12 @@ namespace Candlesticks
                         double laterHigh = chart.h7w06MkX77(highSeries, index + 1, chart.RecordCount, false, false);
                         if (laterHigh < low)
                         {
-                            AnnotationLayer rect = Source.S1B65GduMM.tLbWBgaHr();
+                            AnnotationLayer rect = Source.Panel.tLbWBgaHr();
                             double x1 = chart.Opp0igM1BF(index - chart.s9b0RqOTEI(), true);
                             double x2 = chart.Opp0igM1BF(index - chart.s9b0RqOTEI() + 1, true);
-                            double y1 = Source.S1B65GduMM.GetY(low.Value);
-                            double y2 = Source.S1B65GduMM.GetY(laterHigh);
-                            Source.S1B65GduMM.yY1z9Kaaw(rect, x1, x2, y1, y2, string.Format("{0} > {1}", low, laterHigh), false);
+                            double y1 = Source.Panel.GetY(low.Value);
+                            double y2 = Source.Panel.GetY(laterHigh);
+                            Source.Panel.yY1z9Kaaw(rect, x1, x2, y1, y2, string.Format("{0} > {1}", low, laterHigh), false);
                             gapCount++;
                         }
                     }
