@@ -33,7 +33,7 @@ namespace Charting
         #region Paint
         public override bool Paint()
         {
-            JalvaDor.StockChartX chart = this.UJZrHlYXNM.IMapMh9grU.w51MUHpZKC;
+            JalvaDor.StockChartX chart = this.UJZrHlYXNM.Panel.Chart;
             // Clears the chart's three collections before every repaint, so shapes from the last
             // paint do not pile up.
             chart.FfMZUoIjSd.Clear();
@@ -77,7 +77,7 @@ namespace Charting
             Action<ChartShape> zu = r => r.ZIndex = LayerOrder.kNKNRtlLJy;
             Action<ChartMarker> zd = r => r.ZIndex = LayerOrder.jsoNdsYSx6;
 
-            Canvas canvas = UJZrHlYXNM.IMapMh9grU.UTdMC7FSm1;
+            Canvas canvas = UJZrHlYXNM.Panel.RootCanvas;
             linesU.IKLYA5pyx6(canvas);
             rectsU.IKLYA5pyx6(canvas);
 
@@ -96,8 +96,8 @@ namespace Charting
                 {
                     double xPtop = chart.GetXPixel(itopIdx);
                     double xPbot = chart.GetXPixel(ibotIdx);
-                    double yPtop = UJZrHlYXNM.IMapMh9grU.GetY(levHigh);
-                    double yPbot = UJZrHlYXNM.IMapMh9grU.GetY(levLow);
+                    double yPtop = UJZrHlYXNM.Panel.GetY(levHigh);
+                    double yPbot = UJZrHlYXNM.Panel.GetY(levLow);
 
                     // A confirmed range is filled with bgUp. A range that only has a low so far is
                     // filled with bgDow.
@@ -118,7 +118,7 @@ namespace Charting
                     }
                     // The band runs down from the box low by the fraction AmNZM2HtjD of it. For
                     // example, with a low of 100 and a fraction of 0.02, it reaches 98.
-                    double levZZ = UJZrHlYXNM.IMapMh9grU.GetY(levLow - levLow * chart.AmNZM2HtjD);
+                    double levZZ = UJZrHlYXNM.Panel.GetY(levLow - levLow * chart.AmNZM2HtjD);
 
                     // Screen y grows downward. This stops the band from being drawn above the box
                     // bottom.
@@ -222,8 +222,8 @@ namespace Charting
                 {
                     double xPtop = chart.GetXPixel(itopIdx);
                     double xPbot = chart.GetXPixel(ibotIdx);
-                    double yPtop = UJZrHlYXNM.IMapMh9grU.GetY(levHigh);
-                    double yPbot = UJZrHlYXNM.IMapMh9grU.GetY(levLow);
+                    double yPtop = UJZrHlYXNM.Panel.GetY(levHigh);
+                    double yPbot = UJZrHlYXNM.Panel.GetY(levLow);
 
                     var rr = ShapeFactory.nZr9Jp7KyU(xPtop, yPtop, xPbot, yPbot, bgUp, rectsU);
                     rr.k9kcH8OMoO.Opacity = 0.5;
@@ -232,7 +232,7 @@ namespace Charting
 
                     // Unlike the band for the open box, this band is not limited to the box
                     // bottom.
-                    ShapeFactory.nZr9Jp7KyU(xPtop, yPbot, xPbot, UJZrHlYXNM.IMapMh9grU.GetY(levLow - levLow * chart.AmNZM2HtjD), brZig, rectsU);
+                    ShapeFactory.nZr9Jp7KyU(xPtop, yPbot, xPbot, UJZrHlYXNM.Panel.GetY(levLow - levLow * chart.AmNZM2HtjD), brZig, rectsU);
                 }
                 state = 0;
                 // Steps both counters back so that the breakout bar is handled again as the start

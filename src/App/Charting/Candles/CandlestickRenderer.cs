@@ -72,15 +72,15 @@ namespace App.Charting.Candles
         {
             // Volume series are never drawn as candles.
             if (UJZrHlYXNM.OHLCType == SeriesTypeOHLC.Volume) return false;
-            Series open = UJZrHlYXNM.IMapMh9grU.GetSeriesOHLCV(UJZrHlYXNM, SeriesTypeOHLC.Open);
+            Series open = UJZrHlYXNM.Panel.GetSeriesOHLCV(UJZrHlYXNM, SeriesTypeOHLC.Open);
             // Each of the four price series must exist and be non-empty, and must pass the same
             // check; otherwise nothing is drawn and false is returned.
             if (open == null || open.m85qlJXe8f() == 0 || open.NIlqbKdVrm()) return false;
-            Series high = UJZrHlYXNM.IMapMh9grU.GetSeriesOHLCV(UJZrHlYXNM, SeriesTypeOHLC.High);
+            Series high = UJZrHlYXNM.Panel.GetSeriesOHLCV(UJZrHlYXNM, SeriesTypeOHLC.High);
             if (high == null || high.m85qlJXe8f() == 0 || high.NIlqbKdVrm()) return false;
-            Series low = UJZrHlYXNM.IMapMh9grU.GetSeriesOHLCV(UJZrHlYXNM, SeriesTypeOHLC.Low);
+            Series low = UJZrHlYXNM.Panel.GetSeriesOHLCV(UJZrHlYXNM, SeriesTypeOHLC.Low);
             if (low == null || low.m85qlJXe8f() == 0 || low.NIlqbKdVrm()) return false;
-            Series close = UJZrHlYXNM.IMapMh9grU.GetSeriesOHLCV(UJZrHlYXNM, SeriesTypeOHLC.Close);
+            Series close = UJZrHlYXNM.Panel.GetSeriesOHLCV(UJZrHlYXNM, SeriesTypeOHLC.Close);
             if (close == null || close.m85qlJXe8f() == 0 || close.NIlqbKdVrm()) return false;
             // From here on the renderer works against the close series, whatever series it was
             // built for.
@@ -93,12 +93,12 @@ namespace App.Charting.Candles
             high.gJMqfQtKiK(true);
             open.gJMqfQtKiK(true);
 
-            chart = UJZrHlYXNM.IMapMh9grU.w51MUHpZKC;
+            chart = UJZrHlYXNM.Panel.Chart;
 
             // A colour set on the series wins; otherwise the chart-wide up and down colours are
             // used.
-            upColor = UJZrHlYXNM.UcHpF8hm9H.HasValue ? UJZrHlYXNM.UcHpF8hm9H.Value : chart.ChartUpColor;
-            downColor = UJZrHlYXNM.tqGpiPostn.HasValue ? UJZrHlYXNM.tqGpiPostn.Value : chart.ChartDownColor;
+            upColor = UJZrHlYXNM.UpColor.HasValue ? UJZrHlYXNM.UpColor.Value : chart.ChartUpColor;
+            downColor = UJZrHlYXNM.DownColor.HasValue ? UJZrHlYXNM.DownColor.Value : chart.ChartDownColor;
             return DrawCandles(ohlc, UJZrHlYXNM);
         }
 
@@ -112,7 +112,7 @@ namespace App.Charting.Candles
             // draw rebuild them from scratch.
             if (visualHost != null)
             {
-                UJZrHlYXNM.IMapMh9grU.UTdMC7FSm1.Children.Remove(visualHost);
+                UJZrHlYXNM.Panel.RootCanvas.Children.Remove(visualHost);
                 visualHost.Dispose();
                 visualHost = null;
                 downConfig = null;
@@ -143,12 +143,12 @@ namespace App.Charting.Candles
             // the panel's current size.
             if (visualHost == null)
             {
-                visualHost = new VisualHost((Int32)UJZrHlYXNM.IMapMh9grU.UTdMC7FSm1.ActualWidth,
-                    (Int32)UJZrHlYXNM.IMapMh9grU.UTdMC7FSm1.ActualHeight);
+                visualHost = new VisualHost((Int32)UJZrHlYXNM.Panel.RootCanvas.ActualWidth,
+                    (Int32)UJZrHlYXNM.Panel.RootCanvas.ActualHeight);
 
                 visualHost.Tag = this;
 
-                UJZrHlYXNM.IMapMh9grU.UTdMC7FSm1.Children.Add(visualHost);
+                UJZrHlYXNM.Panel.RootCanvas.Children.Add(visualHost);
                 System.Windows.Controls.Panel.SetZIndex(visualHost, NOmbA5oxmhklRXEHvt.LayerOrder.CJNNAQ1OC9);
                 downConfig = new VisualHostConfig();
                 upConfig = new VisualHostConfig();
@@ -156,8 +156,8 @@ namespace App.Charting.Candles
             }
             else
             {
-                visualHost.Resize((Int32)UJZrHlYXNM.IMapMh9grU.UTdMC7FSm1.ActualWidth,
-                    (Int32)UJZrHlYXNM.IMapMh9grU.UTdMC7FSm1.ActualHeight);
+                visualHost.Resize((Int32)UJZrHlYXNM.Panel.RootCanvas.ActualWidth,
+                    (Int32)UJZrHlYXNM.Panel.RootCanvas.ActualHeight);
             }
            
             visualHost.RenderOpen(false);
@@ -171,7 +171,7 @@ namespace App.Charting.Candles
                 // background so only their outline shows.
                 if (chart.CandleUpHollow || UJZrHlYXNM.IsSuperposition)
                 {
-                    upConfig.Fill = UJZrHlYXNM.IMapMh9grU.UTdMC7FSm1.Background;
+                    upConfig.Fill = UJZrHlYXNM.Panel.RootCanvas.Background;
                 }
                 else
                 {
@@ -331,16 +331,16 @@ namespace App.Charting.Candles
                             if (nextLow > high)
                             {
                                 // Found upwards gap
-                                pb6J7Mnmnsg244mfY8q.SjfwJsnQxXZ18HhPuYA gapShape = UJZrHlYXNM.IMapMh9grU.
+                                pb6J7Mnmnsg244mfY8q.SjfwJsnQxXZ18HhPuYA gapShape = UJZrHlYXNM.Panel.
                                     RA7Bnh6rd();
 
                                 // X positions are relative to the first visible record, covering
                                 // this bar and the next one.
                                 Double x1 = chart.SZbUFJqVY1(index - chart.hqdUEImOCY(), true);
                                 Double x2 = chart.SZbUFJqVY1(index - chart.hqdUEImOCY() + 1, true);
-                                Double y1 = UJZrHlYXNM.IMapMh9grU.GetY(nextLow);
-                                Double y2 = UJZrHlYXNM.IMapMh9grU.GetY(high.Value);
-                                UJZrHlYXNM.IMapMh9grU.w6H3t8LUe(gapShape,
+                                Double y1 = UJZrHlYXNM.Panel.GetY(nextLow);
+                                Double y2 = UJZrHlYXNM.Panel.GetY(high.Value);
+                                UJZrHlYXNM.Panel.w6H3t8LUe(gapShape,
                                     x1, x2,
                                     y1, y2,
                                     String.Format("{0} -> {1}", high, nextLow), true);
@@ -353,14 +353,14 @@ namespace App.Charting.Candles
                             if (nextHigh < low)
                             {
                                 // Found downwards gap
-                                pb6J7Mnmnsg244mfY8q.SjfwJsnQxXZ18HhPuYA gapShape = UJZrHlYXNM.IMapMh9grU.
+                                pb6J7Mnmnsg244mfY8q.SjfwJsnQxXZ18HhPuYA gapShape = UJZrHlYXNM.Panel.
                                     RA7Bnh6rd();
 
                                 Double x1 = chart.SZbUFJqVY1(index - chart.hqdUEImOCY(), true);
                                 Double x2 = chart.SZbUFJqVY1(index - chart.hqdUEImOCY() + 1, true);
-                                Double y1 = UJZrHlYXNM.IMapMh9grU.GetY(low.Value);
-                                Double y2 = UJZrHlYXNM.IMapMh9grU.GetY(nextHigh);
-                                UJZrHlYXNM.IMapMh9grU.w6H3t8LUe(gapShape,
+                                Double y1 = UJZrHlYXNM.Panel.GetY(low.Value);
+                                Double y2 = UJZrHlYXNM.Panel.GetY(nextHigh);
+                                UJZrHlYXNM.Panel.w6H3t8LUe(gapShape,
                                     x1, x2,
                                     y1, y2,
                                     String.Format("{0} -> {1}", low, nextHigh), false);
