@@ -5,8 +5,8 @@ namespace Charting.Candles
 	internal partial class CandleIndicator
 	{
 		public IEnumerable<Candle> EnumerateSpacedCandles() {		// all records, missing bars are skipped without leaving a gap
-			var chartPanel = Series[0].bIQJR9LBJ3;
-			var chart = chartPanel.tWfRVB6kSx;
+			var chartPanel = Series[0].Panel;
+			var chart = chartPanel.Chart;
 			// This runs before any pixel is worked out, passing all four series indexes to the
 			// chart.
 			chart.ojP0QvTK4J.hHbAael0Ld(new int[] { Series[0].SeriesIndex, Series[1].SeriesIndex, Series[2].SeriesIndex, Series[3].SeriesIndex });
