@@ -26,9 +26,9 @@ namespace JalvaDor.PaintHandles
             return position;
         }
 
-        void SetPosition(HandlePosition a)
+        void SetPosition(HandlePosition value)
         {
-            position = a;
+            position = value;
         }
 
         public bool GetSelected()
@@ -36,9 +36,9 @@ namespace JalvaDor.PaintHandles
             return selected;
         }
 
-        public void SetSelected(bool a)
+        public void SetSelected(bool value)
         {
-            selected = a;
+            selected = value;
         }
 
         public object GetTag()
@@ -46,9 +46,9 @@ namespace JalvaDor.PaintHandles
             return tag;
         }
 
-        public void SetTag(object a)
+        public void SetTag(object value)
         {
-            tag = a;
+            tag = value;
         }
 
 
@@ -69,7 +69,7 @@ namespace JalvaDor.PaintHandles
                 SetSelected((bool)args[1]);
         }
 
-        public void AddToCanvas(Canvas a)
+        public void AddToCanvas(Canvas canvas)
         {
             switch (GetPosition())
             {
@@ -79,7 +79,7 @@ namespace JalvaDor.PaintHandles
                 case HandlePosition.BottomLeft:
                 case HandlePosition.BottomRight:
                     ellipse = new Ellipse();
-                    a.Children.Add(ellipse);
+                    canvas.Children.Add(ellipse);
                     ellipse.Stroke = Brushes.Navy;
                     ellipse.Fill = Brushes.SkyBlue;
                     break;
@@ -88,7 +88,7 @@ namespace JalvaDor.PaintHandles
                 case HandlePosition.Left:
                 case HandlePosition.Right:
                     rectangle = new Rectangle();
-                    a.Children.Add(rectangle);
+                    canvas.Children.Add(rectangle);
                     rectangle.Stroke = Brushes.Navy;
                     rectangle.Fill = Brushes.SkyBlue;
                     break;
@@ -128,7 +128,7 @@ namespace JalvaDor.PaintHandles
                 d.MouseLeftButtonDown += OnMouseLeftButtonDown;
             }
         }
-        private void OnMouseLeftButtonDown(object a, MouseButtonEventArgs b)
+        private void OnMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // The click goes to the owner only when the tag is a LineStudy; any other tag, or
             // none, leaves the click unhandled.
@@ -138,11 +138,11 @@ namespace JalvaDor.PaintHandles
 
             if (_lineStudy != null)
             {
-                _lineStudy.zWyOQ8Mbl5(this, b);
+                _lineStudy.zWyOQ8Mbl5(this, e);
             }
 
         }
-        public void RemoveFromCanvas(Canvas a)
+        public void RemoveFromCanvas(Canvas canvas)
         {
             var e = (Shape)rectangle ?? ellipse;
             if (e == null) return;
@@ -150,7 +150,7 @@ namespace JalvaDor.PaintHandles
             // The shape is collapsed as well as removed, so it stays hidden if another reference
             // to it is still shown.
             e.Visibility = Visibility.Collapsed;
-            a.Children.Remove(e);
+            canvas.Children.Remove(e);
         }
 
         /// <summary>
@@ -162,14 +162,14 @@ namespace JalvaDor.PaintHandles
             set { Panel.SetZIndex((UIElement)rectangle ?? ellipse, value); }
         }
 
-        public void PositionHandle(Point a)
+        public void PositionHandle(Point point)
         {
             var e = (Shape)rectangle ?? ellipse;
             if (e == null) return;
             // Offset by half the size so the 8-by-8 handle is centred on the point, e.g. (100, 50)
             // puts its corner at (96, 46).
-            e.SetValue(Canvas.LeftProperty, a.X - 4);
-            e.SetValue(Canvas.TopProperty, a.Y - 4);
+            e.SetValue(Canvas.LeftProperty, point.X - 4);
+            e.SetValue(Canvas.TopProperty, point.Y - 4);
             e.Width = 8;
             e.Height = 8;
         }
@@ -184,13 +184,13 @@ namespace JalvaDor.PaintHandles
         /// Both fields are checked, so a clip set before AddToCanvas has no shape to apply to and
         /// is not kept.
         /// </summary>
-        public void SetClip(Geometry a)
+        public void SetClip(Geometry clip)
         {
             if (rectangle != null)
-                rectangle.Clip = a;
+                rectangle.Clip = clip;
 
             if (ellipse != null)
-                ellipse.Clip = a;
+                ellipse.Clip = clip;
         }
     }
 }
