@@ -9,8 +9,8 @@ namespace JalvaDor
 
     /// <summary>
     /// The captions of the studies on another symbol and of the volume: moved unchanged from the
-    /// parts that wait on other areas (CultureResource.3.cs, CultureResource.7.Designer.cs), and
-    /// those no part declares.
+    /// parts that wait on other areas (CultureResource.IndicatorParameterToLineStudy.cs,
+    /// CultureResource.RemoveIndicatorToSymbolPalette.cs), and those no part declares.
     /// </summary>
     public partial class CultureResource
     {

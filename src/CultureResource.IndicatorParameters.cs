@@ -9,7 +9,8 @@ namespace JalvaDor
 
     /// <summary>
     /// The captions of the indicator parameters, moved unchanged from the parts that wait on other
-    /// areas (CultureResource.3.cs, CultureResource.4.cs, CultureResource.7.Designer.cs).
+    /// areas (CultureResource.IndicatorParameterToLineStudy.cs, CultureResource.LineStudyToMenuDrawing.cs,
+    /// CultureResource.RemoveIndicatorToSymbolPalette.cs).
     /// </summary>
     public partial class CultureResource
     {
