@@ -1,7 +1,5 @@
 namespace DataTables
 {
-    using rGGb2EqNV1bNxTB6Ydb;
-    using sQN4YHqWnPDcTmIyJ6l;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using StringLookup = StringResources.StringLookup;

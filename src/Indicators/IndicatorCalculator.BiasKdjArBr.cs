@@ -2,8 +2,6 @@ namespace Indicators
 {
     using DataTables;
     using MovingAverages;
-    using rGGb2EqNV1bNxTB6Ydb;
-    using sQN4YHqWnPDcTmIyJ6l;
     using StringLookup = StringResources.StringLookup;
     using System;
     using System.Runtime.CompilerServices;

@@ -1,8 +1,6 @@
 namespace Indicators
 {
     using DataTables;
-    using rGGb2EqNV1bNxTB6Ydb;
-    using sQN4YHqWnPDcTmIyJ6l;
     using System.Runtime.CompilerServices;
     using MovingAverages;
     using StringLookup = StringResources.StringLookup;

@@ -1,8 +1,6 @@
 using System;
 using DataTables;
 using TechnicalAnalysis;
-using rGGb2EqNV1bNxTB6Ydb;
-using sQN4YHqWnPDcTmIyJ6l;
 using StringLookup = StringResources.StringLookup;
 using MovingAverages;
 

@@ -3,17 +3,17 @@ namespace Indicators
     internal partial class IndicatorCalculator
     {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public DataTables.DataTable DirectionalMovement(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, sQN4YHqWnPDcTmIyJ6l.DataSeries source, int periods)
+        public DataTables.DataTable DirectionalMovement(DataTables.MarketDataCursor cursor, DataTables.DataSeries source, int periods)
         {
             return this.DirectionalMovementNamed(cursor, source, periods, StringResources.StringLookup.P3oGDq1uTd(24796));
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public DataTables.DataTable DirectionalMovementNamed(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, sQN4YHqWnPDcTmIyJ6l.DataSeries source, int periods, string name)
+        public DataTables.DataTable DirectionalMovementNamed(DataTables.MarketDataCursor cursor, DataTables.DataSeries source, int periods, string name)
         {
             DataTables.DataTable result = new DataTables.DataTable();
             int recordCount = cursor.RecordCount();
-            sQN4YHqWnPDcTmIyJ6l.DataSeries series = new sQN4YHqWnPDcTmIyJ6l.DataSeries(recordCount, name);
+            DataTables.DataSeries series = new DataTables.DataSeries(recordCount, name);
             cursor.MoveFirst();
             // The loop index is offset by two. Each output lands on the position reached after
             // walking a window of the given number of steps forward from record - periods.
@@ -66,17 +66,17 @@ namespace Indicators
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public DataTables.DataTable RateOfChange(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, sQN4YHqWnPDcTmIyJ6l.DataSeries source, int periods)
+        public DataTables.DataTable RateOfChange(DataTables.MarketDataCursor cursor, DataTables.DataSeries source, int periods)
         {
             return this.RateOfChangeNamed(cursor, source, periods, StringResources.StringLookup.P3oGDq1uTd(24816));
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public DataTables.DataTable RateOfChangeNamed(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, sQN4YHqWnPDcTmIyJ6l.DataSeries source, int periods, string name)
+        public DataTables.DataTable RateOfChangeNamed(DataTables.MarketDataCursor cursor, DataTables.DataSeries source, int periods, string name)
         {
             DataTables.DataTable result = new DataTables.DataTable();
             int recordCount = cursor.RecordCount();
-            sQN4YHqWnPDcTmIyJ6l.DataSeries series = new sQN4YHqWnPDcTmIyJ6l.DataSeries(recordCount, name);
+            DataTables.DataSeries series = new DataTables.DataSeries(recordCount, name);
             int start = periods + 2;
             cursor.Position = start;
             for (int record = start; record < recordCount + 1; record++)
@@ -102,20 +102,20 @@ namespace Indicators
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public DataTables.DataTable SmoothedMomentum(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, sQN4YHqWnPDcTmIyJ6l.DataSeries source, int periods, int signalPeriods)
+        public DataTables.DataTable SmoothedMomentum(DataTables.MarketDataCursor cursor, DataTables.DataSeries source, int periods, int signalPeriods)
         {
             return this.SmoothedMomentumNamed(cursor, source, periods, signalPeriods, StringResources.StringLookup.P3oGDq1uTd(20462));
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public DataTables.DataTable SmoothedMomentumNamed(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, sQN4YHqWnPDcTmIyJ6l.DataSeries source, int periods, int signalPeriods, string name)
+        public DataTables.DataTable SmoothedMomentumNamed(DataTables.MarketDataCursor cursor, DataTables.DataSeries source, int periods, int signalPeriods, string name)
         {
             // Each pass feeds the previous pass's output into ExponentialMovingAverage with the same period
             // count, so the series is smoothed three times before momentum is taken.
             MovingAverages.MovingAverageCalculator factory = new MovingAverages.MovingAverageCalculator();
             DataTables.DataTable result = new DataTables.DataTable();
             DataTables.DataTable firstPass = factory.ExponentialMovingAverage(cursor, source, periods, StringResources.StringLookup.P3oGDq1uTd(24836));
-            sQN4YHqWnPDcTmIyJ6l.DataSeries smoothed = firstPass.GetColumn(StringResources.StringLookup.P3oGDq1uTd(24836));
+            DataTables.DataSeries smoothed = firstPass.GetColumn(StringResources.StringLookup.P3oGDq1uTd(24836));
             // The column is taken out of the intermediate table once read; only the series object
             // is carried into the next pass.
             firstPass.RemoveColumn(StringResources.StringLookup.P3oGDq1uTd(24836));
@@ -126,7 +126,7 @@ namespace Indicators
             smoothed = thirdPass.GetColumn(StringResources.StringLookup.P3oGDq1uTd(24860));
             thirdPass.RemoveColumn(StringResources.StringLookup.P3oGDq1uTd(24860));
             int recordCount = cursor.RecordCount();
-            sQN4YHqWnPDcTmIyJ6l.DataSeries series = new sQN4YHqWnPDcTmIyJ6l.DataSeries(recordCount, name);
+            DataTables.DataSeries series = new DataTables.DataSeries(recordCount, name);
             cursor.Position = 2;
             for (int record = 2; record < recordCount + 1; record++)
             {
@@ -150,7 +150,7 @@ namespace Indicators
             MovingAverages.MovingAverageCalculator signalFactory = new MovingAverages.MovingAverageCalculator();
             // The signal line is built from the finished momentum series, so it must come after
             // the loop has filled every record.
-            sQN4YHqWnPDcTmIyJ6l.DataSeries signal = signalFactory.SimpleMovingAverage(cursor, series, signalPeriods, StringResources.StringLookup.P3oGDq1uTd(24872)).GetColumn(StringResources.StringLookup.P3oGDq1uTd(24872));
+            DataTables.DataSeries signal = signalFactory.SimpleMovingAverage(cursor, series, signalPeriods, StringResources.StringLookup.P3oGDq1uTd(24872)).GetColumn(StringResources.StringLookup.P3oGDq1uTd(24872));
             cursor.MoveFirst();
             result.AddColumn(series);
             result.AddColumn(signal);
@@ -158,7 +158,7 @@ namespace Indicators
         }
 
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public DataTables.DataTable DerivedSeries(rGGb2EqNV1bNxTB6Ydb.MarketDataCursor cursor, DataTables.DataTable source, int firstPeriods, int secondPeriods, int thirdPeriods)
+        public DataTables.DataTable DerivedSeries(DataTables.MarketDataCursor cursor, DataTables.DataTable source, int firstPeriods, int secondPeriods, int thirdPeriods)
         {
             return this.BuildCompositeIndicator(cursor, source, firstPeriods, secondPeriods, thirdPeriods, StringResources.StringLookup.P3oGDq1uTd(20498));
         }

@@ -3,9 +3,7 @@ using System.Runtime.CompilerServices;
 using TechnicalAnalysis;
 using JalvaDor;
 using MovingAverages;
-using rGGb2EqNV1bNxTB6Ydb;
 using DataTables;
-using sQN4YHqWnPDcTmIyJ6l;
 
 namespace Indicators
 {

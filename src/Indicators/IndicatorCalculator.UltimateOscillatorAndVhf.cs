@@ -1,6 +1,4 @@
-using rGGb2EqNV1bNxTB6Ydb;
 using DataTables;
-using sQN4YHqWnPDcTmIyJ6l;
 
 namespace Indicators
 {

@@ -2,8 +2,6 @@ using System;
 using JalvaDor;
 using DataTables;
 using MovingAverages;
-using sQN4YHqWnPDcTmIyJ6l;
-using rGGb2EqNV1bNxTB6Ydb;
 using StringResources;
 
 namespace Indicators

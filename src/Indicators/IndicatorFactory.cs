@@ -1,7 +1,5 @@
 using DataTables;
 using MovingAverages;
-using rGGb2EqNV1bNxTB6Ydb;
-using sQN4YHqWnPDcTmIyJ6l;
 using TechnicalAnalysis;
 
 namespace Indicators

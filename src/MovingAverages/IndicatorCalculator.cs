@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Runtime.CompilerServices;
 using DataTables;
-using rGGb2EqNV1bNxTB6Ydb;
-using sQN4YHqWnPDcTmIyJ6l;
 using JalvaDor;
 
 namespace MovingAverages

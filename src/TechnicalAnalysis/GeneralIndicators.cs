@@ -2,8 +2,6 @@ using System;
 using DataTables;
 using JalvaDor;
 using MovingAverages;
-using rGGb2EqNV1bNxTB6Ydb;
-using sQN4YHqWnPDcTmIyJ6l;
 
 namespace TechnicalAnalysis
 {

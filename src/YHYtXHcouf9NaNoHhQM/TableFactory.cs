@@ -1,6 +1,4 @@
 using DataTables;
-using rGGb2EqNV1bNxTB6Ydb;
-using sQN4YHqWnPDcTmIyJ6l;
 
 namespace YHYtXHcouf9NaNoHhQM
 {

@@ -1,8 +1,6 @@
 using System.Linq;
 using DataTables;
 using MovingAverages;
-using rGGb2EqNV1bNxTB6Ydb;
-using sQN4YHqWnPDcTmIyJ6l;
 using StringResources;
 using Xunit;
 using Bands = Indicators.IndicatorFactory;

@@ -1,4 +1,4 @@
-namespace rGGb2EqNV1bNxTB6Ydb
+namespace DataTables
 {
     /// <summary>
     /// The 1-based position that the calculations share while they walk the records of a bar table.

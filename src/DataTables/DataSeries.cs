@@ -1,4 +1,4 @@
-namespace sQN4YHqWnPDcTmIyJ6l
+namespace DataTables
 {
     /// <summary>
     /// A named column of a bar table, records 1 to count. An unset record, or one outside that
