@@ -124,13 +124,13 @@ namespace MovingAverages
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable TimeSeriesMovingAverage(MarketDataCursor series, DataSeries source, int periods, string name)
         {
-            YHYtXHcouf9NaNoHhQM.TableFactory t = new YHYtXHcouf9NaNoHhQM.TableFactory();
+            LinearRegression.TableFactory t = new LinearRegression.TableFactory();
 
 
             int Length = series.RecordCount();
             DataSeries table1 = new DataSeries(Length, name);
 
-            DataTable table = t.GEvyz9Jkxj(series, source, periods);
+            DataTable table = t.TimeSeriesForecast(series, source, periods);
 
             series.MoveFirst();
 
@@ -355,12 +355,12 @@ namespace MovingAverages
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable Vidya(MarketDataCursor series, DataSeries source, int periods, double total, string name)
         {
-            YHYtXHcouf9NaNoHhQM.TableFactory t = new YHYtXHcouf9NaNoHhQM.TableFactory();
+            LinearRegression.TableFactory t = new LinearRegression.TableFactory();
 
             int Length = series.RecordCount();
             DataSeries table1 = new DataSeries(Length, name);
 
-            DataTable table = t.GEvyz9Jkxj(series, source, periods);
+            DataTable table = t.TimeSeriesForecast(series, source, periods);
 
             series.Position = 2;
             for (int i = 2; i < Length + 1; i++)

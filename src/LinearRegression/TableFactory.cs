@@ -1,6 +1,6 @@
 using DataTables;
 
-namespace YHYtXHcouf9NaNoHhQM
+namespace LinearRegression
 {
     /// <summary>
     /// The time series forecast ("TSM"): on each record, the end point of the least-squares line
@@ -8,7 +8,7 @@ namespace YHYtXHcouf9NaNoHhQM
     /// </summary>
     internal class TableFactory
     {
-        public DataTable GEvyz9Jkxj(MarketDataCursor cursor, DataSeries source, int periods)
+        public DataTable TimeSeriesForecast(MarketDataCursor cursor, DataSeries source, int periods)
         {
             int count = cursor.RecordCount();
             DataSeries forecast = new DataSeries(count, "TSM");
