@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 
-using pbKlfVIUrNca348GAw;
 namespace JalvaDor
 {
     /// <summary>
     /// Provides additional non dependency properties and methods for inquiring the state of a chart panel's info panel.  
     /// Used internally.
     /// </summary>
-    public class InfoPanelAble : T6sGv364ZEYkWEFdev
+    public class InfoPanelAble : InfoPanelAbleBase
     {
         internal ChartPanel ChartPanel { get; set; }
         /// <summary>

@@ -1,10 +1,10 @@
-namespace pbKlfVIUrNca348GAw
+namespace JalvaDor
 {
     /// <summary>
     /// Hidden base type of the info panel's item sources (InfoPanelAble); the code names none of
     /// its members.
     /// </summary>
-    public abstract class T6sGv364ZEYkWEFdev
+    public abstract class InfoPanelAbleBase
     {
     }
 }
