@@ -2,7 +2,7 @@ using System;
 using System.Windows.Media.Animation;
 using System.Runtime.CompilerServices;
 
-namespace VX20k7ceALh9bciOb3B
+namespace DataPoints
 {
     /// <summary>
     /// This pairs a value with the time it applies to.
