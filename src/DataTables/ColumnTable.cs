@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Media.Animation;
 using System.Security.Cryptography.X509Certificates;
 
-namespace VPDbrVcbnvInNwIwBop
+namespace DataTables
 {
     /// <summary>
     /// The table holds named result columns. A placeholder column is always kept at index 0 once
