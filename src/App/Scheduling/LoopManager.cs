@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 
-namespace JTymfQSOOjgdOxexkj0
+namespace App.Scheduling
 {
     class LoopManager
     {
