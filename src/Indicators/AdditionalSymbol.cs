@@ -555,7 +555,7 @@ namespace JalvaDor.Indicators
                 ChartX.MainSymbol.HistoricalDataReceived += OnHistoricalDataReceived;
                 ChartX.MainSymbol.SeriesReceived += OnMainSeriesReceived;
 
-                _mainSeries = _chartPanel.Chart.GetSeries(_chartPanel.Chart.MainSymbol, SeriesTypeOHLC.Close) as Series;
+                _mainSeries = _chartPanel.Chart.GetSeries(_chartPanel.Chart.MainSymbol, SeriesTypeOHLC.Close);
 
                 _indicatorPanel = IndicatorPanel.MainPanel;
                 _seriesTypeEnum = SeriesTypeEnum.stLineChart;
@@ -1281,7 +1281,7 @@ namespace JalvaDor.Indicators
 
             foreach (SeriesTypeOHLC seriesType in _seriesTypes)
             {
-                Series series = ChartX.AddSeries(Symbol, Panel.Index, seriesType, SeriesTypeEnum.stUnknown) as Series;
+                Series series = ChartX.AddSeries(Symbol, Panel.Index, seriesType, SeriesTypeEnum.stUnknown);
 
                 if (_sourceSeriesByType.TryAdd(seriesType, series))
                 {
@@ -1302,7 +1302,7 @@ namespace JalvaDor.Indicators
         {
             if (_sourceSeries == null)
             {
-                _sourceSeries = ChartX.GetSeries(Symbol, SeriesTypeOHLC.Close) as Series;
+                _sourceSeries = ChartX.GetSeries(Symbol, SeriesTypeOHLC.Close);
             }
         }
         #endregion

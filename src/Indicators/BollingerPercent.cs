@@ -117,10 +117,10 @@ namespace JalvaDor.Indicators
             IndicatorParameter typeAbosolutePercentageParam = Parameters.IndicatorParameterFactory.CreateTypeCalcPercentageOrAbsolute(PercentageOrAbsolute.Absolute);
             typeAbosolutePercentageParam.Description = string.Format(CultureResource.VALUE_PERCENTAGE_ABSOLUTE_DESCRIPTION, CultureResource.MENU_STUDIES_BOLLINGER_PERCENT);
             IndicatorParameter StdDevUpDown = Parameters.IndicatorParameterFactory.CreateMultiplier(CultureResource.DEVIATION, 2.0, 0.01, 100);
-            ((IndicatorParameter)StdDevUpDown).ShowInLabel = true;
-            ((IndicatorParameter)StdDevUpDown).LabelSeparator = ", ";
+            StdDevUpDown.ShowInLabel = true;
+            StdDevUpDown.LabelSeparator = ", ";
             IndicatorParameter periodsUpDown = Parameters.IndicatorParameterFactory.CreatePeriod(ParameterType.ptPeriods, 9, 2, 500);
-            ((IndicatorParameter)periodsUpDown).ShowInLabel = true;
+            periodsUpDown.ShowInLabel = true;
 
             StockChartX_IndicatorsParameters.RegisterIndicatorParameters(indicatorCLRType, CultureResource.MENU_STUDIES_BOLLINGER_PERCENT,
                 new List<IndicatorParameter>

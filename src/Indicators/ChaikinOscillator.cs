@@ -160,8 +160,8 @@ namespace JalvaDor.Indicators
                 Clear();
                 Reset();
 
-                _maSource = (MovingAverageBase)MovingAverageFactory.Create(_mmType, 1, 0d);
-                _longMovingAverage = MovingAverageFactory.Create(_mmType, 1, 0d) as MovingAverageBase;
+                _maSource = MovingAverageFactory.Create(_mmType, 1, 0d);
+                _longMovingAverage = MovingAverageFactory.Create(_mmType, 1, 0d);
             }
 
             _maSource.Periods = _shortMMperiod;
@@ -227,7 +227,7 @@ namespace JalvaDor.Indicators
         {
             var parameters = new List<IndicatorParameter>();
 
-            var mmPar = (IndicatorParameter)MovingAverageParameterFactory.CreateMovingAverage("MovingAverage", ParameterType.MovingAverage1, MovingAverageType.Simple, "MovingAverageProperties");
+            var mmPar = MovingAverageParameterFactory.CreateMovingAverage("MovingAverage", ParameterType.MovingAverage1, MovingAverageType.Simple, "MovingAverageProperties");
             mmPar.Text = CultureResource.CHAIKIN_OSCILLATOR_MOVING_AVERAGE_LABEL;
             mmPar.Description = CultureResource.CHAIKIN_OSCILLATOR_MOVING_AVERAGE_DESCRIPTION;
             // The average type is registered with Simple but then defaults to Exponential.
@@ -242,7 +242,7 @@ namespace JalvaDor.Indicators
             parameters.Add(IndicatorParameterFactory.CreateVolumeForCommodity());
             parameters.Add(IndicatorParameterFactory.CreateLabel(CultureResource.CHAIKIN_OSCILLATOR_LABEL));
             var lineConfig = new LineConfig() { IsFixedColorFromColorScheme = YesNoOption.Yes };
-            var linePar = (IndicatorParameter)IndicatorParameterFactory.CreateLine(ParameterType.ChaikinOscillatorLine, lineConfig, CultureResource.COLORING, CultureResource.COLORING_DESC);
+            var linePar = IndicatorParameterFactory.CreateLine(ParameterType.ChaikinOscillatorLine, lineConfig, CultureResource.COLORING, CultureResource.COLORING_DESC);
             linePar.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
             parameters.Add(linePar);
             parameters.Add(MovingAverageParameterFactory.CreateAddictionalMovingAverage(MovingAverageType.None, 3, null, 2, 500, LinePattern.Solid, CultureResource.LINE_PATTERN, CultureResource.LINE_PATTERN_DESC, null, null, MovingAverageParameterFactory.HiddenProperties.Shift, "MovingAverageProperties"));

@@ -104,18 +104,18 @@ namespace JalvaDor.Indicators
             _params.Add(IndicatorParameterFactory.CreatePeriod(ParameterType.ptPeriods, 14, 2, 500));
             _params.Add(IndicatorParameterFactory.CreateLabel(CultureResource.CHOPPINESS_INDEX_LABEL));
             var ciLineConfig = new LineConfig() { IsFixedColorFromColorScheme = YesNoOption.Yes };
-            var param_LineParams = IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ChoppinessIndexLine, ciLineConfig as LineConfig);
+            var param_LineParams = IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ChoppinessIndexLine, ciLineConfig);
             param_LineParams.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
-            _params.Add(param_LineParams as IndicatorParameter);
+            _params.Add(param_LineParams);
 
             var _scale = IndicatorParameterFactory.CreateScaleConfig();
-            ScaleConfig scaleConfig = (ScaleConfig)_scale;
+            ScaleConfig scaleConfig = _scale;
             scaleConfig.Values = new List<double>() { 38.2, 3, 61.8 };
             scaleConfig.MinValue = 0;
             // The index is drawn on a fixed 0 to 100 scale.
             scaleConfig.MaxValue = 100;
 
-            _params.Add(IndicatorParameterFactory.CreateScaleParameter(_scale as ScaleConfig));
+            _params.Add(IndicatorParameterFactory.CreateScaleParameter(_scale));
             StockChartX_IndicatorsParameters.RegisterIndicatorParameters(indicatorCLRType, CultureResource.MENU_STUDIES_CHOPPINESS_INDEX, _params);
         }
         #endregion

@@ -127,7 +127,7 @@ namespace JalvaDor.Indicators
             LineConfig _demarkLinaConf = new LineConfig();
                 _demarkLinaConf.IsFixedColorFromColorScheme = YesNoOption.Yes;
 
-            IndicatorParameter _demarkLineChart = IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.DeMarkTDILine, _demarkLinaConf as LineConfig, "UNREADABLE_2", null, "UNREADABLE_3");
+            IndicatorParameter _demarkLineChart = IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.DeMarkTDILine, _demarkLinaConf, "UNREADABLE_2", null, "UNREADABLE_3");
                 _demarkLineChart.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
                 _indicatorParameters.Add(_demarkLineChart);
 

@@ -159,7 +159,7 @@ namespace JalvaDor.Indicators
             _plusDIIndicator.InternalOrder = 1;
             _plusDIIndicator.DecimalPrecision = DecimalPrecision;
 
-            _directMovToken.MinusDI = (TwinIndicator)CreateTwinIndicator(string.Format("{0}{1}{2}", FullName, Indicator.TwinIndicatorNameSeparator, Period),
+            _directMovToken.MinusDI = CreateTwinIndicator(string.Format("{0}{1}{2}", FullName, Indicator.TwinIndicatorNameSeparator, Period),
                 minusDiLc);
             _directMovToken.MinusDI.VisibleName = CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_MINUS_DI;
             _directMovToken.MinusDI.VisibleTableName = string.Format("{0} ({1})", CultureResource.INDICATOR_DIRECTIONAL_MOVIMENT_MINUS_DI, Period);

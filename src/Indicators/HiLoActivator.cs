@@ -68,8 +68,8 @@ namespace JalvaDor.Indicators
             // the accumulated averages.
             if (this._period != period)
             {
-                this._maxSeriesMovingAverage = MovingAverageFactory.Create(MovingAverageType.Simple, period) as MovingAverageBase;
-                this._minSeriesMovingAverage = MovingAverageFactory.Create(MovingAverageType.Simple, period) as MovingAverageBase;
+                this._maxSeriesMovingAverage = MovingAverageFactory.Create(MovingAverageType.Simple, period);
+                this._minSeriesMovingAverage = MovingAverageFactory.Create(MovingAverageType.Simple, period);
             }
 
             // A change of period or of real-time mode makes the stored averages and both lines

@@ -29,11 +29,11 @@ namespace Indicators
                 double? referenceValue = reference.Value(varloop);
                 // Any null input or reference value makes the difference null, and the null
                 // carries through to the output row.
-                double? difference = value.HasValue & referenceValue.HasValue ? ((double?)(value.GetValueOrDefault() - referenceValue.GetValueOrDefault())) : null;
+                double? difference = value.HasValue & referenceValue.HasValue ? value.GetValueOrDefault() - referenceValue.GetValueOrDefault() : null;
                 // The reference is read again as the divisor; a reference of exactly 0 gives a
                 // division by zero, which yields infinity or NaN for doubles instead of throwing.
                 double? divisor = reference.Value(varloop);
-                double? ratio = difference.HasValue & divisor.HasValue ? ((double?)(difference.GetValueOrDefault() / divisor.GetValueOrDefault())) : null;
+                double? ratio = difference.HasValue & divisor.HasValue ? difference.GetValueOrDefault() / divisor.GetValueOrDefault() : null;
                 double? factor = 100;
                 double? percent = !ratio.HasValue ? ((double?)null) : ((double?)(ratio.GetValueOrDefault() * factor));
                 double? output = percent;
@@ -78,13 +78,13 @@ namespace Indicators
                         double? upWeight = weights.Value(varloop - offset);
                         // A single null weight makes that running sum null for the rest of the
                         // window, and the row's ratio then becomes null.
-                        double? upTotal = upSum.HasValue & upWeight.HasValue ? ((double?)(upSum.GetValueOrDefault() + upWeight.GetValueOrDefault())) : null;
+                        double? upTotal = upSum.HasValue & upWeight.HasValue ? upSum.GetValueOrDefault() + upWeight.GetValueOrDefault() : null;
                         upSum = upTotal;
                     }
                     else
                     {
                         double? downWeight = weights.Value(varloop - offset);
-                        double? downTotal = downSum.HasValue & downWeight.HasValue ? ((double?)(downSum.GetValueOrDefault() + downWeight.GetValueOrDefault())) : null;
+                        double? downTotal = downSum.HasValue & downWeight.HasValue ? downSum.GetValueOrDefault() + downWeight.GetValueOrDefault() : null;
                         downSum = downTotal;
                     }
                 }
@@ -93,7 +93,7 @@ namespace Indicators
                 double? denominator = downSum;
                 // When the down sum is 0 the double division gives infinity or NaN instead of an
                 // exception.
-                double? ratio = numerator.HasValue & denominator.HasValue ? ((double?)(numerator.GetValueOrDefault() / denominator.GetValueOrDefault() * 100)) : null;
+                double? ratio = numerator.HasValue & denominator.HasValue ? numerator.GetValueOrDefault() / denominator.GetValueOrDefault() * 100 : null;
                 result.Value(varloop, ratio);
             }
 
@@ -121,7 +121,7 @@ namespace Indicators
             {
                 double? value = input.Value(varloop);
                 double? laggedValue = reference.Value(varloop - lag);
-                double? difference = value.HasValue & laggedValue.HasValue ? ((double?)(value.GetValueOrDefault() - laggedValue.GetValueOrDefault())) : null;
+                double? difference = value.HasValue & laggedValue.HasValue ? value.GetValueOrDefault() - laggedValue.GetValueOrDefault() : null;
                 result.Value(varloop, difference);
             }
 
@@ -154,7 +154,7 @@ namespace Indicators
             {
                 double? firstValue = first.Value(varloop);
                 double? secondValue = second.Value(varloop);
-                double? difference = firstValue.HasValue & secondValue.HasValue ? ((double?)(firstValue.GetValueOrDefault() - secondValue.GetValueOrDefault())) : null;
+                double? difference = firstValue.HasValue & secondValue.HasValue ? firstValue.GetValueOrDefault() - secondValue.GetValueOrDefault() : null;
                 result.Value(varloop, difference);
             }
             // Smoothing has to follow the loop because it reads the finished result series.
@@ -186,13 +186,13 @@ namespace Indicators
             {
                 double? firstValue = first.Value(index);
                 double? secondValue = second.Value(index);
-                double? firstSum = firstValue.HasValue & secondValue.HasValue ? ((double?)(firstValue.GetValueOrDefault() + secondValue.GetValueOrDefault())) : null;
+                double? firstSum = firstValue.HasValue & secondValue.HasValue ? firstValue.GetValueOrDefault() + secondValue.GetValueOrDefault() : null;
                 double? partialSum = firstSum;
                 double? thirdValue = third.Value(index);
-                double? secondSum = partialSum.HasValue & thirdValue.HasValue ? ((double?)(partialSum.GetValueOrDefault() + thirdValue.GetValueOrDefault())) : null;
+                double? secondSum = partialSum.HasValue & thirdValue.HasValue ? partialSum.GetValueOrDefault() + thirdValue.GetValueOrDefault() : null;
                 double? threeSum = secondSum;
                 double? fourthValue = fourth.Value(index);
-                double? average = threeSum.HasValue & fourthValue.HasValue ? ((double?)((threeSum.GetValueOrDefault() + fourthValue.GetValueOrDefault()) / 4)) : null;
+                double? average = threeSum.HasValue & fourthValue.HasValue ? (threeSum.GetValueOrDefault() + fourthValue.GetValueOrDefault()) / 4 : null;
                 result.Value(index, average);
             }
 
@@ -219,7 +219,7 @@ namespace Indicators
             {
                 double? current = input.Value(varloop);
                 double? earlier = input.Value(varloop - period);
-                double? difference = current.HasValue & earlier.HasValue ? ((double?)(current.GetValueOrDefault() - earlier.GetValueOrDefault())) : null;
+                double? difference = current.HasValue & earlier.HasValue ? current.GetValueOrDefault() - earlier.GetValueOrDefault() : null;
                 result.Value(varloop, difference);
             }
 

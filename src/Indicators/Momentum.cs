@@ -131,7 +131,7 @@ namespace JalvaDor.Indicators
                     ValueType = typeof(ScaleConfig),
                     OwnerName = string.Empty,
                     TwinParameter = false,
-                    IsVisible = ValidationRuleFactory.Equality((object)MomentumExibitionMethod.ROC),
+                    IsVisible = ValidationRuleFactory.Equality(MomentumExibitionMethod.ROC),
                     InsertAfter = ParameterType.ptIndicatorLine
                   }
                 }

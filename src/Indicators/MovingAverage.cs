@@ -70,7 +70,7 @@ namespace JalvaDor.Indicators
 
             // Keeps the existing average object when the type is unchanged, so changing only
             // period or shift does not recreate it.
-            if (_state.Average == null || _state.Average.Type != maType) _state.Average = (MovingAverageBase) MovingAverageFactory.Create(maType);
+            if (_state.Average == null || _state.Average.Type != maType) _state.Average = MovingAverageFactory.Create(maType);
 
             _state.Average.Periods = Parse.ToInt32(GetParameterValue(ParameterType.ptPeriodsMM));
             _shift = Parse.ToDouble(GetParameterValue(ParameterType.ptShiftMM));
@@ -99,9 +99,9 @@ namespace JalvaDor.Indicators
 
             // Falls back to a simple average if no configuration has created one yet.
             if (_state.Average == null)
-                _state.Average = (MovingAverageBase) MovingAverageFactory.Create(MovingAverageType.Simple);
+                _state.Average = MovingAverageFactory.Create(MovingAverageType.Simple);
             
-            _state.Average.SetSource(sds as ISeriesDataAccess);
+            _state.Average.SetSource(sds);
 
             var sdsIndex = 0;
 

@@ -137,7 +137,7 @@ namespace JalvaDor.Indicators
 
             foreach (var parameterType in _movingAverageCalculateObjects.Keys)
             {
-                this.ProcessMovingAverages(parameterType, sourceSeries as ISeriesDataAccess);
+                this.ProcessMovingAverages(parameterType, sourceSeries);
             }
 
             // Stored after all averages are processed so that CanUpdate, run during this pass,
@@ -178,7 +178,7 @@ namespace JalvaDor.Indicators
                     movingAveragePeriod1ParameterType.DefaultValue = 3;
                     
                     var lineConfigMM1 = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine1);
-                    var movingAverageLine1ParameterType = (IndicatorParameter)lineConfigMM1;
+                    var movingAverageLine1ParameterType = lineConfigMM1;
                     movingAverageLine1ParameterType.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
                     
                     resultParameters.Add(movingAveragePeriod1ParameterType);
@@ -189,7 +189,7 @@ namespace JalvaDor.Indicators
                     movingAveragePeriod2ParameterType.DefaultValue = 24;
 
                     var lineConfigMM2 = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine2);
-                    var movingAverageLine2ParameterType = (IndicatorParameter)lineConfigMM2;
+                    var movingAverageLine2ParameterType = lineConfigMM2;
                     movingAverageLine2ParameterType.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
                     
                     resultParameters.Add(movingAveragePeriod2ParameterType);
@@ -200,7 +200,7 @@ namespace JalvaDor.Indicators
                     movingAveragePeriod3ParameterType.DefaultValue = 12;
 
                     var lineConfigMM3 = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine3);
-                    var movingAverageLine3ParameterType = (IndicatorParameter)lineConfigMM3;
+                    var movingAverageLine3ParameterType = lineConfigMM3;
                     movingAverageLine3ParameterType.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
                     
                     resultParameters.Add(movingAveragePeriod3ParameterType);
@@ -210,7 +210,7 @@ namespace JalvaDor.Indicators
                     var movingAveragePeriod4ParameterType = IndicatorParameterFactory.CreatePeriod(ParameterType.PeriodsMM4);
                     movingAveragePeriod4ParameterType.DefaultValue = 26;
                     var lineConfigMM4 = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine4);
-                    var movingAverageline4ParameterType = (IndicatorParameter)lineConfigMM4;
+                    var movingAverageline4ParameterType = lineConfigMM4;
                     movingAverageline4ParameterType.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
                     
                     resultParameters.Add(movingAveragePeriod4ParameterType);

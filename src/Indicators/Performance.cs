@@ -171,8 +171,8 @@ namespace JalvaDor.Indicators
             lc.LineDrawing = SeriesTypeEnum.stHistogram;
 
             var par = IndicatorParameterFactory.CreateLine(ParameterType.Performance, lc, "0,0,0", "[1]2.0.0");
-            (par as IndicatorParameter).LineConfigDrawingValidator = ValidationRuleFactory.EnumList(SeriesTypeEnum.stLineChart, SeriesTypeEnum.stHistogram);
-            (par as IndicatorParameter).Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
+            par.LineConfigDrawingValidator = ValidationRuleFactory.EnumList(SeriesTypeEnum.stLineChart, SeriesTypeEnum.stHistogram);
+            par.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
             parameters.Add(par);
 
             parameters.Add(IndicatorParameterFactory.CreateMaxMinScale(ValidationRuleFactory.EnumListFiltered(
@@ -396,7 +396,7 @@ namespace JalvaDor.Indicators
             if (_requestContentarPrimaria.IsEmpty)
                 return;
 
-            if ((senderContext as RequestContext).IsEmpty)
+            if (senderContext.IsEmpty)
                 return;
 
             if (senderContext.ID != _requestContentarPrimaria.ID)
@@ -424,7 +424,7 @@ namespace JalvaDor.Indicators
             if (_requestContentarPrimaria.IsEmpty)
                 return;
 
-            if ((senderContext as RequestContext).IsEmpty)
+            if (senderContext.IsEmpty)
                 return;
 
             if (senderContext.ID != _requestContentarPrimaria.ID)

@@ -181,8 +181,8 @@ namespace JalvaDor.Indicators
 
             MainSeries = GetSourceSeries(SeriesTypeOHLC.Open);
 
-            _paramsSet.MaximumCloseValues = (IList<double>)GetSourceSeries(SeriesTypeOHLC.High).Values;
-            _paramsSet.MinimumCloseValues = (IList<double>)GetSourceSeries(SeriesTypeOHLC.Low).Values;
+            _paramsSet.MaximumCloseValues = GetSourceSeries(SeriesTypeOHLC.High).Values;
+            _paramsSet.MinimumCloseValues = GetSourceSeries(SeriesTypeOHLC.Low).Values;
 
             // Both high and low values are required. The method fails before any calculation if
             // either is missing.
@@ -216,7 +216,7 @@ namespace JalvaDor.Indicators
             maxUiValues = GetRVI(_paramsSet.MaximumCloseValues, isUpdate, false);
             minUiValues = GetRVI(_paramsSet.MinimumCloseValues, isUpdate, true);
 
-            Series openSeries = ChartX.GetSeries(ChartX.MainSymbol, SeriesTypeOHLC.Open) as Series;
+            Series openSeries = ChartX.GetSeries(ChartX.MainSymbol, SeriesTypeOHLC.Open);
 
             if (openSeries == null)
             {

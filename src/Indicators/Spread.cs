@@ -169,7 +169,7 @@ namespace JalvaDor.Indicators
 
             if (chartx is StockChartX)
             {
-                symbols.Add((chartx as StockChartX).MainSymbol.Code);
+                symbols.Add(chartx.MainSymbol.Code);
             }
 
             return symbols;
@@ -188,15 +188,15 @@ namespace JalvaDor.Indicators
                 return;
 
             var definition = NewIndicatorPropertiesChanged();          
-            _data.NeedRecalculation = SpreadOperation != (definition as Spread).SpreadOperation;
-            _data.NeedRecalculation = _data.NeedRecalculation || SpreadFactor1 != (definition as Spread).SpreadFactor1;
-            _data.NeedRecalculation = _data.NeedRecalculation || SpreadFactor2 != (definition as Spread).SpreadFactor2;
-            _data.NeedRecalculation = _data.NeedRecalculation || InvertSpread != (definition as Spread).InvertSpread;
+            _data.NeedRecalculation = SpreadOperation != definition.SpreadOperation;
+            _data.NeedRecalculation = _data.NeedRecalculation || SpreadFactor1 != definition.SpreadFactor1;
+            _data.NeedRecalculation = _data.NeedRecalculation || SpreadFactor2 != definition.SpreadFactor2;
+            _data.NeedRecalculation = _data.NeedRecalculation || InvertSpread != definition.InvertSpread;
 
-            SpreadOperation = (definition as Spread).SpreadOperation;
-            SpreadFactor1 = (definition as Spread).SpreadFactor1;
-            SpreadFactor2 = (definition as Spread).SpreadFactor2;
-            InvertSpread = (definition as Spread).InvertSpread;
+            SpreadOperation = definition.SpreadOperation;
+            SpreadFactor1 = definition.SpreadFactor1;
+            SpreadFactor2 = definition.SpreadFactor2;
+            InvertSpread = definition.InvertSpread;
 
             // The first configuration subscribes to the main symbol's back-navigation data and
             // defaults to the main panel as a line chart.
@@ -210,15 +210,15 @@ namespace JalvaDor.Indicators
             }
             else
             {
-                _line = (definition as Spread).LineConfig;
+                _line = definition.LineConfig;
                 _updateChart = false;
-                ApplyLineConfig((definition as Spread).LineConfig);
+                ApplyLineConfig(definition.LineConfig);
             }
 
             // ChangeSymbol and ChangeLineConfig decide NeedReload and NeedRecalculation. They must
             // run before the checks below that clear values and validate the symbol.
-            ChangeSymbol(definition as Spread);
-            ChangeLineConfig(definition as Spread);
+            ChangeSymbol(definition);
+            ChangeLineConfig(definition);
             if (_data.NewConfig)
                 _raiseIndicatorAddCompletedEvent = true;
 
@@ -529,7 +529,7 @@ namespace JalvaDor.Indicators
 
             // The context lookup is expected to return a RequestContext. A missing context would
             // fail on the next line.
-            var context = ChartX.GetRequestContext(e.ContextID) as RequestContext;
+            var context = ChartX.GetRequestContext(e.ContextID);
             if (context.RequestReason != SeriesRequestReason.BackNavigation)
                 return;
             if (!context.Symbol.IsMain || !FirstInstance)
@@ -640,7 +640,7 @@ namespace JalvaDor.Indicators
         /// </summary>
         private void OnAdditionalSeriesRequestError(object sender, RequestErrorArgs e)
         {
-            var context = ChartX.GetRequestContext(e.ContextID) as RequestContext;
+            var context = ChartX.GetRequestContext(e.ContextID);
 
             if (context.Tag == null || context.Tag.ToString() != Name)
                 return;
@@ -656,7 +656,7 @@ namespace JalvaDor.Indicators
         {
             try
             {     
-                var context = ChartX.GetRequestContext(e.ContextID) as RequestContext;
+                var context = ChartX.GetRequestContext(e.ContextID);
                 RequestContext request;
                 // TryRemove both claims the response and checks that this indicator issued it. A
                 // duplicate or foreign response returns here.
@@ -841,10 +841,10 @@ namespace JalvaDor.Indicators
 
             if (lineCfg.ToString() != newLineCfg.ToString() || _data.NewConfig)
             {
-                _line= (LineConfig)newLineCfg;
+                _line= newLineCfg;
             }               
 
-            ApplyLineConfig((LineConfig)newLineCfg);
+            ApplyLineConfig(newLineCfg);
             ChartX.InvokeChartPanelStatusChanged(new StockChartX.ChartPanelStatusChangedEventArgs(Panel, ChartStatus.Ready, ChartStatus.IndicatorConfigChanged, null));
             _updateChart = true;
             _data.NeedReload = true;
@@ -879,7 +879,7 @@ namespace JalvaDor.Indicators
         /// </summary>
         private void SetSymbolInfo(Spread newIndicator)
         {
-            var symbolInfo = ChartX.GetSymbolByType(newIndicator.Symbol.Code, typeof(AdditionalSymbolInfo)) as ISymbolInfo;
+            var symbolInfo = ChartX.GetSymbolByType(newIndicator.Symbol.Code, typeof(AdditionalSymbolInfo));
             if (symbolInfo.IsEmpty)
                 symbolInfo = newIndicator.Symbol;
             SetNewSymbol(symbolInfo);

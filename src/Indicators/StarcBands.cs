@@ -125,7 +125,7 @@ namespace JalvaDor.Indicators
 			// later config changes.
 			if (_mmCenterPeriod.MovingAverageSouthIndicator == null)
 			{
-				_mmCenterPeriod.MovingAverageSouthIndicator = (TwinIndicator)CreateTwinIndicator(CultureResource.STARC_BANDS_SHORT_LABEL,
+				_mmCenterPeriod.MovingAverageSouthIndicator = CreateTwinIndicator(CultureResource.STARC_BANDS_SHORT_LABEL,
 																_sbLineConfig);
 			}
 

@@ -148,7 +148,7 @@ namespace JalvaDor.Indicators
                 vFactorOfT3MA,
                 sourceSeriesParameter,
                 t3MethodParameter,
-                (IndicatorParameter) indicatorLineParameter,
+                indicatorLineParameter,
                 (IndicatorParameter) additionalMovingAverage});
         }
 
@@ -260,15 +260,15 @@ namespace JalvaDor.Indicators
 
             foreach (var param in (ma as IndicatorParameter).DependentParams)
             {
-                if ((param as IndicatorParameter).ParameterType == ParameterType.ptPeriodsMM)
+                if (param.ParameterType == ParameterType.ptPeriodsMM)
                 {
-                    (param as IndicatorParameter).Name = CultureResource.INDICATOR_T3_SIGNAL_LINE_PERIODS_PARAMETER;
-                    (param as IndicatorParameter).Description = CultureResource.INDICATOR_T3_SIGNAL_LINE_PERIODS_PARAMETER_DESCRIPTION;
+                    param.Name = CultureResource.INDICATOR_T3_SIGNAL_LINE_PERIODS_PARAMETER;
+                    param.Description = CultureResource.INDICATOR_T3_SIGNAL_LINE_PERIODS_PARAMETER_DESCRIPTION;
                 }
-                else if ((param as IndicatorParameter).ParameterType == ParameterType.MovingAverageLine)
+                else if (param.ParameterType == ParameterType.MovingAverageLine)
                 {
-                    (param as IndicatorParameter).Name = CultureResource.SIGNAL_LINE;
-                    (param as IndicatorParameter).Description = CultureResource.INDICATOR_T3_SIGNAL_LINE_LINE_PARAMETER_DESCRIPTION;
+                    param.Name = CultureResource.SIGNAL_LINE;
+                    param.Description = CultureResource.INDICATOR_T3_SIGNAL_LINE_LINE_PARAMETER_DESCRIPTION;
                 }
             }
 

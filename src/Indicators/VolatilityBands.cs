@@ -93,7 +93,7 @@ namespace JalvaDor.Indicators
                 if (upper == null)
                 {
                     var twin = CreateTwinIndicator(CultureResource.VOLATILITY_BANDS_SHORT_LABEL, lineConfig as LineConfig);
-                    upper = twin as TwinIndicator;
+                    upper = twin;
                 }
                 upper.LabelVisible = false;
 

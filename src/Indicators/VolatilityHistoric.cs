@@ -189,7 +189,7 @@ namespace JalvaDor.Indicators
             CalculateMovingAverageIndicator(Name, notNullSeriesDataAccess.NotNullValues.ToList<double>(), _mmIndex != 0);
             while (_mmIndex < notNullSeriesDataAccess.RecordCount)
             {
-                AppendMovingAverageValue((ISeriesDataAccess)notNullSeriesDataAccess, _mmIndex);
+                AppendMovingAverageValue(notNullSeriesDataAccess, _mmIndex);
                 _mmIndex++;
             }
             // Same step back as for the main line, so the last moving-average point is recomputed

@@ -123,21 +123,21 @@ namespace JalvaDor.Indicators
             // 3.0 within 0.01 to 5.
             prmList.Add(IndicatorParameterFactory.CreatePeriod(ParameterType.ptPeriods, 5, 2, 500));
             var prmMultiplier = IndicatorParameterFactory.CreateMultiplier("3.0", 1, 0.01, 5);
-            ((IndicatorParameter)prmMultiplier).Description = CultureResource.VOLATILITYSTOPS_MULTIPLIER_DESCRIPTION;
-            prmList.Add(prmMultiplier as IndicatorParameter);
+            prmMultiplier.Description = CultureResource.VOLATILITYSTOPS_MULTIPLIER_DESCRIPTION;
+            prmList.Add(prmMultiplier);
             LineConfig lineConfig = new LineConfig();
             lineConfig.IsFixedColorFromColorScheme = YesNoOption.Yes;
             var prmVolatilityStops = IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.VolatilityStops, lineConfig, "VolatilityStopsUpLineColor");
-            ((IndicatorParameter)prmVolatilityStops).LineConfigDrawingValidator = ValidationRuleFactory.EnumList(SeriesTypeEnum.stDash, SeriesTypeEnum.stCross);
-            ((IndicatorParameter)prmVolatilityStops).Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
-            prmList.Add((IndicatorParameter)prmVolatilityStops);
+            prmVolatilityStops.LineConfigDrawingValidator = ValidationRuleFactory.EnumList(SeriesTypeEnum.stDash, SeriesTypeEnum.stCross);
+            prmVolatilityStops.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
+            prmList.Add(prmVolatilityStops);
             StockChartX_IndicatorsParameters.RegisterIndicatorParameters(indicatorCLRType, CultureResource.MENU_STUDIES_VOLATILITYSTOPS, prmList);
         }
         private bool ProcessCalculation()
         {
             bool result;
             var source = GetVolatilityValues();
-            _movingAverageSeries.SetSource(source as IList<double>);
+            _movingAverageSeries.SetSource(source);
             // A main index of zero means a full rebuild; otherwise only the newest values are
             // recalculated.
             if (MainIndex == 0)
@@ -221,8 +221,8 @@ namespace JalvaDor.Indicators
                 // 1.2, each stop is moved 3.6 from its base.
                 var volatilityValues = _movingAverageSeries[lowhIndex] * _movingAverageConfig.Multiplier;
                 var ph = ChartX.MainSeries.GetPeriodID(date);
-                _topSeries.AppendValue(date, top + volatilityValues, ph as string);
-                _bottomSeries.AppendValue(date, bottom - volatilityValues, ph as string);
+                _topSeries.AppendValue(date, top + volatilityValues, ph);
+                _bottomSeries.AppendValue(date, bottom - volatilityValues, ph);
             }
             // Stepping back one leaves the last bar to be built again on the next pass, so an
             // update to the newest bar replaces its stop instead of being skipped.
@@ -242,13 +242,13 @@ namespace JalvaDor.Indicators
             if (_volatility == Volatility.TrueRange)
             {
                 _trueRange.SetSource(MainSeries);
-                _trueRange.HighValueSource.SetSource(high as ISeriesDataAccess);
-                _trueRange.LowValueSource.SetSource(low as ISeriesDataAccess);
+                _trueRange.HighValueSource.SetSource(high);
+                _trueRange.LowValueSource.SetSource(low);
                 result = _trueRange;
             }
             else
             {
-                _tradingRange.SetSource(high as ISeriesDataAccess, low as ISeriesDataAccess);
+                _tradingRange.SetSource(high, low);
                 result = _tradingRange;
             }
             // The range source follows the same full-versus-incremental rule as the average,

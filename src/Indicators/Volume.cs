@@ -118,11 +118,11 @@ namespace JalvaDor.Indicators
         public override void OnConfigChanged()
         {
             base.OnConfigChanged();
-            ((StockChartX)Panel.Chart).GetMainPanel();
+            Panel.Chart.GetMainPanel();
 
             LineConfig lineParam = GetParameterValue(ParameterType.ptIndicatorLine) as LineConfig;
             if (lineParam != null)
-                LineParams = lineParam as LineConfig;
+                LineParams = lineParam;
 
             // The source series depends on the main instrument's class. Any other class leaves the
             // series as Unknown and puts the indicator in an error state.
@@ -163,7 +163,7 @@ namespace JalvaDor.Indicators
                 return false;
             }
 
-            ISeriesDataAccess source = GetSourceSeries(_volumeSeriesName) as ISeriesDataAccess;
+            ISeriesDataAccess source = GetSourceSeries(_volumeSeriesName);
             if (null == source)
             {
                 ProcessError(string.Format("Could not process indicator '{0}'", FullName), IndicatorErrorType.ShowErrorMessage);

@@ -53,7 +53,7 @@ namespace JalvaDor.Indicators
 			var highSeries = GetSourceSeries(SeriesTypeOHLC.High);
 			var lowSeries = GetSourceSeries(SeriesTypeOHLC.Low);
 
-			ValueSeries = (IList<double>) (((ISeriesDataAccess)closeSeries).Values);
+			ValueSeries = ((ISeriesDataAccess)closeSeries).Values;
 			_maxSeries = ((ISeriesDataAccess)highSeries).Values;
 			_minSeries = ((ISeriesDataAccess)lowSeries).Values;
 

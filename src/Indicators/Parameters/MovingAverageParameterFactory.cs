@@ -71,7 +71,7 @@ namespace JalvaDor.Indicators.Parameters
             else
                 periodParameter.IsVisible = ValidationRuleFactory.SetBoolean(false);
 
-            dependentParameters.Add(periodParameter as IndicatorParameter);
+            dependentParameters.Add(periodParameter);
 
             var shiftParameter = CreateShift(ParameterType.ptShiftMM);
 

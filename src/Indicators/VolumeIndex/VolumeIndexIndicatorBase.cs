@@ -47,7 +47,7 @@ namespace JalvaDor.Indicators.VolumeIndex
         {
             base.OnConfigChanged();
 
-            _volumeSeriesSource = (SeriesTypeOHLC)Parse.ToEnum<SeriesTypeOHLC>(GetParameterValue(ParameterType.ptSourceSeries));
+            _volumeSeriesSource = GetParameterValue(ParameterType.ptSourceSeries).ToEnum<SeriesTypeOHLC>();
             _vilineConfig = GetParameterValue(ParameterType.VolumeIndexLine) as LineConfig;
             _volumeSource = GetVolumeSourceForMainInstrumentClass();
             string newName = GetParameterValue(ParameterType.ptIndicatorLabel) as string;

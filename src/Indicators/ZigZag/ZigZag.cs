@@ -79,18 +79,18 @@ namespace JalvaDor.Indicators.ZigZag
 			_topTwinIndicator.SeriesVisibility = _topTwinIndicator.SeriesVisibility = SeriesVisibility.Canvas | SeriesVisibility.TableValues;
 			// The table name embeds the percentage with G3 formatting, so it has to be rebuilt
 			// after every config change.
-			_topTwinIndicator.VisibleTableName = string.Format("{0}({1:G3}%,100%,0)", EnumExtender.ToStringCulture((Enum)ZigZagType.Top), _percentage);
+			_topTwinIndicator.VisibleTableName = string.Format("{0}({1:G3}%,100%,0)", EnumExtender.ToStringCulture(ZigZagType.Top), _percentage);
 			_topTwinIndicator.InternalOrder = 0;
 			_topTwinIndicator.LabelVisible = false;
 			_topTwinIndicator.DecimalPrecision = DecimalPrecision;
 			_bottomTwinIndicator.IgnoreNumberOfPeriods = true;
 			_bottomTwinIndicator.SeriesVisibility = _bottomTwinIndicator.SeriesVisibilityState = _topTwinIndicator.SeriesVisibility;
-			_bottomTwinIndicator.VisibleTableName = string.Format("{0}({1:G3}%,171,205)", EnumExtender.ToStringCulture((Enum)ZigZagType.Bottom), _percentage);
+			_bottomTwinIndicator.VisibleTableName = string.Format("{0}({1:G3}%,171,205)", EnumExtender.ToStringCulture(ZigZagType.Bottom), _percentage);
 			_bottomTwinIndicator.InternalOrder = 1;
 			_bottomTwinIndicator.LabelVisible = false;
 			_bottomTwinIndicator.DecimalPrecision = DecimalPrecision;
 			base.LineParams = _zzlineConfig;
-			base.VisibleName = string.Format("({0},{1:G3})", EnumExtender.ToShortName((Enum)IndicatorType.ZigZag), _percentage);
+			base.VisibleName = string.Format("({0},{1:G3})", EnumExtender.ToShortName(IndicatorType.ZigZag), _percentage);
 		}
 
 		protected override bool TrueAction()
@@ -122,13 +122,13 @@ namespace JalvaDor.Indicators.ZigZag
 			double min = 0.1;
 			double max = 100.0;
 			// The percentage must lie between 0.1 and 100, and defaults to 1.
-			IndicatorParameter multiplier = IndicatorParameterFactory.CreateMultiplier(CultureResource.INDICATOR_PERCENTAGE_PROPERTY, 1.0, min, max) as IndicatorParameter;
+			IndicatorParameter multiplier = IndicatorParameterFactory.CreateMultiplier(CultureResource.INDICATOR_PERCENTAGE_PROPERTY, 1.0, min, max);
 			multiplier.Text = CultureResource.ZIGZAG_PERCENT_LABEL;
 			multiplier.Description = CultureResource.ZIGZAG_PERCENT_DESCRIPTION;
 			parameters.Add(multiplier);
 			LineConfig lineConfig = new LineConfig();
 			lineConfig.IsFixedColorFromColorScheme = YesNoOption.Yes;
-			IndicatorParameter lineParameter = IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ZigZag, lineConfig, "ZigZag 1:", null, "Color 1:") as IndicatorParameter;
+			IndicatorParameter lineParameter = IndicatorParameterFactory.CreateOnlyLineChart(ParameterType.ZigZag, lineConfig, "ZigZag 1:", null, "Color 1:");
 			lineParameter.Category = CultureResource.PROPERTY_CATEGORY_DRAWING;
 			parameters.Add(lineParameter);
 			StockChartX_IndicatorsParameters.RegisterIndicatorParameters(indicatorCLRType, CultureResource.MENU_STUDIES_ZIGZAG, parameters);
@@ -136,8 +136,8 @@ namespace JalvaDor.Indicators.ZigZag
 
 		private bool ProcessCalculation()
 		{
-			ISeriesDataAccess low = (ISeriesDataAccess)GetSourceSeries(SeriesTypeOHLC.Low);
-			ISeriesDataAccess high = (ISeriesDataAccess)GetSourceSeries(SeriesTypeOHLC.High);
+			ISeriesDataAccess low = GetSourceSeries(SeriesTypeOHLC.Low);
+			ISeriesDataAccess high = GetSourceSeries(SeriesTypeOHLC.High);
 			do
 			{
 				if (base.MainIndex == 0 && low.TimeStamps.Count > 0)
