@@ -59,7 +59,7 @@ namespace JalvaDor.LineStudies
                 return;
             }
             _chartPanel = panel;
-            _chart = _chartPanel.Chart as StockChartX;
+            _chart = _chartPanel.Chart;
             _xPixel = 0;
             _yPixel = 0;
             _xDateTime = DateTime.MinValue;

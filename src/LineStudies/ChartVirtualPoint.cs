@@ -25,7 +25,7 @@ namespace JalvaDor.LineStudies
 				return;
 
 			_panel = panel;
-			_chart = ((StockChartX)_panel.Chart);
+			_chart = _panel.Chart;
 		}
 
 		/// <summary>

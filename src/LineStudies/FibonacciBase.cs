@@ -44,7 +44,7 @@ namespace JalvaDor.LineStudies
             // Lines is null when there is no shape, so saving and restoring need the shape to
             // exist first.
             foreach (var line in Lines)
-                ceo.Lines.Add( new Serialization.DataObjects.FibonacciLine((line as PaintObjects.FibonacciLine).Percentage, line.Active)); 
+                ceo.Lines.Add( new Serialization.DataObjects.FibonacciLine(line.Percentage, line.Active)); 
 
 
             return base.Serialize(ceo);
@@ -69,7 +69,7 @@ namespace JalvaDor.LineStudies
             // are left as they are.
             var fib = base.ApplyDefault() as Serialization.DataObjects.FibonacciBase;
             if (fib is Serialization.DataObjects.FibonacciBase)
-                DeserializeFibonacciLines(fib as Serialization.DataObjects.FibonacciBase);
+                DeserializeFibonacciLines(fib);
 
             return fib;
         }
@@ -110,13 +110,13 @@ namespace JalvaDor.LineStudies
                 var curr = line; // copy to closure in foreach
                 if (fib.Lines != null &&
                     (fib.Lines.Where(item => item.Percentage == curr.Percentage).FirstOrDefault() is Serialization.DataObjects.FibonacciLine))
-                   if ((fib.Lines.Where(item => item.Percentage == curr.Percentage).FirstOrDefault() as Serialization.DataObjects.FibonacciLine).Percentage == 0)
+                   if (fib.Lines.Where(item => item.Percentage == curr.Percentage).FirstOrDefault().Percentage == 0)
                         line.Active = true;
-                    else if ((fib.Lines.Where(item => item.Percentage == curr.Percentage).FirstOrDefault() as Serialization.DataObjects.FibonacciLine).Percentage == 1)
+                    else if (fib.Lines.Where(item => item.Percentage == curr.Percentage).FirstOrDefault().Percentage == 1)
                        line.Active = true;
                    else
-                        line.Active = (fib.Lines.Where(
-                            item => item.Percentage == curr.Percentage).FirstOrDefault() as Serialization.DataObjects.FibonacciLine).Active;
+                        line.Active = fib.Lines.Where(
+                            item => item.Percentage == curr.Percentage).FirstOrDefault().Active;
             }
         }
     }

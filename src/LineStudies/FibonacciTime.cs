@@ -150,12 +150,12 @@ namespace JalvaDor.LineStudies
             // repainted so its shape reflects them at once.
             if (study is FibonacciTime)
             {
-                (study as FibonacciTime).ExtendTop = this.ExtendTop;
-                (study as FibonacciTime).ExtendBottom = this.ExtendBottom;
-                (study as FibonacciTime).Repaint();
+                study.ExtendTop = this.ExtendTop;
+                study.ExtendBottom = this.ExtendBottom;
+                study.Repaint();
             }
 
-            return study as FibonacciTime; 
+            return study; 
         }
 
         #region Event handlers

@@ -117,7 +117,7 @@ namespace JalvaDor.LineStudies
                 FillChild = BrushFactory.TryCreate(serializedFigure.FillChild);
             }
 
-            return serialized as SerializationObjs.LineStudy;
+            return serialized;
         }
 
         protected override void CreatePaint()

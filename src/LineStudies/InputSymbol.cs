@@ -88,7 +88,7 @@ namespace JalvaDor.LineStudies
             {
                 // The text is stored as given; null passes through to Serialize, where it is
                 // Base64 encoded.
-                _symbol.Text = (String)value;
+                _symbol.Text = value;
                 OnPropertyChanged(TextProperty);
             }
         }
@@ -167,7 +167,7 @@ namespace JalvaDor.LineStudies
 
             // A source that is not InputSymbol data is ignored by ApplySerializedConfigurations,
             // and the current font, colour and text stay as they are.
-            ApplySerializedConfigurations(sourceInput as Serialization.DataObjects.InputSymbol);
+            ApplySerializedConfigurations(sourceInput);
         }
 
         /// <summary>
@@ -177,8 +177,8 @@ namespace JalvaDor.LineStudies
         {
             var baseObj = base.ApplyDefault() as Serialization.DataObjects.InputSymbol;
 
-            ApplySerializedConfigurations(baseObj as Serialization.DataObjects.InputSymbol);
-            return baseObj as Serialization.DataObjects.InputSymbol;
+            ApplySerializedConfigurations(baseObj);
+            return baseObj;
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace JalvaDor.LineStudies
         public override Serialization.DataObjects.LineStudy GetDefault()
         {
             // Returns a fresh InputSymbol data object when the platform has no stored default.
-            var defaultSettings = base.GetDefault() as Serialization.DataObjects.LineStudy;
+            var defaultSettings = base.GetDefault();
             if (defaultSettings == null)
             {
                 defaultSettings = new Serialization.DataObjects.InputSymbol();

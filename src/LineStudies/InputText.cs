@@ -76,7 +76,7 @@ namespace JalvaDor.LineStudies
             {
                 // The value is already a FontFamily, so this cast passes it through unchanged,
                 // null included.
-                _singlePointText.FontFamily = value as FontFamily;
+                _singlePointText.FontFamily = value;
                 OnPropertyChanged(FontFamilyProperty);
             }
         }
@@ -108,7 +108,7 @@ namespace JalvaDor.LineStudies
             get { return _singlePointText.ForeColor; }
             set
             {
-                _singlePointText.ForeColor = (Brush)value;
+                _singlePointText.ForeColor = value;
                 OnPropertyChanged(ForeColorProperty);
             }
         }
@@ -184,7 +184,7 @@ namespace JalvaDor.LineStudies
             get { return _singlePointText.Text; }
             set
             {
-                _singlePointText.Text = value as string;
+                _singlePointText.Text = value;
                 OnPropertyChanged(TextProperty);
             }
         }

@@ -231,7 +231,7 @@ namespace JalvaDor.LineStudies
             {
                 this.BarReference = defaultPosition.BarReference;
             }
-            return baseObj as Serialization.DataObjects.LineStudy;
+            return baseObj;
         }
 
         public override void RefreshFontStyle()

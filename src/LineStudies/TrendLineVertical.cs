@@ -52,7 +52,7 @@ namespace JalvaDor.LineStudies
 
       // The object passed in is ignored; a fresh TrendLineVertical is always filled and handed to
       // the base.
-      return base.Serialize(item as DataObjects.TrendLineVertical);
+      return base.Serialize(item);
     }
 
     public override void Deserialize(DataObjects.LineStudy source)
@@ -63,11 +63,11 @@ namespace JalvaDor.LineStudies
       DataObjects.TrendLineVertical item = source as DataObjects.TrendLineVertical;
       if (item is DataObjects.TrendLineVertical)
       {
-        PriceVisible = ((DataObjects.TrendLineVertical)item).TextVisible;
-        VerticalPricePosition = ((DataObjects.TrendLineVertical)item).VerticalPosition;
+        PriceVisible = item.TextVisible;
+        VerticalPricePosition = item.VerticalPosition;
 
-        DateVisible = ((DataObjects.TrendLineVertical)item).DateVisible;
-        CrossDatePosition = ((DataObjects.TrendLineVertical)item).CrossDatePosition;
+        DateVisible = item.DateVisible;
+        CrossDatePosition = item.CrossDatePosition;
       }
     }
 
@@ -78,11 +78,11 @@ namespace JalvaDor.LineStudies
       DataObjects.TrendLineVertical item = base.ApplyDefault() as DataObjects.TrendLineVertical;
       if (item is DataObjects.TrendLineVertical)
       {
-        PriceVisible = ((DataObjects.TrendLineVertical)item).TextVisible;
-        VerticalPricePosition = ((DataObjects.TrendLineVertical)item).VerticalPosition;
+        PriceVisible = item.TextVisible;
+        VerticalPricePosition = item.VerticalPosition;
 
-        DateVisible = ((DataObjects.TrendLineVertical)item).DateVisible;
-        CrossDatePosition = ((DataObjects.TrendLineVertical)item).CrossDatePosition;
+        DateVisible = item.DateVisible;
+        CrossDatePosition = item.CrossDatePosition;
       }
 
       return item;

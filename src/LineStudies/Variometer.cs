@@ -250,11 +250,11 @@ namespace JalvaDor.LineStudies {
 
             // The ruler is added to the panel only once; the display formats are copied from the
             // chart each time it is attached.
-            if (Parent != null && _ruler != null && !((Panel) Parent).Children.Contains(_ruler)) {
+            if (Parent != null && _ruler != null && !Parent.Children.Contains(_ruler)) {
                 _ruler.DisplayFormatType = Panel.DisplayFormatType;
                 _ruler.FormatPrice = Chart.DefaultNumericFormat;
                 _ruler.FormatDate = Chart.DefaultDateTimeFormat;
-                ((Panel) Parent).Children.Add(_ruler);
+                Parent.Children.Add(_ruler);
             }
         }
 
@@ -265,8 +265,8 @@ namespace JalvaDor.LineStudies {
         internal override void Resize(Corner corner, Point newPosition) {}
 
         internal override void RemoveLineStudy() {
-            if (Parent != null && _ruler != null && ((Panel) Parent).Children.Contains(_ruler))
-                ((Panel) Parent).Children.Remove(_ruler);
+            if (Parent != null && _ruler != null && Parent.Children.Contains(_ruler))
+                Parent.Children.Remove(_ruler);
 
             base.RemoveLineStudy();
         }
@@ -274,8 +274,8 @@ namespace JalvaDor.LineStudies {
         internal override void SetChartPanel(ChartPanel chartPanel) {
             // The ruler is detached from the old panel before the base class switches panels, and
             // the magnetic series is reset because it depends on the panel.
-            if (Panel != null && _ruler != null && ((Panel) Parent).Children.Contains(_ruler))
-                ((Panel) Parent).Children.Remove(_ruler);
+            if (Panel != null && _ruler != null && Parent.Children.Contains(_ruler))
+                Parent.Children.Remove(_ruler);
 
             base.SetChartPanel(chartPanel);
             ResetMagneticSeries();

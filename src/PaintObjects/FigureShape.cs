@@ -25,20 +25,20 @@ namespace JalvaDor.PaintObjects
 
     public bool IsHitTestVisibleChild
     {
-      get => (bool) ((DependencyObject) this).GetValue(FigureShape.IsHitTestVisibleChildProperty);
-      set => ((DependencyObject) this).SetValue(FigureShape.IsHitTestVisibleChildProperty, (object) value);
+      get => (bool)this.GetValue(FigureShape.IsHitTestVisibleChildProperty);
+      set => this.SetValue(FigureShape.IsHitTestVisibleChildProperty, value);
     }
 
     public double OpacityChild
     {
-      get => (double) ((DependencyObject) this).GetValue(FigureShape.OpacityChildProperty);
-      set => ((DependencyObject) this).SetValue(FigureShape.OpacityChildProperty, (object) value);
+      get => (double)this.GetValue(FigureShape.OpacityChildProperty);
+      set => this.SetValue(FigureShape.OpacityChildProperty, value);
     }
 
     public Brush FillChild
     {
-      get => (Brush) ((DependencyObject) this).GetValue(FigureShape.FillChildProperty);
-      set => ((DependencyObject) this).SetValue(FigureShape.FillChildProperty, (object) value);
+      get => (Brush)this.GetValue(FigureShape.FillChildProperty);
+      set => this.SetValue(FigureShape.FillChildProperty, value);
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ namespace JalvaDor.PaintObjects
       this._geometry = new StreamGeometry();
       this._drawingFigure = new DrawingFigure();
       // Passing this as parent makes WPF connect every added visual to this shape's visual tree.
-      this._children = new VisualCollection((Visual) this);
+      this._children = new VisualCollection(this);
       this._children.Add(this._drawingFigure);
     }
 
@@ -66,9 +66,9 @@ namespace JalvaDor.PaintObjects
     {
       // All three child settings use AffectsMeasure, so changing any of them triggers a new
       // measure pass. FillChild starts Transparent and OpacityChild starts at 1.0.
-      FigureShape.IsHitTestVisibleChildProperty = DependencyProperty.Register(nameof (IsHitTestVisibleChild), typeof (bool), typeof (FigureShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) false, FrameworkPropertyMetadataOptions.AffectsMeasure));
-      FigureShape.OpacityChildProperty = DependencyProperty.Register(nameof (OpacityChild), typeof (double), typeof (FigureShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) 1.0, FrameworkPropertyMetadataOptions.AffectsMeasure));
-      FigureShape.FillChildProperty = DependencyProperty.Register(nameof (FillChild), typeof (Brush), typeof (FigureShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) Brushes.Transparent, FrameworkPropertyMetadataOptions.AffectsMeasure));
+      FigureShape.IsHitTestVisibleChildProperty = DependencyProperty.Register(nameof (IsHitTestVisibleChild), typeof (bool), typeof (FigureShape), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsMeasure));
+      FigureShape.OpacityChildProperty = DependencyProperty.Register(nameof (OpacityChild), typeof (double), typeof (FigureShape), new FrameworkPropertyMetadata(1.0, FrameworkPropertyMetadataOptions.AffectsMeasure));
+      FigureShape.FillChildProperty = DependencyProperty.Register(nameof (FillChild), typeof (Brush), typeof (FigureShape), new FrameworkPropertyMetadata(Brushes.Transparent, FrameworkPropertyMetadataOptions.AffectsMeasure));
     }
   }
 }

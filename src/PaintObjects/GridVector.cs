@@ -264,11 +264,11 @@ namespace JalvaDor.PaintObjects
 
             var fontWeightBold = FontWeights.Bold;
             TextDiffValue = CreateTextBlock(fontWeightBold, 0, 0, TextAlignment.Right);
-            ((UIElementCollection)MainGrid.Children)
+            MainGrid.Children
                     .Add(TextDiffValue);
 
             TextDiffPercentage = CreateTextBlock(fontWeightBold, 0, 2);
-            ((UIElementCollection)MainGrid.Children)
+            MainGrid.Children
                     .Add(TextDiffPercentage);
 
             // These rows are left out entirely when ShowMaxMin is false. Rows 1 to 3 then stay
@@ -276,11 +276,11 @@ namespace JalvaDor.PaintObjects
             if (ShowMaxMin)
             {
                 TextHigherDateTime = CreateTextBlock(fontWeightBold, 1, 0, TextAlignment.Right);
-                ((UIElementCollection)MainGrid.Children)
+                MainGrid.Children
                         .Add(TextHigherDateTime);
 
                 TextHigherValue = CreateTextBlock(fontWeightBold, 1, 2);
-                ((UIElementCollection)MainGrid.Children)
+                MainGrid.Children
                         .Add(TextHigherValue);
 
                 TextLowerDateTime = CreateTextBlock(fontWeightBold, 2, 0, TextAlignment.Right);

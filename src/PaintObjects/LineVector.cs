@@ -312,8 +312,8 @@ namespace JalvaDor.PaintObjects
             }
 
             // create price labels
-            var label1 = CreateFormattedText(FormatDefinition.GetFormattedValue(StartPrice, DisplayFormatType, FormatPrice) as string);
-            var label2 = CreateFormattedText(FormatDefinition.GetFormattedValue(EndPrice, DisplayFormatType, FormatPrice) as string);
+            var label1 = CreateFormattedText(FormatDefinition.GetFormattedValue(StartPrice, DisplayFormatType, FormatPrice));
+            var label2 = CreateFormattedText(FormatDefinition.GetFormattedValue(EndPrice, DisplayFormatType, FormatPrice));
 
             // create date labels
             var label3 = CreateFormattedText(StartDate.ToString(FormatDate));

@@ -7,12 +7,12 @@ namespace JalvaDor.PaintObjects
     {
         #region Dependency properties
         
-        public static readonly DependencyProperty X1Property = DependencyProperty.Register("X1", typeof(double), typeof(MultiPointShape), new FrameworkPropertyMetadata((double)0d, FrameworkPropertyMetadataOptions.AffectsRender));
-        public static readonly DependencyProperty Y1Property = DependencyProperty.Register("Y1", typeof(double), typeof(MultiPointShape), new FrameworkPropertyMetadata((double)0d, FrameworkPropertyMetadataOptions.AffectsRender));
-        public static readonly DependencyProperty X2Property = DependencyProperty.Register("X2", typeof(double), typeof(MultiPointShape), new FrameworkPropertyMetadata((double)0d, FrameworkPropertyMetadataOptions.AffectsRender));
-        public static readonly DependencyProperty Y2Property = DependencyProperty.Register("Y2", typeof(double), typeof(MultiPointShape), new FrameworkPropertyMetadata((double)0d, FrameworkPropertyMetadataOptions.AffectsRender));
-        public static readonly DependencyProperty ExtendLeftProperty = DependencyProperty.Register("ExtendLeft", typeof(bool), typeof(MultiPointShape), new FrameworkPropertyMetadata((bool)false, FrameworkPropertyMetadataOptions.AffectsRender));
-        public static readonly DependencyProperty ExtendRightProperty = DependencyProperty.Register("ExtendRight", typeof(bool), typeof(MultiPointShape), new FrameworkPropertyMetadata((bool)false, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty X1Property = DependencyProperty.Register("X1", typeof(double), typeof(MultiPointShape), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty Y1Property = DependencyProperty.Register("Y1", typeof(double), typeof(MultiPointShape), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty X2Property = DependencyProperty.Register("X2", typeof(double), typeof(MultiPointShape), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty Y2Property = DependencyProperty.Register("Y2", typeof(double), typeof(MultiPointShape), new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty ExtendLeftProperty = DependencyProperty.Register("ExtendLeft", typeof(bool), typeof(MultiPointShape), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
+        public static readonly DependencyProperty ExtendRightProperty = DependencyProperty.Register("ExtendRight", typeof(bool), typeof(MultiPointShape), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
 
         #endregion
         

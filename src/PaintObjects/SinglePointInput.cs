@@ -13,14 +13,14 @@ namespace JalvaDor.PaintObjects
 
     public Brush ForeColor
     {
-      get => (Brush) ((DependencyObject) this).GetValue(SinglePointInput.ForeColorProperty);
-      set => ((DependencyObject) this).SetValue(SinglePointInput.ForeColorProperty, (object) value);
+      get => (Brush)this.GetValue(SinglePointInput.ForeColorProperty);
+      set => this.SetValue(SinglePointInput.ForeColorProperty, value);
     }
 
     public Brush BackColor
     {
-      get => (Brush) ((DependencyObject) this).GetValue(SinglePointInput.BackColorProperty);
-      set => ((DependencyObject) this).SetValue(SinglePointInput.BackColorProperty, (object) value);
+      get => (Brush)this.GetValue(SinglePointInput.BackColorProperty);
+      set => this.SetValue(SinglePointInput.BackColorProperty, value);
     }
 
     public SinglePointInput()
@@ -31,8 +31,8 @@ namespace JalvaDor.PaintObjects
     {
       // These defaults apply until a brush is set: Black for the foreground and White for the
       // background. Both use AffectsRender, so a change only forces a redraw.
-      SinglePointInput.ForeColorProperty = DependencyProperty.Register(nameof (ForeColor), typeof (Brush), typeof (SinglePointInput), (PropertyMetadata) new FrameworkPropertyMetadata((object) Brushes.Black, FrameworkPropertyMetadataOptions.AffectsRender));
-      SinglePointInput.BackColorProperty = DependencyProperty.Register(nameof (BackColor), typeof (Brush), typeof (SinglePointInput), (PropertyMetadata) new FrameworkPropertyMetadata((object) Brushes.White, FrameworkPropertyMetadataOptions.AffectsRender));
+      SinglePointInput.ForeColorProperty = DependencyProperty.Register(nameof (ForeColor), typeof (Brush), typeof (SinglePointInput), new FrameworkPropertyMetadata(Brushes.Black, FrameworkPropertyMetadataOptions.AffectsRender));
+      SinglePointInput.BackColorProperty = DependencyProperty.Register(nameof (BackColor), typeof (Brush), typeof (SinglePointInput), new FrameworkPropertyMetadata(Brushes.White, FrameworkPropertyMetadataOptions.AffectsRender));
     }
   }
 }

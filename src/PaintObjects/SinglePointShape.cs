@@ -18,38 +18,38 @@ namespace JalvaDor.PaintObjects
 
     public double X
     {
-      get => (double) ((DependencyObject) this).GetValue(SinglePointShape.XProperty);
-      set => ((DependencyObject) this).SetValue(SinglePointShape.XProperty, (object) value);
+      get => (double)this.GetValue(SinglePointShape.XProperty);
+      set => this.SetValue(SinglePointShape.XProperty, value);
     }
 
     public double Y
     {
-      get => (double) ((DependencyObject) this).GetValue(SinglePointShape.YProperty);
-      set => ((DependencyObject) this).SetValue(SinglePointShape.YProperty, (object) value);
+      get => (double)this.GetValue(SinglePointShape.YProperty);
+      set => this.SetValue(SinglePointShape.YProperty, value);
     }
 
     public string PriceFormatted
     {
-      get => (string) ((DependencyObject) this).GetValue(SinglePointShape.PriceFormattedProperty);
-      set => ((DependencyObject) this).SetValue(SinglePointShape.PriceFormattedProperty, (object) value);
+      get => (string)this.GetValue(SinglePointShape.PriceFormattedProperty);
+      set => this.SetValue(SinglePointShape.PriceFormattedProperty, value);
     }
 
     public bool PriceVisible
     {
-      get => (bool) ((DependencyObject) this).GetValue(SinglePointShape.PriceVisibleProperty);
-      set => ((DependencyObject) this).SetValue(SinglePointShape.PriceVisibleProperty, (object) value);
+      get => (bool)this.GetValue(SinglePointShape.PriceVisibleProperty);
+      set => this.SetValue(SinglePointShape.PriceVisibleProperty, value);
     }
 
     public string DateFormatted
     {
-      get => (string) ((DependencyObject) this).GetValue(SinglePointShape.DateFormattedProperty);
-      set => ((DependencyObject) this).SetValue(SinglePointShape.DateFormattedProperty, (object) value);
+      get => (string)this.GetValue(SinglePointShape.DateFormattedProperty);
+      set => this.SetValue(SinglePointShape.DateFormattedProperty, value);
     }
 
     public bool DateVisible
     {
-      get => (bool) ((DependencyObject) this).GetValue(SinglePointShape.DateVisibleProperty);
-      set => ((DependencyObject) this).SetValue(SinglePointShape.DateVisibleProperty, (object) value);
+      get => (bool)this.GetValue(SinglePointShape.DateVisibleProperty);
+      set => this.SetValue(SinglePointShape.DateVisibleProperty, value);
     }
 
     protected SinglePointShape()
@@ -146,12 +146,12 @@ namespace JalvaDor.PaintObjects
     {
       // Every property uses AffectsRender, so a change forces a redraw but not a new layout. The
       // text values start empty and both labels start hidden.
-      SinglePointShape.XProperty = DependencyProperty.Register(nameof (X), typeof (double), typeof (SinglePointShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) 0.0, FrameworkPropertyMetadataOptions.AffectsRender));
-      SinglePointShape.YProperty = DependencyProperty.Register(nameof (Y), typeof (double), typeof (SinglePointShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) 0.0, FrameworkPropertyMetadataOptions.AffectsRender));
-      SinglePointShape.PriceFormattedProperty = DependencyProperty.Register(nameof (PriceFormatted), typeof (string), typeof (SinglePointShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) "", FrameworkPropertyMetadataOptions.AffectsRender));
-      SinglePointShape.PriceVisibleProperty = DependencyProperty.Register(nameof (PriceVisible), typeof (bool), typeof (SinglePointShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) false, FrameworkPropertyMetadataOptions.AffectsRender));
-      SinglePointShape.DateFormattedProperty = DependencyProperty.Register(nameof (DateFormatted), typeof (string), typeof (SinglePointShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) "", FrameworkPropertyMetadataOptions.AffectsRender));
-      SinglePointShape.DateVisibleProperty = DependencyProperty.Register(nameof (DateVisible), typeof (bool), typeof (SinglePointShape), (PropertyMetadata) new FrameworkPropertyMetadata((object) false, FrameworkPropertyMetadataOptions.AffectsRender));
+      SinglePointShape.XProperty = DependencyProperty.Register(nameof (X), typeof (double), typeof (SinglePointShape), new FrameworkPropertyMetadata(0.0, FrameworkPropertyMetadataOptions.AffectsRender));
+      SinglePointShape.YProperty = DependencyProperty.Register(nameof (Y), typeof (double), typeof (SinglePointShape), new FrameworkPropertyMetadata(0.0, FrameworkPropertyMetadataOptions.AffectsRender));
+      SinglePointShape.PriceFormattedProperty = DependencyProperty.Register(nameof (PriceFormatted), typeof (string), typeof (SinglePointShape), new FrameworkPropertyMetadata("", FrameworkPropertyMetadataOptions.AffectsRender));
+      SinglePointShape.PriceVisibleProperty = DependencyProperty.Register(nameof (PriceVisible), typeof (bool), typeof (SinglePointShape), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
+      SinglePointShape.DateFormattedProperty = DependencyProperty.Register(nameof (DateFormatted), typeof (string), typeof (SinglePointShape), new FrameworkPropertyMetadata("", FrameworkPropertyMetadataOptions.AffectsRender));
+      SinglePointShape.DateVisibleProperty = DependencyProperty.Register(nameof (DateVisible), typeof (bool), typeof (SinglePointShape), new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender));
     }
   }
 }

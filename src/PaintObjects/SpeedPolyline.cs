@@ -60,13 +60,13 @@ namespace JalvaDor.PaintObjects
                {
                   // With start 100, end 130 and fraction 1/3, the price is 110; the full fraction
                   // gives 130.
-                  line.Price = CalculateSpeedLine(StartPrice, EndPrice, (line as SpeedLine).FractionValue);
+                  line.Price = CalculateSpeedLine(StartPrice, EndPrice, line.FractionValue);
                   lastYPixel = GetYPixel(line.Price);
 
                   Point startPoint = new Point(X1, Y1);
                   Point endPoint = new Point(X2, lastYPixel);
 
-                  (line as SpeedLine).Position = endPoint;
+                  line.Position = endPoint;
                   PrepareForDrawing(ref startPoint, ref endPoint);
 
                   // Each ray is its own open, unfilled figure, so the lines are never joined into
@@ -158,7 +158,7 @@ namespace JalvaDor.PaintObjects
                // With references shown, the fraction label always appears and the price is
                // appended only when prices are visible.
                if (this.VisiblePrice)
-                  label = FormatDefinition.GetFormattedValue((line as SpeedLine).Price, this.DisplayFormatType, FormatPrice);
+                  label = FormatDefinition.GetFormattedValue(line.Price, this.DisplayFormatType, FormatPrice);
                else
                   label = string.Empty;
 

@@ -48,7 +48,7 @@ namespace JalvaDor.PaintObjects
         {
             get
             {
-                ChartPanel panel = this.GetAncestor<ChartPanel>() as ChartPanel;
+                ChartPanel panel = this.GetAncestor<ChartPanel>();
                 if (panel != null)
                 {
                     return panel.GetValidHeight();
@@ -61,7 +61,7 @@ namespace JalvaDor.PaintObjects
         {
             get
             {
-                ChartPanel panel = this.GetAncestor<ChartPanel>() as ChartPanel;
+                ChartPanel panel = this.GetAncestor<ChartPanel>();
                 if (panel != null)
                 {
                     return panel.GetValidWidth();
@@ -106,7 +106,7 @@ namespace JalvaDor.PaintObjects
             }
             set
             {
-                _formatPrice = value as string;
+                _formatPrice = value;
                 if (Line != null)
                 {
                     Line.FormatPrice = value;

@@ -81,9 +81,9 @@ namespace JalvaDor.LineStudies.Channels
             LineStudyDO lineStudy = base.Serialize(serialized)
                 as LineStudyDO;
 
-            (lineStudy as LineStudyDO).HasCentralLine = this.HasCentralLine;
+            lineStudy.HasCentralLine = this.HasCentralLine;
 
-            return lineStudy as LineStudyDO;
+            return lineStudy;
         }
 
         public override SerializedLineStudy ApplyDefault()
@@ -100,7 +100,7 @@ namespace JalvaDor.LineStudies.Channels
                 this.HasCentralLine = false;
             }
 
-            return lineStudy as LineStudyDO;
+            return lineStudy;
         }
 
         public override void Deserialize(SerializedLineStudy source)
@@ -111,7 +111,7 @@ namespace JalvaDor.LineStudies.Channels
 
             // Unlike Duplicate and ApplyDefault, this has no type check: a source that is not a
             // channel data object makes the cast yield null and this line throws.
-            this.HasCentralLine = (lineStudy as LineStudyDO).HasCentralLine;
+            this.HasCentralLine = lineStudy.HasCentralLine;
         }
 
         #endregion // Public methods

@@ -264,7 +264,7 @@ namespace JalvaDor.LineStudies.Channels
                 l.Active = line.Active;
                 l.IsEnabled = line.IsEnabled;
             }
-            VisiblePercentage = (userData as FibonacciChannelData).VisiblePercentage;
+            VisiblePercentage = userData.VisiblePercentage;
             this.CrossPosition = (userData).CrossPosition;
             CanApplyScale = (userData).CanApplyScale;
             this.IsCustomizedFibonacciColor = (userData).IsCustomizedFibonacciColor;
@@ -273,11 +273,11 @@ namespace JalvaDor.LineStudies.Channels
             // brush.
             this.FibonacciStroke = !this.IsCustomizedFibonacciColor && this.DefaultColor != null
                                        ? this.DefaultColor
-                                       : BrushFactory.TryCreate((userData as FibonacciChannelData).FibonacciStroke);
+                                       : BrushFactory.TryCreate(userData.FibonacciStroke);
             this.FibonacciStrokeThickness = (userData).FibonacciStrokeThickness;
             // A stored pattern whose numeric value is zero falls back to Solid instead of being
             // applied as stored.
-            if (Convert.ToInt32((userData as FibonacciChannelData).FibonacciStrokeType) != 0)
+            if (Convert.ToInt32(userData.FibonacciStrokeType) != 0)
             {
                 this.FibonacciStrokeType = (userData).FibonacciStrokeType;
             }
@@ -286,7 +286,7 @@ namespace JalvaDor.LineStudies.Channels
                 this.FibonacciStrokeType = LinePattern.Solid;
             }
             this.Lines = new List<FibonacciLine>(this.settings.Dictionary.Values.OrderBy(a => a.Percentage));
-            return userData as FibonacciChannelData;
+            return userData;
         }
 
         public override void Deserialize(JalvaDor.Serialization.DataObjects.LineStudy source)
@@ -320,15 +320,15 @@ namespace JalvaDor.LineStudies.Channels
             }
             else if (!string.IsNullOrEmpty(userData.FibonacciStroke))
             {
-                this.FibonacciStroke = BrushFactory.TryCreate((userData as FibonacciChannelData).FibonacciStroke);
+                this.FibonacciStroke = BrushFactory.TryCreate(userData.FibonacciStroke);
             }
 
-            this.FibonacciStrokeThickness = (userData as FibonacciChannelData).FibonacciStrokeThickness;
+            this.FibonacciStrokeThickness = userData.FibonacciStrokeThickness;
 
             // A zero pattern value is read as Solid, the same rule ApplyDefault uses.
-            if (Convert.ToInt32((userData as FibonacciChannelData).FibonacciStrokeType) != 0)
+            if (Convert.ToInt32(userData.FibonacciStrokeType) != 0)
             {
-                this.FibonacciStrokeType = (userData as FibonacciChannelData).FibonacciStrokeType;
+                this.FibonacciStrokeType = userData.FibonacciStrokeType;
             }
             else
             {
@@ -337,7 +337,7 @@ namespace JalvaDor.LineStudies.Channels
 
             CanApplyScale = (userData).CanApplyScale;
             this.CrossPosition = (userData).CrossPosition;
-            VisiblePercentage = (userData as FibonacciChannelData).VisiblePercentage;
+            VisiblePercentage = userData.VisiblePercentage;
         }
 
         #endregion
