@@ -74,7 +74,7 @@ namespace JalvaDor.Commands
 			// Returns null unless check XOR key equals 123. The format argument must be a string,
 			// or the cast throws.
 			if ((check ^ key) - 123 != 0) return null;
-			return string.Format((string)(object)format, (object)arg);
+			return string.Format((string)(object)format, arg);
 		}
 
 		[System.Security.SecuritySafeCritical]

@@ -31,7 +31,7 @@ namespace JalvaDor.Commands
             get { return keyGestures; }
             // The cast yields null for a null value, and CollectionChanged is hooked only in
             // CreateDelegates, so a collection assigned later raises no InputGestures updates.
-            set { keyGestures = value as ObservableCollection<CustomKeyGesture>; }
+            set { keyGestures = value; }
         }
 
         /// <summary>

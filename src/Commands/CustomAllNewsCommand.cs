@@ -45,7 +45,7 @@ namespace JalvaDor.Commands
                 return false;
             }
 
-            if ((object)parameter.Chart == null)
+            if (parameter.Chart == null)
             {
                 return false;
             }
@@ -71,12 +71,12 @@ namespace JalvaDor.Commands
                 return;
             }
 
-            if ((object)parameter.Chart == null)
+            if (parameter.Chart == null)
             {
                 return;
             }
 
-            (parameter as NewsCommandParameter).Chart.StartAllNewsIntervalSelection((parameter as NewsCommandParameter).Origin);
+            parameter.Chart.StartAllNewsIntervalSelection(parameter.Origin);
         }
 
         static CustomAllNewsCommand()

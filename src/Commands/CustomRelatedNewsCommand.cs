@@ -38,9 +38,9 @@ namespace JalvaDor.Commands
         public override bool CanExecute(object sender)
         {
             NewsCommandParameter parameter = sender as NewsCommandParameter;
-            if ((object)parameter != null)
+            if (parameter != null)
             {
-                if ((object)parameter.Chart == null)
+                if (parameter.Chart == null)
                 {
                     return false;
                 }
@@ -53,7 +53,7 @@ namespace JalvaDor.Commands
             {
                 return false;
             }
-            return !(parameter as NewsCommandParameter).Chart.IsLoadedWithNoData;
+            return !parameter.Chart.IsLoadedWithNoData;
         }
         /// <summary>
         /// Does nothing for a wrong sender or a missing chart; otherwise starts the related-news
@@ -66,9 +66,9 @@ namespace JalvaDor.Commands
             {
                 return;
             }
-            if ((object)v.Chart != null)
+            if (v.Chart != null)
             {
-                (v as NewsCommandParameter).Chart.StartRelatedNewsIntervalSelection((v as NewsCommandParameter).Origin);
+                v.Chart.StartRelatedNewsIntervalSelection(v.Origin);
             }
         }
         static CustomRelatedNewsCommand()

@@ -83,7 +83,7 @@ namespace JalvaDor.Commands
             var command = _seriesTypeSequence.List[index];
 
             // at the finally execute with stockChart as sender
-            command.Execute(stockChart as StockChartX);
+            command.Execute(stockChart);
         }
     }
 }

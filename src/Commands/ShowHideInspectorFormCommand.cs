@@ -47,7 +47,7 @@ namespace JalvaDor.Commands
         public override bool CanExecute(object sender)
         {
             return (sender as StockChartX) is StockChartX &&
-                    ((StockChartX)(sender as StockChartX)).Status == ChartStatus.Ready;
+                    (sender as StockChartX).Status == ChartStatus.Ready;
         }
 
         /// <summary>

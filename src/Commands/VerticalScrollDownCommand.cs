@@ -42,7 +42,7 @@ namespace JalvaDor.Commands
         public override void Execute(object sender)
         {
             StockChartX parameter = sender as StockChartX;
-            if ((object)parameter != null)
+            if (parameter != null)
             {
                 if (parameter.LineStudySelected != null)
                 {

@@ -50,13 +50,13 @@ namespace JalvaDor.Controls
                 parent = rowDefinition.Parent as System.Windows.Controls.Grid;
                 if (parent is System.Windows.Controls.Grid)
                 {
-                    var value = (parent as System.Windows.Controls.Grid).ActualHeight;
+                    var value = parent.ActualHeight;
                     // Before the grid is laid out ActualHeight is 0, so the change is dropped; it
                     // is not reapplied when the grid later resizes.
                     if (value > 0.0)
                     {
                         // Set the pixel value
-                        rowDefinition.MaxHeight = (parent as System.Windows.Controls.Grid).ActualHeight * (parameterValue / 100.0d);
+                        rowDefinition.MaxHeight = parent.ActualHeight * (parameterValue / 100.0d);
                     }
                 }
             }

@@ -119,7 +119,7 @@ namespace JalvaDor.Controls
             {
                 // The old row is read before it is overwritten because the Replace event needs
                 // both items.
-                PreviousItemValue = this[index] as ExpandoObject;
+                PreviousItemValue = this[index];
                 base[index] = value;
                 // While suspended, the row is still replaced and only the event is skipped.
                 if (suspendCollectionChangeNotification)
@@ -233,7 +233,7 @@ namespace JalvaDor.Controls
                 NotifyCollectionChangedEventHandler newHandler;
                 do
                 {
-                    sameHandler = handler as NotifyCollectionChangedEventHandler;
+                    sameHandler = handler;
                     newHandler = (NotifyCollectionChangedEventHandler)Delegate.Combine(sameHandler, value);
                     handler = Interlocked.CompareExchange(ref collectionChanged, newHandler, sameHandler);
                 } while ((Object)handler != (Object)sameHandler);
@@ -245,7 +245,7 @@ namespace JalvaDor.Controls
                 NotifyCollectionChangedEventHandler newHandler;
                 do
                 {
-                    sameHandler = handler as NotifyCollectionChangedEventHandler;
+                    sameHandler = handler;
                     newHandler = (NotifyCollectionChangedEventHandler)Delegate.Remove(sameHandler, value);
                     handler = Interlocked.CompareExchange(ref collectionChanged, newHandler, sameHandler);
                 } while ((Object)handler != (Object)sameHandler);

@@ -81,24 +81,24 @@ namespace JalvaDor.Controls
             {
                 // Iterates over a copy because RemoveIndicator changes IndicatorsCollection during
                 // the loop.
-                foreach (var ind in new System.Collections.Generic.List<Indicator>((panel as ChartPanel).IndicatorsCollection))
+                foreach (var ind in new System.Collections.Generic.List<Indicator>(panel.IndicatorsCollection))
                 {
                     try 
 	                {
                         // Repaints are held per indicator and always let go in finally, even if a
                         // removal throws.
                         this.Chart.Freeze();
-                        this.Chart.RemoveIndicator((Indicator)ind);
+                        this.Chart.RemoveIndicator(ind);
 
                         // Clears the indicator's table column plus one column per linked series.
-                        this.Chart.RemoveTableValuesColumn(((Indicator)ind).FullName);
+                        this.Chart.RemoveTableValuesColumn(ind.FullName);
 
-                        foreach (var series in ((Indicator)ind).LinkedSeries)
+                        foreach (var series in ind.LinkedSeries)
                         {
-                            this.Chart.RemoveTableValuesColumn(((Series)series).FullName);
+                            this.Chart.RemoveTableValuesColumn(series.FullName);
                         }
 
-                        this.Chart.UpdatePanelLabels(((Indicator)ind).Panel);
+                        this.Chart.UpdatePanelLabels(ind.Panel);
                     }
 	                finally
 	                {
@@ -118,7 +118,7 @@ namespace JalvaDor.Controls
 
                 try{
                         this.Chart.Freeze();
-                        this.Chart.RemoveIndicator((Indicator)series);
+                        this.Chart.RemoveIndicator(series);
                 }
 	            finally
 	            {

@@ -405,8 +405,8 @@ namespace JalvaDor.Controls
 				foreach (var item in this.ObservableSortedValues)
 				{
 					JalvaDor.Framework.Extensions.DictionaryExtensions.AddOrUpdate(
-						(IDictionary<string, object>)item,
-						bindingPropertyName, (object)string.Empty);
+						item,
+						bindingPropertyName, string.Empty);
 				}
 			}
 

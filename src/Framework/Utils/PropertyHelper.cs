@@ -72,7 +72,7 @@ namespace JalvaDor.Framework.Utils
 
                 // The cast forces the UnaryExpression overload; without it this call would recurse
                 // into itself forever.
-                return GetMemberName(unaryExpression as UnaryExpression);
+                return GetMemberName(unaryExpression);
             }
 
             throw new ArgumentException("ERROR_NotMemberOfInstance");
