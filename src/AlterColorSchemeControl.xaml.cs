@@ -38,7 +38,7 @@ namespace JalvaDor
                 // the default label.
                 foreach (var s in (from string a in (colorSchemeNameList as List<string>) orderby a select a))
                 {
-                    (objColorSchemeList as Dictionary<string, string>).Add(s as string, (s as string).Replace(AltColorSchPath, string.Empty));
+                    (objColorSchemeList as Dictionary<string, string>).Add(s, s.Replace(AltColorSchPath, string.Empty));
                 }                
             }
 

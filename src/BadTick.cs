@@ -539,7 +539,7 @@ namespace JalvaDor
 
             BadTickStatusControl instruction = new BadTickStatusControl(status);
             
-            this.Chart.ShowInteropDialog(instruction as BadTickStatusControl);
+            this.Chart.ShowInteropDialog(instruction);
         }
 
         /// <summary>
@@ -914,7 +914,7 @@ namespace JalvaDor
         {
             double volume;
 
-            Series volumeSerie = this.Chart.GetSeries(this.Chart.MainSymbol, SeriesTypeOHLC.Volume) as Series;
+            Series volumeSerie = this.Chart.GetSeries(this.Chart.MainSymbol, SeriesTypeOHLC.Volume);
 
             if (volumeSerie == null)
             {

@@ -33,7 +33,7 @@ namespace JalvaDor
             }
             catch (Exception e)
             {
-                Logger.WriteEntry(e as Exception);
+                Logger.WriteEntry(e);
             }
             return result as string;
         }

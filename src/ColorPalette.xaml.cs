@@ -29,7 +29,7 @@ namespace JalvaDor {
             get => (Color)GetValue(SelectedColorProperty);
             set {
                 SetValue (SelectedColorProperty, value);
-                var fe = FindControl<Rectangle>(ColorCollection, "RectColor", SelectedColor) as Rectangle;
+                var fe = FindControl<Rectangle>(ColorCollection, "RectColor", SelectedColor);
                 if (fe != null && !fe.IsFocused && !(ColorCollection.IsKeyboardFocusWithin && Keyboard.FocusedElement is Rectangle cur
                         && cur.Fill is SolidColorBrush curBrush && curBrush.Color == SelectedColor)) {
                     fe.Focus();
@@ -57,7 +57,7 @@ namespace JalvaDor {
         /// </summary>
         private void OnColorPickerLayoutUpdated(object sender, EventArgs e) {
             if (!isPaletteLoaded) {
-                var fe = FindControl<Rectangle> (ColorCollection, "RectColor", SelectedColor) as Rectangle;
+                var fe = FindControl<Rectangle> (ColorCollection, "RectColor", SelectedColor);
                 if (fe != null) {
                     fe.Focus ();
                     isPaletteLoaded = true;

@@ -19,7 +19,7 @@ public static class ColorUtils
 		Color color = referenceColor;
 		// Rec. 709 luminance on 0-255 channels; for example pure green gives 0.7152 * 255 ≈ 182,
 		// so black text.
-		double num = 0.2126 * (double)(int)color.R + 0.7152 * (double)(int)color.G + 0.0722 * (double)(int)color.B;
+		double num = 0.2126 * color.R + 0.7152 * color.G + 0.0722 * color.B;
 		if (num <= 119.0)
 		{
 			return System.Windows.Media.Brushes.White;

@@ -25,7 +25,7 @@ public class CultureEnumConverter : EnumConverter
         public CultureEnumConverter(Type enumType)
     : base(enumType)
     {
-        _enumType = enumType as Type;
+        _enumType = enumType;
     }
 
     /// <summary>

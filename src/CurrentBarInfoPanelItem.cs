@@ -53,7 +53,7 @@ namespace JalvaDor
             {
                 // The value is truncated to an int; a negative result means no bar is under the
                 // cursor.
-                int infoBarNumber = (int)_infoPanel.GetReverseX();
+                int infoBarNumber = _infoPanel.GetReverseX();
 
                 if (infoBarNumber < 0)
                     return "NaN";

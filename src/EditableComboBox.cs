@@ -119,7 +119,7 @@ namespace JalvaDor
             // copied on Loaded; a change made after loading takes effect only at the next load.
             comboBox.Loaded += (s, e) =>
             {
-                var textbox = Utils.FindVisualChild<TextBox>(comboBox) as TextBox;
+                var textbox = Utils.FindVisualChild<TextBox>(comboBox);
                 if (textbox == null)
                 {
                     return;

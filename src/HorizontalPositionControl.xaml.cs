@@ -199,7 +199,7 @@ namespace JalvaDor
                 HorizontalPosition new_selected_item;
                 // Button names equal HorizontalPosition member names; if the parse fails the
                 // result is Top, the enum's first value.
-                Enum.TryParse((radio_button as RadioButton).Name, out new_selected_item);
+                Enum.TryParse(radio_button.Name, out new_selected_item);
                 this.SelectedItem = new_selected_item;
             }
         }

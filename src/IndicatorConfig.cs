@@ -445,7 +445,7 @@ namespace JalvaDor
 
 			for (int i = 0; i < parameters.Count; i++)
 			{
-				var item = (IndicatorParameter)parameters[i];
+				var item = parameters[i];
 
 				if (this._parameters.Contains(item))
 				{
@@ -497,7 +497,7 @@ namespace JalvaDor
 
 			for (int i = 0; i < sourceParams.Count; i++)
 			{
-				var item = (IndicatorParameter)sourceParams[i];
+				var item = sourceParams[i];
 
 				// Parameters already in the visible list are skipped, so a parameter that appears
 				// twice keeps its first value.
@@ -536,9 +536,9 @@ namespace JalvaDor
 					var source2 = this.GetValueList(item.ParameterType);
 					if (source2 is IList<object>)
 					{
-						if ((source2 as IList<object>).Count > 0)
+						if (source2.Count > 0)
 						{
-							value = (source2 as IList<object>)[0];
+							value = source2[0];
 						}
 					}
 				}

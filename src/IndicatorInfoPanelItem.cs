@@ -32,7 +32,7 @@ namespace JalvaDor
 			{
 				// Cursor position is turned into a data index by adding the first visible bar; an
 				// index past the last visible bar yields no value.
-				int index = (int)_infoPanel.GetReverseX() + _infoPanel._chartX.StartIndex;
+				int index = _infoPanel.GetReverseX() + _infoPanel._chartX.StartIndex;
 				if (index < 0 || index >= _infoPanel._chartX.EndIndex)
 				{
 					return null;

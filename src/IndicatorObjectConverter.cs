@@ -24,14 +24,14 @@ namespace JalvaDor
 
                 // Sized for the base properties plus the parameter count, which is zero when the
                 // value is not an IndicatorConfig or has no parameter list.
-                PropertyDescriptor[] parameterdescriptors = new PropertyDescriptor[pdc.Count + (parList is List<IndicatorParameter>?(parList as List<IndicatorParameter>).Count:0)];
+                PropertyDescriptor[] parameterdescriptors = new PropertyDescriptor[pdc.Count + (parList is List<IndicatorParameter>?parList.Count:0)];
                 pdc.CopyTo(parameterdescriptors, 0);
 
                 int pdci = pdc.Count;
 
                 if (parList != null)
-                    foreach (var parameter in parList as List<IndicatorParameter>)
-                        parameterdescriptors[pdci++] = new IndicatorParameterDescriptor(parameter as IndicatorParameter, indicator);
+                    foreach (var parameter in parList)
+                        parameterdescriptors[pdci++] = new IndicatorParameterDescriptor(parameter, indicator);
 
                 return new PropertyDescriptorCollection(parameterdescriptors);
             }

@@ -367,7 +367,7 @@ namespace JalvaDor
 		{
 			// Builds the default callback on first read and keeps it, so later reads return the
 			// same delegate.
-			get { return isVisible_ = (isVisible_ ?? new ValidationCallback(IsVisibleByDefault)) as ValidationCallback; }
+			get { return isVisible_ = isVisible_ ?? new ValidationCallback(IsVisibleByDefault); }
 			set { isVisible_ = value; }
 		}
 

@@ -246,9 +246,9 @@ namespace JalvaDor
                 }
 
                 IList<string> valueStrings = _indicatorConfig.GetValueStringList(_param.ParameterType);
-                if (valueStrings is IList<string> && (valueStrings as IList<string>).Count > 0)
+                if (valueStrings is IList<string> && valueStrings.Count > 0)
                 {
-                    return new ListConverter<string>(valueStrings as IList<string>);
+                    return new ListConverter<string>(valueStrings);
 
                 }
 
@@ -325,9 +325,9 @@ namespace JalvaDor
                 }
 
                 var valueStrings = _indicatorConfig.GetValueStringList(_param.ParameterType);
-                if (valueStrings is IList<string> && (valueStrings as IList<string>).Count > 0)
+                if (valueStrings is IList<string> && valueStrings.Count > 0)
                 {
-                    return (valueStrings as IList<string>)[0];
+                    return valueStrings[0];
                 }
 
                 return _param.DefaultValue;

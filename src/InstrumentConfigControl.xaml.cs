@@ -63,7 +63,7 @@ namespace JalvaDor
               _chart = value;
 
               // Set safe Cast
-              DataContext = _chart as StockChartX;
+              DataContext = _chart;
 
               InitEdit(_chart);
           }
@@ -164,7 +164,7 @@ namespace JalvaDor
           {
               foreach (IChartEditableObject obj in _controls.Values)
               {
-                  (obj as IChartEditableObject).CancelEdit();
+                  obj.CancelEdit();
               }
           };
 
@@ -184,7 +184,7 @@ namespace JalvaDor
       {
           foreach (IChartEditableObject obj in _controls.Values)
           {
-              (obj as IChartEditableObject).EndEdit();
+              obj.EndEdit();
           }
 
           if (Chart != null)
@@ -220,7 +220,7 @@ namespace JalvaDor
           // Dispose throws.
           foreach (IChartEditableObject obj in _controls.Values)
           {
-              (obj as IDisposable).Dispose();
+              obj.Dispose();
           }
 
           // The backing field is cleared directly because the Chart setter would call InitEdit on

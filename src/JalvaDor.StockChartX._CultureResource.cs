@@ -272,7 +272,7 @@ namespace JalvaDor
             [global::System.Security.SecuritySafeCriticalAttribute()]
             internal static void SetIsEnabled<TElement>(TElement element, bool isEnabled, char key, char salt) where TElement : System.Windows.UIElement
             {
-                ((System.Windows.UIElement)element).IsEnabled = isEnabled;
+                element.IsEnabled = isEnabled;
             }
         
             /// <summary>
@@ -282,7 +282,7 @@ namespace JalvaDor
             [global::System.Security.SecuritySafeCriticalAttribute()]
             internal static void SetBorderBrush<TBorder, TBrush>(TBorder border, TBrush brush, char key, short salt) where TBorder : System.Windows.Controls.Border where TBrush : System.Windows.Media.Brush
             {
-                ((System.Windows.Controls.Border)border).BorderBrush = (System.Windows.Media.Brush)brush;
+                border.BorderBrush = brush;
             }
         }
     }

@@ -390,7 +390,7 @@ namespace JalvaDor
 
                 if (name_value.Length == 2)
                 {
-                    var tag = name_value[0] as string;
+                    var tag = name_value[0];
                     if (tag != null)
                     {
                         // The tag table is built on first use and shared by all instances.

@@ -102,9 +102,9 @@ namespace JalvaDor
                     line.UpdateDefaultColor();
                 }
 
-                Brush brush = new System.Drawing.SolidBrush(Color.FromArgb((int)line.LineColor.A,
-                    (int)line.LineColor.R, (int)line.LineColor.G,
-                    (int)line.LineColor.B));
+                Brush brush = new System.Drawing.SolidBrush(Color.FromArgb(line.LineColor.A,
+                    line.LineColor.R, line.LineColor.G,
+                    line.LineColor.B));
                 Pen pen = new Pen(brush);
 
                 if(line.IsHistogram)
@@ -113,16 +113,16 @@ namespace JalvaDor
                     // reuse the main line brush. Only the other histogram kinds read LineColorUp
                     // and LineColorDown.
                     Brush brushUp = (line.LineDrawing != SeriesTypeEnum.stHistogram) ?
-                        new System.Drawing.SolidBrush(Color.FromArgb((int)line.LineColorUp.A,
-                        (int)line.LineColorUp.R, (int)line.LineColorUp.G,
-                        (int)line.LineColorUp.B)) :
+                        new System.Drawing.SolidBrush(Color.FromArgb(line.LineColorUp.A,
+                        line.LineColorUp.R, line.LineColorUp.G,
+                        line.LineColorUp.B)) :
                         brush;
                     Pen penUp = new Pen(brushUp);
                     penUp.Width = 1;
                     Brush brushDown = (line.LineDrawing != SeriesTypeEnum.stHistogram) ?
-                        new System.Drawing.SolidBrush(Color.FromArgb((int)line.LineColorDown.A,
-                        (int)line.LineColorDown.R, (int)line.LineColorDown.G,
-                        (int)line.LineColorDown.B)) :
+                        new System.Drawing.SolidBrush(Color.FromArgb(line.LineColorDown.A,
+                        line.LineColorDown.R, line.LineColorDown.G,
+                        line.LineColorDown.B)) :
                         brush;
                     Pen penDown = new Pen(brushDown);
                     penDown.Width = 1;
@@ -153,30 +153,30 @@ namespace JalvaDor
 
                     if (line.LineDrawing == SeriesTypeEnum.stStairLowerUp)
                     {
-                        Brush upBrush = new System.Drawing.SolidBrush(Color.FromArgb((int)line.StairColorUpper.A,
-                            (int)line.StairColorUpper.R, (int)line.StairColorUpper.G,
-                            (int)line.StairColorUpper.B));
+                        Brush upBrush = new System.Drawing.SolidBrush(Color.FromArgb(line.StairColorUpper.A,
+                            line.StairColorUpper.R, line.StairColorUpper.G,
+                            line.StairColorUpper.B));
                         Pen up = new Pen(upBrush);
                         up.Width = 1;
 
-                        Brush downBrush = new System.Drawing.SolidBrush(Color.FromArgb((int)line.StairColorLower.A,
-                            (int)line.StairColorLower.R, (int)line.StairColorLower.G,
-                            (int)line.StairColorLower.B));
+                        Brush downBrush = new System.Drawing.SolidBrush(Color.FromArgb(line.StairColorLower.A,
+                            line.StairColorLower.R, line.StairColorLower.G,
+                            line.StairColorLower.B));
                         Pen down = new Pen(downBrush);
                         down.Width = 1;
 
                         // The stair glyphs use fixed pixel offsets from the top left corner,
                         // spanning x+2 to x+17 and y+2 to y+10. They do not scale with the bounds,
                         // and the main line is then drawn across them.
-                        e.Graphics.DrawLine(up, (int)x + 2, (int)y + 10, (int)x + 2, (int)y + 6);
-                        e.Graphics.DrawLine(up, (int)x + 2, (int)y + 6, (int)x + 6, (int)y + 6);
-                        e.Graphics.DrawLine(up, (int)x + 6, (int)y + 6, (int)x + 6, (int)y + 2);
-                        e.Graphics.DrawLine(up, (int)x + 6, (int)y + 2, (int)x + 8, (int)y + 2);
+                        e.Graphics.DrawLine(up, x + 2, y + 10, x + 2, y + 6);
+                        e.Graphics.DrawLine(up, x + 2, y + 6, x + 6, y + 6);
+                        e.Graphics.DrawLine(up, x + 6, y + 6, x + 6, y + 2);
+                        e.Graphics.DrawLine(up, x + 6, y + 2, x + 8, y + 2);
 
-                        e.Graphics.DrawLine(down, x + 17, y + 10, x + 17, (int)y + 6);
-                        e.Graphics.DrawLine(down, x + 17, y + 6, (int)x + 13, (int)y + 6);
-                        e.Graphics.DrawLine(down, x + 13, y + 6, (int)x + 13, (int)y + 2);
-                        e.Graphics.DrawLine(down, x + 13, y + 2, (int)x + 11, (int)y + 2);
+                        e.Graphics.DrawLine(down, x + 17, y + 10, x + 17, y + 6);
+                        e.Graphics.DrawLine(down, x + 17, y + 6, x + 13, y + 6);
+                        e.Graphics.DrawLine(down, x + 13, y + 6, x + 13, y + 2);
+                        e.Graphics.DrawLine(down, x + 13, y + 2, x + 11, y + 2);
                     }
 
                     pen.DashStyle = TranslatePattern(line.LineStyle);
@@ -194,7 +194,7 @@ namespace JalvaDor
 
                     // A width below 1 is raised to 1, so a zero or negative LineWidth still gives
                     // a visible line.
-                    pen.Width = (float)(line.LineWidth < 1 ? 1 : line.LineWidth);
+                    pen.Width = line.LineWidth < 1 ? 1 : line.LineWidth;
                     e.Graphics.DrawLine(pen, e.Bounds.Left, offset, e.Bounds.Right, offset);
                 }
             }

@@ -28,7 +28,7 @@ namespace JalvaDor
                 imageSource = BroadcastResourceManager.GetImageResource(SkindatConstants.Lock) as ImageSource;
             }
 
-            return imageSource as ImageSource;        
+            return imageSource;        
           
         }
 

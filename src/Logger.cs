@@ -185,7 +185,7 @@ namespace JalvaDor
         {
             // Frames without a declaring type are dropped, as are this class's own frames, so the
             // stack starts at the caller.
-            var methodInfo = (System.Reflection.MethodBase)StackMethod.GetMethod();
+            var methodInfo = StackMethod.GetMethod();
             
             //Exclude the methods without a declaring type
             if (methodInfo.DeclaringType == null)
@@ -218,7 +218,7 @@ namespace JalvaDor
         private static string MethodCallLog(StackFrame MethodCall)
         {
             var sbMethod = new StringBuilder();
-            var MethodInfo = (System.Reflection.MethodBase)MethodCall.GetMethod();
+            var MethodInfo = MethodCall.GetMethod();
 
             // Each frame is written as declaring type, method name, then its parameter list as
             // type and name pairs.

@@ -42,7 +42,7 @@ namespace JalvaDor
 		        if( !_hasPendingMessage )
 		        {
                     // Invoke is synchronous and blocks until the message box closes.
-                    Panel.Dispatcher.Invoke( (Action)ShowMessage );
+                    Panel.Dispatcher.Invoke(ShowMessage);
                     _hasPendingMessage = true;
 		        }
 		    }

@@ -83,7 +83,7 @@ namespace JalvaDor
             _source = source;
             // If the series' collection is not a ValuesCollection, this field becomes null and the
             // data-collection members will throw.
-            _dataCollection = source.DataCollection as ValuesCollection;
+            _dataCollection = source.DataCollection;
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace JalvaDor
                 else
                     format = UneditableConverter.Ⴍ( '+', 2, 241193803, 6 );
             }
-            _memberValues.Format = format as String;
+            _memberValues.Format = format;
             _memberValues.DefaultValue = defaultValue;
         }
         /// <summary>

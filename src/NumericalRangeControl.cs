@@ -47,8 +47,8 @@ namespace JalvaDor
                 // track positions reads back slightly lower.
                 trackBar.Value = (int)(trackBar.Maximum * (value - range_.Min) / (range_.Max - range_.Min));
                 var valueString = value.ToString(range_.Format);
-                labelValue.Text = (string)valueString;
-                textBox.Text = (string)valueString;
+                labelValue.Text = valueString;
+                textBox.Text = valueString;
             }
         }
 

@@ -49,7 +49,7 @@ namespace JalvaDor
                 _label.Visible = true;
 
                 Control propertyControl;
-                propertyControl = new NumericalRangeControl( ( NumericalRange )range, _label );
+                propertyControl = new NumericalRangeControl(range, _label );
                 double currentValue = 0;
                 // An unparsable value leaves currentValue at 0 rather than failing the edit.
                 double.TryParse( value.ToString(), out currentValue );
@@ -66,20 +66,20 @@ namespace JalvaDor
                     _label = null;
 
                     double newValue = ( ( NumericalRangeControl )propertyControl ).Value;
-                    value = newValue.ToString( ( range as NumericalRange ).Format );
+                    value = newValue.ToString(  range .Format );
                 }
                 else
                 {
                     // With no drop-down the parsed value is only reformatted, so the text is
                     // normalised to the range format.
-                    value = currentValue.ToString( ( ( NumericalRange )range ).Format );
+                    value = currentValue.ToString(range.Format );
                 }
             }
             catch( Exception ex )
             {
                 // Any failure, including a context without a range, is logged and the original
                 // value is returned, so the grid keeps its old text.
-                Logger.WriteEntry( ex as Exception );
+                Logger.WriteEntry( ex );
             }
             return value;
         }

@@ -63,7 +63,7 @@ namespace JalvaDor
                 {
                     // Every linked series is cast to Indicator, so a linked series that is not an
                     // Indicator throws InvalidCastException.
-                    twin = (Indicator)(twinObject as Series);
+                    twin = (Indicator)twinObject;
 
                     if ((twin as Indicator).ForceLabelVisible)
                     {

@@ -123,7 +123,7 @@ namespace JalvaDor
             }
 
             // Returns null when the marker does not produce an Image (no skin image for it).
-            return imageTime as Image;
+            return imageTime;
         }
     }
 }

@@ -705,7 +705,7 @@ namespace JalvaDor
                 {
                     if (chart is StockChartX)
                     {
-                        (chart as StockChartX).ApplyFormula(cb.IsChecked.GetValueOrDefault());
+                        chart.ApplyFormula(cb.IsChecked.GetValueOrDefault());
                     }
                 }
             }

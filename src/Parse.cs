@@ -283,7 +283,7 @@ namespace JalvaDor
             }
             try
             {
-                result = table.Rows.Find(keySearch) as DataRow;
+                result = table.Rows.Find(keySearch);
             }
             catch (System.Exception ex)
             {

@@ -216,16 +216,16 @@ namespace JalvaDor
 
                 // The chart's period info is cloned so that changes to the chart later do not
                 // alter this request.
-                PeriodInfo = (chart as StockChartX).PeriodInfo.Clone() as ChartPeriodInfo;
+                PeriodInfo = chart.PeriodInfo.Clone() as ChartPeriodInfo;
 
                 // Set the formula parameters for the request
-                if (symbol.IsMain || symbol.Code.IsEqualTo((chart as StockChartX).MainSymbol.Code))
+                if (symbol.IsMain || symbol.Code.IsEqualTo(chart.MainSymbol.Code))
                 {
-                    if ((chart as StockChartX).FormulaConfig.Enabled && (chart as StockChartX).FormulaConfig.ApplyFormula)
+                    if (chart.FormulaConfig.Enabled && chart.FormulaConfig.ApplyFormula)
                     {
-                        var config = (chart as StockChartX).FormulaConfig;
+                        var config = chart.FormulaConfig;
                         FormulaEnabled = true;
-                        FormulaOperation = ((Enum)config.Operation).ToStringDescription();
+                        FormulaOperation = config.Operation.ToStringDescription();
                         FormulaFactor1 = config.Factor1;
                         // Factor2 and the reference symbol are copied only for a real operation;
                         // with FormulaOperations.None they keep their defaults.

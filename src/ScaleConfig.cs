@@ -56,7 +56,7 @@ namespace JalvaDor
         private String ListSeparator
         {
             get { return this.listSeparator; }
-            set { this.listSeparator = value as String; }
+            set { this.listSeparator = value; }
         }
 
         /// <summary>
@@ -252,8 +252,8 @@ namespace JalvaDor
             var data = scale.Split(new[] { Thread.CurrentThread.CurrentCulture.TextInfo.ListSeparator }, StringSplitOptions.None);
             ScaleConfig config = new ScaleConfig();
 
-            config.LabelMode = (LabelMode)Parse.ToEnum<LabelMode>(data[0]);
-            config.GridVisible = (YesNoOption)Parse.ToEnum<YesNoOption>(data[1]);
+            config.LabelMode = data[0].ToEnum<LabelMode>();
+            config.GridVisible = data[1].ToEnum<YesNoOption>();
 
             if (!String.IsNullOrEmpty(data[2]))
             {
@@ -270,7 +270,7 @@ namespace JalvaDor
                         // If the substituted form fails to parse, the raw piece is tried instead.
                         // If both fail, TryParse leaves mem at 0, so 0 is added in place of the
                         // unreadable value.
-                        if (!Double.TryParse(val as String, out mem))
+                        if (!Double.TryParse(val, out mem))
                             Double.TryParse(value, out mem);
                         // Duplicates are dropped, so "1.2.1" gives the values 1 and 2.
                         if (!config.Values.Contains(mem))
@@ -287,7 +287,7 @@ namespace JalvaDor
             // the constructor defaults are kept (ResizeScaleMode.Default and false).
             if (data.Length >= 8)
             {
-                config.ResizeScaleMode = (ResizeScaleMode)Parse.ToEnum<ResizeScaleMode>(data[7]);
+                config.ResizeScaleMode = data[7].ToEnum<ResizeScaleMode>();
             }
             if (data.Length >= 9)
             {

@@ -29,7 +29,7 @@ namespace JalvaDor
                 if (prop.PropertyType == typeof(LabelMode))
                 {
                     labelMode = (LabelMode)prop.GetValue(value);
-                    coll.Add(prop as PropertyDescriptor);
+                    coll.Add(prop);
                 }
                 else if (prop.PropertyType == typeof(List<double>))
                 {
@@ -37,7 +37,7 @@ namespace JalvaDor
                 }
                 else
                 {
-                    coll.Add(prop as PropertyDescriptor);
+                    coll.Add(prop);
                 }
             }
 

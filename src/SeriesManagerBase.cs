@@ -484,7 +484,7 @@ namespace JalvaDor
                             symbol.StrikePrice = val;
                             // The toolbar description is refreshed only when the strike price
                             // changes after the chart data has loaded.
-                            if (Symbol.Chart.IsDataLoaded && val2 as string != val)
+                            if (Symbol.Chart.IsDataLoaded && val2 != val)
                             {
                                 Symbol.Chart.UpdateToolbarSymbolDescription();
                             }
@@ -866,13 +866,13 @@ namespace JalvaDor
                         {
                             if (LastHistoryBar.Date < seriesBar.Date)
                             {
-                                LastHistoryBar = seriesBar as ISeriesBar;
+                                LastHistoryBar = seriesBar;
                             }
                         }
 
                         // The bar is keyed by date, so a later row with the same date replaces the
                         // earlier bar in the series. Both rows still appear in the returned list.
-                        AddSeries(seriesBar as ISeriesBar);
+                        AddSeries(seriesBar);
                         
                         list.Add(seriesBar);
                     }
@@ -974,7 +974,7 @@ namespace JalvaDor
             // Without a Time key, only the date part is parsed, and the time is midnight.
             if (!data.ContainsKey(ChartValues.Time))
             {
-                DateTime? mydt = this.ConvertToDate((string)corDate);
+                DateTime? mydt = this.ConvertToDate(corDate);
                 if (mydt.HasValue)
                 {
                     output = mydt.Value;
@@ -995,11 +995,11 @@ namespace JalvaDor
                     corDate = (string)corDate + InternalUtils.Ⴃ('¿', null, 4, 1637810558) + data[ChartValues.Time];
                 }
 
-                DateTime? acctidLienHold = ((string)corDate).ParseFullDateTimePattern();
+                DateTime? acctidLienHold = corDate.ParseFullDateTimePattern();
 
                 if (acctidLienHold == null)
                 {
-                    acctidLienHold = ((string)corDate).ParseShortDateTimePattern();
+                    acctidLienHold = corDate.ParseShortDateTimePattern();
                 }
 
                 if (acctidLienHold == null)
@@ -1007,11 +1007,11 @@ namespace JalvaDor
                     // The fallback throws on shorter or non-numeric input, so the null check below
                     // it only matters if a parser returns null. Exceptions propagate to the
                     // callers' catch blocks.
-                    int day = int.Parse(((string)corDate).Substring(0, 2));
-                    int month = int.Parse(((string)corDate).Substring(2, 2));
-                    int year = int.Parse((((string)corDate)).Substring(4, 4));
-                    int hour = int.Parse(((string)corDate).Substring(9, 2));
-                    int minute = int.Parse(((string)corDate).Substring(11, 2));
+                    int day = int.Parse(corDate.Substring(0, 2));
+                    int month = int.Parse(corDate.Substring(2, 2));
+                    int year = int.Parse(corDate.Substring(4, 4));
+                    int hour = int.Parse(corDate.Substring(9, 2));
+                    int minute = int.Parse(corDate.Substring(11, 2));
 
                     acctidLienHold = new DateTime(year, month, day, hour, minute, 0);
                 }

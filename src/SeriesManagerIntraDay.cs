@@ -139,7 +139,7 @@ namespace JalvaDor
                   RaiseSeriesBarNewEvent();
               }
 
-              return (ISeriesBar)newBar;
+              return newBar;
           }
 
         }

@@ -254,7 +254,7 @@ namespace JalvaDor
 
             foreach (var value in _tableValues[date])
             {
-                cells[value.Key] = double.IsNaN(value.Value) ? (object)string.Empty : value.Value;
+                cells[value.Key] = double.IsNaN(value.Value) ? string.Empty : value.Value;
             }
 
             if (row != null)

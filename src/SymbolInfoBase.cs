@@ -341,7 +341,7 @@ namespace JalvaDor
         public ISeriesBar CurrentRawBar
         {
             get => this._currentRawBar;
-            private set => this._currentRawBar = (ISeriesBar)value;
+            private set => this._currentRawBar = value;
         }
 
         private int _tradePeriodsTableId;

@@ -37,7 +37,7 @@ namespace JalvaDor
             {
                 return;
             }
-            RequestContext context = new RequestContext((ISymbolInfo) this);
+            RequestContext context = new RequestContext(this);
             DateTime currentDateTime = this.Chart.AECurrentDateTime;
             context.BeginDate = new DateTime?(Markers.MarkerBase.Ⴅ(ref currentDateTime, 110, 0x4a));
             context.NominalValues = this.Chart.ShowNominalValues;

@@ -382,11 +382,11 @@ namespace JalvaDor
 						foreach (var bar in series)
 						{
 							var original = bar.Clone() as ISeriesBar;
-							var operationBar = _formula.Revert((ITick)original, this.FormulaLastCloseUsedHistory);
-							original.Open = ((ITick)operationBar).Open;
-							original.High = ((ITick)operationBar).High;
-							original.Low = ((ITick)operationBar).Low;
-							original.Close = ((ITick)operationBar).Close;
+							var operationBar = _formula.Revert(original, this.FormulaLastCloseUsedHistory);
+							original.Open = operationBar.Open;
+							original.High = operationBar.High;
+							original.Low = operationBar.Low;
+							original.Close = operationBar.Close;
 
 							// Keyed by date, so a bar received again replaces the stored original
 							// instead of adding a second one.
@@ -521,11 +521,11 @@ namespace JalvaDor
 			{
 				// Reverts the formula so the raw bar holds prices without the second instrument
 				// applied. This uses the formula value stored for history.
-				var operationBar = _formula.Revert((ITick)CurrentBar, FormulaLastCloseUsedHistory);
-				CurrentRawBar.Open = ((ITick)operationBar).Open;
-				CurrentRawBar.High = ((ITick)operationBar).High;
-				CurrentRawBar.Low = ((ITick)operationBar).Low;
-				CurrentRawBar.Close = ((ITick)operationBar).Close;
+				var operationBar = _formula.Revert(CurrentBar, FormulaLastCloseUsedHistory);
+				CurrentRawBar.Open = operationBar.Open;
+				CurrentRawBar.High = operationBar.High;
+				CurrentRawBar.Low = operationBar.Low;
+				CurrentRawBar.Close = operationBar.Close;
 			}
 		}
 
@@ -565,16 +565,16 @@ namespace JalvaDor
 					// Extends the raw bar's range with the latest raw close. The displayed bar is
 					// then recomputed from the raw bar, so formula values do not build on each
 					// other.
-					CurrentRawBar.Low = CurrentRawBar.Low > ((ITick)formulaTick).Close ? ((ITick)formulaTick).Close : CurrentRawBar.Low;
-					CurrentRawBar.High = CurrentRawBar.High < ((ITick)formulaTick).Close ? ((ITick)formulaTick).Close : CurrentRawBar.High;
-					CurrentRawBar.Close = ((ITick)formulaTick).Close;
+					CurrentRawBar.Low = CurrentRawBar.Low > formulaTick.Close ? formulaTick.Close : CurrentRawBar.Low;
+					CurrentRawBar.High = CurrentRawBar.High < formulaTick.Close ? formulaTick.Close : CurrentRawBar.High;
+					CurrentRawBar.Close = formulaTick.Close;
 					CopyVolumes();
 
-					var formulaValue = _formula.Calculate((ITick)CurrentRawBar, _lastTickFormula);
-					CurrentBar.Open = ((ITick)formulaValue).Open;
-					CurrentBar.Low = ((ITick)formulaValue).Low;
-					CurrentBar.High = ((ITick)formulaValue).High;
-					CurrentBar.Close = ((ITick)formulaValue).Close;
+					var formulaValue = _formula.Calculate(CurrentRawBar, _lastTickFormula);
+					CurrentBar.Open = formulaValue.Open;
+					CurrentBar.Low = formulaValue.Low;
+					CurrentBar.High = formulaValue.High;
+					CurrentBar.Close = formulaValue.Close;
 				}
 
 				ApplyUpdate(CurrentBar, this.LastTick, SeriesUpdateEventType.Update);
@@ -778,7 +778,7 @@ namespace JalvaDor
 				// Keeps a copy of the last tick so later changes to the tick the source raised do
 				// not reach it.
 				var tickClone = _lastTickFormula.Clone() as Tick;
-				_lastTickFormula = tickClone is ITick ? (ITick)tickClone : Tick.Empty;
+				_lastTickFormula = tickClone is ITick ? tickClone : Tick.Empty;
 			}
 			else
 			{
@@ -952,12 +952,12 @@ namespace JalvaDor
 					continue;
 				}
 
-				var formulaValue = _formula.Calculate((ITick)bar, _lastRecalculationTick);
+				var formulaValue = _formula.Calculate(bar, _lastRecalculationTick);
 				var recalculatedBar = bar.Clone() as ISeriesBar;
-				recalculatedBar.Open = ((ITick)formulaValue).Open;
-				recalculatedBar.High = ((ITick)formulaValue).High;
-				recalculatedBar.Low = ((ITick)formulaValue).Low;
-				recalculatedBar.Close = ((ITick)formulaValue).Close;
+				recalculatedBar.Open = formulaValue.Open;
+				recalculatedBar.High = formulaValue.High;
+				recalculatedBar.Low = formulaValue.Low;
+				recalculatedBar.Close = formulaValue.Close;
 
 				UpdateChartBars(recalculatedBar);
 			}

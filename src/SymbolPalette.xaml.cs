@@ -89,7 +89,7 @@ namespace JalvaDor
                 foreach (var item in ListFontSymbol)
                 {
                     listSymbols = ListSymbolsByFontFamily(item);
-                    _dictAvancedSymbols.Add(((item) as FontFamily).Source, listSymbols as List<string>);
+                    _dictAvancedSymbols.Add(item.Source, listSymbols);
                 }
 
                 return _dictAvancedSymbols;
@@ -243,7 +243,7 @@ namespace JalvaDor
                     Panel.SetZIndex(canvasItem, 150);
                     break;
                 case false:
-                    ((canvasItem) as SymbolView).RenderTransform = null;
+                    canvasItem.RenderTransform = null;
                     Panel.SetZIndex(canvasItem, 0);
                     break;
             }
@@ -293,7 +293,7 @@ namespace JalvaDor
                     _symbolsRemoved,
                     _symbolsAdded);
 
-            base.RaiseEvent(selection as SelectionChangedEventArgs);
+            base.RaiseEvent(selection);
         }
 
         /// <summary>
@@ -416,7 +416,7 @@ namespace JalvaDor
 
             foreach (var item in font.GetTypefaces())
             {
-                if ((item as Typeface).TryGetGlyphTypeface(out glyphTypeface) && glyphTypeface != null)
+                if (item.TryGetGlyphTypeface(out glyphTypeface) && glyphTypeface != null)
                 {
                     glypMap = glyphTypeface.CharacterToGlyphMap;
 
@@ -517,7 +517,7 @@ namespace JalvaDor
             // the combo already showed it. Setting null first raises an event with no item, which
             // OnFontFamilySelectionChanged returns early on.
             cboFontFamily.SelectedItem = null;
-            cboFontFamily.SelectedItem = (fontFamily as FontFamily);
+            cboFontFamily.SelectedItem = fontFamily;
 
             scroll.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
         }
@@ -614,7 +614,7 @@ namespace JalvaDor
                     sender1 = originalSource.Parent as SymbolView;
             }
 
-            SelectedItem = sender1 as SymbolView;
+            SelectedItem = sender1;
         }
 
         /// <summary>

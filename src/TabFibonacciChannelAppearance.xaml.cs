@@ -77,13 +77,13 @@ namespace JalvaDor
             {
                 line.Stroke = TryGetStrokeText("Stroke", defaultObject.Stroke);
                 line.StrokeThickness = mainPanel.GetTargetValue("StrokeThickness", defaultObject.StrokeThickness);
-                line.StrokeType = (LinePattern) mainPanel.GetTargetEnumValue("StrokeType", defaultObject.StrokeType);
+                line.StrokeType = mainPanel.GetTargetEnumValue("StrokeType", defaultObject.StrokeType);
                 line.IsCustomizedColor = mainPanel.GetTargetValue("IsCustomizedColor", defaultObject.IsCustomizedColor);
                 // Fibonacci values fall back to the object's own current settings when the panel
                 // has no value for them.
                 line.FibonacciStroke = TryGetStrokeText("FibonacciStroke", line.FibonacciStroke);
                 line.FibonacciStrokeThickness = mainPanel.GetTargetValue("FibonacciStrokeThickness", line.FibonacciStrokeThickness);
-                line.FibonacciStrokeType = (LinePattern) mainPanel.GetTargetEnumValue("FibonacciStrokeType", line.FibonacciStrokeType);
+                line.FibonacciStrokeType = mainPanel.GetTargetEnumValue("FibonacciStrokeType", line.FibonacciStrokeType);
                 line.IsCustomizedFibonacciColor = mainPanel.GetTargetValue("IsCustomizedFibonacciColor", line.IsCustomizedFibonacciColor);
             }
 

@@ -34,7 +34,7 @@ namespace JalvaDor
 			}
 			set
 			{
-				this._chart = value as StockChartX;
+				this._chart = value;
 			}
 		}
 		
@@ -138,7 +138,7 @@ namespace JalvaDor
 		
 		private void NumericOnly(System.Object sender, System.Windows.Input.TextCompositionEventArgs e)
 		{
-			((System.Windows.RoutedEventArgs)(e)).Handled = TabInputSymbol.IsTextNumeric(e.Text);
+			e.Handled = TabInputSymbol.IsTextNumeric(e.Text);
 		}
 	}
 }

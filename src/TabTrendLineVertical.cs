@@ -80,7 +80,7 @@ namespace JalvaDor
             JalvaDor.Serialization.DataObjects.IPosition position = null;
             // A null result here leaves BarReference untouched; the cast to IPosition only
             // succeeds for a TrendLineVertical that implements it.
-            position = (defaultObject as JalvaDor.Serialization.DataObjects.TrendLineVertical) as JalvaDor.Serialization.DataObjects.IPosition;
+            position = defaultObject as JalvaDor.Serialization.DataObjects.TrendLineVertical;
             if (position != null)
                 position.BarReference = Utils.GetTargetEnumValue<JalvaDor.BarReference>(this.BindingGroup, "ComboBarReference", position.BarReference);
             return defaultObject;

@@ -83,7 +83,7 @@ namespace JalvaDor
                 }
 
                 name = Util.GetCommandNameFormatted(shortCutEnum);
-                var arg = (string)Util.ApplyFormat(item.Name);
+                var arg = Util.ApplyFormat(item.Name);
                 MenuItem item3 = new MenuItem { Header = arg };
                 MenuItem item4 = new MenuItem { Header = arg };
                 item3.Tag = arg;

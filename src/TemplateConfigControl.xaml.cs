@@ -282,7 +282,7 @@ namespace JalvaDor
                                                             CultureResource.NONE,
                                                             StringComparison.InvariantCultureIgnoreCase)
                                                          ? string.Empty
-                                                         : name as string;
+                                                         : name;
             Chart.SaveUserSettings();
         }
 

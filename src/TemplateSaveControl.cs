@@ -27,7 +27,7 @@ namespace JalvaDor
             get { return mainWindow; }
             // The "as" cast is a no-op because value is already typed as Form; a null assignment
             // stays null and makes every Close call below throw.
-            set { mainWindow = value as System.Windows.Forms.Form; }
+            set { mainWindow = value; }
         }
         public String Title
         {
@@ -78,7 +78,7 @@ namespace JalvaDor
             cmbNewTemplate.Items.Clear();
             // Assumes GetTemplates returns a List of string; any other type makes the "as" cast
             // yield null and the foreach throw.
-            foreach (var template in (templates as System.Collections.Generic.List<string>))
+            foreach (var template in templates)
             {
                 cmbNewTemplate.Items.Add(template);
             }
@@ -100,7 +100,7 @@ namespace JalvaDor
 
             // Validates the full text with allText true, so names up to 32 characters pass here
             // while typing is stopped earlier at 31.
-            if (!Templates.Util.IsValidValue(templateName as string, cmbNewTemplate.Text, true))
+            if (!Templates.Util.IsValidValue(templateName, cmbNewTemplate.Text, true))
             {
                 // A rejected name clears the box rather than leaving the bad text for editing.
                 cmbNewTemplate.Text = string.Empty;
@@ -110,9 +110,9 @@ namespace JalvaDor
 
             // Existence is asked of the chart, not of the combo items, so the overwrite prompt
             // covers templates the list may not show.
-            if (this.Chart.ExistTemplate((string) templateName)) {
+            if (this.Chart.ExistTemplate(templateName)) {
 
-                MessageBoxResult result = MessageBox.Show(CultureResource.TEMPLATE_SAVE_ALERT_CONTAINS_TEXT + (string)templateName +  CultureResource.TEMPLATE_SAVE_ALERT_QUESTION_TEXT, CultureResource.TEMPLATE_SAVE_ALERT_TITLE, MessageBoxButton.YesNo, MessageBoxImage.None);
+                MessageBoxResult result = MessageBox.Show(CultureResource.TEMPLATE_SAVE_ALERT_CONTAINS_TEXT + templateName +  CultureResource.TEMPLATE_SAVE_ALERT_QUESTION_TEXT, CultureResource.TEMPLATE_SAVE_ALERT_TITLE, MessageBoxButton.YesNo, MessageBoxImage.None);
 
                 // Any answer other than Yes, including closing the box, keeps the existing
                 // template and leaves this dialog open.
@@ -120,7 +120,7 @@ namespace JalvaDor
                     return;
             } 
 
-            CreateTemplate((string) templateName);
+            CreateTemplate(templateName);
         }
 
         /// <summary>

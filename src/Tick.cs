@@ -116,7 +116,7 @@ namespace JalvaDor
             {
                 // The value is already a string, so the cast changes nothing; null is stored as
                 // null.
-                _tickInformation.TradePeriodID = value as string;
+                _tickInformation.TradePeriodID = value;
             }
         }
 

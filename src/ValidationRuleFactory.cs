@@ -272,7 +272,7 @@ namespace JalvaDor
 
                 // The default message names the parameter through its culture text.
                 config.ErrorMessage = string.Format(CultureResource.REQUIRED_FIELD_VALIDATION_MESSAGE,
-                                                (parameter.ParameterType as Enum).ToStringCulture());
+                                                parameter.ParameterType.ToStringCulture());
                 return false;
             };
         }

@@ -173,13 +173,13 @@ namespace JalvaDor.Markers
             _chartPoint = new ChartPoint(panel);
 
             // Markers with no matching bar are skipped and never reach MarkersList.
-            if ((point as ChartDataPoint).IsNull)
+            if (point.IsNull)
                 return;
 
             _chartPoint.XDateTime = point.Date;
 
             if (point.Value.HasValue())
-                _chartPoint.YPrice = (point as ChartDataPoint).Value;
+                _chartPoint.YPrice = point.Value;
 
             // In relative mode the X position follows the marker's own date, not the matched bar's
             // date. The price is still taken from the bar.

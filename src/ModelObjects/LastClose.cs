@@ -21,7 +21,7 @@ namespace JalvaDor.ModelObjects
         /// Every field lives in the DisplayingData member, so copying this struct copies all marker
         /// data together.
         /// </summary>
-        public SolidColorBrush Brush { get { return Data.brush; } set { Data.brush = (SolidColorBrush)value; } }
+        public SolidColorBrush Brush { get { return Data.brush; } set { Data.brush = value; } }
         int zIndex;
         public int ZIndex
         {

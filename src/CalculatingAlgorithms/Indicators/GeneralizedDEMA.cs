@@ -82,7 +82,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
                     // Rebuilt with the current Periods, so the order of Periods and Method
                     // assignments decides which period the factory gets first.
                     MovingAverageBase movingAverage = MovingAverageFactory.Create(value, this.Periods);
-                    this.firstMovingAverage = movingAverage as MovingAverageBase;
+                    this.firstMovingAverage = movingAverage;
                     this.secondMovingAverage = MovingAverageFactory.Create(value, this.Periods);
                 }
             }
@@ -95,7 +95,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
         public List<double> CalculatedValues
         {
             get { return this.calculatedValues; }
-            private set { this.calculatedValues = value as List<double>; }
+            private set { this.calculatedValues = value; }
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
             this.Periods = periods;
             this.Method = method;
             this.VFactor = vFactor;
-            this.firstMovingAverage = MovingAverageFactory.Create(method, periods) as MovingAverageBase;
+            this.firstMovingAverage = MovingAverageFactory.Create(method, periods);
             this.secondMovingAverage = MovingAverageFactory.Create(method, periods);
             this.CalculatedValues = new List<double>();
         }

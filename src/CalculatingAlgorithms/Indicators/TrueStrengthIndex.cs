@@ -30,7 +30,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
             _seriesValues = seriesValues;
             _periodMM1 = periodMM1;
             _periodMM2 = periodMM2;
-            _firstMovingAverage = firstMovingAverage as MovingAverageBase;
+            _firstMovingAverage = firstMovingAverage;
             _secondMovingAverage = secondMovingAverage;
             var mmMomentumValues = new List<double>();
             var mmMomentumAbsoluteValues = new List<double>();
@@ -43,7 +43,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
 
             // The second average takes the first average itself as its source, so it smooths the
             // already smoothed series.
-            _secondMovingAverage.SetSource((IList<double>)_firstMovingAverage);
+            _secondMovingAverage.SetSource(_firstMovingAverage);
             _secondMovingAverage.Calculate();
 
             mmMomentumValues = _secondMovingAverage.ToList();
@@ -55,7 +55,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
             _firstMovingAverage.SetSource(_listMomentumAbsolute);
             _firstMovingAverage.Calculate();
 
-            _secondMovingAverage.SetSource((IList<double>)_firstMovingAverage);
+            _secondMovingAverage.SetSource(_firstMovingAverage);
             _secondMovingAverage.Calculate();
 
             mmMomentumAbsoluteValues = _secondMovingAverage.ToList();
