@@ -12,9 +12,9 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
 		/// </summary>
 		public void CalculateHiLo(bool isUpdate, bool isRealTime, int period, ISeriesDataAccess _maxSeries, ISeriesDataAccess _minSeries, MovingAverageBase _maxSeriesMovingAverage, MovingAverageBase _minSeriesMovingAverage, int decimalPlaces, out IList<double> hiLoHiList, out IList<double> hiLoLoList)
 		{
-			int num = period - 1;
-			int num2 = 0;
-			int num3 = 0;
+			int averageLag = period - 1;
+			int barIndex = 0;
+			int averageIndex = 0;
 			hiLoHiList = new List<double>();
 			hiLoLoList = new List<double>();
 			_maxSeriesMovingAverage.SetSource(_maxSeries);
@@ -39,41 +39,41 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
 			if (isUpdate)
 			{
 				// On update only the last average position is produced.
-				num2 = _maxSeriesMovingAverage.Count - 1;
+				barIndex = _maxSeriesMovingAverage.Count - 1;
 			}
 			else
 			{
-				num2 = 0;
+				barIndex = 0;
 			}
-			while (num2 < _maxSeriesMovingAverage.Count + num)
+			while (barIndex < _maxSeriesMovingAverage.Count + averageLag)
 			{
-				num3 = num2 - num;
+				averageIndex = barIndex - averageLag;
 				int index;
 				if (isRealTime)
 				{
-					index = num3;
+					index = averageIndex;
 				}
 				else
 				{
 					// Outside real time each bar is compared with the previous bar's averages, so
 					// one extra leading bar gets NaN.
-					index = num3 - 1;
+					index = averageIndex - 1;
 				}
-				double num4 = Math.Round(_minSeriesMovingAverage[index], decimalPlaces);
-				double num5 = Math.Round(_maxSeriesMovingAverage[index], decimalPlaces);
-				double minValue = _minSeries[num3 + num];
-				double maxValue = _maxSeries[num3 + num];
-				if (num2 >= (isRealTime ? num : (num + 1)) && (num4 < minValue || num5 > maxValue))
+				double lowAverage = Math.Round(_minSeriesMovingAverage[index], decimalPlaces);
+				double highAverage = Math.Round(_maxSeriesMovingAverage[index], decimalPlaces);
+				double minValue = _minSeries[averageIndex + averageLag];
+				double maxValue = _maxSeries[averageIndex + averageLag];
+				if (barIndex >= (isRealTime ? averageLag : (averageLag + 1)) && (lowAverage < minValue || highAverage > maxValue))
 				{
 					// Picks the side whose breach is larger; ties go to the low line.
-					if (num5 - maxValue > minValue - num4)
+					if (highAverage - maxValue > minValue - lowAverage)
 					{
-						hiLoHiList.Add(num5);
+						hiLoHiList.Add(highAverage);
 						hiLoLoList.Add(double.NaN);
 					}
 					else
 					{
-						hiLoLoList.Add(num4);
+						hiLoLoList.Add(lowAverage);
 						hiLoHiList.Add(double.NaN);
 					}
 				}
@@ -82,7 +82,7 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
 					hiLoLoList.Add(double.NaN);
 					hiLoHiList.Add(double.NaN);
 				}
-				num2++;
+				barIndex++;
 			}
 		}
 
