@@ -56,26 +56,26 @@ namespace JalvaDor.Scale
         /// </summary>
         public bool TryResizeYScale(ScaleResizeInfo info, out double minChanged, out double maxChanged)
         {
-            double num = 0;
+            double amount = 0;
             Direction keyboardDirection = info.KeyboardDirection;
             switch (keyboardDirection)
             {
                 case Direction.Up:
-                    num = 2;
+                    amount = 2;
                     break;
                 case Direction.Down:
-                    num = -2;
+                    amount = -2;
                     break;
                 default:
-                    num = info.LastY - info.Y;
+                    amount = info.LastY - info.Y;
                     break;
             }
 
             double divider = 1000 * (JalvaDor.Framework.Converter.IsNotStringNullConverter.Ⴀ<System.Windows.FrameworkElement>(this.panel, 211, 136) / 700);
-            num /= divider;
-            double num2 = this.panel.PaintableHeight * num;
-            maxChanged = this.GetYValue(num2, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
-            minChanged = this.GetYValue(this.panel.PaintableHeight - num2, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
+            amount /= divider;
+            double pixelShift = this.panel.PaintableHeight * amount;
+            maxChanged = this.GetYValue(pixelShift, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
+            minChanged = this.GetYValue(this.panel.PaintableHeight - pixelShift, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
             // Edges outside ±1e44 reject the zoom and leave the out values unused.
             if (!maxChanged.Between(MinValue, MaxValue))
             {
@@ -89,7 +89,7 @@ namespace JalvaDor.Scale
 
             // Rounding widens outward when zooming out. For an all-negative range touching zero
             // the direction is reversed, so the rounded edges stay on the zoomed side.
-            if (num < 0)
+            if (amount < 0)
             {
                 maxChanged = maxChanged.RoundUp(this.panel.DecimalPrecision);
                 minChanged = minChanged.RoundDown(this.panel.DecimalPrecision);
@@ -105,10 +105,10 @@ namespace JalvaDor.Scale
                 minChanged = minChanged.RoundDown(this.panel.DecimalPrecision);
             }
 
-            double num3 = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(maxChanged - minChanged, 890, '̰');
+            double span = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(maxChanged - minChanged, 890, '̰');
             // The zoom is refused unless the resulting span measure exceeds the panel's MinStep,
             // which stops zooming into a range narrower than one step.
-            return num3 > this.panel.MinStep;
+            return span > this.panel.MinStep;
         }
 
         /// <summary>
@@ -183,10 +183,10 @@ namespace JalvaDor.Scale
             }
 
             double yValue = this.GetYValue(valuePixel, min, max, regionHeight, isNegative);
-            double num = JalvaDor.PaintObjects.ChartTimers.Ⴀ(yValue, this.panel.DecimalPrecision + 1, '0', 63);
+            double roundedValue = JalvaDor.PaintObjects.ChartTimers.Ⴀ(yValue, this.panel.DecimalPrecision + 1, '0', 63);
             // Values in the ±zeroThreshold band after the precision step collapse to exactly 0, so
             // labels never show a tiny signed residue.
-            if (IsZero(num))
+            if (IsZero(roundedValue))
             {
                 return 0;
             }
@@ -200,36 +200,36 @@ namespace JalvaDor.Scale
         /// </summary>
         public bool TryScrollY(bool isUp)
         {
-            double num = JalvaDor.Framework.Converter.EnumMatchToBooleanConverter.Ⴀ(this.stepHeight / 2, 587, 591);
-            double yValue;
-            double yValue2;
+            double pixelShift = JalvaDor.Framework.Converter.EnumMatchToBooleanConverter.Ⴀ(this.stepHeight / 2, 587, 591);
+            double newMin;
+            double newMax;
             if (isUp)
             {
-                yValue = this.GetYValue(this.panel.PaintableHeight - num, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
-                yValue = yValue.RoundUp(this.panel.DecimalPrecision);
-                yValue2 = this.GetYValue(-num, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
-                yValue2 = yValue2.RoundUp(this.panel.DecimalPrecision);
+                newMin = this.GetYValue(this.panel.PaintableHeight - pixelShift, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
+                newMin = newMin.RoundUp(this.panel.DecimalPrecision);
+                newMax = this.GetYValue(-pixelShift, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
+                newMax = newMax.RoundUp(this.panel.DecimalPrecision);
             }
             else
             {
-                yValue = this.GetYValue(this.panel.PaintableHeight + num, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
-                yValue = yValue.RoundDown(this.panel.DecimalPrecision);
-                yValue2 = this.GetYValue(num, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
-                yValue2 = yValue2.RoundDown(this.panel.DecimalPrecision);
+                newMin = this.GetYValue(this.panel.PaintableHeight + pixelShift, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
+                newMin = newMin.RoundDown(this.panel.DecimalPrecision);
+                newMax = this.GetYValue(pixelShift, this.panel.Min, this.panel.Max, this.panel.PaintableHeight);
+                newMax = newMax.RoundDown(this.panel.DecimalPrecision);
             }
 
-            if (!yValue2.Between(MinValue, MaxValue))
+            if (!newMax.Between(MinValue, MaxValue))
             {
                 return false;
             }
 
-            if (!yValue.Between(MinValue, MaxValue))
+            if (!newMin.Between(MinValue, MaxValue))
             {
                 return false;
             }
 
             // Both edges were checked against ±1e44 before the panel is asked to apply them.
-            this.panel.TryRecalculateScale(yValue, yValue2, false);
+            this.panel.TryRecalculateScale(newMin, newMax, false);
             return true;
         }
 
@@ -298,20 +298,20 @@ namespace JalvaDor.Scale
             }
 
             bool isNegative = false;
-            double num = value;
-            double scaleMin2 = scaleMin;
-            double scaleMax2 = scaleMax;
-            double height2 = height;
+            double regionValue = value;
+            double min = scaleMin;
+            double max = scaleMax;
+            double regionHeight = height;
             if (this.IsMirrored(height))
             {
                 isNegative = value < this.zeroThreshold;
-                this.PrepareMaxMin(ref scaleMin2, ref scaleMax2);
+                this.PrepareMaxMin(ref min, ref max);
                 if (isNegative)
                 {
-                    num = value.Invert();
+                    regionValue = value.Invert();
                 }
 
-                height2 = this.isLowRegionMarker ? this.yZeroMarker : height - this.yZeroMarker;
+                regionHeight = this.isLowRegionMarker ? this.yZeroMarker : height - this.yZeroMarker;
             }
             else
             {
@@ -321,15 +321,15 @@ namespace JalvaDor.Scale
                         {
                             if (scaleMin <= 0)
                             {
-                                scaleMin2 = this.zeroThreshold;
+                                min = this.zeroThreshold;
                             }
 
                             // Negative values on a positive axis are drawn below the marker by
                             // reflecting their positive pixel within estimatedTotalHeight.
                             if (value < 0)
                             {
-                                double num2 = this.GetYPixel(value * -1, scaleMin2, scaleMax2, height, false);
-                                return this.yZeroMarker + (this.estimatedTotalHeight - num2);
+                                double mirroredPixel = this.GetYPixel(value * -1, min, max, height, false);
+                                return this.yZeroMarker + (this.estimatedTotalHeight - mirroredPixel);
                             }
 
                             break;
@@ -338,14 +338,14 @@ namespace JalvaDor.Scale
                     case LogarithmicScaleEngine.ScaleBoundsType.Negative:
                         {
                             isNegative = true;
-                            this.PrepareMaxMin(ref scaleMin2, ref scaleMax2);
-                            num = value * -1;
+                            this.PrepareMaxMin(ref min, ref max);
+                            regionValue = value * -1;
                             // Positive values on a negative axis are placed above the marker by
                             // the distance of their inverted pixel.
                             if (value > 0)
                             {
-                                double num3 = this.GetYPixel(value, scaleMin2, scaleMax2, height, true);
-                                return num3 * -1 + this.yZeroMarker;
+                                double invertedPixel = this.GetYPixel(value, min, max, height, true);
+                                return invertedPixel * -1 + this.yZeroMarker;
                             }
 
                             break;
@@ -353,7 +353,7 @@ namespace JalvaDor.Scale
                 }
             }
 
-            double regionPixel = this.GetYPixel(num, scaleMin2, scaleMax2, height2, isNegative);
+            double regionPixel = this.GetYPixel(regionValue, min, max, regionHeight, isNegative);
             double result = regionPixel;
             // Converts the region-local pixel back to panel space. The positive side ends at the
             // marker unless it is the top region, and the negative side starts at the marker.
@@ -361,7 +361,7 @@ namespace JalvaDor.Scale
             {
                 if (!this.isLowRegionMarker && value > this.zeroThreshold)
                 {
-                    result = this.yZeroMarker - (height2 - regionPixel);
+                    result = this.yZeroMarker - (regionHeight - regionPixel);
                 }
                 else if (value < this.zeroThreshold)
                 {
@@ -408,17 +408,17 @@ namespace JalvaDor.Scale
         /// </summary>
         private void PrepareMaxMin(ref double min, ref double max)
         {
-            double num = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(min, 587, 'ȁ');
-            double num2 = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(max, 987, 'Α');
+            double absMin = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(min, 587, 'ȁ');
+            double absMax = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(max, 987, 'Α');
             if (min < 0 && max > 0)
             {
                 min = this.zeroThreshold;
-                max = ((num > num2) ? num : num2);
+                max = ((absMin > absMax) ? absMin : absMax);
                 return;
             }
 
-            max = num;
-            min = num2;
+            max = absMin;
+            min = absMax;
         }
 
         /// <summary>
@@ -445,43 +445,43 @@ namespace JalvaDor.Scale
         /// </summary>
         private void GenerateScale(ScaleCalculationInfo info)
         {
-            double num = 8;
-            double num2 = double.NaN;
+            double pixel = 8;
+            double previousLabel = double.NaN;
             this.scale.Clear();
             do
             {
-                double num3 = this.GetYValue(num, info.Min, info.Max, info.Height);
-                if (num == 4)
+                double label = this.GetYValue(pixel, info.Min, info.Max, info.Height);
+                if (pixel == 4)
                 {
-                    num3 = num3.RoundDown(this.panel.DecimalPrecision);
+                    label = label.RoundDown(this.panel.DecimalPrecision);
                 }
-                else if (num3 > 0)
+                else if (label > 0)
                 {
-                    num3 = num3.RoundDown(this.panel.DecimalPrecision);
+                    label = label.RoundDown(this.panel.DecimalPrecision);
                 }
                 else
                 {
-                    num3 = num3.RoundUp(this.panel.DecimalPrecision);
+                    label = label.RoundUp(this.panel.DecimalPrecision);
                 }
 
                 // Consecutive duplicate labels, which rounding can produce on a compressed log
                 // scale, are added only once.
-                double num4 = this.scale.DefaultIfEmpty(double.NaN).LastOrDefault();
-                if (num4 != num3)
+                double lastLabel = this.scale.DefaultIfEmpty(double.NaN).LastOrDefault();
+                if (lastLabel != label)
                 {
                     // A 0 label is inserted where the labels cross from positive to negative.
-                    if (num2 > 0 && num3 < 0)
+                    if (previousLabel > 0 && label < 0)
                     {
                         this.scale.Add(0);
                     }
 
-                    this.scale.Add(num3);
-                    num2 = num3;
+                    this.scale.Add(label);
+                    previousLabel = label;
                 }
 
-                num += this.stepHeight;
+                pixel += this.stepHeight;
             }
-            while (num <= info.Height);
+            while (pixel <= info.Height);
         }
 
         private void CalculatePositive(ScaleCalculationInfo info, out ScaleBound bounds)
@@ -497,18 +497,18 @@ namespace JalvaDor.Scale
             // example, a height of 400 gives 20 pixels of padding before the helper is applied.
             if (info.IsAutoFit)
             {
-                double num = JalvaDor.Framework.Converter.EnumMatchToBooleanConverter.Ⴀ(info.Height * AutoFitPercentFactor, 695, 691);
-                double num2 = this.GetYValue(num * -1, info.Min, info.Max, info.Height, false).RoundUp(this.panel.DecimalPrecision);
-                double num3 = this.GetYValue(info.Height + num, info.Min, info.Max, info.Height, false).RoundDown(this.panel.DecimalPrecision);
+                double padding = JalvaDor.Framework.Converter.EnumMatchToBooleanConverter.Ⴀ(info.Height * AutoFitPercentFactor, 695, 691);
+                double paddedMax = this.GetYValue(padding * -1, info.Min, info.Max, info.Height, false).RoundUp(this.panel.DecimalPrecision);
+                double paddedMin = this.GetYValue(info.Height + padding, info.Min, info.Max, info.Height, false).RoundDown(this.panel.DecimalPrecision);
                 // The lower bound is never allowed below zeroThreshold, so a positive range stays
                 // positive.
-                if (num3 < this.zeroThreshold)
+                if (paddedMin < this.zeroThreshold)
                 {
-                    num3 = this.zeroThreshold;
+                    paddedMin = this.zeroThreshold;
                 }
 
-                info.Min = num3;
-                info.Max = num2;
+                info.Min = paddedMin;
+                info.Max = paddedMax;
             }
 
             bounds = new ScaleBound
@@ -531,17 +531,17 @@ namespace JalvaDor.Scale
 
             if (info.IsAutoFit)
             {
-                double num = JalvaDor.Framework.Converter.EnumMatchToBooleanConverter.Ⴀ(info.Height * AutoFitPercentFactor, 413, 409);
-                double num2 = this.GetYValue(num * -1, info.Min, info.Max, info.Height).RoundUp(this.panel.DecimalPrecision);
-                double num3 = this.GetYValue(info.Height + num, info.Min, info.Max, info.Height).RoundDown(this.panel.DecimalPrecision);
+                double padding = JalvaDor.Framework.Converter.EnumMatchToBooleanConverter.Ⴀ(info.Height * AutoFitPercentFactor, 413, 409);
+                double paddedMax = this.GetYValue(padding * -1, info.Min, info.Max, info.Height).RoundUp(this.panel.DecimalPrecision);
+                double paddedMin = this.GetYValue(info.Height + padding, info.Min, info.Max, info.Height).RoundDown(this.panel.DecimalPrecision);
                 // Mirror of the positive case: the upper bound is held at or below zeroThreshold.
-                if (num2 > this.zeroThreshold)
+                if (paddedMax > this.zeroThreshold)
                 {
-                    num2 = this.zeroThreshold;
+                    paddedMax = this.zeroThreshold;
                 }
 
-                info.Min = num3;
-                info.Max = num2;
+                info.Min = paddedMin;
+                info.Max = paddedMax;
             }
 
             bounds = new ScaleBound
@@ -599,20 +599,20 @@ namespace JalvaDor.Scale
         {
             newHeight = TabInputText.Ⴍ(newHeight, 636, 570);
             double yPixel = this.GetYPixel(shift, this.zeroThreshold, scaleMax, newHeight, false);
-            double num = TabInputText.Ⴍ((newHeight - yPixel) * 2 + yPixel, 457, 399);
-            if (num == originalHeight)
+            double totalHeight = TabInputText.Ⴍ((newHeight - yPixel) * 2 + yPixel, 457, 399);
+            if (totalHeight == originalHeight)
             {
                 return newHeight;
             }
 
             double num2;
-            if (num < originalHeight)
+            if (totalHeight < originalHeight)
             {
-                num2 = newHeight + (originalHeight - num) / 2;
+                num2 = newHeight + (originalHeight - totalHeight) / 2;
             }
             else
             {
-                num2 = newHeight + (num - originalHeight) / 2;
+                num2 = newHeight + (totalHeight - originalHeight) / 2;
             }
 
             num2 = TabInputText.Ⴍ(num2, 523, 589);
@@ -621,9 +621,7 @@ namespace JalvaDor.Scale
                 return double.NaN;
             }
 
-            double num3 = num2;
-            double num4 = newHeight;
-            if (num3 == num4)
+            if (num2 == newHeight)
             {
                 return newHeight;
             }
@@ -632,7 +630,7 @@ namespace JalvaDor.Scale
         }
 
         /// <summary>
-        /// A range that crosses zero is made symmetric. Both bounds become ±num3, the larger side's
+        /// A range that crosses zero is made symmetric. Both bounds become ±largerSide, the larger side's
         /// measure, and the smaller side sets where the zero marker sits.
         /// </summary>
         private void CalculateMirrored(ScaleCalculationInfo info, out ScaleBound bounds)
@@ -644,25 +642,25 @@ namespace JalvaDor.Scale
                 Min = info.Min,
                 Max = info.Max
             };
-            double num = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(info.Min, 707, 'ʉ');
-            double value = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(info.Max, 274, 'Ř');
+            double absMin = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(info.Min, 707, 'ʉ');
+            double absMax = JalvaDor.Commands.ShowHideInspectorFormCommand.Ⴃ(info.Max, 274, 'Ř');
             // True when the min side is the smaller one. The zero marker is then measured from the
             // top, and GetYPixel/GetYValue take yZeroMarker as that side's region height.
-            this.isLowRegionMarker = num < value;
-            double shift = this.isLowRegionMarker ? num : value;
-            double num3 = this.isLowRegionMarker ? value : num;
+            this.isLowRegionMarker = absMin < absMax;
+            double shift = this.isLowRegionMarker ? absMin : absMax;
+            double largerSide = this.isLowRegionMarker ? absMax : absMin;
             if (info.IsAutoFit)
             {
                 // Autofit takes the value 10 pixels above the top edge, giving a small headroom
                 // above the larger side.
-                num3 = this.GetYValue(-10, this.zeroThreshold, num3, info.Height).RoundUp(this.panel.DecimalPrecision);
+                largerSide = this.GetYValue(-10, this.zeroThreshold, largerSide, info.Height).RoundUp(this.panel.DecimalPrecision);
             }
 
-            info.Max = num3;
-            bounds.Max = num3;
-            info.Min = num3 * -1;
-            bounds.Min = num3 * -1;
-            double num4 = this.CalculateBiggerMirroredHeight(shift, num3, TabInputText.Ⴍ(info.Height, 867, 805), TabInputText.Ⴍ(info.Height / 2, 644, 706));
+            info.Max = largerSide;
+            bounds.Max = largerSide;
+            info.Min = largerSide * -1;
+            bounds.Min = largerSide * -1;
+            double num4 = this.CalculateBiggerMirroredHeight(shift, largerSide, TabInputText.Ⴍ(info.Height, 867, 805), TabInputText.Ⴍ(info.Height / 2, 644, 706));
             // If the height search fails, the method returns before the marker is set. yZeroMarker
             // then stays NaN from Initialize, IsMirrored is false, and the scale list stays empty.
             if (JalvaDor.LineStudies.Fibonacci.Ⴅ(num4, 982, 903))
@@ -700,17 +698,17 @@ namespace JalvaDor.Scale
                 scaleMax = this.zeroThreshold;
             }
 
-            double num = JalvaDor.CalculatingAlgorithms.Indicators.ChaikinMoneyFlowVolume.Ⴈ(scaleMin, 989, 919);
-            double num2 = JalvaDor.CalculatingAlgorithms.Indicators.ChaikinMoneyFlowVolume.Ⴈ(scaleMax, 796, 854);
-            double num3 = JalvaDor.CalculatingAlgorithms.Indicators.ChaikinMoneyFlowVolume.Ⴈ(value, 865, 811);
-            double num4 = height / (num - num2);
+            double tMin = JalvaDor.CalculatingAlgorithms.Indicators.ChaikinMoneyFlowVolume.Ⴈ(scaleMin, 989, 919);
+            double tMax = JalvaDor.CalculatingAlgorithms.Indicators.ChaikinMoneyFlowVolume.Ⴈ(scaleMax, 796, 854);
+            double tValue = JalvaDor.CalculatingAlgorithms.Indicators.ChaikinMoneyFlowVolume.Ⴈ(value, 865, 811);
+            double pixelsPerUnit = height / (tMin - tMax);
             if (isInverted)
             {
-                result += num4 * (num - num3);
+                result += pixelsPerUnit * (tMin - tValue);
             }
             else
             {
-                result += num4 * (num3 - num2);
+                result += pixelsPerUnit * (tValue - tMax);
             }
 
             return result;
