@@ -78,18 +78,16 @@ namespace JalvaDor
                 UpdateValues();
                 this.HasChanges = this.HasChanges | hasAdjustmentChanged;
 
-                bool flag1;
+                bool showNominalValues;
                 bool? nullable = chkNominalValues.IsChecked;
                 if (nullable == null)
-                    flag1 = false;
+                    showNominalValues = false;
                 else
-                    flag1 = nullable.GetValueOrDefault();
+                    showNominalValues = nullable.GetValueOrDefault();
 
-                bool did = flag1;
-
-                if (Chart.ShowNominalValues != did)
+                if (Chart.ShowNominalValues != showNominalValues)
                 {
-                    Chart.ShowNominalValues = did;
+                    Chart.ShowNominalValues = showNominalValues;
                 }
 
 
@@ -236,11 +234,9 @@ namespace JalvaDor
             if (Chart == null)
                 return;
 
-            Boolean flag = this.HasChanges;
+            Boolean hadChanges = this.HasChanges;
             this.UpdateValues();
-            FormulaConfigControl instance = this;
-            bool flag1 = instance.HasChanges | flag;
-            instance.HasChanges = flag1;
+            this.HasChanges = this.HasChanges | hadChanges;
             if (this.HasChanges)
             {
                 this.ApplyEdit();
@@ -400,14 +396,12 @@ namespace JalvaDor
 
             bool? nullable = this.chkUpdateIndicator.IsChecked;
 
-            bool flag;
+            bool newSetting;
 
             if (nullable == null)
-                flag = false;
+                newSetting = false;
             else
-                flag = nullable.GetValueOrDefault();
-
-            Boolean newSetting = flag;
+                newSetting = nullable.GetValueOrDefault();
 
             // Marks a change only when the new value differs from the edited copy; HasChanges is
             // never cleared here.
@@ -436,23 +430,18 @@ namespace JalvaDor
             if (Chart == null)
                 return;
 
-            Boolean hasAdjustmentChanged;
-            bool flag;
+            bool showNominalValues;
 
             bool? nullable = chkNominalValues.IsChecked;
 
             if (nullable == null)
-                flag = false;
+                showNominalValues = false;
             else
-                flag = nullable.GetValueOrDefault();
-
-            Boolean flag1 = flag;
-            hasAdjustmentChanged = flag1;
-            FormulaConfigControl instance = this;
+                showNominalValues = nullable.GetValueOrDefault();
 
             // Compares against the chart's current value; the chart itself is updated only in
             // ApplyEdit.
-            this.HasChanges = instance.HasChanges | !(hasAdjustmentChanged == this.Chart.ShowNominalValues);
+            this.HasChanges = this.HasChanges | !(showNominalValues == this.Chart.ShowNominalValues);
 
 
             this.Chart.HasChanges |= this.HasChanges;
@@ -465,21 +454,18 @@ namespace JalvaDor
             if (Chart == null)
                 return;
             
-            bool flag1;
-            bool flag;
+            bool enabledChanged;
+            bool formulaEnabled;
             bool? nullable = this.chkFormula.IsChecked;
             if (nullable == null)
-                flag = false;
+                formulaEnabled = false;
             else
-                flag = nullable.GetValueOrDefault();
-            Boolean flag2 = flag;
+                formulaEnabled = nullable.GetValueOrDefault();
 
-            FormulaConfigControl instance = this;
             // Compared with the chart's committed value, not the edited copy. The preview then
             // runs UpdateValues, which copies the checkbox into _config.
-            flag1 = !(flag2 == this.Chart.FormulaConfig.Enabled);
-            bool flag3 = this.HasChanges | flag1;
-            instance.HasChanges = flag3;
+            enabledChanged = !(formulaEnabled == this.Chart.FormulaConfig.Enabled);
+            this.HasChanges = this.HasChanges | enabledChanged;
             this.Chart.HasChanges |= this.HasChanges;
             this.ComputeFormulaPreview(true);
         }
@@ -613,15 +599,13 @@ namespace JalvaDor
                 _config.Factor2 = value;
             }
 
-            bool flag;
+            bool checkValue;
 
             bool? nullable = this.chkFormula.IsChecked;
             if (nullable == null)
-                flag = false;
+                checkValue = false;
             else
-                flag = nullable.GetValueOrDefault();
-
-            Boolean checkValue = flag;
+                checkValue = nullable.GetValueOrDefault();
             
             //check if the formula enabled flag has changed from saved value in _config
             hasAdjustmentChanged |= !(_config.Enabled == checkValue);
@@ -636,31 +620,29 @@ namespace JalvaDor
             _config.Symbol2 = _symbol2;
 
 
-            bool flag1;
+            bool decimalPlacesUsed;
 
             bool? nullable1 = this.chkEnableDecimals.IsChecked;
             if (nullable1 == null)
-                flag1 = false;
+                decimalPlacesUsed = false;
             else
-                flag1 = nullable1.GetValueOrDefault();
-
-            Boolean flag2 = flag1;
+                decimalPlacesUsed = nullable1.GetValueOrDefault();
 
             //check if the Decimal Places enable selection has changed from saved value in _config
-            hasAdjustmentChanged |= !(_config.DecimalPlacesUsed == flag2);
-            _config.DecimalPlacesUsed = flag2;
+            hasAdjustmentChanged |= !(_config.DecimalPlacesUsed == decimalPlacesUsed);
+            _config.DecimalPlacesUsed = decimalPlacesUsed;
 
             // The typed decimal-place count is used only while the override, the formula and
             // ApplyFormula are all on; otherwise the main instrument's default is restored.
             if (_config.DecimalPlacesUsed && _config.Enabled && _config.ApplyFormula)
             {
-                int value1;
+                int decimalPlaces;
                 
-                if (Int32.TryParse(txtDecimalPlaces.Text, out value1))
+                if (Int32.TryParse(txtDecimalPlaces.Text, out decimalPlaces))
                 {
                     //check if the Decimal Places value has changed from saved value in _config
-                    hasAdjustmentChanged |= !(_config.DecimalPlaces == value1);
-                    _config.DecimalPlaces = value1;
+                    hasAdjustmentChanged |= !(_config.DecimalPlaces == decimalPlaces);
+                    _config.DecimalPlaces = decimalPlaces;
                 }
             }
             else
