@@ -60,12 +60,12 @@ namespace JalvaDor.Indicators.ZigZag
 			base.OnConfigChanged();
 			// A changed percentage invalidates every pivot found so far, so the whole series is
 			// reset and rebuilt rather than extended.
-			double num = Parse.ToDouble(GetParameterValue(ParameterType.Multiplier));
-			if (num != _percentage)
+			double percentage = Parse.ToDouble(GetParameterValue(ParameterType.Multiplier));
+			if (percentage != _percentage)
 			{
 				Reset();
 			}
-			_percentage = num;
+			_percentage = percentage;
 			_zzlineConfig = (GetParameterValue(ParameterType.ZigZag) as LineConfig);
 			if (_bottomTwinIndicator == null)
 			{
@@ -152,7 +152,7 @@ namespace JalvaDor.Indicators.ZigZag
 					// True on the last bar. A point found there is drawn, but _zigZagData is not
 					// moved onto it, so the point stays provisional and the next run re-tests that
 					// bar against the last confirmed pivot as live prices arrive.
-					bool flag = base.MainIndex == low.RecordCount - 1;
+					bool isLastBar = base.MainIndex == low.RecordCount - 1;
 					double value;
 					DateTime dateTime;
 					if (_zigZagData.Type == ZigZagType.Bottom)
@@ -168,7 +168,7 @@ namespace JalvaDor.Indicators.ZigZag
 							{
 								RemoveTickByDateTime(_zigZagData.DateTime);
 							}
-							if (!flag)
+							if (!isLastBar)
 							{
 								_zigZagData.Value = value;
 								_zigZagData.DateTime = dateTime;
@@ -185,7 +185,7 @@ namespace JalvaDor.Indicators.ZigZag
 							// For example, a bottom of 50 at 2% needs a high above 51.
 							if (value > _zigZagData.Value + _zigZagData.Value * _percentage / 100.0)
 							{
-								if (!flag)
+								if (!isLastBar)
 								{
 									_zigZagData.Value = value;
 									_zigZagData.DateTime = dateTime;
@@ -205,7 +205,7 @@ namespace JalvaDor.Indicators.ZigZag
 							// A higher high extends the current upswing, so the earlier top is
 							// erased and the new one takes its place.
 							RemoveTickByDateTime(_zigZagData.DateTime);
-							if (!flag)
+							if (!isLastBar)
 							{
 								_zigZagData.Value = value;
 								_zigZagData.DateTime = dateTime;
@@ -222,7 +222,7 @@ namespace JalvaDor.Indicators.ZigZag
 							// For example, a top of 50 at 2% needs a low below 49.
 							if (value < _zigZagData.Value - _zigZagData.Value * _percentage / 100.0)
 							{
-								if (!flag)
+								if (!isLastBar)
 								{
 									_zigZagData.Value = value;
 									_zigZagData.DateTime = dateTime;
