@@ -396,19 +396,19 @@ namespace JalvaDor.LineStudies
                 return dataPoint as ChartDataPoint;
             }
 
-            DateTime dateTime1 = DateTime.MinValue;
-            DateTime dateTime2 = DateTime.MinValue;
-            if (Utils.GetAproximateDateTime(targetDate, series.TimeStampsNotNullOnly, out dateTime1, out dateTime2))
+            DateTime left = DateTime.MinValue;
+            DateTime right = DateTime.MinValue;
+            if (Utils.GetAproximateDateTime(targetDate, series.TimeStampsNotNullOnly, out left, out right))
             {
                 if (round == Variometer.Round.Up)
                 {
-                    if (dateTime2 != DateTime.MinValue)
-                        return series.GetDataPoint(dateTime2);
+                    if (right != DateTime.MinValue)
+                        return series.GetDataPoint(right);
                 }
                 else if (round == Variometer.Round.Down)
                 {
-                    if (dateTime1 != DateTime.MinValue)
-                        return series.GetDataPoint(dateTime1);
+                    if (left != DateTime.MinValue)
+                        return series.GetDataPoint(left);
                 }
             }
 
@@ -449,19 +449,19 @@ namespace JalvaDor.LineStudies
             // previous values.
             if (!chartDataPoint1.IsNull && !chartDataPoint2.IsNull)
             {
-                int num1 = series.DataCollection.GetIndexByTimeStamp(chartDataPoint1.Date, true);
-                int num2 = series.DataCollection.GetIndexByTimeStamp(chartDataPoint2.Date, true);
+                int startIndex = series.DataCollection.GetIndexByTimeStamp(chartDataPoint1.Date, true);
+                int endIndex = series.DataCollection.GetIndexByTimeStamp(chartDataPoint2.Date, true);
 
                 // Both ends count as bars: with the start snapped to index 10 and the end to index
                 // 14, count is 14 - 10 + 1 = 5.
-                int count = num2 - num1 + 1;
+                int count = endIndex - startIndex + 1;
 
-                // The range is taken from the non-null values only, so num1 and num2 must index
-                // that same list; GetRange throws if num1 is negative or num1 + count runs past
+                // The range is taken from the non-null values only, so startIndex and endIndex must index
+                // that same list; GetRange throws if startIndex is negative or startIndex + count runs past
                 // its end.
-                List<double> _list = series.NotNullValues.ToList().GetRange(num1, count);
+                List<double> barValues = series.NotNullValues.ToList().GetRange(startIndex, count);
 
-                if (_list.Count > 0)
+                if (barValues.Count > 0)
                 {
                     _barNumber = count;
 
