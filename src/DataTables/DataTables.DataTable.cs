@@ -61,67 +61,67 @@ namespace DataTables
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RenameColumn(string oldName, string newName)
         {
-            int num = this.FindColumnIndex(oldName);
-            if (num != -1)
+            int columnIndex = this.FindColumnIndex(oldName);
+            if (columnIndex != -1)
             {
-                this.columns[num].Name = newName;
+                this.columns[columnIndex].Name = newName;
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveColumn(string name)
         {
-            int num = this.FindColumnIndex(name);
-            if (num != -1)
+            int columnIndex = this.FindColumnIndex(name);
+            if (columnIndex != -1)
             {
-                this.columns.RemoveAt(num);
+                this.columns.RemoveAt(columnIndex);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double? Value(string FieldName, int RecordIndex)
         {
-            int num = this.FindColumnIndex(FieldName);
-            if (num == -1)
+            int columnIndex = this.FindColumnIndex(FieldName);
+            if (columnIndex == -1)
             {
                 // A missing column reads as null here, while ValueEx returns 0.0 instead.
                 return null;
             }
-            return this.columns[num].Value(RecordIndex);
+            return this.columns[columnIndex].Value(RecordIndex);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double ValueEx(string FieldName, int RecordIndex)
         {
-            int num = this.FindColumnIndex(FieldName);
-            if (num == -1)
+            int columnIndex = this.FindColumnIndex(FieldName);
+            if (columnIndex == -1)
             {
                 return 0.0;
             }
-            return this.columns[num].ValueEx(RecordIndex);
+            return this.columns[columnIndex].ValueEx(RecordIndex);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Value(string FieldName, int RowIndex, double Value)
         {
-            int num = this.FindColumnIndex(FieldName);
-            if (num != -1)
+            int columnIndex = this.FindColumnIndex(FieldName);
+            if (columnIndex != -1)
             {
-                this.columns[num].Value(RowIndex, new double?(Value));
+                this.columns[columnIndex].Value(RowIndex, new double?(Value));
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DataSeries GetColumn(string name)
         {
-            int num = this.FindColumnIndex(name);
-            if (num == -1)
+            int columnIndex = this.FindColumnIndex(name);
+            if (columnIndex == -1)
             {
                 // An unknown name gives a new empty series instead of null, so a misspelled name
                 // fails silently and is not caught.
                 return new DataSeries(0, "");
             }
-            return this.columns[num];
+            return this.columns[columnIndex];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -144,13 +144,13 @@ namespace DataTables
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CopyValuesTo(DataSeries target, string name)
         {
-            int num = this.FindColumnIndex(name);
-            if (num != -1)
+            int columnIndex = this.FindColumnIndex(name);
+            if (columnIndex != -1)
             {
-                DataSeries series = this.columns[num];
-                int num2 = series.RecordCount();
+                DataSeries series = this.columns[columnIndex];
+                int recordCount = series.RecordCount();
                 // Copies rows 1 through the source count. The target has to accept those indices.
-                for (int varloop = 1; varloop < num2 + 1; varloop++)
+                for (int varloop = 1; varloop < recordCount + 1; varloop++)
                 {
                     target.Value(varloop, series.Value(varloop));
                 }
