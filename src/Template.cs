@@ -84,25 +84,25 @@ namespace JalvaDor
 
                 name = Util.GetCommandNameFormatted(shortCutEnum);
                 var arg = Util.ApplyFormat(item.Name);
-                MenuItem item3 = new MenuItem { Header = arg };
-                MenuItem item4 = new MenuItem { Header = arg };
-                item3.Tag = arg;
-                item4.Tag = arg;
-                item3.PreviewMouseRightButtonUp += rightClick;
-                item4.PreviewMouseRightButtonUp += rightClick;
+                MenuItem menuItem = new MenuItem { Header = arg };
+                MenuItem contextMenuItem = new MenuItem { Header = arg };
+                menuItem.Tag = arg;
+                contextMenuItem.Tag = arg;
+                menuItem.PreviewMouseRightButtonUp += rightClick;
+                contextMenuItem.PreviewMouseRightButtonUp += rightClick;
                 string template = CultureResource.COMMAND_TEMPLATE_TOOLTIP_APPLY;
-                item4.ToolTip = template;
-                SetCommands(chart, item3, arg, (string)name, GetShortCutKey(shortCutEnum));
-                SetCommands(chart, item4, arg, (string)name, GetShortCutKey(shortCutEnum));
-                if (item4.Header != null)
+                contextMenuItem.ToolTip = template;
+                SetCommands(chart, menuItem, arg, (string)name, GetShortCutKey(shortCutEnum));
+                SetCommands(chart, contextMenuItem, arg, (string)name, GetShortCutKey(shortCutEnum));
+                if (contextMenuItem.Header != null)
                 {
-                    name = item4.Header.ToString();
-                    item4.Header = (string)name;
-                    item3.Header = (string)name;
+                    name = contextMenuItem.Header.ToString();
+                    contextMenuItem.Header = (string)name;
+                    menuItem.Header = (string)name;
                 }
 
-                contextTemplateMenuItems.Add(item4);
-                menuItems.Add(item3);
+                contextTemplateMenuItems.Add(contextMenuItem);
+                menuItems.Add(menuItem);
                 found = true;
             }
 
