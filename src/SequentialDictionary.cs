@@ -223,13 +223,13 @@ public class SequentialDictionary<K, V> : IDictionary<K, V>, ICollection<KeyValu
 
 	public int IndexOfKey(K key)
 	{
-		int num = -1;
+		int index = -1;
 		V value;
 		if (_dictionary.TryGetValue(key, out value))
 		{
-			num = _list.IndexOf(value);
+			index = _list.IndexOf(value);
 		}
-		return num;
+		return index;
 	}
 
 	public int IndexOfValue(V value)
