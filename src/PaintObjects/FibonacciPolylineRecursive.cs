@@ -69,17 +69,17 @@ namespace JalvaDor.PaintObjects
 					// StartPrice and EndPrice.
 					current.Price = this.CalculateFibonacci(this.StartPrice, this.EndPrice, current.Percentage);
 					y = this.GetYPixel(current.Price);
-					Point point = new Point(this.X1, y);
-					Point point1 = new Point(this.X2, y);
+					Point leftPoint = new Point(this.X1, y);
+					Point rightPoint = new Point(this.X2, y);
 					// The stored position is taken before PrepareForDrawing, so it keeps the
 					// unadjusted right end of the line.
-					current.Position = point1;
-					this.PrepareForDrawing(ref point, ref point1);
+					current.Position = rightPoint;
+					this.PrepareForDrawing(ref leftPoint, ref rightPoint);
 					// Each line gets its own pen copy because SetLinePen changes the dash style,
 					// and a shared pen would pass that style on to later lines.
 					linePen = pen.Clone();
 					FibonacciShape.SetLinePen(linePen, current.DashStyle);
-					drawingContext.DrawLine(linePen, point, point1);
+					drawingContext.DrawLine(linePen, leftPoint, rightPoint);
 				}
 			}
 			// Labels are drawn after all lines so they sit on top of them.
