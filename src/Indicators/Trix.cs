@@ -125,13 +125,13 @@ namespace JalvaDor.Indicators
 
             MainSeries = (Series)Source;
 
-            int index1 = 0;
+            int sourceIndex = 0;
 
             // The incremental path recomputes just the last source bar; the full path recalculates
             // all three stages and clears earlier output first.
             if (CanUpdate)
             {
-                index1 = Source.RecordCount - 1;
+                sourceIndex = Source.RecordCount - 1;
 
                 UpdateAverages();
             }
@@ -142,25 +142,25 @@ namespace JalvaDor.Indicators
                 Clear();
             }
 
-            for (; index1 < Source.RecordCount; index1++)
+            for (; sourceIndex < Source.RecordCount; sourceIndex++)
             {
                 // Maps a source bar to its index in the triple-smoothed series, which is shorter
-                // by _indexDifference-2 bars. Example: period 14 puts source bar 39 at index2 0
-                // and bar 40 at index2 1; only index2 >= 1 has a previous value.
-                int index2 = index1 - (_indexDifference - 1) + 1; 
+                // by _indexDifference-2 bars. Example: period 14 puts source bar 39 at averageIndex 0
+                // and bar 40 at averageIndex 1; only averageIndex >= 1 has a previous value.
+                int averageIndex = sourceIndex - (_indexDifference - 1) + 1; 
 
-                if (index2 >= 1)
+                if (averageIndex >= 1)
                 {
                     double val = 0;
 
-                    double previousValue = TripleSmoothedAverage[index2 - 1];
+                    double previousValue = TripleSmoothedAverage[averageIndex - 1];
 
                     // A zero previous average would divide by zero, so that bar is appended as 0
                     // rather than skipped, keeping one output per source bar.
                     if (previousValue != 0)
-                        val = (TripleSmoothedAverage[index2] / previousValue - 1) * 100;
+                        val = (TripleSmoothedAverage[averageIndex] / previousValue - 1) * 100;
 
-                    AppendValue(Source.GetTimeStamp(index1), val, false);
+                    AppendValue(Source.GetTimeStamp(sourceIndex), val, false);
                 }
             }
 
