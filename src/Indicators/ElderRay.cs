@@ -169,30 +169,30 @@ namespace JalvaDor.Indicators
         /// </summary>
         private void CalculateElderRay(bool isUpdate)
         {
-            Series series = this.GetSourceSeries(SeriesTypeOHLC.High);
-            Series series2 = this.GetSourceSeries(SeriesTypeOHLC.Low);
-            Series series3 = this.GetSourceSeries(SeriesTypeOHLC.Close);
+            Series highSeries = this.GetSourceSeries(SeriesTypeOHLC.High);
+            Series lowSeries = this.GetSourceSeries(SeriesTypeOHLC.Low);
+            Series closeSeries = this.GetSourceSeries(SeriesTypeOHLC.Close);
             // SetSources takes close first, then high, then low. This differs from the order the
             // series are fetched above, so reordering the arguments would silently swap inputs.
-            this._elderRayCalculation.SetSources(((ISeriesDataAccess)series3).Values, ((ISeriesDataAccess)series).Values, ((ISeriesDataAccess)series2).Values);
-            int num = 0;
+            this._elderRayCalculation.SetSources(((ISeriesDataAccess)closeSeries).Values, ((ISeriesDataAccess)highSeries).Values, ((ISeriesDataAccess)lowSeries).Values);
+            int startIndex = 0;
             if (isUpdate)
             {
                 this._elderRayCalculation.Update();
                 // An update only re-appends the newest calculated point. Earlier points were
                 // written by the full pass and are left as they are.
-                num = this._elderRayCalculation.Count - 1;
+                startIndex = this._elderRayCalculation.Count - 1;
             }
             else
             {
                 this._elderRayCalculation.Calculate(32767);
-                num = 0;
+                startIndex = 0;
             }
-            for (int i = num; i < this._elderRayCalculation.Count; i++)
+            for (int i = startIndex; i < this._elderRayCalculation.Count; i++)
             {
                 // The calculation's index i is mapped back to a source index before reading the
                 // timestamp, so output points land on the bars they were computed from.
-                DateTime? timeStamp = ((ISeriesDataAccess)series3).GetTimeStamp(this._elderRayCalculation.GetSourceRelativeIndex(i));
+                DateTime? timeStamp = ((ISeriesDataAccess)closeSeries).GetTimeStamp(this._elderRayCalculation.GetSourceRelativeIndex(i));
                 base.AppendValue(timeStamp, this._elderRayCalculation.BullForce[i], false);
                 this._bearPowerIndicator.AppendValue(timeStamp, this._elderRayCalculation.BearForce[i], false);
             }
