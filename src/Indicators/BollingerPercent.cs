@@ -150,7 +150,7 @@ namespace JalvaDor.Indicators
             Double value;
             Object source = GetSourceSeries(_seriesType);
             _bollingerPercent.SetSource((ISeriesDataAccess)source);
-            _bollingerPercent.Calculate(32767);
+            _bollingerPercent.Calculate(short.MaxValue);
             Boolean Result = false;
 
             while (MainIndex < ((ISeriesDataAccess)source).RecordCount)

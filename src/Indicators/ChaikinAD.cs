@@ -117,7 +117,7 @@ namespace JalvaDor.Indicators
             // When starting from the first bar, compute the whole series; otherwise only update it
             // incrementally.
             if (MainIndex == 0)
-                _chaikinMoneyFlowMultiplier.Calculate(32767);
+                _chaikinMoneyFlowMultiplier.Calculate(short.MaxValue);
             else
                 _chaikinMoneyFlowMultiplier.Update();
 
@@ -125,7 +125,7 @@ namespace JalvaDor.Indicators
             // or updated before this.
             _chaikinMoneyFlowVolume.SetSource(_chaikinMoneyFlowMultiplier, _volumeSeries);
             if (MainIndex == 0)
-                _chaikinMoneyFlowVolume.Calculate(32767);
+                _chaikinMoneyFlowVolume.Calculate(short.MaxValue);
             else
                 _chaikinMoneyFlowVolume.Update();
 

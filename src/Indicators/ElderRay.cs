@@ -185,7 +185,7 @@ namespace JalvaDor.Indicators
             }
             else
             {
-                this._elderRayCalculation.Calculate(32767);
+                this._elderRayCalculation.Calculate(short.MaxValue);
                 startIndex = 0;
             }
             for (int i = startIndex; i < this._elderRayCalculation.Count; i++)

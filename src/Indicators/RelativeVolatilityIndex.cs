@@ -386,7 +386,7 @@ namespace JalvaDor.Indicators
                 }
                 else
                 {
-                    _paramsSet.StandardDeviationSeriesL.Calculate(32767);
+                    _paramsSet.StandardDeviationSeriesL.Calculate(short.MaxValue);
                 }
             }
             else
@@ -399,7 +399,7 @@ namespace JalvaDor.Indicators
                 }
                 else
                 {
-                    _standardDeviationSeriesH.Calculate(32767);
+                    _standardDeviationSeriesH.Calculate(short.MaxValue);
                 }
             }
 

@@ -182,7 +182,7 @@ namespace JalvaDor.Indicators
 			// so the T3 state moves forward incrementally.
 			if (_currentIndex == 0)
 			{
-				_movingAverageT3.Calculate(32767);
+				_movingAverageT3.Calculate(short.MaxValue);
 			}
 			else
 			{

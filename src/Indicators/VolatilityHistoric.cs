@@ -112,7 +112,7 @@ namespace JalvaDor.Indicators
             // A zero index means a fresh start, so all returns are computed; later passes only
             // extend the existing ones.
             if (MainIndex == 0)
-                _returnCalculationAlgorithm.Calculate(32767);
+                _returnCalculationAlgorithm.Calculate(short.MaxValue);
             else
                 _returnCalculationAlgorithm.Update();
 
