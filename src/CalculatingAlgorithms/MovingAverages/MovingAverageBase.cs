@@ -275,8 +275,8 @@ namespace JalvaDor.CalculatingAlgorithms.MovingAverages
         private void Calculate(int initialIndexRange, int finalIndexRange, short points = short.MaxValue)
         {
             {
-                var var = AdjustInitialIndex(initialIndexRange);
-                for (var i = var; i <= finalIndexRange; i++)
+                var startIndex = AdjustInitialIndex(initialIndexRange);
+                for (var i = startIndex; i <= finalIndexRange; i++)
                 {
                     // Stops once points values are stored; the default short.MaxValue caps a
                     // calculation at 32767 values.
