@@ -45,13 +45,13 @@ namespace DataTables
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int FindColumnIndex(string name)
         {
-            for (int varloop = 0; varloop < this.columns.Count; varloop++)
+            for (int index = 0; index < this.columns.Count; index++)
             {
                 // Names are compared with ordinal string equality, so case matters and the first
                 // of any duplicate names is the one used.
-                if (this.columns[varloop].Name == name)
+                if (this.columns[index].Name == name)
                 {
-                    return varloop;
+                    return index;
                 }
             }
             // -1 means not found, and callers test for it before indexing.
@@ -150,9 +150,9 @@ namespace DataTables
                 DataSeries series = this.columns[columnIndex];
                 int recordCount = series.RecordCount();
                 // Copies rows 1 through the source count. The target has to accept those indices.
-                for (int varloop = 1; varloop < recordCount + 1; varloop++)
+                for (int record = 1; record < recordCount + 1; record++)
                 {
-                    target.Value(varloop, series.Value(varloop));
+                    target.Value(record, series.Value(record));
                 }
             }
         }

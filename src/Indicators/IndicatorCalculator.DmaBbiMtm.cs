@@ -23,21 +23,21 @@ namespace Indicators
             DataSeries reference = factory.SimpleMovingAverage(cursor, input, period, StringLookup.P3oGDq1uTd(0x6044)).GetColumn(StringLookup.P3oGDq1uTd(0x6044));
 
             // Rows run from 1 through count, so series indexing is 1-based here.
-            for (int varloop = 1; varloop < count + 1; varloop++)
+            for (int record = 1; record < count + 1; record++)
             {
-                double? value = input.Value(varloop);
-                double? referenceValue = reference.Value(varloop);
+                double? value = input.Value(record);
+                double? referenceValue = reference.Value(record);
                 // Any null input or reference value makes the difference null, and the null
                 // carries through to the output row.
                 double? difference = value.HasValue & referenceValue.HasValue ? value.GetValueOrDefault() - referenceValue.GetValueOrDefault() : null;
                 // The reference is read again as the divisor; a reference of exactly 0 gives a
                 // division by zero, which yields infinity or NaN for doubles instead of throwing.
-                double? divisor = reference.Value(varloop);
+                double? divisor = reference.Value(record);
                 double? ratio = difference.HasValue & divisor.HasValue ? difference.GetValueOrDefault() / divisor.GetValueOrDefault() : null;
                 double? factor = 100;
                 double? percent = !ratio.HasValue ? ((double?)null) : ((double?)(ratio.GetValueOrDefault() * factor));
                 double? output = percent;
-                result.Value(varloop, output);
+                result.Value(record, output);
             }
 
             data.AddColumn(result);
@@ -59,23 +59,23 @@ namespace Indicators
             DataSeries result = new DataSeries(count, StringLookup.P3oGDq1uTd(0x46E2));
 
 
-            // Starts at period + 2, so the earliest row read is varloop - 1 - (period - 1) = 2 and
+            // Starts at period + 2, so the earliest row read is record - 1 - (period - 1) = 2 and
             // row 1 is never used as the current value; earlier rows stay unset.
-            for (int varloop = period + 2; varloop < count + 1; varloop++)
+            for (int record = period + 2; record < count + 1; record++)
             {
                 double? upSum = 0;
                 double? downSum = 0;
 
                 for (int offset = 0; offset < period; offset++)
                 {
-                    double? current = input.Value(varloop - offset);
-                    double? previous = input.Value(varloop - 1 - offset);
+                    double? current = input.Value(record - offset);
+                    double? previous = input.Value(record - 1 - offset);
 
                     // A null on either side, or an unchanged price, counts toward the down sum,
                     // because only a strict rise with both values present goes to the up sum.
                     if (current.GetValueOrDefault() > previous.GetValueOrDefault() & (current.HasValue & previous.HasValue))
                     {
-                        double? upWeight = weights.Value(varloop - offset);
+                        double? upWeight = weights.Value(record - offset);
                         // A single null weight makes that running sum null for the rest of the
                         // window, and the row's ratio then becomes null.
                         double? upTotal = upSum.HasValue & upWeight.HasValue ? upSum.GetValueOrDefault() + upWeight.GetValueOrDefault() : null;
@@ -83,7 +83,7 @@ namespace Indicators
                     }
                     else
                     {
-                        double? downWeight = weights.Value(varloop - offset);
+                        double? downWeight = weights.Value(record - offset);
                         double? downTotal = downSum.HasValue & downWeight.HasValue ? downSum.GetValueOrDefault() + downWeight.GetValueOrDefault() : null;
                         downSum = downTotal;
                     }
@@ -94,7 +94,7 @@ namespace Indicators
                 // When the down sum is 0 the double division gives infinity or NaN instead of an
                 // exception.
                 double? ratio = numerator.HasValue & denominator.HasValue ? numerator.GetValueOrDefault() / denominator.GetValueOrDefault() * 100 : null;
-                result.Value(varloop, ratio);
+                result.Value(record, ratio);
             }
 
             data.AddColumn(result);
@@ -116,13 +116,13 @@ namespace Indicators
             MovingAverageCalculator factory = new MovingAverageCalculator();
             DataSeries reference = factory.SimpleMovingAverage(cursor, input, period, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
 
-            // Starting at lag + 1 keeps varloop - lag at 1 or above; rows below that stay unset.
-            for (int varloop = lag + 1; varloop < count + 1; varloop++)
+            // Starting at lag + 1 keeps record - lag at 1 or above; rows below that stay unset.
+            for (int record = lag + 1; record < count + 1; record++)
             {
-                double? value = input.Value(varloop);
-                double? laggedValue = reference.Value(varloop - lag);
+                double? value = input.Value(record);
+                double? laggedValue = reference.Value(record - lag);
                 double? difference = value.HasValue & laggedValue.HasValue ? value.GetValueOrDefault() - laggedValue.GetValueOrDefault() : null;
-                result.Value(varloop, difference);
+                result.Value(record, difference);
             }
 
             // The smoothing step reads result, so it has to run after the loop has filled every
@@ -150,12 +150,12 @@ namespace Indicators
             DataSeries first = factory.SimpleMovingAverage(cursor, input, firstPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
             DataSeries second = factory.SimpleMovingAverage(cursor, input, secondPeriod, StringLookup.P3oGDq1uTd(0x6380)).GetColumn(StringLookup.P3oGDq1uTd(0x6380));
 
-            for (int varloop = 1; varloop < count + 1; varloop++)
+            for (int record = 1; record < count + 1; record++)
             {
-                double? firstValue = first.Value(varloop);
-                double? secondValue = second.Value(varloop);
+                double? firstValue = first.Value(record);
+                double? secondValue = second.Value(record);
                 double? difference = firstValue.HasValue & secondValue.HasValue ? firstValue.GetValueOrDefault() - secondValue.GetValueOrDefault() : null;
-                result.Value(varloop, difference);
+                result.Value(record, difference);
             }
             // Smoothing has to follow the loop because it reads the finished result series.
             smoothed = factory.SimpleMovingAverage(cursor, result, smoothing, StringLookup.P3oGDq1uTd(0x63A0)).GetColumn(StringLookup.P3oGDq1uTd(0x63A0));
@@ -215,12 +215,12 @@ namespace Indicators
             int count = input.RecordCount();
             DataSeries result = new DataSeries(count, StringLookup.P3oGDq1uTd(0x468A));
 
-            for (int varloop = period + 1; varloop < count + 1; varloop++)
+            for (int record = period + 1; record < count + 1; record++)
             {
-                double? current = input.Value(varloop);
-                double? earlier = input.Value(varloop - period);
+                double? current = input.Value(record);
+                double? earlier = input.Value(record - period);
                 double? difference = current.HasValue & earlier.HasValue ? current.GetValueOrDefault() - earlier.GetValueOrDefault() : null;
-                result.Value(varloop, difference);
+                result.Value(record, difference);
             }
 
             MovingAverageCalculator factory = new MovingAverageCalculator();
