@@ -461,7 +461,7 @@ namespace JalvaDor.Controls
 				{
 					foreach (var item in indicators)
 					{
-						string value2;
+						string listedName;
 
 						if (item.Panel.Index != index)
 						{
@@ -484,16 +484,16 @@ namespace JalvaDor.Controls
 						// A panel-0 indicator whose full name starts with a name already listed is
 						// placed right after that name. This keeps related series next to each
 						// other. Otherwise it is appended at the end.
-						value2 = columnIndicators.FirstOrDefault(a => item.FullName.StartsWith(a));
+						listedName = columnIndicators.FirstOrDefault(a => item.FullName.StartsWith(a));
 
-						if (string.IsNullOrWhiteSpace(value2))
+						if (string.IsNullOrWhiteSpace(listedName))
 						{
 							columnIndicators.Add(item.FullName);
 							continue;
 						}
 
 						columnIndicators.Insert(
-							columnIndicators.IndexOf(value2) + 1,
+							columnIndicators.IndexOf(listedName) + 1,
 							item.FullName);
 					}
 				}
@@ -517,31 +517,29 @@ namespace JalvaDor.Controls
 					return;
 				}
 
-				GridViewColumn item2;
+				GridViewColumn column;
 
 				// Each column is matched by HeaderStringFormat, ignoring case, and moved to
 				// position i. Earlier positions are already fixed, so later moves never disturb
 				// them. Names with no matching column are skipped.
 				for (int i = 0; i < columnNames.Count; i++)
 				{
-					item2 = this.GridViewControl.Columns.FirstOrDefault(a => columnNames[i].Equals(a.HeaderStringFormat, StringComparison.InvariantCultureIgnoreCase));
+					column = this.GridViewControl.Columns.FirstOrDefault(a => columnNames[i].Equals(a.HeaderStringFormat, StringComparison.InvariantCultureIgnoreCase));
 
-					if (item2 == null)
+					if (column == null)
 					{
 						continue;
 					}
 
-					int v = this.GridViewControl.Columns.IndexOf(item2);
+					int currentIndex = this.GridViewControl.Columns.IndexOf(column);
 
-					if (v == i)
+					if (currentIndex == i)
 					{
 						continue;
 					}
 
-					GridViewColumn variable = item2;
-
-					this.GridViewControl.Columns.RemoveAt(this.GridViewControl.Columns.IndexOf(item2));
-					this.GridViewControl.Columns.Insert(i, variable);
+					this.GridViewControl.Columns.RemoveAt(this.GridViewControl.Columns.IndexOf(column));
+					this.GridViewControl.Columns.Insert(i, column);
 				}
 			}
 			catch (Exception ex)
