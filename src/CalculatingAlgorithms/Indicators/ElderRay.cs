@@ -102,20 +102,20 @@ namespace JalvaDor.CalculatingAlgorithms.Indicators
 		/// </summary>
 		private void MovingAverage_ValueUpdated(UpdateItemEventArgs args)
 		{
-			double num = this.HighValues[this.GetSourceRelativeIndex(args.Index)];
-			double num2 = this.LowValues[this.GetSourceRelativeIndex(args.Index)];
-			double item = num - args.NewValue;
-			double item2 = num2 - args.NewValue;
+			double high = this.HighValues[this.GetSourceRelativeIndex(args.Index)];
+			double low = this.LowValues[this.GetSourceRelativeIndex(args.Index)];
+			double bullForce = high - args.NewValue;
+			double bearForce = low - args.NewValue;
 			// New average values append to both lists; changed ones overwrite the same index, so
 			// both lists stay the same length as the average.
 			if (args.ChangeType == ChangeType.Inserted)
 			{
-				this.BullForce.Add(item);
-				this.BearForce.Add(item2);
+				this.BullForce.Add(bullForce);
+				this.BearForce.Add(bearForce);
 				return;
 			}
-			this.BullForce[args.Index] = item;
-			this.BearForce[args.Index] = item2;
+			this.BullForce[args.Index] = bullForce;
+			this.BearForce[args.Index] = bearForce;
 		}
 
 		public const short BearForceResultId = 1;
