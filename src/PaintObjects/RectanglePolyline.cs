@@ -31,20 +31,20 @@ namespace JalvaDor.PaintObjects
         {
             // Width is the corner gap minus one stroke, kept positive by Abs; for corners 10 and
             // 50 with stroke 4 it is 36.
-            var x1 = Math.Abs(Math.Abs(X1 - X2) - StrokeThickness);
+            var width = Math.Abs(Math.Abs(X1 - X2) - StrokeThickness);
             // Starting half a stroke in from the smaller corner keeps the fill inside the outline,
             // so 10 becomes 12.
-            var x2 = Math.Min(X1, X2) + StrokeThickness / 2;
+            var left = Math.Min(X1, X2) + StrokeThickness / 2;
 
-            var y1 = Math.Abs(Math.Abs(Y1 - Y2) - StrokeThickness);
-            var y2 = Math.Min(Y1, Y2) + StrokeThickness / 2;
+            var height = Math.Abs(Math.Abs(Y1 - Y2) - StrokeThickness);
+            var top = Math.Min(Y1, Y2) + StrokeThickness / 2;
 
             using (var dc = _drawingFigure.RenderOpen())
             {
                 _drawingFigure.IsHitTestVisible = IsHitTestVisibleChild;
                 _drawingFigure.Opacity = OpacityChild;
                 // A null pen draws the fill with no outline of its own.
-                dc.DrawRectangle(FillChild, null, new Rect(x2, y2, x1, y1));
+                dc.DrawRectangle(FillChild, null, new Rect(left, top, width, height));
             }
         }
     }
