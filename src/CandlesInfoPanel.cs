@@ -111,7 +111,7 @@ namespace JalvaDor
         /// before handing the items over for drawing.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void Update(bool flag, VarietyInfo variety)
+        internal void Update(bool isShowName, VarietyInfo variety)
         {
             if (_content == null)
             {
@@ -129,7 +129,7 @@ namespace JalvaDor
             else Visibility = Visibility.Visible;
             // Drawing runs even when the panel has just been hidden, so the content stays current
             // for the next time it is shown.
-            _content.Update(_items, flag, variety);
+            _content.Update(_items, isShowName, variety);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
