@@ -151,13 +151,13 @@ namespace JalvaDor
         {
             // If the saved stroke cannot be turned into a brush, the saved text is returned
             // unchanged.
-            Brush t = BrushFactory.TryCreate(defaultStroke);
+            Brush defaultBrush = BrushFactory.TryCreate(defaultStroke);
             object result = defaultStroke;
-            if (t != null)
+            if (defaultBrush != null)
             {
                 // The brush built from the saved stroke is only the fallback; the value pending in
                 // the binding group wins, and its ToString becomes the saved text.
-                Brush targetResult = Utils.GetTargetValue(PanelLineStudy.BindingGroup, "Stroke", t);
+                Brush targetResult = Utils.GetTargetValue(PanelLineStudy.BindingGroup, "Stroke", defaultBrush);
                 if (targetResult != null)
                     result = targetResult.ToString();
             }
