@@ -61,14 +61,14 @@ namespace JalvaDor.Commands
         /// </summary>
         public override void Execute(object sender)
         {
-            NewsCommandParameter v = sender as NewsCommandParameter;
-            if (!(v is NewsCommandParameter))
+            NewsCommandParameter parameter = sender as NewsCommandParameter;
+            if (!(parameter is NewsCommandParameter))
             {
                 return;
             }
-            if (v.Chart != null)
+            if (parameter.Chart != null)
             {
-                v.Chart.StartRelatedNewsIntervalSelection(v.Origin);
+                parameter.Chart.StartRelatedNewsIntervalSelection(parameter.Origin);
             }
         }
         static CustomRelatedNewsCommand()
