@@ -16,11 +16,10 @@ public static class ColorUtils
 
 	public static Brush GetColorByLuminancy(this Color referenceColor)
 	{
-		Color color = referenceColor;
 		// Rec. 709 luminance on 0-255 channels; for example pure green gives 0.7152 * 255 ≈ 182,
 		// so black text.
-		double num = 0.2126 * color.R + 0.7152 * color.G + 0.0722 * color.B;
-		if (num <= 119.0)
+		double luminance = 0.2126 * referenceColor.R + 0.7152 * referenceColor.G + 0.0722 * referenceColor.B;
+		if (luminance <= 119.0)
 		{
 			return System.Windows.Media.Brushes.White;
 		}
