@@ -79,14 +79,14 @@ namespace JalvaDor.Indicators
         #region Public Methods
         public override void OnConfigChanged()
         {
-            object obj = null;
+            object bearLineConfig = null;
             {
                 base.OnConfigChanged();
                 this.Panel.ScaleConfig = this._scaleConfig;
                 this.VisibleName = (this.GetParameterValue(ParameterType.ptIndicatorLabel) as string);
                 this.Periods = (int)this.GetParameterValue(ParameterType.ptPeriods);
                 this.LineParams = (this.GetParameterValue(ParameterType.ptIndicatorLine) as LineConfig);
-                obj = (this.GetParameterValue(ParameterType.AdditionalLine1) as LineConfig);
+                bearLineConfig = (this.GetParameterValue(ParameterType.AdditionalLine1) as LineConfig);
                 if (this._bearPowerIndicator == null)
                 {
                     // The bear twin is created only on the first config change. Later changes
@@ -109,7 +109,7 @@ namespace JalvaDor.Indicators
                 // This copies the period after this.Periods has been set from the parameters. The
                 // twin's table label reads it.
                 this._bearPowerIndicator.Periods = this.Periods;
-                this._bearPowerIndicator.LineParams = (obj as LineConfig);
+                this._bearPowerIndicator.LineParams = (bearLineConfig as LineConfig);
             }
         }
 
