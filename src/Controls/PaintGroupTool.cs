@@ -222,9 +222,9 @@ namespace JalvaDor.Controls
                 // error is kept as the inner exception.
                 foreach (PaintToolGroupItem groupInfo in this.GroupItemsSource)
                 {
-                    var obj = (ListBoxItem)PaintGroupToolsList.ItemContainerGenerator.ContainerFromItem(groupInfo);
-                    var aa = GetChildByType<ContentPresenter>(obj);
-                    var select = aa.ContentTemplate.FindName("PART_Select", aa) as ComboBox;
+                    var listBoxItem = (ListBoxItem)PaintGroupToolsList.ItemContainerGenerator.ContainerFromItem(groupInfo);
+                    var presenter = GetChildByType<ContentPresenter>(listBoxItem);
+                    var select = presenter.ContentTemplate.FindName("PART_Select", presenter) as ComboBox;
                     // Unsubscribing before subscribing keeps one handler per combo box even though
                     // RefreshValue runs on every add.
                     select.SelectionChanged -= Select_SelectionChanged;
