@@ -64,7 +64,7 @@ public abstract class ChannelBase<TShapeObject, TSerializeObject> : LineStudy, I
     /// <summary>
     /// Holds the band price.
     /// </summary>
-    private double na;
+    private double bandPrice;
     #endregion
 
     #region Private properties
@@ -187,8 +187,8 @@ public abstract class ChannelBase<TShapeObject, TSerializeObject> : LineStudy, I
     /// <value>The band price.</value>
     public double BandPrice
     {
-        get { return na; }
-        set { na = value; }
+        get { return bandPrice; }
+        set { bandPrice = value; }
     }
     #endregion
 
