@@ -13,7 +13,7 @@ namespace JalvaDor
     public class InstrumentConfigForm : BaseForm
     {
         private static InstrumentConfigForm _instance;
-        private static bool mf;
+        private static bool isPreparedForInterop;
         private ElementHost _elementHost;
         private IContainer components;
         private InstrumentConfigControl _configControl;
@@ -68,11 +68,11 @@ namespace JalvaDor
         {
             get
             {
-                return mf;
+                return isPreparedForInterop;
             }
             private set
             {
-                mf = value;
+                isPreparedForInterop = value;
             }
         }
 
