@@ -340,18 +340,18 @@ namespace JalvaDor.PaintObjects
         /// </summary>
         private static void OnDiffValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs eventArgs)
         {
-            var sender2 = sender as GridVector;
+            var gridVector = sender as GridVector;
             // For example, DiffValue 12.5 is shown as "P&L " followed by 12.5 formatted by
             // FormatDefinition with the current DisplayFormatType and FormatPrice.
-            sender2.TextDiffValue.Text = "P&L " + FormatDefinition.GetFormattedValue(sender2.DiffValue, (sender as GridVector).DisplayFormatType, (sender as GridVector).FormatPrice);
+            gridVector.TextDiffValue.Text = "P&L " + FormatDefinition.GetFormattedValue(gridVector.DiffValue, (sender as GridVector).DisplayFormatType, (sender as GridVector).FormatPrice);
         }
 
         private static void OnDiffPercentageChanged(DependencyObject sender, DependencyPropertyChangedEventArgs eventArgs)
         {
-            var sender2 = sender as GridVector;
+            var gridVector = sender as GridVector;
             // N2 gives two decimals with the current culture's separators. For example, 3.456
             // becomes "3.46%".
-            sender2.TextDiffPercentage.Text = $"{(sender as GridVector).DiffPercentage:N2}%";
+            gridVector.TextDiffPercentage.Text = $"{(sender as GridVector).DiffPercentage:N2}%";
         }
 
         /// <summary>
@@ -361,62 +361,62 @@ namespace JalvaDor.PaintObjects
         /// </summary>
         private static void OnHigherDateTimeChanged(DependencyObject sender, DependencyPropertyChangedEventArgs eventArgs)
         {
-            var sender2 = sender as GridVector;
+            var gridVector = sender as GridVector;
             // For example, a high date of 5 March 2024 with the default FormatDate is shown as
             // "05-03-2024 (HG)".
-            sender2.TextHigherDateTime.Text = string.Format("{0} (HG)", (sender as GridVector).HigherDateTime.ToString((sender as GridVector).FormatDate));
+            gridVector.TextHigherDateTime.Text = string.Format("{0} (HG)", (sender as GridVector).HigherDateTime.ToString((sender as GridVector).FormatDate));
         }
 
         private static void OnHigherValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs eventArgs)
         {
-            var sender2 = sender as GridVector;
-            sender2.TextHigherValue.Text = FormatDefinition.GetFormattedValue((sender as GridVector).HigherValue, (sender as GridVector).DisplayFormatType, (sender as GridVector).FormatPrice);
+            var gridVector = sender as GridVector;
+            gridVector.TextHigherValue.Text = FormatDefinition.GetFormattedValue((sender as GridVector).HigherValue, (sender as GridVector).DisplayFormatType, (sender as GridVector).FormatPrice);
         }
 
         private static void OnLowerDateTimeChanged(DependencyObject sender, DependencyPropertyChangedEventArgs eventArgs)
         {
-            var sender2 = sender as GridVector;
-            sender2.TextLowerDateTime.Text = string.Format("{0} (LW)", (sender as GridVector).LowerDateTime.ToString((sender as GridVector).FormatDate));
+            var gridVector = sender as GridVector;
+            gridVector.TextLowerDateTime.Text = string.Format("{0} (LW)", (sender as GridVector).LowerDateTime.ToString((sender as GridVector).FormatDate));
         }
 
         private static void OnLowerValueChanged(DependencyObject sender, DependencyPropertyChangedEventArgs eventArgs)
         {
-            var sender2 = sender as GridVector;
-            sender2.TextLowerValue.Text = FormatDefinition.GetFormattedValue((sender as GridVector).LowerValue, (sender as GridVector).DisplayFormatType, (sender as GridVector).FormatPrice);
+            var gridVector = sender as GridVector;
+            gridVector.TextLowerValue.Text = FormatDefinition.GetFormattedValue((sender as GridVector).LowerValue, (sender as GridVector).DisplayFormatType, (sender as GridVector).FormatPrice);
         }
 
         private static void OnDiffHigherLowerPercentageChanged(DependencyObject sender, DependencyPropertyChangedEventArgs eventArgs)
         {
-            var sender2 = sender as GridVector;
-            sender2.TextDiffHigherLowerPercentage.Text = $"{(sender as GridVector).DiffHigherLowerPercentage:N2}%";
+            var gridVector = sender as GridVector;
+            gridVector.TextDiffHigherLowerPercentage.Text = $"{(sender as GridVector).DiffHigherLowerPercentage:N2}%";
         }
 
         private static void OnBarNumberChanged(DependencyObject sender, DependencyPropertyChangedEventArgs eventArgs)
         {
-            var sender2 = sender as GridVector;
+            var gridVector = sender as GridVector;
             // Without ShowMaxMin the bottom row shows a "#" label on the left and the bar count on
             // the right. That right cell is TextBarAverage, so the count takes the place of the
             // average.
-            if (sender2.ShowMaxMin)
+            if (gridVector.ShowMaxMin)
             {
                 // For example, a BarNumber of 42 is shown as "#Bar: 42".
-                sender2.TextBarNumber.Text = "#Bar: " + (sender as GridVector).BarNumber;
+                gridVector.TextBarNumber.Text = "#Bar: " + (sender as GridVector).BarNumber;
             }
             else
             {
-                sender2.TextBarNumber.Text = "#";
-                sender2.TextBarAverage.Text = string.Format("{0}", (sender as GridVector).BarNumber);
+                gridVector.TextBarNumber.Text = "#";
+                gridVector.TextBarAverage.Text = string.Format("{0}", (sender as GridVector).BarNumber);
             }
         }
 
         private static void OnBarAverageChanged(DependencyObject sender, DependencyPropertyChangedEventArgs eventArgs)
         {
-            var sender2 = sender as GridVector;
+            var gridVector = sender as GridVector;
             // When ShowMaxMin is false, TextBarAverage holds the bar count, so BarAverage changes
             // must not overwrite it.
-            if (sender2.ShowMaxMin)
+            if (gridVector.ShowMaxMin)
             {
-                sender2.TextBarAverage.Text = FormatDefinition.GetFormattedValue((sender as GridVector).BarAverage, (sender as GridVector).DisplayFormatType, (sender as GridVector).FormatPrice);
+                gridVector.TextBarAverage.Text = FormatDefinition.GetFormattedValue((sender as GridVector).BarAverage, (sender as GridVector).DisplayFormatType, (sender as GridVector).FormatPrice);
             }
         }
 
