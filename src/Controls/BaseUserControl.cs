@@ -21,7 +21,7 @@ namespace JalvaDor.Controls
             this.Load += OnBaseUserControlLoad;
         }
 
-        private void OnBaseUserControlLoad(object sender1, EventArgs e1)
+        private void OnBaseUserControlLoad(object sender, EventArgs e)
         {
             this.ApplyResources(CultureResource.ResourceManager);
         }
