@@ -392,8 +392,7 @@ namespace JalvaDor
         public object Clone()
         {
             // This is the same as Create, so the clone also has no chart.
-            FormulaConfig result = FormulaConfig.Create(this);
-            return result;
+            return FormulaConfig.Create(this);
         }
 
         /// <summary>

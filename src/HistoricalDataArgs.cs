@@ -76,8 +76,7 @@ namespace JalvaDor
 		{
 			get
 			{
-				var a = _requestDate;
-				return a;
+				return _requestDate;
 			}
 			private set
 			{
@@ -93,8 +92,7 @@ namespace JalvaDor
 		{
 			get
 			{
-				var a = _date;
-				return a;
+				return _date;
 			}
 			private set
 			{
@@ -110,8 +108,7 @@ namespace JalvaDor
 		{
 			get
 			{
-				var a = _value;
-				return a;
+				return _value;
 			}
 			private set
 			{

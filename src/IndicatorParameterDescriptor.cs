@@ -354,8 +354,7 @@ namespace JalvaDor
             {
                 // Parsing uses the current culture, so stored date text must match it or Parse
                 // throws.
-                DateTime d = DateTime.Parse(value.ToString());
-                return d;
+                return DateTime.Parse(value.ToString());
             }
 
             if (_param.ValueType == typeof(LineConfig))

@@ -189,8 +189,7 @@ namespace JalvaDor
 
         public IChartEditableObject GetTabItem(DependencyObject obj)
         {
-            var tabItem = Utils.FindVisualChild<UserControl>(obj) as IChartEditableObject;
-            return tabItem;
+            return Utils.FindVisualChild<UserControl>(obj) as IChartEditableObject;
         }
 
         public Serialization.DataObjects.LineStudy FindSpecializedDefault(ContentControl contentControl, Serialization.DataObjects.LineStudy objectDefault)

@@ -69,8 +69,7 @@ namespace JalvaDor
 		{
 			get
 			{
-				var a = _errorMessage;
-				return a;
+				return _errorMessage;
 			}
 			private set
 			{

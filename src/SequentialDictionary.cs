@@ -32,9 +32,7 @@ public class SequentialDictionary<K, V> : IDictionary<K, V>, ICollection<KeyValu
 		get
 		{
 			
-			ICollection<V> values = _dictionary.Values;
-			
-			return values;
+			return _dictionary.Values;
 		}
 	}
 
@@ -216,9 +214,7 @@ public class SequentialDictionary<K, V> : IDictionary<K, V>, ICollection<KeyValu
 		
 		// Enumeration follows the concurrent dictionary, not insertion order; use List for ordered
 		// access.
-		IEnumerator<KeyValuePair<K, V>> enumerator = _dictionary.GetEnumerator();
-		
-		return enumerator;
+		return _dictionary.GetEnumerator();
 	}
 
 	public int IndexOfKey(K key)
@@ -241,8 +237,6 @@ public class SequentialDictionary<K, V> : IDictionary<K, V>, ICollection<KeyValu
 	IEnumerator IEnumerable.GetEnumerator()
 	{
 		
-		IEnumerator<KeyValuePair<K, V>> enumerator = _dictionary.GetEnumerator();
-		
-		return enumerator;
+		return _dictionary.GetEnumerator();
 	}
 }

@@ -158,8 +158,7 @@ namespace JalvaDor
             // The gesture's display string is nameCommand. TemplateShortcutCommand later reads it
             // back from the menu item's InputGestureText to find the template.
             inputGestures.Add(new KeyGesture(key, ModifierKeys.Control, nameCommand));
-            var command = new RoutedUICommand(nameCommand, name, typeof(Template), inputGestures);
-            return command;
+            return new RoutedUICommand(nameCommand, name, typeof(Template), inputGestures);
         }
 
         /// <summary>

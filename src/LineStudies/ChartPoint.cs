@@ -347,8 +347,7 @@ namespace JalvaDor.LineStudies
             {
                 return 0;
             }
-            var yPixel = _chartPanel.GetYPixel(yPrice);
-            return yPixel;
+            return _chartPanel.GetYPixel(yPrice);
         }
 
         private double GetYPrice(double yPixel)

@@ -48,8 +48,7 @@ namespace JalvaDor.PaintObjects
         {
             get
             {
-                var result = (Boolean)GetValue(VisibleReferenceProperty);
-                return result;
+                return (Boolean)GetValue(VisibleReferenceProperty);
             }
             set { SetValue(VisibleReferenceProperty, value); }
         }

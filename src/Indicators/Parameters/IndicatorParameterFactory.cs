@@ -30,9 +30,7 @@ namespace JalvaDor.Indicators.Parameters
 
             // The switch defaults to No, so the period and the line stay hidden until the user
             // turns it to Yes.
-            var yesno = CreateYesNoOption(ParameterType.MaxMinLinesVisible, YesNoOption.No, new List<IndicatorParameter> { period, line });
-
-            return yesno;
+            return CreateYesNoOption(ParameterType.MaxMinLinesVisible, YesNoOption.No, new List<IndicatorParameter> { period, line });
         }
 
         public static IndicatorParameter CreatePeriod(ParameterType parameterType = ParameterType.ptPeriods, int defaultValue = 14, double minRange = 3, double maxRange = 500, string text = null, string description = null, double step = Double.NaN)
