@@ -22,10 +22,9 @@ namespace JalvaDor {
                             where child is FrameworkElement
                             select child as T;
                 foreach (T item in items) {
-                    T ctrl = item;
                     // The match is case-insensitive and on a substring, so "Price" also matches a
                     // tag of "MainPriceLine". The first such child in visual order wins.
-                    if (ctrl != null && ctrl.Tag is string && (ctrl.Tag as string).IndexOf(tagName, StringComparison.InvariantCultureIgnoreCase) >= 0) {
+                    if (item != null && item.Tag is string && (item.Tag as string).IndexOf(tagName, StringComparison.InvariantCultureIgnoreCase) >= 0) {
                         result = item;
                         break;
                     }

@@ -114,11 +114,9 @@ namespace JalvaDor.Controls
             // enumerated.
             foreach (var ind in new System.Collections.Generic.List<Indicator>(this.Chart.IndicatorsCollection.Where(a => !a.Panel.IsMain)))
             {
-                var series = ind;
-
                 try{
                         this.Chart.Freeze();
-                        this.Chart.RemoveIndicator(series);
+                        this.Chart.RemoveIndicator(ind);
                 }
 	            finally
 	            {

@@ -147,7 +147,6 @@ namespace JalvaDor.Indicators
 
         internal static void RegisterParams(Type indicatorCLRType)
         {
-            var name = indicatorCLRType;
             var description = CultureResource.MENU_STUDIES_MOVING_AVERAGE;
 
             var parms = new List<IndicatorParameter>
@@ -174,7 +173,7 @@ namespace JalvaDor.Indicators
                 MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine, LinePattern.Solid, true)                
             };
 
-            StockChartX_IndicatorsParameters.RegisterIndicatorParameters(name, description, parms);
+            StockChartX_IndicatorsParameters.RegisterIndicatorParameters(indicatorCLRType, description, parms);
         }
 
         #endregion

@@ -178,8 +178,7 @@ namespace JalvaDor.Indicators
                     movingAveragePeriod1ParameterType.DefaultValue = 3;
                     
                     var lineConfigMM1 = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine1);
-                    var movingAverageLine1ParameterType = lineConfigMM1;
-                    movingAverageLine1ParameterType.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
+                    lineConfigMM1.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
                     
                     resultParameters.Add(movingAveragePeriod1ParameterType);
                     resultParameters.Add(lineConfigMM1);
@@ -189,8 +188,7 @@ namespace JalvaDor.Indicators
                     movingAveragePeriod2ParameterType.DefaultValue = 24;
 
                     var lineConfigMM2 = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine2);
-                    var movingAverageLine2ParameterType = lineConfigMM2;
-                    movingAverageLine2ParameterType.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
+                    lineConfigMM2.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
                     
                     resultParameters.Add(movingAveragePeriod2ParameterType);
                     resultParameters.Add(lineConfigMM2);
@@ -200,8 +198,7 @@ namespace JalvaDor.Indicators
                     movingAveragePeriod3ParameterType.DefaultValue = 12;
 
                     var lineConfigMM3 = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine3);
-                    var movingAverageLine3ParameterType = lineConfigMM3;
-                    movingAverageLine3ParameterType.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
+                    lineConfigMM3.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
                     
                     resultParameters.Add(movingAveragePeriod3ParameterType);
                     resultParameters.Add(lineConfigMM3);
@@ -210,8 +207,7 @@ namespace JalvaDor.Indicators
                     var movingAveragePeriod4ParameterType = IndicatorParameterFactory.CreatePeriod(ParameterType.PeriodsMM4);
                     movingAveragePeriod4ParameterType.DefaultValue = 26;
                     var lineConfigMM4 = MovingAverageParameterFactory.CreateLineConfig(ParameterType.MovingAverageLine4);
-                    var movingAverageline4ParameterType = lineConfigMM4;
-                    movingAverageline4ParameterType.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
+                    lineConfigMM4.DefaultValue = new LineConfig { LineColor = IndicatorParameterFactory.GetDefaultColor(type, IndicatorType.Unknown) };
                     
                     resultParameters.Add(movingAveragePeriod4ParameterType);
                     resultParameters.Add(lineConfigMM4);
