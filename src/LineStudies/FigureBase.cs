@@ -249,7 +249,7 @@ namespace JalvaDor.LineStudies
             set
             {
                 _opacityChild = value;
-                OnPropertyChanged("OpacityChild");
+                OnPropertyChanged(OpacityChildProperty);
             }
         }
         public Brush FillChild
@@ -258,7 +258,7 @@ namespace JalvaDor.LineStudies
             set
             {
                 _fillChild = value;
-                OnPropertyChanged("FillChild");
+                OnPropertyChanged(FillChildProperty);
             }
         }
 
@@ -281,7 +281,7 @@ namespace JalvaDor.LineStudies
             {
                 _enginePosition.BarReference = value;
                 _enginePosition.Update();
-                OnPropertyChanged("BarReference");
+                OnPropertyChanged(BarReferenceProperty);
             }
         }
     }

@@ -65,7 +65,7 @@ namespace JalvaDor.LineStudies
                 // snapping mode moves the anchors before the change notice goes out.
                 this._enginePosition.BarReference = value;
                 this._enginePosition.Update();
-                OnPropertyChanged("BarReference");
+                OnPropertyChanged(BarReferenceProperty);
             }
         }
 

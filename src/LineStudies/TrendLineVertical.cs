@@ -20,7 +20,7 @@ namespace JalvaDor.LineStudies
       set 
       { 
         _crossDatePosition = value; 
-        OnPropertyChanged("CrossDatePosition"); 
+        OnPropertyChanged(CrossDatePositionProperty); 
       }
     }
 
@@ -30,7 +30,7 @@ namespace JalvaDor.LineStudies
       set
       {
         _vertical.VerticalPosition = value;
-        OnPropertyChanged("VerticalPricePosition");
+        OnPropertyChanged(VerticalPricePositionProperty);
       }
     }
 

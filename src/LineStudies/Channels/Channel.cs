@@ -39,7 +39,7 @@ namespace JalvaDor.LineStudies.Channels
                 // is unchanged, so assigning the same value still updates bound shapes and the
                 // menu title.
                 this.hasCentralLine = value;
-                OnPropertyChanged("HasCentralLine");
+                OnPropertyChanged(HasCentralLineProperty);
                 OnHasCentralLineChanged();
             }
         }

@@ -367,7 +367,7 @@ namespace JalvaDor.LineStudies.Channels
             AddBindingSameName(shape, FibonacciChannelShape.FibonacciStrokeThicknessProperty);
             // The dash array is bound through a converter because the shape takes a dash array
             // while this study holds a LinePattern.
-            AddBinding(shape, FibonacciChannelShape.FibonacciStrokeDashArrayProperty, "FibonacciStrokeType", StrokeTypeConverter.GetInstance());
+            AddBinding(shape, FibonacciChannelShape.FibonacciStrokeDashArrayProperty, FibonacciStrokeTypeProperty, StrokeTypeConverter.GetInstance());
         }
         #endregion
     }
