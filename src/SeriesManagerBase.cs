@@ -974,10 +974,10 @@ namespace JalvaDor
             // Without a Time key, only the date part is parsed, and the time is midnight.
             if (!data.ContainsKey(ChartValues.Time))
             {
-                DateTime? mydt = this.ConvertToDate(corDate);
-                if (mydt.HasValue)
+                DateTime? convertedDate = this.ConvertToDate(corDate);
+                if (convertedDate.HasValue)
                 {
-                    output = mydt.Value;
+                    output = convertedDate.Value;
                     return true;
                 }
 
@@ -995,14 +995,14 @@ namespace JalvaDor
                     corDate = (string)corDate + InternalUtils.Ⴃ('¿', null, 4, 1637810558) + data[ChartValues.Time];
                 }
 
-                DateTime? acctidLienHold = corDate.ParseFullDateTimePattern();
+                DateTime? parsedDate = corDate.ParseFullDateTimePattern();
 
-                if (acctidLienHold == null)
+                if (parsedDate == null)
                 {
-                    acctidLienHold = corDate.ParseShortDateTimePattern();
+                    parsedDate = corDate.ParseShortDateTimePattern();
                 }
 
-                if (acctidLienHold == null)
+                if (parsedDate == null)
                 {
                     // The fallback throws on shorter or non-numeric input, so the null check below
                     // it only matters if a parser returns null. Exceptions propagate to the
@@ -1013,15 +1013,15 @@ namespace JalvaDor
                     int hour = int.Parse(corDate.Substring(9, 2));
                     int minute = int.Parse(corDate.Substring(11, 2));
 
-                    acctidLienHold = new DateTime(year, month, day, hour, minute, 0);
+                    parsedDate = new DateTime(year, month, day, hour, minute, 0);
                 }
 
-                if (acctidLienHold == null)
+                if (parsedDate == null)
                 {
                     return false;
                 }
 
-                output = acctidLienHold.Value;
+                output = parsedDate.Value;
 
                 return true;
             }
