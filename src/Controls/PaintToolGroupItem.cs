@@ -26,11 +26,6 @@ namespace JalvaDor.Controls
             }
         }
         private PaintToolItem _selectedItem;
-        /// <summary>
-        /// Change notification is raised under the name "SelectedItem", not
-        /// "SelectedPaintToolItems". Bindings to this property's own name are therefore not
-        /// notified.
-        /// </summary>
         public PaintToolItem SelectedPaintToolItems
         {
             get
