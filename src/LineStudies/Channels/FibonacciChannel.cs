@@ -179,13 +179,13 @@ namespace JalvaDor.LineStudies.Channels
                 fibonacci.VisiblePercentage = VisiblePercentage;
                 fibonacci.CrossPosition = CrossPosition;
                 fibonacci.CanApplyScale = CanApplyScale;
-                // Stroke is copied before IsCustomizedFibonacciColor; if the flag is true its
-                // setter then overwrites the copied stroke with the default colour.
+                // The flag is copied before the stroke, as its setter puts the default colour on
+                // when true.
+                fibonacci.IsCustomizedFibonacciColor = IsCustomizedFibonacciColor;
                 fibonacci.FibonacciStroke = FibonacciStroke;
                 fibonacci.FibonacciStrokeThickness = FibonacciStrokeThickness;
 
                 fibonacci.FibonacciStrokeType = FibonacciStrokeType;
-                fibonacci.IsCustomizedFibonacciColor = IsCustomizedFibonacciColor;
 
                 foreach (FibonacciLine from in Lines)
                 {
