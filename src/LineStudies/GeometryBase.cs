@@ -444,8 +444,8 @@ namespace JalvaDor.LineStudies
 
         internal override IEnumerable<LineStudy.SelectionDotInfo> GetSelectionPointsInfo()
         {
-            // In Magnetic mode the TopLeft and BottomRight dots are drawn transparent, so only the
-            // TopRight and BottomLeft dots are visible. All four corners still come back, in the
+            // In Magnetic mode the TopLeft and BottomRight dots, the points that snap to bars, are
+            // drawn in red, as FigureBase marks them. All four corners still come back, in the
             // same order as the non-magnetic list.
             if (this.BarReference == BarReference.Magnetic)
             {
@@ -453,7 +453,7 @@ namespace JalvaDor.LineStudies
                         new SelectionDotInfo{
                             Corner = Corner.TopLeft,
                             Position = new Point(this._shape.X1, this._shape.Y1),
-                            DotColor = Brushes.Transparent,
+                            DotColor = Brushes.Red,
                         },
                         new SelectionDotInfo{
                             Corner = Corner.TopRight,
@@ -466,7 +466,7 @@ namespace JalvaDor.LineStudies
                         new SelectionDotInfo{
                             Corner = Corner.BottomRight,
                             Position = new Point(this._shape.X2, this._shape.Y2),
-                            DotColor = Brushes.Transparent,
+                            DotColor = Brushes.Red,
                         },
                     };
             }
