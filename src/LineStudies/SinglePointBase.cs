@@ -238,12 +238,9 @@ namespace JalvaDor.LineStudies
         {
             if (ShapeElement != null)
             {
-                // The size is only set when the shape exists, but the font family below is set
-                // without that check, so callers need a shape created first.
                 ShapeElement.FontSize = Panel.Chart.LineStudyFontSize;
+                ShapeElement.FontFamily = new System.Windows.Media.FontFamily(Panel.Chart.LineStudyFont);
             }
-
-            ShapeElement.FontFamily = new System.Windows.Media.FontFamily(Panel.Chart.LineStudyFont);
         }
         #endregion
 
