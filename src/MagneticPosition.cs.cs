@@ -41,9 +41,10 @@ namespace JalvaDor
 		    {
 		        if( !_hasPendingMessage )
 		        {
-                    // Invoke is synchronous and blocks until the message box closes.
-                    Panel.Dispatcher.Invoke(ShowMessage);
+                    // Set first: Invoke is synchronous, blocks until the message box closes, and
+                    // ShowMessage clears it then.
                     _hasPendingMessage = true;
+                    Panel.Dispatcher.Invoke(ShowMessage);
 		        }
 		    }
 		    ((IPosition)_lineStudy).BarReference = BarReference.Normal;
