@@ -579,16 +579,17 @@ namespace JalvaDor
         {
             ITick tick;
 
+            // The _updating flag stops re-entrant draining, for example when a listener raised
+            // during ApplyUpdate or Synchronize leads back into Update. A re-entrant call returns
+            // before the try, so only the drain that set the flag clears it, in the finally
+            // block, even if a tick throws.
+            if (_updating || TickQueueCount == 0)
+            {
+                return;
+            }
+
             try
             {
-                // The _updating flag stops re-entrant draining, for example when a listener raised
-                // during ApplyUpdate or Synchronize leads back into Update. The finally block
-                // clears it even if a tick throws, so later calls can drain again.
-                if (_updating || TickQueueCount == 0)
-                {
-                    return;
-                }
-
                 if (!Symbol.CanProcessTicks)
                 {
                     return;
