@@ -494,8 +494,8 @@ namespace JalvaDor
 				return;
 			}
 
-			// Does nothing if the incoming bar is newer than a non-empty current raw bar.
-			if (!(CurrentRawBar.Date >= e.SeriesBar.Date) && !CurrentRawBar.IsEmpty)
+			// Does nothing if the incoming bar is older than a non-empty current raw bar.
+			if (!(CurrentRawBar.Date <= e.SeriesBar.Date) && !CurrentRawBar.IsEmpty)
 			{
 				return;
 			}
@@ -662,12 +662,15 @@ namespace JalvaDor
 
 			// Runs on a thread-pool task; the date and formula tick are captured now, so later
 			// ticks do not change this pass. Nothing runs if the second instrument has no tick
-			// yet.
+			// yet. The pass counts as running from here, so ticks before the task starts queue
+			// no other.
+			_recalculatingFormula = true;
 			var result = Task.Factory.StartNew(new Action<object>(this.RecalculateFormulaWorker), new Tuple<DateTime, ITick>(CurrentBar.Date, _lastTickFormula));
 
 			// The continuation runs whether the worker returned early, finished or threw. It only
-			// starts another pass for deflation updated on every trade, and only when the second
-			// instrument's close has moved since the last pass.
+			// starts another pass for deflation updated on every trade, when the pass did not
+			// throw, and only when the second instrument's close has moved since the last pass.
+			// A pass that returned early, on a disposing chart, leaves the running flag set.
 			result.ContinueWith(new Action<Task>(this.OnFormulaRecalculated));
 		}
 
@@ -679,7 +682,7 @@ namespace JalvaDor
 					switch (_formulaConfig.DeflationUpdate == FormulaDeflationUpdateOptions.Tick)
 					{
 						case true:
-							if (_lastTickFormula.Close != _lastRecalculationTick.Close)
+							if (!task.IsFaulted && _lastTickFormula.Close != _lastRecalculationTick.Close)
 							{
 								RecalculateFormula();
 							}
