@@ -71,9 +71,8 @@ namespace JalvaDor
         public LineStudy DefineDefault(LineStudy defaultObject)
         {
             var line = defaultObject as FibonacciChannel;
-            // The null check is on defaultObject, not on the cast result, so a non-null object of
-            // another LineStudy type reaches the assignments with line set to null.
-            if (defaultObject != null)
+            // Other default types are returned unchanged.
+            if (line != null)
             {
                 line.Stroke = TryGetStrokeText("Stroke", defaultObject.Stroke);
                 line.StrokeThickness = mainPanel.GetTargetValue("StrokeThickness", defaultObject.StrokeThickness);
