@@ -146,6 +146,8 @@ namespace JalvaDor
             cmbTemplateDefault.IsEnabled = hasTemplates;
 
             cmbTemplateDefault.Items.Clear();
+            // Read before None is selected below: that selection saves an empty default.
+            var templateDefaultName = Chart.UserSettings.NameTemplateDefault;
 
             var listEmpty = new ListOfTemplates
             {
@@ -161,7 +163,6 @@ namespace JalvaDor
             if (!hasTemplates) return;
 
             var order = templates.OrderBy(x => x);
-            var templateDefaultName = Chart.UserSettings.NameTemplateDefault;
 
             foreach (var t in order)
             {
