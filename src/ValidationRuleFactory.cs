@@ -11,6 +11,8 @@ namespace JalvaDor
     /// </summary>
     public partial class ValidationRuleFactory
     {
+        private const string COMPARISON_METHOD_NAME = "Equals";
+
         private static ValidationCallback s_SpreadValidation;
 
         /// <summary>
@@ -327,7 +329,7 @@ namespace JalvaDor
                     // The comparison method is looked up by name on each item's runtime type. If
                     // any item lacks it, the rule returns false at once, for both Equality and
                     // Difference.
-                    var method = item.GetType().GetMethod("COMPARISON_METHOD_NAME");
+                    var method = item.GetType().GetMethod(COMPARISON_METHOD_NAME);
                     if (method == null)
                     {
                         return false;

@@ -73,6 +73,20 @@ namespace JalvaDor.Tests
             Assert.Null(rules(config, kind)());
         }
 
+        // A parameter shown only while another holds a value, or only while it holds another.
+        [Fact]
+        public void EqualityAndDifferenceRules_CompareTheParametersValue()
+        {
+            var kind = Parameter(ParameterType.MovingAverage, typeof(MovingAverageType));
+            var config = Config(kind, MovingAverageType.Simple);
+
+            Assert.True(ValidationRuleFactory.Equality(new object[] { MovingAverageType.Damped, MovingAverageType.Simple })(config, kind));
+            Assert.True(ValidationRuleFactory.Difference(MovingAverageType.None)(config, kind));
+            config[kind] = MovingAverageType.None;
+            Assert.False(ValidationRuleFactory.Equality(MovingAverageType.Simple)(config, kind));
+            Assert.False(ValidationRuleFactory.Difference(MovingAverageType.None)(config, kind));
+        }
+
         // A table whose row holds no list, or a list of values of mixed kinds, makes no rule.
         [Fact]
         public void EnumRules_RefuseTablesAndListsOfMixedKinds()
