@@ -309,8 +309,8 @@ namespace JalvaDor.LineStudies
         }
         public override void ShowEditDialog()
         {
-            // The dialog opens only when the text is null or empty.
-            if (!string.IsNullOrEmpty(_text))
+            // The dialog opens only for a text with content.
+            if (string.IsNullOrEmpty(_text))
                 return;
             List<IChartElementProperty> properties = new List<IChartElementProperty>(Properties);
             PropertiesDialog dialog = new PropertiesDialog(this.Title, properties);
