@@ -493,9 +493,10 @@ namespace JalvaDor
             InternalData.VisibleValues.Clear();
             this.AllPositiveValues.Clear();
             this.NotNullValues.Clear();
-            // Resets the index directly. _previousValueCount is left as it is, so the next refresh
-            // compares against the old count.
+            // Resets the index directly, and the count as the constructor does, so the next
+            // refresh recomputes even when as many values come back.
             this._lastValidIndex = 0;
+            this._previousValueCount = int.MinValue;
             InternalData.LastValidTimeStamp = DateTime.MinValue;
             // Does nothing while updates are suspended.
             this.ClearTemporaryCache();

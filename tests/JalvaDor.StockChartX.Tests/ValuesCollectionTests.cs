@@ -72,6 +72,18 @@ namespace JalvaDor.Tests
         }
 
         [Fact]
+        public void ClearedAndRefilled_FindsTheNewLastValue()
+        {
+            var values = new ValuesCollection();
+            values.AddPoint(D1, 10, "");
+
+            values.ClearValues();
+            values.AddPoint(D3, 30, "");
+
+            Assert.Equal((D3, 30d), (values.LastValidTimeStamp, values.LastValue));
+        }
+
+        [Fact]
         public void IndexOutOfRange_GivesTheNullPoint_AndClampsTheTimeStamp()
         {
             var values = ThreeDays();
