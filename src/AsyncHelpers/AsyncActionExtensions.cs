@@ -20,10 +20,14 @@ namespace AsyncHelpers
         public static void InvokeAllAsync<T>(this Action<T> action, IEnumerable<T> items, Action callback)
         {
             // The list is a snapshot so total matches the number of calls started. With no items
-            // total is 0, no increment happens, and the callback never runs.
+            // no call completes, so the callback runs at once.
             var all = items.ToList();
             var total = all.Count();
             var count = 0;
+            if (total == 0)
+            {
+                callback();
+            }
             all.ForEach(item =>
             {
                 action.BeginInvoke(item, result =>
@@ -47,10 +51,14 @@ namespace AsyncHelpers
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void ForEachAsync<T>(this IEnumerable<T> list,Action<T> act,Action finalMethod)
         {
-            // An empty list never reaches finalMethod, because count stays 0.
+            // An empty list runs finalMethod at once, as no call completes to reach it.
             var all = list.ToList();
             var total = all.Count();
             var count = 0;
+            if (total == 0)
+            {
+                finalMethod();
+            }
             all.ForEach(x =>
                 {
                     act.InvokeAsync(x, () =>
