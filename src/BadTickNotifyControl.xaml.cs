@@ -22,11 +22,12 @@ namespace JalvaDor
         public BadTickNotifyControl(StockChartX chart)
         {
             InitializeComponent();
-            // Makes the BadTick.Name, Phone, Email and Comments bindings resolve against the
-            // shared BadTick of the chart.
-            this.DataContext = this;
+            // BadTick raises no change, so it is set before the context that makes the
+            // BadTick.Name, Phone, Email and Comments bindings resolve against the chart's shared
+            // BadTick.
             this.Chart = chart;
             this.BadTick = chart.BadTick;
+            this.DataContext = this;
         }
 
 
