@@ -15,9 +15,9 @@ namespace Rendering
 		}
 
         /// <summary>
-        /// Replaces the series being drawn with the given style.
+        /// Replaces the series being drawn with the given one.
         /// </summary>
-        internal void SetSeries(SeriesStyle target)
+        internal void SetSeries(Series target)
         {
             series = target;
         }
